@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using PMxWarning;
+using static PMxCoreData.PMxWarning;
 
 namespace PMxCoreData
 {
@@ -1961,7 +1961,7 @@ namespace PMxCoreData
                 myDescendants.Clear();
                 // Ploidy comes from mode and sex at the time of setting; if sex changes later,
                 // iMode has to be set again.
-                if (m_iMode == InheritanceMode.Diploid) m_ploidy = 2;
+                if (m_iMode == InheritanceMode.Autosomal) m_ploidy = 2;
                 else if (m_iMode == InheritanceMode.Maternal) m_ploidy = 1;
                 else if (m_iMode == InheritanceMode.Ychromosome)
                     m_ploidy = m_Sex == SexCode.Male ? 1 : 0;
@@ -1991,7 +1991,7 @@ namespace PMxCoreData
         {
             // Under Maternal or W inheritance males pass nothing on, and under Y inheritance
             // females pass nothing on, so the search stops at them.
-            if (m_iMode != InheritanceMode.Diploid)
+            if (m_iMode != InheritanceMode.Autosomal)
             {
                 if (m_iMode == InheritanceMode.Maternal ||
                     m_iMode == InheritanceMode.Wchromosome)
@@ -2009,7 +2009,7 @@ namespace PMxCoreData
                 // Skipping offspring already found keeps each descendant listed once when lines
                 // rejoin.
                 if (anim.myDescendants.Contains(os)) continue;
-                if (m_iMode != InheritanceMode.Diploid)
+                if (m_iMode != InheritanceMode.Autosomal)
                 {
                     if (m_iMode == InheritanceMode.Xchromosome)
                     {
@@ -2190,7 +2190,7 @@ namespace PMxCoreData
             // or empty for other codes.
             if (num == 1 && DamCode == ParentCode.Single) 
                 return m_DamID[0];
-            if (DamCode == ParentCode.Unknown || DamCode == ParentCode.Multiple) 
+            if (DamCode == ParentCode.UNK || DamCode == ParentCode.Multiple) 
                 return "UNK";
             if (DamCode == ParentCode.WILD) return "WILD";
             return "";
@@ -2201,7 +2201,7 @@ namespace PMxCoreData
             num = Math.Min(m_SireProb.Count, m_SireID.Count);
             if (num == 1 && SireCode == ParentCode.Single) 
                 return m_SireID[0];
-            if (SireCode == ParentCode.Unknown || SireCode == ParentCode.Multiple) 
+            if (SireCode == ParentCode.UNK || SireCode == ParentCode.Multiple) 
                 return "UNK";
             if (SireCode == ParentCode.WILD) return "WILD";
             return "";

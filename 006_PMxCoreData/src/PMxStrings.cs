@@ -86,7 +86,7 @@ namespace PMxCoreData
             var appLocalDataPath = Application.LocalUserAppDataPath;
             // Drops the last folder of the per-user data path, so one user-edited sheet is shared
             // across app versions.
-            appLocalDataPath = appLocalDataPath.Remove(appLocalDataPath.LastIndexOf("\\")) + "\\PMxStrings.xls";
+            appLocalDataPath = appLocalDataPath.Remove(appLocalDataPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar)) + "\\PMxStrings.xls";
             try
             {
                 // Any failure here, including a missing file, falls back to the sheet installed
