@@ -7,8 +7,6 @@ namespace PMx
     using System.Drawing.Imaging;
     using System.Threading;
     using System.Windows.Forms;
-    using C1.Chart;
-    using C1.C1Excel;
     using C1.Win.C1FlexGrid;
     using Demography;
     using Genetics;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
-using C1.C1Preview;
 using C1.Win.C1Chart;
 using System.Drawing;
 using System.Data;
