@@ -538,7 +538,7 @@ namespace C1.Win.C1Chart
                 A("Min", a.Min), A("Max", a.Max), A("AutoMin", a.AutoMin), A("AutoMax", a.AutoMax),
                 A("AutoMajor", a.AutoMajor), A("AutoMinor", a.AutoMinor), A("NoAnnoOverlap", a.NoAnnoOverlap),
                 A("GridMajor", a.GridMajor.Visible), A("AnnoMethod", a.AnnoMethod), A("AnnoFormat", a.AnnoFormat),
-                A("AnnoFormatString", a.AnnoFormatString), A("TickLabels", a.TickLabels), A("ForeColor", a.ForeColor));
+                A("TickLabels", a.TickLabels), A("ForeColor", a.ForeColor));
             foreach (ValueLabel v in a.ValueLabels)
                 e.Add(new XElement("ValueLabel", A("Value", v.NumericValue), A("Text", v.Text)));
             return e;
@@ -558,7 +558,6 @@ namespace C1.Win.C1Chart
             a.GridMajor.Visible = Get(e, "GridMajor", a.GridMajor.Visible);
             a.AnnoMethod = Get(e, "AnnoMethod", a.AnnoMethod);
             a.AnnoFormat = Get(e, "AnnoFormat", a.AnnoFormat);
-            a.AnnoFormatString = Get(e, "AnnoFormatString", a.AnnoFormatString);
             a.TickLabels = Get(e, "TickLabels", a.TickLabels);
             a.ForeColor = Get(e, "ForeColor", Color.Empty);
             foreach (XElement v in e.Elements("ValueLabel"))

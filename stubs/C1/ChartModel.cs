@@ -26,13 +26,14 @@ namespace C1.Win.C1Chart
     /// <summary>Whether an axis writes its annotation next to the axis or not at all.</summary>
     public enum TickLabelsEnum { NextToAxis, None }
 
-    /// <summary>How axis numbers are formatted: general, or with the axis' AnnoFormatString.</summary>
+    /// <summary>How axis numbers are formatted: general (up to 6 significant digits), or the manual "0.##".</summary>
     public enum FormatEnum { NumericGeneral, NumericManual }
 
     /// <summary>The chart's groups: group 0 is plotted against AxisY, group 1 against AxisY2.</summary>
     public class ChartGroups
     {
         private readonly ChartGroup[] groups = { new ChartGroup(), new ChartGroup() };
+        internal ChartGroups() { }
         public ChartGroup Group0 { get { return groups[0]; } }
         public ChartGroup Group1 { get { return groups[1]; } }
         public ChartGroup this[int index] { get { return groups[index]; } }
@@ -41,7 +42,7 @@ namespace C1.Win.C1Chart
 
     public class ChartGroup
     {
-        public ChartGroup()
+        internal ChartGroup()
         {
             ChartType = Chart2DTypeEnum.XYPlot;
             ChartData = new ChartData();
@@ -55,13 +56,13 @@ namespace C1.Win.C1Chart
     /// <summary>Bar layout of a group: ClusterWidth is the share (percent) of the space between bars that the bars fill.</summary>
     public class BarStyle
     {
-        public BarStyle() { ClusterWidth = 50; }
+        internal BarStyle() { ClusterWidth = 50; }
         public int ClusterWidth { get; set; }
     }
 
     public class ChartData
     {
-        public ChartData()
+        internal ChartData()
         {
             SeriesList = new ChartDataSeriesCollection();
             Hole = double.NaN;
@@ -131,7 +132,7 @@ namespace C1.Win.C1Chart
     /// <summary>A series' line; an empty Color means the chart's own colour for that series.</summary>
     public class ChartLineStyle
     {
-        public ChartLineStyle() { Pattern = LinePatternEnum.Solid; Thickness = 1; }
+        internal ChartLineStyle() { Pattern = LinePatternEnum.Solid; Thickness = 1; }
         public Color Color { get; set; }
         public LinePatternEnum Pattern { get; set; }
         public int Thickness { get; set; }
@@ -140,7 +141,7 @@ namespace C1.Win.C1Chart
     /// <summary>A series' point marker; empty colours follow the series' line colour.</summary>
     public class ChartSymbolStyle
     {
-        public ChartSymbolStyle() { Shape = SymbolShapeEnum.Box; }
+        internal ChartSymbolStyle() { Shape = SymbolShapeEnum.Box; }
         public SymbolShapeEnum Shape { get; set; }
         public Color Color { get; set; }
         public Color OutlineColor { get; set; }
@@ -150,13 +151,14 @@ namespace C1.Win.C1Chart
     /// gradient fill, is kept with the chart; the stand-in fills bars plainly with Color1.</summary>
     public class ChartFillStyle
     {
+        internal ChartFillStyle() { }
         public Color Color1 { get; set; }
         public Color Color2 { get; set; }
     }
 
     public class ChartArea
     {
-        public ChartArea()
+        internal ChartArea()
         {
             AxisX = new Axis(true);
             AxisY = new Axis(true);
@@ -177,14 +179,13 @@ namespace C1.Win.C1Chart
     {
         private double min, max;
 
-        public Axis(bool visible)
+        internal Axis(bool visible)
         {
             Visible = visible;
             AutoMin = AutoMax = AutoMajor = AutoMinor = true;
             Text = "";
             GridMajor = new ChartGridLines();
             ValueLabels = new ValueLabelsCollection();
-            AnnoFormatString = "0.##";
         }
         public bool Visible { get; set; }
         /// <summary>The axis title.</summary>
@@ -193,6 +194,7 @@ namespace C1.Win.C1Chart
         public double Max { get { return max; } set { max = value; AutoMax = false; } }
         public bool AutoMin { get; set; }
         public bool AutoMax { get; set; }
+        // Kept with the chart: the stand-in always spaces the ticks automatically.
         public bool AutoMajor { get; set; }
         public bool AutoMinor { get; set; }
         /// <summary>When true, an annotation that would overlap the one before it is not written.</summary>
@@ -201,27 +203,26 @@ namespace C1.Win.C1Chart
         public ValueLabelsCollection ValueLabels { get; private set; }
         public AnnotationMethodEnum AnnoMethod { get; set; }
         public FormatEnum AnnoFormat { get; set; }
-        public string AnnoFormatString { get; set; }
         public TickLabelsEnum TickLabels { get; set; }
         /// <summary>Colour of the axis line, numbers and title; empty means the chart's ForeColor.</summary>
         public Color ForeColor { get; set; }
 
         internal string Format(double value)
         {
-            return AnnoFormat == FormatEnum.NumericManual ? value.ToString(AnnoFormatString) : value.ToString("G6");
+            return value.ToString(AnnoFormat == FormatEnum.NumericManual ? "0.##" : "G6");
         }
     }
 
     public class ChartGridLines
     {
-        public ChartGridLines() { Visible = true; }
+        internal ChartGridLines() { Visible = true; }
         public bool Visible { get; set; }
     }
 
     /// <summary>A text written on an axis at a value, in place of the number.</summary>
     public class ValueLabel
     {
-        public ValueLabel(double numericValue, string text) { NumericValue = numericValue; Text = text; }
+        internal ValueLabel(double numericValue, string text) { NumericValue = numericValue; Text = text; }
         public double NumericValue { get; set; }
         public string Text { get; set; }
     }
@@ -239,7 +240,7 @@ namespace C1.Win.C1Chart
     /// <summary>The chart's header, written centred above the plot when visible.</summary>
     public class Title
     {
-        public Title() { Text = ""; Visible = true; }
+        internal Title() { Text = ""; Visible = true; }
         public string Text { get; set; }
         public bool Visible { get; set; }
     }
@@ -247,6 +248,7 @@ namespace C1.Win.C1Chart
     /// <summary>The legend, listing each labelled series beside the plot when visible.</summary>
     public class Legend
     {
+        internal Legend() { }
         public bool Visible { get; set; }
     }
 }
