@@ -181,7 +181,7 @@ namespace Genetics
 					// aborts the whole import.
 					if (sire.StartsWith("GROUP") || sire.StartsWith("MERGE") || sire.StartsWith("SPLIT"))
 					{
-						ind.Entity = Entity.group;
+						ind.Entity = Entity.Group;
 						if (sire.Length > 5)
 						{
 							try
@@ -195,15 +195,15 @@ namespace Genetics
 							}
 						}
 					}
-					if (anim.entity == Entity.group)
+					if (anim.entity == Entity.Group)
 					{
-						ind.MatingType = MatingType.merge;
+						ind.MatingType = MatingType.Merge;
 					}
 					if (anim.possSires.Count > 0)
 					{
 						if (sire.StartsWith("GROUP"))
 						{
-							ind.MatingType = MatingType.merge;
+							ind.MatingType = MatingType.Merge;
 						}
 						probsum = 0.0;
 						if (anim.possSires.Count == anim.probSires.Count)
@@ -279,36 +279,36 @@ namespace Genetics
 					}
 					else if (sire.StartsWith("MERGE"))
 					{
-						ind.MatingType = MatingType.merge;
+						ind.MatingType = MatingType.Merge;
 					}
 					else if (sire.StartsWith("SPLIT"))
 					{
-						ind.MatingType = MatingType.split;
+						ind.MatingType = MatingType.Split;
 					}
 					else if (sire.StartsWith("CLONE"))
 					{
-						ind.MatingType = MatingType.clone;
+						ind.MatingType = MatingType.Clonal;
 					}
 					else if (sire.StartsWith("SELF"))
 					{
-						ind.MatingType = MatingType.self;
+						ind.MatingType = MatingType.Selfing;
 					}
 					else if (sire.StartsWith("EXTRACT"))
 					{
-						ind.MatingType = MatingType.split;
+						ind.MatingType = MatingType.Split;
 					}
 					else if (sire.StartsWith("HAPLOID") || sire.StartsWith("AUTO") || sire.StartsWith("NONE"))
 					{
 						// These mating types record no sire ID. The second pass then skips the
 						// default UNK sire, because the mating type is not unk.
-						ind.MatingType = MatingType.haploid_maternal;
+						ind.MatingType = MatingType.Haploid;
 					}
 					else
 					{
 						ind.SireID.Add(sire);
 						ind.SireProb.Add(1.0);
 					}
-					if (ind.MatingType != MatingType.unk)
+					if (ind.MatingType != MatingType.Sexual)
 						fieldplace.MatingType = 99;
 
 					if (anim.possDams.Count > 0)
@@ -323,7 +323,7 @@ namespace Genetics
 
 							// Scaling from percentages is skipped for group entities, whose values
 							// are counts.
-							if ((probsum > 1.1) && (ind.Entity != Entity.group))
+							if ((probsum > 1.1) && (ind.Entity != Entity.Group))
 							{
 								probsum *= 0.01;
 								for (int k = 0; k < anim.probDams.Count; k++)
@@ -351,7 +351,7 @@ namespace Genetics
 									probsum = 1.0;
 								}
 							}
-							if (ind.Entity == Entity.group)
+							if (ind.Entity == Entity.Group)
 							{
 								// A group's size is increased by its GROUP dam's size token, or by
 								// the probability sum or dam count when the token has no number
@@ -385,7 +385,7 @@ namespace Genetics
 						}
 						else    // assign equal probabilities to all
 						{
-							if (ind.Entity == Entity.group)
+							if (ind.Entity == Entity.Group)
 							{
 								if ((sire.StartsWith("GROUP")) || (ind.Size == 0.0))
 								{
@@ -430,11 +430,11 @@ namespace Genetics
 					// own size above 1 then overrides any size derived from the parent tokens.
 					if (ind.Size == 0)
 						ind.Size = 1.0;
-					if (anim.entity == Entity.group)
-						ind.Entity = Entity.group;
+					if (anim.entity == Entity.Group)
+						ind.Entity = Entity.Group;
 					// An explicit mating type on the record overrides any type inferred from the
 					// sire token.
-					if (anim.matetype != MatingType.unk)
+					if (anim.matetype != MatingType.Sexual)
 						ind.MatingType = anim.matetype;
 					if (anim.size > 1.0)
 						ind.Size = anim.size;
@@ -457,16 +457,16 @@ namespace Genetics
 					if (ind.gMoves.Count > 0)
 					{
 						gmv = ind.gMoves[ind.gMoves.Count - 1];
-						if (gmv.typeout != MoveType.release)
+						if (gmv.typeout != MoveType.AliveOut)
 						{
 							ind.GoneDate = gmv.dateout;
 							if (gmv.dateout.Date <= m_AnalysisDate.Date)
 							{
 								ind.GenManaged = false;
 								ind.DemManaged = false;
-								if (gmv.typeout == MoveType.missing)
+								if (gmv.typeout == MoveType.Lost)
 									ind.Lost = true;
-								if (gmv.typeout == MoveType.missing || gmv.typeout == MoveType.ltf || gmv.typeout == MoveType.culling || gmv.typeout == MoveType.hunting)
+								if (gmv.typeout == MoveType.Lost || gmv.typeout == MoveType.Lost || gmv.typeout == MoveType.Death || gmv.typeout == MoveType.Death)
 									ind.ltf = true;
 							}
 						}
@@ -478,17 +478,17 @@ namespace Genetics
 						move basemove = new move();
 						basemove.datein = ind.BirthDate;
 						basemove.dateinEst = ind.DOBEst;
-						basemove.typein = MoveType.birth;
+						basemove.typein = MoveType.Birth;
 						basemove.location = ind.Location;
 						if (ind.Alive)
 						{
-							basemove.typeout = MoveType.release;
+							basemove.typeout = MoveType.AliveOut;
 							basemove.dateout = m_AnalysisDate;
 							basemove.dateoutEst.SetDateEst(basemove.dateout, "");
 						}
 						else
 						{
-							basemove.typeout = MoveType.death;
+							basemove.typeout = MoveType.Death;
 							basemove.dateout = ind.DeathDate;
 							basemove.dateoutEst = ind.DODEst;
 							ind.GoneDate = ind.DeathDate;
@@ -501,7 +501,7 @@ namespace Genetics
 						}
 						// Generated moves count as movement data except for studbook database
 						// imports.
-						if (PedFileSource != FileSource.studbookdb)
+						if (PedFileSource != FileSource.SPARKS)
 							hasMoves = true;
 					}
 
@@ -567,13 +567,13 @@ namespace Genetics
 					// The fieldplace entries of 99 mark columns that hold real data in this
 					// import.
 					if (ind.Size > 1.0) fieldplace.Size = 99;
-					if (ind.Entity == Entity.group) fieldplace.Entity = 99;
+					if (ind.Entity == Entity.Group) fieldplace.Entity = 99;
 					if (ind.Program != "") fieldplace.Program = 99;
 					if (ind.Associations.Count > 0) fieldplace.Assocs = 99;
 					if (ind.ARDams.Count > 0) fieldplace.DamAR = 99;
 					if (ind.ARSires.Count > 0) fieldplace.SireAR = 99;
 					if (ind.Flag != Color.White) fieldplace.Flag = 99;
-					if (ind.MatingType != MatingType.unk) fieldplace.MatingType = 99;
+					if (ind.MatingType != MatingType.Sexual) fieldplace.MatingType = 99;
 					if ((ind.Dam.Count > 1) || ((ind.DamProb.Count > 0) && (ind.DamProb[0] < 1.0))) fieldplace.DamProbs = 99;
 					if ((ind.Sire.Count > 1) || ((ind.SireProb.Count > 0) && (ind.SireProb[0] < 1.0))) fieldplace.SireProbs = 99;
 					if (ind.LifetimeReproGoal >= 0) fieldplace.ReproGoals = 99;
@@ -605,12 +605,12 @@ namespace Genetics
 					// appearing among several possible dams still gets a placeholder.
 					if ((ind.DamID[j] == "UNK") && (ind.DamID.Count == 1))
 					{
-						ind.DamCode = ParentCode.unknown;
+						ind.DamCode = ParentCode.UNK;
 						break;
 					}
 					else if ((ind.DamID.Count == 1) && (ind.DamID[j] == "WILD"))
 					{
-						ind.DamCode = ParentCode.wild;
+						ind.DamCode = ParentCode.WILD;
 						break;
 					}
 					else
@@ -629,8 +629,8 @@ namespace Genetics
 							m_ilMaster.Add(ind2);
 							if ((ind.DamID[j].StartsWith("WILD")) || (ind.DamID[j].StartsWith("WLD")))
 							{
-								ind2.DamCode = ParentCode.wild;
-								ind2.SireCode = ParentCode.wild;
+								ind2.DamCode = ParentCode.WILD;
+								ind2.SireCode = ParentCode.WILD;
 								ind2.Certainty = 1.0;
 								ind2.Certain = 1.0;
 								ind2.DamID.Add("WILD");
@@ -638,15 +638,15 @@ namespace Genetics
 							}
 							else
 							{
-								ind2.DamCode = ParentCode.unknown;
-								ind2.SireCode = ParentCode.unknown;
+								ind2.DamCode = ParentCode.UNK;
+								ind2.SireCode = ParentCode.UNK;
 								ind2.DamID.Add("UNK");
 								ind2.SireID.Add("UNK");
 							}
 							ind2.DamProb.Add(1.0);
 							ind2.SireProb.Add(1.0);
-							ind2.Sex = SexCode.female;
-							ind2.ReproductiveStatus = ReproductiveStatus.pseudo;    // cannot reproduce
+							ind2.Sex = SexCode.Female;
+							ind2.ReproductiveStatus = ReproductiveStatus.Sterile;    // cannot reproduce
 							// A bare WILD or UNK is renamed with a running suffix, for example
 							// WILD-0 and then WILD-1, so each placeholder gets its own ID. The
 							// shared counters number dams and sires in one sequence.
@@ -674,11 +674,11 @@ namespace Genetics
 						// record parental code for those individuals
 						ind.Dam.Add(ind2);
 						ind2.Offspring.Add(ind);
-						ind.DamCode = ParentCode.pedigreetext;
+						ind.DamCode = ParentCode.Single;
 						if (ind.Alive) { ind2.LivingOffspring++; }
 					}
 				}
-				if ((ind.SireID.Count == 0) && (ind.MatingType == MatingType.unk))
+				if ((ind.SireID.Count == 0) && (ind.MatingType == MatingType.Sexual))
 				{
 					ind.SireID.Add("UNK");
 					ind.SireProb.Add(1.0);
@@ -687,12 +687,12 @@ namespace Genetics
 				{
 					if (((ind.SireID[j] == "UNK") || (ind.SireID[j] == "UNKNOWN")) && (ind.SireID.Count == 1))
 					{
-						ind.SireCode = ParentCode.unknown;
+						ind.SireCode = ParentCode.UNK;
 						break;
 					}
 					else if ((ind.SireID.Count == 1) && (ind.SireID[j] == "WILD"))
 					{
-						ind.SireCode = ParentCode.wild;
+						ind.SireCode = ParentCode.WILD;
 						break;
 					}
 					else
@@ -711,8 +711,8 @@ namespace Genetics
 							m_ilMaster.Add(ind2);
 							if ((ind.SireID[j].StartsWith("WILD")) || (ind.SireID[j].StartsWith("WLD")))
 							{
-								ind2.DamCode = ParentCode.wild;
-								ind2.SireCode = ParentCode.wild;
+								ind2.DamCode = ParentCode.WILD;
+								ind2.SireCode = ParentCode.WILD;
 								ind2.Certain = 1.0;
 								ind2.Certainty = 1.0;
 								ind2.DamID.Add("WILD");
@@ -720,15 +720,15 @@ namespace Genetics
 							}
 							else
 							{
-								ind2.DamCode = ParentCode.unknown;
-								ind2.SireCode = ParentCode.unknown;
+								ind2.DamCode = ParentCode.UNK;
+								ind2.SireCode = ParentCode.UNK;
 								ind2.DamID.Add("UNK");
 								ind2.SireID.Add("UNK");
 							}
 							ind2.DamProb.Add(1.0);
 							ind2.SireProb.Add(1.0);
-							ind2.Sex = SexCode.male;
-							ind2.ReproductiveStatus = ReproductiveStatus.pseudo;    // cannot reproduce
+							ind2.Sex = SexCode.Male;
+							ind2.ReproductiveStatus = ReproductiveStatus.Sterile;    // cannot reproduce
 							if (ind.SireID[j] == "WILD")
 							{
 								ind.SireID[j] += "-" + wildcount.ToString();
@@ -751,7 +751,7 @@ namespace Genetics
 						}
 						// In a merge, every source group is stored as a dam, carrying its sire
 						// probability, rather than as a sire.
-						if (ind.MatingType != MatingType.merge)
+						if (ind.MatingType != MatingType.Merge)
 						{
 							ind.Sire.Add(ind2);
 						}
@@ -761,7 +761,7 @@ namespace Genetics
 							ind.DamProb.Add(ind.SireProb[j]);
 						}
 						ind2.Offspring.Add(ind);
-						ind.SireCode = ParentCode.pedigreetext;
+						ind.SireCode = ParentCode.Single;
 
 						if (ind.Alive)
 						{
@@ -773,12 +773,12 @@ namespace Genetics
 				// With UniquePP it is one per offspring (DamOf/SireOf). Otherwise it is keyed by
 				// the known parent (MateOf), so half-siblings share one. It is reused if it
 				// already exists.
-				if (ind.MatingType == MatingType.unk)
+				if (ind.MatingType == MatingType.Sexual)
 				{
 					bool damok = false, sireok = false;
-					if ((ind.DamCode == ParentCode.unknown) || (ind.DamCode == ParentCode.wild))
+					if ((ind.DamCode == ParentCode.UNK) || (ind.DamCode == ParentCode.WILD))
 						damok = true;
-					if ((ind.SireCode == ParentCode.unknown) || (ind.SireCode == ParentCode.wild))
+					if ((ind.SireCode == ParentCode.UNK) || (ind.SireCode == ParentCode.WILD))
 						sireok = true;
 					if (damok != sireok)
 					{
@@ -819,19 +819,19 @@ namespace Genetics
 							{
 								ind3.DamCode = ind.DamCode;
 								ind3.SireCode = ind.DamCode;
-								ind3.Sex = SexCode.female;
+								ind3.Sex = SexCode.Female;
 							}
 							else
 							{
 								ind3.DamCode = ind.SireCode;
 								ind3.SireCode = ind.SireCode;
-								ind3.Sex = SexCode.male;
+								ind3.Sex = SexCode.Male;
 							}
 							ind3.ID = id;
 							ind3.Alive = false;
 							ind3.GenManaged = ind3.DemManaged = false;
 							ind3.GenHist = false;
-							ind3.ReproductiveStatus = ReproductiveStatus.pseudo;    // cannot reproduce
+							ind3.ReproductiveStatus = ReproductiveStatus.Sterile;    // cannot reproduce
 							ind3.Size = 1.0;
 							ind3.BirthDate = new DateTime();
 							ind3.DOBEst = new DateEstType();
@@ -850,7 +850,7 @@ namespace Genetics
 							ind.DamProb.Add(1.0);
 							ind.DamID.Add(ind3.ID);
 							ind3.Offspring.Add(ind);
-							ind.DamCode = ParentCode.pedigreetext;
+							ind.DamCode = ParentCode.Single;
 							if (ind.Alive) { ind3.LivingOffspring++; }
 						}
 						else
@@ -863,7 +863,7 @@ namespace Genetics
 							ind.SireProb.Add(1.0);
 							ind.SireID.Add(ind3.ID);
 							ind3.Offspring.Add(ind);
-							ind.SireCode = ParentCode.pedigreetext;
+							ind.SireCode = ParentCode.Single;
 							if (ind.Alive) { ind3.LivingOffspring++; }
 						}
 
@@ -872,9 +872,9 @@ namespace Genetics
 
 				// Multiple linked parents override the single-parent codes set above.
 				if (ind.Dam.Count > 1)
-					ind.DamCode = ParentCode.multiple;
+					ind.DamCode = ParentCode.Multiple;
 				if (ind.Sire.Count > 1)
-					ind.SireCode = ParentCode.multiple;
+					ind.SireCode = ParentCode.Multiple;
 			}
 			// make sure all individuals have at least UdfCount UDF values, adding default UDF names and empty values
 			for (int h = UDFvars.Count; h < UdfCount; h++)
@@ -901,35 +901,35 @@ namespace Genetics
 		{
 			if ((arstring.ToUpper().StartsWith("AR")) || (arstring.ToUpper().StartsWith("ASST")) || (arstring.ToUpper().StartsWith("T")) || (arstring.ToUpper().StartsWith("Y")))
 			{
-				return AR.artotherassisted;
+				return AR.AsstRepro;
 			}
 			else if ((arstring.ToUpper().StartsWith("AI")) || (arstring.ToUpper().StartsWith("ART")))
 			{
-				return AR.ai;
+				return AR.AI;
 			}
 			else if (arstring.ToUpper().StartsWith("EMB"))
 			{
-				return AR.embryoart;
+				return AR.EmbryoDonor;
 			}
 			else if (arstring.ToUpper().StartsWith("FRESH"))
 			{
-				return AR.fresh;
+				return AR.FreshAI;
 			}
 			else if (arstring.ToUpper().StartsWith("FROZ"))
 			{
-				return AR.frozen;
+				return AR.FrozenAI;
 			}
 			else if (arstring.ToUpper().StartsWith("NOT") || arstring.ToUpper().StartsWith("N") || arstring.ToUpper().StartsWith("F"))
 			{
-				return AR.natural;
+				return AR.NotAsstRepro;
 			}
 			else if (arstring.ToUpper().StartsWith("OTH"))
 			{
-				return AR.otherart;
+				return AR.Other;
 			}
 			else
 			{
-				return AR.unk;
+				return AR.Unknown;
 			}
 		}
 

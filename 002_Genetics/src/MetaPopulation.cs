@@ -300,7 +300,7 @@ namespace Genetics
                                     // copies than the population ploidy contributes proportionally
                                     // less. Example: a haploid male in a diploid population gets
                                     // weight 0.5.
-                                    if (inheritMode != InheritanceMode.autosomal && inheritMode != InheritanceMode.haploid)
+                                    if (inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Maternal)
                                         pW = (double)tempX.Ploidy / (double)m_p.popPloidy;
                                     // Applied after the optional group-size weight, so the two
                                     // weights multiply.
@@ -329,7 +329,7 @@ namespace Genetics
                                                 weightY = 1.0;
 
                                             // Weight the new individual if it has non-standard inheritance.
-                                            if (inheritMode != InheritanceMode.autosomal && inheritMode != InheritanceMode.haploid)
+                                            if (inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Maternal)
                                                 pW = (double)tempY.Ploidy / (double)m_p.popPloidy;
                                             // Same weighting as for the x individual, so both
                                             // sides of each kinship term are scaled alike.
@@ -470,7 +470,7 @@ namespace Genetics
             Individual newInd = m_p.GetIndividual(gan);
             if (newInd != null)
             {
-                newInd.Recs.disp = Disposition.NewMove;
+                newInd.Recs.disp = Disposition.SendTo;
                 newInd.Recs.newLocation = dest.Name;
             }
             // Per-individual mean kinships for both touched subpopulations are refreshed before
@@ -501,7 +501,7 @@ namespace Genetics
                 Individual newInd = m_p.GetIndividual(gan);
                 if (newInd != null)
                 {
-                    newInd.Recs.disp = Disposition.NewMove;
+                    newInd.Recs.disp = Disposition.SendTo;
                     newInd.Recs.newLocation = dest.Name;
                 }
             }
@@ -774,9 +774,9 @@ namespace Genetics
                     ganatDict.Add(i);
 
                     // repeats for heterozygotes
-                    if (inheritMode == InheritanceMode.autosomal ||
-                        (inheritMode == InheritanceMode.X_linked && temp.Sex != SexCode.male) ||
-                        (inheritMode == InheritanceMode.YX_linked && temp.Sex != SexCode.female))
+                    if (inheritMode == InheritanceMode.Autosomal ||
+                        (inheritMode == InheritanceMode.Xchromosome && temp.Sex != SexCode.Male) ||
+                        (inheritMode == InheritanceMode.Zchromosome && temp.Sex != SexCode.Female))
                     {
                         temp.Alleles.Add(ganatDict.Count);
                         ganatDict.Add(i);
@@ -793,12 +793,12 @@ namespace Genetics
 
             // Haploid and Y_linked_XY transmit only through the dam, Y_linked only through the
             // sire. X_linked and YX_linked are decided per individual below.
-            if (inheritMode == InheritanceMode.haploid) { doPa = false; }
-            else if (inheritMode == InheritanceMode.Y_linked) { doMa = false; }
-            else if (inheritMode == InheritanceMode.Y_linked_XY) { doPa = false; }
+            if (inheritMode == InheritanceMode.Maternal) { doPa = false; }
+            else if (inheritMode == InheritanceMode.Ychromosome) { doMa = false; }
+            else if (inheritMode == InheritanceMode.Wchromosome) { doPa = false; }
 
             // first pick all the parents based on relative probabilities of being parents
-            if (xprA == ProbAssumptions.MostLikely)
+            if (xprA == ProbAssumptions.LikelyParents)
             {
                 // Most-likely mode fixes one dam and one sire per individual before iterating. The
                 // strict comparison keeps the first parent among ties. If every probability is 0
@@ -811,7 +811,7 @@ namespace Genetics
                     {
                         // Individuals of this mating type choose a dam per copy inside the
                         // iteration loop, so no fixed parent is picked here.
-                        if (kind.MatingType != MatingType.ldh)
+                        if (kind.MatingType != MatingType.Merge)
                         {
                             kind.Ma = -1;
                             kind.Pa = -1;
@@ -837,14 +837,14 @@ namespace Genetics
                     }
                 }
             }
-            else if (xprA == ProbAssumptions.Known)
+            else if (xprA == ProbAssumptions.OmitUncertain)
             {
                 for (i = 0; i < m_p.IndividualListMatrix.Count; i++)
                 {
                     kind = (Individual)m_p.IndividualListMatrix[i];
                     if (!kind.Founder || m_p.InclFounders)
                     {
-                        if (kind.MatingType != MatingType.ldh)
+                        if (kind.MatingType != MatingType.Merge)
                         {
                             kind.Ma = -1;
                             kind.Pa = -1;
@@ -900,9 +900,9 @@ namespace Genetics
                         int ploid = kind.Ploidy;
                         kind.Alleles.Clear();
 
-                        if (xprA == ProbAssumptions.Random)
+                        if (xprA == ProbAssumptions.ProbParents)
                         {
-                            if (kind.MatingType != MatingType.ldh)
+                            if (kind.MatingType != MatingType.Merge)
                             {
                                 kind.Ma = -1;
                                 kind.Pa = -1;
@@ -927,34 +927,34 @@ namespace Genetics
                             }
                         }
 
-                        if (kind.MatingType == MatingType.standard)
+                        if (kind.MatingType == MatingType.Sexual)
                         {
-                            if (inheritMode == InheritanceMode.haploid)
+                            if (inheritMode == InheritanceMode.Maternal)
                             {
                                 kind.Pa = -1;
                             }
-                            else if (inheritMode == InheritanceMode.Y_linked)
+                            else if (inheritMode == InheritanceMode.Ychromosome)
                             {
                                 kind.Ma = -1;
-                                if (kind.Sex != SexCode.male) { kind.Pa = -1; }
+                                if (kind.Sex != SexCode.Male) { kind.Pa = -1; }
                             }
-                            else if (inheritMode == InheritanceMode.X_linked)
+                            else if (inheritMode == InheritanceMode.Xchromosome)
                             {
                                 // Under X-linkage males get only a maternal copy. doPa is reset
                                 // for each individual because it is shared across the loop.
-                                if (kind.Sex == SexCode.male) { kind.Pa = -1; doPa = false; }
+                                if (kind.Sex == SexCode.Male) { kind.Pa = -1; doPa = false; }
                                 else { doPa = true; }
                             }
-                            else if (inheritMode == InheritanceMode.Y_linked_XY)
+                            else if (inheritMode == InheritanceMode.Wchromosome)
                             {
                                 kind.Pa = -1;
-                                if (kind.Sex != SexCode.female) { kind.Ma = -1; }
+                                if (kind.Sex != SexCode.Female) { kind.Ma = -1; }
                             }
-                            else if (inheritMode == InheritanceMode.YX_linked)
+                            else if (inheritMode == InheritanceMode.Zchromosome)
                             {
                                 // Under YX-linkage females get only a paternal copy, the mirror of
                                 // the X-linked case.
-                                if (kind.Sex == SexCode.female) { kind.Ma = -1; doMa = false; }
+                                if (kind.Sex == SexCode.Female) { kind.Ma = -1; doMa = false; }
                                 else { doMa = true; }
                             }
                             // The paternal copy is added before the maternal one. -1 records an
@@ -970,7 +970,7 @@ namespace Genetics
                                 else { kind.Alleles.Add(-1); }
                             }
                         }
-                        else if (kind.MatingType == MatingType.parthenogenic || kind.MatingType == MatingType.apomictic)
+                        else if (kind.MatingType == MatingType.Selfing || kind.MatingType == MatingType.Selfing)
                         {
                             if (kind.Ma >= 0)
                             {
@@ -989,7 +989,7 @@ namespace Genetics
                                 }
                             }
                         }
-                        else if (kind.MatingType == MatingType.clone)
+                        else if (kind.MatingType == MatingType.Clonal)
                         {
                             if (kind.Ma >= 0)
                             {
@@ -1008,7 +1008,7 @@ namespace Genetics
                                 }
                             }
                         }
-                        else if (kind.MatingType == MatingType.selfing)
+                        else if (kind.MatingType == MatingType.Haploid)
                         {
                             if (kind.Ma >= 0)
                             {
@@ -1024,7 +1024,7 @@ namespace Genetics
                                 if (ploid > 1) { kind.Alleles.Add(-1); }
                             }
                         }
-                        else if (kind.MatingType == MatingType.ldh)
+                        else if (kind.MatingType == MatingType.Merge)
                         {
                             for (i = 0; i < kind.Size; i++)
                             {
@@ -1049,9 +1049,9 @@ namespace Genetics
 
                                 // Sex-linked modes give a second copy only with probability one
                                 // half.
-                                if (inheritMode == InheritanceMode.autosomal ||
-                                    (inheritMode == InheritanceMode.X_linked && (newRand.Next(2) == 1)) ||
-                                    (inheritMode == InheritanceMode.YX_linked && (newRand.Next(2) == 1)))
+                                if (inheritMode == InheritanceMode.Autosomal ||
+                                    (inheritMode == InheritanceMode.Xchromosome && (newRand.Next(2) == 1)) ||
+                                    (inheritMode == InheritanceMode.Zchromosome && (newRand.Next(2) == 1)))
                                 {
                                     if (cw < kind.Dam.Count)
                                     {
@@ -1148,27 +1148,27 @@ namespace Genetics
                         // simulated fraction.
                         if (temp.GenManaged)
                         {
-                            if (inheritMode == InheritanceMode.autosomal)
+                            if (inheritMode == InheritanceMode.Autosomal)
                             {
                                 tempFGS = 1.0;
                             }
-                            else if (inheritMode == InheritanceMode.haploid)
+                            else if (inheritMode == InheritanceMode.Maternal)
                             {
-                                if (temp.Sex != SexCode.male) { tempFGS = 1.0; }
+                                if (temp.Sex != SexCode.Male) { tempFGS = 1.0; }
                             }
-                            else if (inheritMode == InheritanceMode.Y_linked)
+                            else if (inheritMode == InheritanceMode.Ychromosome)
                             {
-                                if (temp.Sex == SexCode.male) { tempFGS = 1.0; }
+                                if (temp.Sex == SexCode.Male) { tempFGS = 1.0; }
                             }
-                            else if (inheritMode == InheritanceMode.X_linked)
+                            else if (inheritMode == InheritanceMode.Xchromosome)
                             {
                                 tempFGS = 1.0;
                             }
-                            else if (inheritMode == InheritanceMode.Y_linked_XY)
+                            else if (inheritMode == InheritanceMode.Wchromosome)
                             {
-                                if (temp.Sex == SexCode.female) { tempFGS = 1.0; }
+                                if (temp.Sex == SexCode.Female) { tempFGS = 1.0; }
                             }
-                            else if (inheritMode == InheritanceMode.YX_linked)
+                            else if (inheritMode == InheritanceMode.Zchromosome)
                             {
                                 tempFGS = 1.0;
                             }
@@ -1187,12 +1187,12 @@ namespace Genetics
                         FGP2 += tempFGP2;
                         // Founders carrying two copies under sex-linkage count twice toward the
                         // subpopulation totals, consistent with the extra token seeded for them.
-                        if (inheritMode == InheritanceMode.X_linked && temp.Sex != SexCode.male) { FGP2 += tempFGP2; }
-                        if (inheritMode == InheritanceMode.YX_linked && temp.Sex != SexCode.female) { FGP2 += tempFGP2; }
+                        if (inheritMode == InheritanceMode.Xchromosome && temp.Sex != SexCode.Male) { FGP2 += tempFGP2; }
+                        if (inheritMode == InheritanceMode.Zchromosome && temp.Sex != SexCode.Female) { FGP2 += tempFGP2; }
 
                         FGS += tempFGS;
-                        if (inheritMode == InheritanceMode.X_linked && temp.Sex != SexCode.male) { FGS += tempFGS; }
-                        if (inheritMode == InheritanceMode.YX_linked && temp.Sex != SexCode.female) { FGS += tempFGS; }
+                        if (inheritMode == InheritanceMode.Xchromosome && temp.Sex != SexCode.Male) { FGS += tempFGS; }
+                        if (inheritMode == InheritanceMode.Zchromosome && temp.Sex != SexCode.Female) { FGS += tempFGS; }
 
                         // potential genomes are what used to be defined as FGS
                         // divide by ploidy, which is equivalent to number of alleles example 1-allele fem in 2n, 3n or 4n gives 1.0; male gives 0.0

@@ -15,7 +15,7 @@ namespace Genetics
             ProbAssumptions gA = probAssumptions;
             GeneticsAssumptions newGA = ProbAssumpToGA(gA, m_KinshipWt);
             int iGA = (int)newGA;
-            if (gA == ProbAssumptions.PAUndefined)
+            if (gA == ProbAssumptions.Undefined)
             {
                 GenAbort("GAUndefined");
                 return false;
@@ -241,7 +241,7 @@ namespace Genetics
                         {
                             // is tM date in bounds for year jj
                             if (tM.datein.Year > 1 && tM.datein.Year < 1900 + jj &&
-                                (tM.dateout.Year >= 1900 + jj || tM.typeout == MoveType.Dead))
+                                (tM.dateout.Year >= 1900 + jj || tM.typeout == MoveType.Death))
                             {
                                 if (tI.GenManaged || tI.GoneDate.Year >= 1900 + jj)
                                 {
@@ -376,7 +376,7 @@ namespace Genetics
                 aI = m_ilActive[jj];
                 // Ploidy weighting applies only to modes other than Autosomal and AutoZW. In those
                 // two modes popPlWt stays at 1.0.
-                if (this.inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.AutoZW)
+                if (this.inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Wchromosome)
                 {
                     popPlWt = (double)aI.Ploidy / popPloidy;
                 }
@@ -482,7 +482,7 @@ namespace Genetics
 
                     foreach (Individual tJ in m_ilActive)
                     {
-                        if (this.inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.AutoZW)
+                        if (this.inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Wchromosome)
                         {
                             popPlWt = (double)tJ.Ploidy / popPloidy;
                         }
@@ -507,7 +507,7 @@ namespace Genetics
                     // Only managed individuals add to the population-wide sums.
                     if (tI.GenManaged)  // calculate analytic known value only for individuals
                     {
-                        if (this.inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.AutoZW)
+                        if (this.inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Wchromosome)
                         {
                             popPlWt = (double)tI.Ploidy / popPloidy;
                         }
@@ -647,7 +647,7 @@ namespace Genetics
                     if (useKnowns) newMean = 1.0;        // Consider repeat individual known in both parental positions
                     if (m_WtGroups) wt = aI.Size; else wt = 1.0;
                     double normkKnown = newMean * wt;
-                    if (this.inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.AutoZW)
+                    if (this.inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Wchromosome)
                     {
                         normkKnown *= (double)aI.Ploidy / popPloidy;
                     }
@@ -667,7 +667,7 @@ namespace Genetics
                             // individuals, not from the partner's own known value.
                             if (useKnowns) bigX = calcKij(newGA, iJ, aI); // replacement descendant mating
                             double normDenom = ijPlWt * bigX;
-                            if (this.inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.AutoZW)
+                            if (this.inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Wchromosome)
                             {
                                 normDenom *= (double)iJ.Ploidy / popPloidy;
                             }
@@ -886,7 +886,7 @@ namespace Genetics
                         if (useKnowns) bigX = calcKij(newGA, iJ, iF);
                         if (m_WtGroups) ijPlWt = iJ.Size; else ijPlWt = 1.0;
                         cWt = bigX * ijPlWt;
-                        if (this.inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.AutoZW)
+                        if (this.inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Wchromosome)
                         {
                             popPlWt = ((double)iJ.Ploidy) / popPloidy;
                             cWt *= popPlWt;
@@ -989,12 +989,12 @@ namespace Genetics
             {
                 // Genetic Ne based on N parents = 2 iMale iFemale / (iMale + iFamale)   %% = 4*Fem*Male/(F + M)
                 m_CurrentNe[iPa] = 4 * m_NMaleBreeders[iPa] * m_NFemaleBreeders[iPa] / (m_NFemaleBreeders[iPa] + m_NMaleBreeders[iPa]);
-                if (inheritMode == InheritanceMode.ApoHap)
+                if (inheritMode == InheritanceMode.Zchromosome)
                 {
                     // $$Cor  2 * m * f/ (0.5 * f + 1.0 * m) = 2* m*f/(0.5*(f+2.0*m))  
                     m_CurrentNe[iPa] = 2.0 * m_NMaleBreeders[iPa] * m_NFemaleBreeders[iPa] / (m_NFemaleBreeders[iPa] + 0.5 * m_NMaleBreeders[iPa]);
                 }
-                else if (inheritMode == InheritanceMode.AutoHapXHetObs)
+                else if (inheritMode == InheritanceMode.Xchromosome)
                 {
                     // Here females are weighted by half instead. With the same counts, this gives
                     // 600 / 25 = 24.
@@ -1003,15 +1003,15 @@ namespace Genetics
             }
             else m_CurrentNe[iPa] = 0.0;
             // These modes replace the value computed above with the breeder count of a single sex.
-            if (inheritMode == InheritanceMode.AutoZW)
+            if (inheritMode == InheritanceMode.Wchromosome)
             {
                 m_CurrentNe[iPa] = m_NFemaleBreeders[iPa];
             }
-            else if (inheritMode == InheritanceMode.AutoWZ)
+            else if (inheritMode == InheritanceMode.Ychromosome)
             {
                 m_CurrentNe[iPa] = m_NMaleBreeders[iPa];
             }
-            else if (inheritMode == InheritanceMode.HaplodWomb)
+            else if (inheritMode == InheritanceMode.Maternal)
             {
                 m_CurrentNe[iPa] = m_NFemaleBreeders[iPa];
             }
@@ -1033,14 +1033,14 @@ namespace Genetics
                 {
                     // An FW individual always takes this first branch, so it is ranked among the
                     // females.
-                    if (tI.Sex == SexCode.Female || tI.Sex == SexCode.FW)
+                    if (tI.Sex == SexCode.Female || tI.Sex == SexCode.Hermaphrodite)
                     {
                         if (!tI.Culled)
                         {
                             QFemalesMasterKeep.Add(tI);
                         }
                     }
-                    else if (tI.Sex == SexCode.Male || tI.Sex == SexCode.FW)
+                    else if (tI.Sex == SexCode.Male || tI.Sex == SexCode.Hermaphrodite)
                     {
                         if (!tI.Culled)
                         {

@@ -24,11 +24,11 @@ namespace Genetics {
 				foreach (Individual ind in m_ilActive) {
 					// An individual of either sex matches this first test, so it is only ever
 					// placed among the sires; the else branch never sees it.
-					if (ind.Sex == SexCode.Male || ind.Sex == SexCode.Either) {
+					if (ind.Sex == SexCode.Male || ind.Sex == SexCode.Hermaphrodite) {
 						if (!ind.Culled) {
 							sires.Add(ind);
 						}
-					} else if (ind.Sex == SexCode.Female || ind.Sex == SexCode.Either) {
+					} else if (ind.Sex == SexCode.Female || ind.Sex == SexCode.Hermaphrodite) {
 						if (!ind.Culled) {
 							dams.Add(ind);
 						}
@@ -175,7 +175,7 @@ namespace Genetics {
 		public double calcWtValue(GeneticsAssumptions ga, Individual ind, double val) {
 			ProbAssumptions pA = GAtoProbAssump(ga);
 			double kuse = 1;
-			if (pA == ProbAssumptions.Averaged) {
+			if (pA == ProbAssumptions.OmitUncertain) {
 				if (ind.SireProb.Count > 1 && ind.SireProb[0] < 0.99) {
 					kuse -= 0.5;
 				}
@@ -184,13 +184,13 @@ namespace Genetics {
 				}
 			}
 			// Control assumptions ignore the value passed in and return only the parentage weight.
-			if (ga == GeneticsAssumptions.ControlANewAssignments || ga == GeneticsAssumptions.ControlAHeuristicAlpha ||
-				ga == GeneticsAssumptions.ControlAHeuristicBeta) {
+			if (ga == GeneticsAssumptions.Wild_ProbParents || ga == GeneticsAssumptions.Wild_LikelyParents ||
+				ga == GeneticsAssumptions.Wild_OmitUncertain) {
 				return kuse;
-			} else if (ga == GeneticsAssumptions.ObserveKnownViaPedigreeAssignments
-				|| ga == GeneticsAssumptions.ObserveKnownViaPedigreeHeuristicAlpha
-				|| ga == GeneticsAssumptions.ObserveKnownViaPedigreeHeuristicBeta
-				|| ind.MatingType == MatingType.Clone) {
+			} else if (ga == GeneticsAssumptions.OmitUnk_ProbParents
+				|| ga == GeneticsAssumptions.OmitUnk_LikelyParents
+				|| ga == GeneticsAssumptions.OmitUnk_OmitUncertain
+				|| ind.MatingType == MatingType.Clonal) {
 				return val;
 			} else {
 				// Blends toward kuse by the kinship weight. Example: m_KinshipWt 0.2, kuse 0.5,
@@ -209,7 +209,7 @@ namespace Genetics {
 		public double calcKij(GeneticsAssumptions ga, Individual ind, Individual indj) {
 			ProbAssumptions pA = GAtoProbAssump(ga);
 			double kuse = 1;
-			if (pA == ProbAssumptions.Averaged) {
+			if (pA == ProbAssumptions.OmitUncertain) {
 				if (ind.SireProb.Count > 1 && ind.SireProb[0] < 0.99) {
 					kuse -= 0.5;
 				}
@@ -217,8 +217,8 @@ namespace Genetics {
 					kuse -= 0.5;
 				}
 			}
-			if (ga == GeneticsAssumptions.ControlANewAssignments || ga == GeneticsAssumptions.ControlAHeuristicAlpha ||
-				ga == GeneticsAssumptions.ControlAHeuristicBeta) {
+			if (ga == GeneticsAssumptions.Wild_ProbParents || ga == GeneticsAssumptions.Wild_LikelyParents ||
+				ga == GeneticsAssumptions.Wild_OmitUncertain) {
 				return kuse;
 			}
 			int i = ind.iMatrix;
@@ -240,10 +240,10 @@ namespace Genetics {
 					ret = 0;
 				}
 			}
-			if (ga == GeneticsAssumptions.ObserveKnownViaPedigreeAssignments
-				|| ga == GeneticsAssumptions.ObserveKnownViaPedigreeHeuristicAlpha
-				|| ga == GeneticsAssumptions.ObserveKnownViaPedigreeHeuristicBeta
-				|| ind.MatingType == MatingType.Clone)
+			if (ga == GeneticsAssumptions.OmitUnk_ProbParents
+				|| ga == GeneticsAssumptions.OmitUnk_LikelyParents
+				|| ga == GeneticsAssumptions.OmitUnk_OmitUncertain
+				|| ind.MatingType == MatingType.Clonal)
 				return ret;
 
 			ret = m_KinshipWt * kuse + (1 - m_KinshipWt) * ret;
@@ -344,11 +344,11 @@ namespace Genetics {
 
 			// Breeding recommendations are written only outside initialisation.
 			if (!IsInitializing) {
-				mom.Recs.breedRec = BreedRecommend.Mate;
+				mom.Recs.breedRec = BreedRecommend.Breed;
 				mom.Recs.mates.Add(dad);
 				mom.Recs.offspring.Add(nkids);
 
-				dad.Recs.breedRec = BreedRecommend.Mate;
+				dad.Recs.breedRec = BreedRecommend.Breed;
 				dad.Recs.mates.Add(mom);
 				dad.Recs.offspring.Add(nkids);
 			}

@@ -276,7 +276,7 @@ namespace Genetics
                     mom.Recs.mates.RemoveAt(i);
                     mom.Recs.offspring.RemoveAt(i);
                     // no longer in pair
-                    mom.Recs.breedRec = BreedRecommend.NotManaged;
+                    mom.Recs.breedRec = BreedRecommend.UnBreed;
                     break;
                 }
             }
@@ -288,7 +288,7 @@ namespace Genetics
                     dad.Recs.mates.RemoveAt(i);
                     dad.Recs.offspring.RemoveAt(i);
                     // no longer in pair
-                    dad.Recs.breedRec = BreedRecommend.NotManaged;
+                    dad.Recs.breedRec = BreedRecommend.UnBreed;
                     break;
                 }
             }
@@ -321,7 +321,7 @@ namespace Genetics
                     mom.Recs.mates.RemoveAt(i);
                     mom.Recs.offspring.RemoveAt(i);
                     // no longer in pair
-                    mom.Recs.breedRec = BreedRecommend.NotManaged;
+                    mom.Recs.breedRec = BreedRecommend.UnBreed;
                     break;
                 }
             }
@@ -333,7 +333,7 @@ namespace Genetics
                     dad.Recs.mates.RemoveAt(i);
                     dad.Recs.offspring.RemoveAt(i);
                     // no longer in pair
-                    dad.Recs.breedRec = BreedRecommend.NotManaged;
+                    dad.Recs.breedRec = BreedRecommend.UnBreed;
                     break;
                 }
             }

@@ -73,37 +73,37 @@ namespace Genetics
             }
 
             // Sort available male parents and female parents by the criterion of the pairing scheme
-            bool doInbCheck = pairscheme == AutoPairScheme.MKThenMK || pairscheme == AutoPairScheme.GVThenMK ||
-                              pairscheme == AutoPairScheme.GDThenMK || pairscheme == AutoPairScheme.KVThenMK ||
-                              pairscheme == AutoPairScheme.BVThenMK;
+            bool doInbCheck = pairscheme == AutoPairScheme.DynamicMK || pairscheme == AutoPairScheme.DynamicGV ||
+                              pairscheme == AutoPairScheme.DynamicGD || pairscheme == AutoPairScheme.DynamicKV ||
+                              pairscheme == AutoPairScheme.DynamicBreedValue;
 
             // Each ranking scheme sorts both sexes by the same dynamic measure so the best-ranked
             // female is offered the best-ranked compatible male first.
-            if (pairscheme == AutoPairScheme.GVThenMK || pairscheme == AutoPairScheme.GVThenKA ||
-                pairscheme == AutoPairScheme.GVAndThenMK)
+            if (pairscheme == AutoPairScheme.DynamicGV || pairscheme == AutoPairScheme.StaticGV ||
+                pairscheme == AutoPairScheme.RankedGV)
             {
                 getfemales.Sort(CompareBreedGVDynamic);
                 getmales.Sort(CompareBreedGVDynamic);
             }
-            else if (pairscheme == AutoPairScheme.GDThenMK || pairscheme == AutoPairScheme.GDThenKA ||
-                     pairscheme == AutoPairScheme.GDAndThenMK)
+            else if (pairscheme == AutoPairScheme.DynamicGD || pairscheme == AutoPairScheme.StaticGD ||
+                     pairscheme == AutoPairScheme.RankedGD)
             {
                 getfemales.Sort(CompareBreedGDDynamic);
                 getmales.Sort(CompareBreedGDDynamic);
             }
-            else if (pairscheme == AutoPairScheme.MKThenMK || pairscheme == AutoPairScheme.MKThenKA ||
-                     pairscheme == AutoPairScheme.MKAndThenMK)
+            else if (pairscheme == AutoPairScheme.DynamicMK || pairscheme == AutoPairScheme.StaticMK ||
+                     pairscheme == AutoPairScheme.RankedMK)
             {
                 getfemales.Sort(CompareMKDynamic);
                 getmales.Sort(CompareMKDynamic);
             }
-            else if (pairscheme == AutoPairScheme.KVThenMK || pairscheme == AutoPairScheme.KVThenKA ||
-                     pairscheme == AutoPairScheme.KVAndThenMK)
+            else if (pairscheme == AutoPairScheme.DynamicKV || pairscheme == AutoPairScheme.StaticKV ||
+                     pairscheme == AutoPairScheme.RankedKV)
             {
                 getfemales.Sort(CompareKVDynamic);
                 getmales.Sort(CompareKVDynamic);
             }
-            else if (pairscheme == AutoPairScheme.BVThenMK || pairscheme == AutoPairScheme.BVThenKA)
+            else if (pairscheme == AutoPairScheme.DynamicBreedValue || pairscheme == AutoPairScheme.StaticBreedValue)
             {
                 getfemales.Sort(CompareBreedValDynamic);
                 getmales.Sort(CompareBreedValDynamic);
@@ -118,8 +118,8 @@ namespace Genetics
             // The approach here for balancing the list of available animals is to take
             // those that will not be used and first remember them, cull them, and then 
             // resort the list of animals BEFORE doing an UnCull on the removed list objects  
-            if (pairscheme == AutoPairScheme.MKAndThenMK || pairscheme == AutoPairScheme.GDAndThenMK ||
-                pairscheme == AutoPairScheme.GVAndThenMK || pairscheme == AutoPairScheme.KVAndThenMK)
+            if (pairscheme == AutoPairScheme.RankedMK || pairscheme == AutoPairScheme.RankedGD ||
+                pairscheme == AutoPairScheme.RankedGV || pairscheme == AutoPairScheme.RankedKV)
             {
                 // variables to hold the animals which will be removed to balance the lists
                 List<Individual> removedMalesAvail = new List<Individual>();
@@ -145,19 +145,19 @@ namespace Genetics
                     // list is resorted after each removal to keep the ranking current.
                     DoCull(p);
                     getmales.RemoveAt(z);
-                    if (pairscheme == AutoPairScheme.GVAndThenMK)
+                    if (pairscheme == AutoPairScheme.RankedGV)
                     {
                         getmales.Sort(CompareBreedGVDynamic);
                     }
-                    else if (pairscheme == AutoPairScheme.GDAndThenMK)
+                    else if (pairscheme == AutoPairScheme.RankedGD)
                     {
                         getmales.Sort(CompareBreedGDDynamic);
                     }
-                    else if (pairscheme == AutoPairScheme.MKAndThenMK)
+                    else if (pairscheme == AutoPairScheme.RankedMK)
                     {
                         getmales.Sort(CompareMKDynamic);
                     }
-                    else if (pairscheme == AutoPairScheme.KVAndThenMK)
+                    else if (pairscheme == AutoPairScheme.RankedKV)
                     {
                         getmales.Sort(CompareKVDynamic);
                     }
@@ -171,19 +171,19 @@ namespace Genetics
                     removedFemalesAvail.Add(p);
                     DoCull(p);
                     getfemales.RemoveAt(zz);
-                    if (pairscheme == AutoPairScheme.GVAndThenMK)
+                    if (pairscheme == AutoPairScheme.RankedGV)
                     {
                         getfemales.Sort(CompareBreedGVDynamic);
                     }
-                    else if (pairscheme == AutoPairScheme.GDAndThenMK)
+                    else if (pairscheme == AutoPairScheme.RankedGD)
                     {
                         getfemales.Sort(CompareBreedGDDynamic);
                     }
-                    else if (pairscheme == AutoPairScheme.MKAndThenMK)
+                    else if (pairscheme == AutoPairScheme.RankedMK)
                     {
                         getfemales.Sort(CompareMKDynamic);
                     }
-                    else if (pairscheme == AutoPairScheme.KVAndThenMK)
+                    else if (pairscheme == AutoPairScheme.RankedKV)
                     {
                         getfemales.Sort(CompareKVDynamic);
                     }
@@ -197,22 +197,22 @@ namespace Genetics
                     removedMalesAvail.Add(p);
                     DoCull(p);
                     getmales.RemoveAt(zz);
-                    if (pairscheme == AutoPairScheme.GVAndThenMK)
+                    if (pairscheme == AutoPairScheme.RankedGV)
                     {
                         getmales.Sort(CompareBreedGVDynamic);
                         getfemales.Sort(CompareBreedGVDynamic);
                     }
-                    else if (pairscheme == AutoPairScheme.GDAndThenMK)
+                    else if (pairscheme == AutoPairScheme.RankedGD)
                     {
                         getmales.Sort(CompareBreedGDDynamic);
                         getfemales.Sort(CompareBreedGDDynamic);
                     }
-                    else if (pairscheme == AutoPairScheme.MKAndThenMK)
+                    else if (pairscheme == AutoPairScheme.RankedMK)
                     {
                         getmales.Sort(CompareMKDynamic);
                         getfemales.Sort(CompareMKDynamic);
                     }
-                    else if (pairscheme == AutoPairScheme.KVAndThenMK)
+                    else if (pairscheme == AutoPairScheme.RankedKV)
                     {
                         getmales.Sort(CompareKVDynamic);
                         getfemales.Sort(CompareKVDynamic);
@@ -222,22 +222,22 @@ namespace Genetics
                     removedFemalesAvail.Add(p);
                     DoCull(p);
                     getfemales.RemoveAt(zz);
-                    if (pairscheme == AutoPairScheme.GVAndThenMK)
+                    if (pairscheme == AutoPairScheme.RankedGV)
                     {
                         getmales.Sort(CompareBreedGVDynamic);
                         getfemales.Sort(CompareBreedGVDynamic);
                     }
-                    else if (pairscheme == AutoPairScheme.GDAndThenMK)
+                    else if (pairscheme == AutoPairScheme.RankedGD)
                     {
                         getmales.Sort(CompareBreedGDDynamic);
                         getfemales.Sort(CompareBreedGDDynamic);
                     }
-                    else if (pairscheme == AutoPairScheme.MKAndThenMK)
+                    else if (pairscheme == AutoPairScheme.RankedMK)
                     {
                         getmales.Sort(CompareMKDynamic);
                         getfemales.Sort(CompareMKDynamic);
                     }
-                    else if (pairscheme == AutoPairScheme.KVAndThenMK)
+                    else if (pairscheme == AutoPairScheme.RankedKV)
                     {
                         getmales.Sort(CompareKVDynamic);
                         getfemales.Sort(CompareKVDynamic);
@@ -330,27 +330,27 @@ namespace Genetics
 
                     // DoPair changes the dynamic kinship measures, so both lists are resorted
                     // after every pair before the next female is chosen.
-                    if (pairscheme == AutoPairScheme.GVThenMK)
+                    if (pairscheme == AutoPairScheme.DynamicGV)
                     {
                         getfemales.Sort(CompareBreedGVDynamic);
                         getmales.Sort(CompareBreedGVDynamic);
                     }
-                    else if (pairscheme == AutoPairScheme.GDThenMK)
+                    else if (pairscheme == AutoPairScheme.DynamicGD)
                     {
                         getfemales.Sort(CompareBreedGDDynamic);
                         getmales.Sort(CompareBreedGDDynamic);
                     }
-                    else if (pairscheme == AutoPairScheme.MKThenMK)
+                    else if (pairscheme == AutoPairScheme.DynamicMK)
                     {
                         getfemales.Sort(CompareMKDynamic);
                         getmales.Sort(CompareMKDynamic);
                     }
-                    else if (pairscheme == AutoPairScheme.KVThenMK)
+                    else if (pairscheme == AutoPairScheme.DynamicKV)
                     {
                         getfemales.Sort(CompareKVDynamic);
                         getmales.Sort(CompareKVDynamic);
                     }
-                    else if (pairscheme == AutoPairScheme.BVThenMK)
+                    else if (pairscheme == AutoPairScheme.DynamicBreedValue)
                     {
                         getfemales.Sort(CompareBreedValDynamic);
                         getmales.Sort(CompareBreedValDynamic);
@@ -412,7 +412,7 @@ namespace Genetics
                 w = cull.Size;
             else
                 w = 1;
-            if (inheritMode != InheritanceMode.Mendelian && inheritMode != InheritanceMode.mtDNA)
+            if (inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Maternal)
                 w *= cull.Ploidy / (double)popPloidy;
             double z = w * n;   // living genome equivalents
             // The known proportion is a weighted mean, so removing an animal takes its known
@@ -518,7 +518,7 @@ namespace Genetics
                                     }
                                     if (m_WtGroups) x = t.Size;
                                     else x = 1;
-                                    if (inheritMode != InheritanceMode.Mendelian && inheritMode != InheritanceMode.mtDNA)
+                                    if (inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Maternal)
                                         x *= t.Ploidy / (double)popPloidy;
                                     if (d > e) u = m_KinshipMatrix[d][e];
                                     else u = m_KinshipMatrix[e][d];
@@ -535,7 +535,7 @@ namespace Genetics
                 // Pending pairs are treated as expected offspring; their kinship to the cull is
                 // the known-weighted mean of its kinship to dam and sire, scaled by expected
                 // surviving young.
-                if (dynamic && inheritMode == InheritanceMode.Mendelian)
+                if (dynamic && inheritMode == InheritanceMode.Autosomal)
                 {
                     for (c = 0; c < m_plPairs.Count; c++)
                     {
@@ -626,13 +626,13 @@ namespace Genetics
                 ab = cull.Size;
             else
                 ab = 1;
-            if (inheritMode != InheritanceMode.Mendelian && inheritMode != InheritanceMode.mtDNA)
+            if (inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Maternal)
                 ab *= cull.Ploidy / (double)popPloidy;
             // The animal is marked culled before the sums are recalculated so the loop over active
             // animals skips it.
             m_ilCulls.Add(cull);
             cull.Culled = true;
-            if (!IsInitializing) cull.Recs.disp = Disposition.diCulled;
+            if (!IsInitializing) cull.Recs.disp = Disposition.Culled;
             m_NDynamic--;
             if (cull.Entity == Entity.Individual)
                 m_NIndividualsDynamic--;
@@ -802,7 +802,7 @@ namespace Genetics
                                 {
                                     if (m_WtGroups) ac = w.Size;
                                     else ac = 1;
-                                    if (inheritMode != InheritanceMode.Mendelian && inheritMode != InheritanceMode.mtDNA)
+                                    if (inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Maternal)
                                         ac *= w.Ploidy / (double)popPloidy;
                                     // Unlike the mean kinship update, the diversity sums leave out
                                     // founders when founders are not included, and they leave out
@@ -816,7 +816,7 @@ namespace Genetics
                         }
                     }
                 }
-                if (inheritMode == InheritanceMode.Mendelian)
+                if (inheritMode == InheritanceMode.Autosomal)
                 {
                     for (c = 0; c < m_plPairs.Count; c++)
                     {

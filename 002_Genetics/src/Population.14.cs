@@ -48,7 +48,7 @@ namespace Genetics
 			if (m_WtGroups) w = cull.Size;
 
 			else w = 1.0;
-			if (inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.MitochondriaPat)
+			if (inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Maternal)
 
 				w *= (double)cull.Ploidy / (double)popPloidy;
 			rw = w * new2;  
@@ -185,7 +185,7 @@ namespace Genetics
 						if (m_WtGroups) w2 = ind.Size;
 						else w2 = 1.0;
 						if (inheritMode != InheritanceMode.Autosomal && 
-							inheritMode != InheritanceMode.MitochondriaPat)
+							inheritMode != InheritanceMode.Maternal)
 							w2 *= (double)ind.Ploidy / (double)popPloidy;
 						double rw2 = w2*old2;
 						if (!cull.Founder || m_InclFounders)
@@ -374,11 +374,11 @@ namespace Genetics
 				if (!availList[i].Culled) poolList.Add(availList[i]);
 				}
 			//Cullscheme 0 = MK, 1 = KW, 2 = this without regard to Vx, 3 = KV, 4 = K*V
-			if (scheme == AutoCullScheme.MeanKinship)poolList.Sort(CompareMKDynamic);
-			else if (scheme == AutoCullScheme.KWEqGD) poolList.Sort(CompareCullGDDynamic);
-			else if (scheme == AutoCullScheme.KWTimesValue)poolList.Sort(CompareCullGVDynamic);
-			else if (scheme == AutoCullScheme.Value) poolList.Sort(CompareKVDynamic);
-			else if (scheme == AutoCullScheme.KWWithoutValue) poolList.Sort(CompareCullValDynamic);
+			if (scheme == AutoCullScheme.DynamicMK)poolList.Sort(CompareMKDynamic);
+			else if (scheme == AutoCullScheme.DynamicGD) poolList.Sort(CompareCullGDDynamic);
+			else if (scheme == AutoCullScheme.DynamicGV)poolList.Sort(CompareCullGVDynamic);
+			else if (scheme == AutoCullScheme.DynamicKV) poolList.Sort(CompareKVDynamic);
+			else if (scheme == AutoCullScheme.CullValue) poolList.Sort(CompareCullValDynamic);
 			// Each removal changes the dynamic values, so the pool is sorted again after every
 			// step.
 			for (i = poolList.Count - 1; i >= 0; i--)// Moust kin first
@@ -402,11 +402,11 @@ namespace Genetics
 				poolList.Remove(offer);
 				if (poolList.Count == 0) return nDone; // Nothing more to do.
 				// resort list, as this patron has used one animal, and things have changed.
-				if (scheme == AutoCullScheme.MeanKinship)poolList.Sort(CompareMKDynamic);
-				else if (scheme == AutoCullScheme.KWEqGD) poolList.Sort(CompareCullGDDynamic);
-				else if (scheme == AutoCullScheme.KWTimesValue)poolList.Sort(CompareCullGVDynamic);
-				else if (scheme == AutoCullScheme.Value) poolList.Sort(CompareKVDynamic);
-				else if (scheme == AutoCullScheme.KWWithoutValue) poolList.Sort(CompareCullValDynamic);
+				if (scheme == AutoCullScheme.DynamicMK)poolList.Sort(CompareMKDynamic);
+				else if (scheme == AutoCullScheme.DynamicGD) poolList.Sort(CompareCullGDDynamic);
+				else if (scheme == AutoCullScheme.DynamicGV)poolList.Sort(CompareCullGVDynamic);
+				else if (scheme == AutoCullScheme.DynamicKV) poolList.Sort(CompareKVDynamic);
+				else if (scheme == AutoCullScheme.CullValue) poolList.Sort(CompareCullValDynamic);
 				}
 
 			return nDone;
@@ -432,7 +432,7 @@ namespace Genetics
 				GenWarning("NoVx");
 				return m_GeneDiversityDynamic;
 				}
-			if (scheme != AutoPairScheme.CleanLimits)
+			if (scheme != AutoPairScheme.DynamicBreedValue)
 				{
 				GenWarning("AutoPairSchemeInvalid");
 				return m_GeneDiversityDynamic;
@@ -609,7 +609,7 @@ namespace Genetics
 		public double LifetimeReproGoals(int Target, double maxMKids, double maxFKids, int Limit, bool VxMult,
 			bool allowDead)
 			{
-			return LifetimeReproGoals(AutoPairScheme.CleanLimits, m_ilSelected, Target, maxMKids, maxFKids, Limit, VxMult, allowDead);
+			return LifetimeReproGoals(AutoPairScheme.DynamicBreedValue, m_ilSelected, Target, maxMKids, maxFKids, Limit, VxMult, allowDead);
 			}
 			
 		/// <summary>

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.IO;
 using PMxCoreData;
-using PMxCoreData.PMxWarning;
+using static PMxCoreData.PMxWarning;
 
 namespace Genetics
 {
@@ -292,7 +292,7 @@ namespace Genetics
 				}
 			}
 			readin.Clear();
-			FilterCount=makeFilterInfo(fileName, SourceType.MovesCSV);
+			FilterCount=makeFilterInfo(fileName, SourceType.Moves);
 			string getStr = sr.ReadLine();
 			// An optional "PopLink" line and then an optional "ZIMS" line may precede the data;
 			// only the ZIMS marker changes the note written on each imported move.
@@ -375,11 +375,11 @@ namespace Genetics
 						mv.notes += " missing dateout";
 						if (ind.Alive)
 						{
-							mv.typeout = MoveType.TypeCurrent;
+							mv.typeout = MoveType.AliveOut;
 						}
 						else
 						{
-							mv.typeout = MoveType.TypeDiedUnknown;
+							mv.typeout = MoveType.Death;
 						}
 					}
 					else
@@ -394,7 +394,7 @@ namespace Genetics
 						mv.setTypeOut(s1);
 						// Only an exit of type Died sets the death date. Other exit types leave
 						// the animal's death fields unchanged.
-						if (mv.typeout == MoveType.TypeDied)
+						if (mv.typeout == MoveType.Death)
 						{
 							ind.DeathDate = mv.dateout;
 							ind.DODEst = mv.dateoutEst;
@@ -476,7 +476,7 @@ namespace Genetics
 								// exit leaves both flags as they were.
 								if(m.dateout.Date<=m_AnalysisDate.Date)
 								{
-									if(m.typeout==MoveType.TypeTransferedOut)
+									if(m.typeout==MoveType.Lost)
 									{
 										ind1.Lost=true;
 									}
@@ -484,7 +484,7 @@ namespace Genetics
 									{
 										ind1.Lost=false;
 									}
-									if(m.typeout==MoveType.TypeTransferedOut ||m.typeout==MoveType.TypeQuarantinedOut||m.typeout==MoveType.TypeOnLoan || m.typeout==MoveType.TypeCastrated)
+									if(m.typeout==MoveType.Lost ||m.typeout==MoveType.Export||m.typeout==MoveType.Export || m.typeout==MoveType.Unknown)
 									{
 										ind1.ltf=true;
 									}
@@ -549,7 +549,7 @@ namespace Genetics
 									// Any final exit other than Current records GoneDate, even if
 									// it lies after the analysis date. The managed flags are
 									// cleared only once that date has been reached.
-									if (m.typeout != MoveType.TypeCurrent)
+									if (m.typeout != MoveType.AliveOut)
 									{
 										if (doGen)
 										{

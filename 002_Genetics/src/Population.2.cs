@@ -537,7 +537,7 @@ namespace Genetics
 			get
 			{
                 // Always reports the Pedigree-assumption slot, whatever assumption is active.
-                return m_SomeUNKs[(int)ProbAssumptions.Pedigree];
+                return m_SomeUNKs[(int)ProbAssumptions.ProbParents];
 			}
 		}
 		
@@ -974,56 +974,56 @@ namespace Genetics
 		/// </summary>
 		public GeneticsAssumptions ProbAssumpToGA(ProbAssumptions pA, float kWt)
 		{
-			if (pA == ProbAssumptions.Conflicts)
-				return GeneticsAssumptions.IgnoreConflicts;
+			if (pA == ProbAssumptions.Undefined)
+				return GeneticsAssumptions.Undefined;
 			if (kWt == 0)
 			{
-                if (pA == ProbAssumptions.Pedigree)
-                    return GeneticsAssumptions.PedigreeOnly;
-                if (pA == ProbAssumptions.Analytic)
-                    return GeneticsAssumptions.AnalyticOnly;
-                return GeneticsAssumptions.PedUnknown;
+                if (pA == ProbAssumptions.ProbParents)
+                    return GeneticsAssumptions.OmitUnk_ProbParents;
+                if (pA == ProbAssumptions.LikelyParents)
+                    return GeneticsAssumptions.OmitUnk_LikelyParents;
+                return GeneticsAssumptions.OmitUnk_OmitUncertain;
 			}
 			if (kWt == 1)
 			{
-                if (pA == ProbAssumptions.Pedigree)
-                    return GeneticsAssumptions.PedigreeK100;
-                if (pA == ProbAssumptions.Analytic)
-                    return GeneticsAssumptions.AnalyticK100;
-				return GeneticsAssumptions.UnknownK100;
+                if (pA == ProbAssumptions.ProbParents)
+                    return GeneticsAssumptions.Wild_ProbParents;
+                if (pA == ProbAssumptions.LikelyParents)
+                    return GeneticsAssumptions.Wild_LikelyParents;
+				return GeneticsAssumptions.Wild_OmitUncertain;
 			}
-            if (pA == ProbAssumptions.Pedigree)
-				return GeneticsAssumptions.PedigreePlusK;
-            if (pA == ProbAssumptions.Analytic)
-				return GeneticsAssumptions.AnalyticPlusK;
-			return GeneticsAssumptions.UnknownPlusK;
+            if (pA == ProbAssumptions.ProbParents)
+				return GeneticsAssumptions.Wt_ProbParents;
+            if (pA == ProbAssumptions.LikelyParents)
+				return GeneticsAssumptions.Wt_LikelyParents;
+			return GeneticsAssumptions.Wt_OmitUncertain;
 		}
 		
 		public ProbAssumptions GAtoProbAssump(GeneticsAssumptions ga)
 		{
-			if (ga == GeneticsAssumptions.IgnoreConflicts)
-				return ProbAssumptions.Conflicts;
-			if (ga == GeneticsAssumptions.AnalyticPlusK || ga == GeneticsAssumptions.AnalyticK100 || ga == GeneticsAssumptions.AnalyticOnly)
-                return ProbAssumptions.Analytic;
-			if (ga == GeneticsAssumptions.PedigreeK100 || ga == GeneticsAssumptions.PedigreePlusK || ga == GeneticsAssumptions.PedigreeOnly)
-                return ProbAssumptions.Pedigree;
-			return ProbAssumptions.Unknown;
+			if (ga == GeneticsAssumptions.Undefined)
+				return ProbAssumptions.Undefined;
+			if (ga == GeneticsAssumptions.Wt_LikelyParents || ga == GeneticsAssumptions.Wild_LikelyParents || ga == GeneticsAssumptions.OmitUnk_LikelyParents)
+                return ProbAssumptions.LikelyParents;
+			if (ga == GeneticsAssumptions.Wild_ProbParents || ga == GeneticsAssumptions.Wt_ProbParents || ga == GeneticsAssumptions.OmitUnk_ProbParents)
+                return ProbAssumptions.ProbParents;
+			return ProbAssumptions.OmitUncertain;
 		}
 
 		private animal DefaultAnimal()
 		{
 			animal an = new animal();
 			an.iMatrix = -1;
-			an.entity = Entity.ent_ind;
+			an.entity = Entity.Individual;
 			an.size = 1;
-			an.matetype = MatingType.MU;
+			an.matetype = MatingType.Sexual;
 			an.birthType = BirthType.Unknown;
             an.possDams = new List<string>();
             an.probDams = new List<double>();
             an.possSires = new List<string>();
             an.probSires = new List<double>();
-            an.sirecode = ParentCode.Unknown;
-			an.damcode = ParentCode.Unknown;
+            an.sirecode = ParentCode.UNK;
+			an.damcode = ParentCode.UNK;
 			an.UDFs = new List<string>();
 
 			an.Moves = new List<move>();
@@ -1111,7 +1111,7 @@ namespace Genetics
 			
 			// Lines starting with '*' are recorded as filter info but are still kept as data
 			// lines.
-			int filterNum = makeFilterInfo(fileName, SourceType.Pedigree);
+			int filterNum = makeFilterInfo(fileName, SourceType.Primary);
 			
 			while ((fileLine = sRead.ReadLine()) != null)
 			{
@@ -1212,7 +1212,7 @@ namespace Genetics
             #endregion
 
             List<string> lines = new List<string>() ;
-			int filterNum = makeFilterInfo(fileName, SourceType.Pedigree);
+			int filterNum = makeFilterInfo(fileName, SourceType.Primary);
 			string fileLine = SR.ReadLine();
 			//  old "PopLink" files have an extra header line
 			if (fileLine.StartsWith("PopLink"))

@@ -482,7 +482,7 @@ namespace Genetics
 
 			// The filter-info slot is created before reading, so star lines and the LOCATIONS,
 			// STATUS and DATES lines can be stored against this file.
-			int fiIndex = makeFilterInfo(fileName, SourceType.Pedigree);
+			int fiIndex = makeFilterInfo(fileName, SourceType.Primary);
 
 			string sItem = bkRdr.ReadLine();
 			if (sItem == null)
@@ -558,7 +558,7 @@ namespace Genetics
 			if (fromVortex)
 				fieldplace.ReproStatus = 99;
 
-			if (PedFileSource == FileSource.PopLink2 || PedFileSource == FileSource.ZIMS)
+			if (PedFileSource == FileSource.PopLink || PedFileSource == FileSource.ZIMS)
 			{ 
 				if (fieldplace.ReproStatus == -1)		// PopLink 2,  may not have RS - assume 9 (unknown) for all
 					fieldplace.ReproStatus = 99;
@@ -738,6 +738,129 @@ namespace Genetics
 		{
 			char[] delimiter = new char[] { ';', ':', '\t' };
 			return readAnim(animals, arrText, i, delimiter);
+		}
+
+		//  Reads the record at arrText[i], split on the given delimiters, into a new animal using
+		//  the column places set by readFieldPlaces. Comment and '*' lines are passed over. Lines
+		//  after the record that start with "NOTES" are added to its notes, and the index of the
+		//  last of them is returned. A record that cannot be read is reported and left out, and
+		//  its own index is returned so the caller goes on with the next line.
+		private int readAnim(List<animal> animals, List<string> arrText, int i, char[] delimiter)
+		{
+			string line = arrText[i].Trim();
+			if (line == "" || line[0] == '#' || line[0] == '*')
+				return i;
+
+			string[] fld = line.Split(delimiter);
+			for (int k = 0; k < fld.Length; k++) fld[k] = fld[k].Trim();
+			// A column place outside this record's fields (such as the 98 or 99 used when a file
+			// has no repro-status column) reads as empty.
+			Func<int, string> col = (int place) => (place >= 0 && place < fld.Length) ? fld[place] : "";
+
+			animal an = DefaultAnimal();
+			try
+			{
+				if (fieldplace.UniqueID >= fld.Length || fieldplace.Dam >= fld.Length || fieldplace.Sire >= fld.Length
+					|| col(fieldplace.UniqueID) == "")
+					throw new FormatException();
+				an.ID = col(fieldplace.UniqueID).ToUpper();
+
+				// Several candidate parents may share one column, e.g. "A12|A40"; each then gets
+				// an equal share when the pedigree is processed.
+				string s = col(fieldplace.Dam).ToUpper();
+				if (s != "") an.Dam = s;
+				if (s.Contains("|")) an.possDams = ParseParents(s);
+				s = col(fieldplace.Sire).ToUpper();
+				if (s != "") an.Sire = s;
+				if (s.Contains("|")) an.possSires = ParseParents(s);
+
+				s = col(fieldplace.Sex).ToUpper();
+				if (s.StartsWith("M")) an.sx = SexCode.Male;
+				else if (s.StartsWith("F")) an.sx = SexCode.Female;
+				else if (s.StartsWith("H") || s.StartsWith("B")) an.sx = SexCode.Hermaphrodite;
+				else if (s.StartsWith("AB")) an.sx = SexCode.Abnormal;
+				else if (s.StartsWith("AS")) an.sx = SexCode.Asexual;
+
+				an.BDate = PMxDates.ParseDate(col(fieldplace.BDate));
+				if (fieldplace.BEst >= 0) an.DOBEst.SetDateEst(an.BDate, col(fieldplace.BEst));
+				else an.DOBEst.SetDateEst(an.BDate, col(fieldplace.BDate).Length == 4 ? "Y" : "");
+				an.DDate = PMxDates.ParseDate(col(fieldplace.DDate));
+				if (fieldplace.DEst >= 0) an.DODEst.SetDateEst(an.DDate, col(fieldplace.DEst));
+				else an.DODEst.SetDateEst(an.DDate, col(fieldplace.DDate).Length == 4 ? "Y" : "");
+
+				// Without an Alive or Dead column an animal is alive unless it has a death date;
+				// without a Selected column every animal is selected.
+				if (fieldplace.Alive >= 0) an.Alive = PedFileBoolParse(col(fieldplace.Alive));
+				else if (fieldplace.Dead >= 0) an.Alive = !PedFileBoolParse(col(fieldplace.Dead));
+				else an.Alive = an.DDate.Year <= 1;
+				an.Selected = fieldplace.Selected < 0 || PedFileBoolParse(col(fieldplace.Selected));
+				an.DemSelected = fieldplace.DemSelected < 0 ? an.Selected : PedFileBoolParse(col(fieldplace.DemSelected));
+				if (fieldplace.GenHist >= 0) an.GenHist = PedFileBoolParse(col(fieldplace.GenHist));
+
+				s = col(fieldplace.BirthType).ToUpper();
+				if (s.StartsWith("CAP")) an.birthType = BirthType.CaptiveBorn;
+				else if (s.StartsWith("W")) an.birthType = BirthType.WildBorn;
+				else if (s.StartsWith("CON")) an.birthType = BirthType.ConceivedWild;
+				else if (s != "" && !s.StartsWith("U")) an.birthType = BirthType.Other;
+
+				s = col(fieldplace.ReproStatus).ToUpper();
+				if (s.StartsWith("C")) an.repro = ReproductiveStatus.Contracepted;
+				else if (s.StartsWith("F")) an.repro = ReproductiveStatus.Fertile;
+				else if (s.StartsWith("S")) an.repro = ReproductiveStatus.Sterile;
+				else if (s.StartsWith("P")) an.repro = ReproductiveStatus.PostReproductive;
+
+				s = col(fieldplace.MatingType).ToUpper();
+				if (s.StartsWith("SEX")) an.matetype = MatingType.Sexual;
+				else if (s.StartsWith("CLO")) an.matetype = MatingType.Clonal;
+				else if (s.StartsWith("SEL")) an.matetype = MatingType.Selfing;
+				else if (s.StartsWith("MER")) an.matetype = MatingType.Merge;
+				else if (s.StartsWith("SPL")) an.matetype = MatingType.Split;
+				else if (s.StartsWith("HAP")) an.matetype = MatingType.Haploid;
+
+				if (col(fieldplace.Entity).ToUpper().StartsWith("G")) an.entity = Entity.Group;
+				if (col(fieldplace.Size) != "") an.size = Convert.ToDouble(col(fieldplace.Size));
+				if (col(fieldplace.ReproGoals) != "") an.ReproGoals = Convert.ToInt32(col(fieldplace.ReproGoals));
+				if (col(fieldplace.Vx) != "") an.Vx = Convert.ToDouble(col(fieldplace.Vx));
+
+				an.location = col(fieldplace.Location);
+				an.PID = col(fieldplace.LocalID);
+				an.OtherID = col(fieldplace.OtherID);
+				an.HouseName = col(fieldplace.HouseName);
+				an.SocialGroup = col(fieldplace.SocialGroup);
+				an.Region = col(fieldplace.Region);
+				an.Country = col(fieldplace.Country);
+				an.AsstRepro = col(fieldplace.AsstRepro);
+				an.ARSires = ParseParents(col(fieldplace.SireAR));
+				an.ARDams = ParseParents(col(fieldplace.DamAR));
+				an.Assocs = ParseParents(col(fieldplace.Assocs));
+				an.Notes = col(fieldplace.Notes);
+
+				// UDF values run from the UDFs column to the end of the record, or sit in the
+				// columns of unrecognised header names.
+				if (fieldplace.UDFs >= 0)
+				{
+					for (int k = fieldplace.UDFs; k < fld.Length; k++) an.UDFs.Add(fld[k]);
+				}
+				else
+				{
+					for (int k = 0; k < fieldplace.UDF.Length && fieldplace.UDF[k] >= 0; k++) an.UDFs.Add(col(fieldplace.UDF[k]));
+				}
+			}
+			catch
+			{
+				GenWarning("Error in record: ", line);
+				return i;
+			}
+
+			while (i + 1 < arrText.Count && arrText[i + 1].Trim().ToUpper().StartsWith("NOTES"))
+			{
+				i++;
+				string note = arrText[i].Trim();
+				int c = note.IndexOfAny(new char[] { ':', ';' });
+				an.Notes += "; " + (c < 0 ? "" : note.Substring(c + 1).Trim());
+			}
+			animals.Add(an);
+			return i;
 		}
 
 	}

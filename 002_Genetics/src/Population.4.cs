@@ -123,7 +123,7 @@ namespace Genetics
                             }
                             // Death, euthanasia, missing and unknown all count as lost to
                             // follow-up, while only an actual death sets Lost.
-                            if (m.typeout == MoveType.Death || m.typeout == MoveType.Euthanized || m.typeout == MoveType.Missing || m.typeout == MoveType.Unknown)
+                            if (m.typeout == MoveType.Death || m.typeout == MoveType.Death || m.typeout == MoveType.Lost || m.typeout == MoveType.Unknown)
                             {
                                 indiv.ltf = true;
                             }
@@ -154,7 +154,7 @@ namespace Genetics
 							move m = indiv.gMoves[indiv.gMoves.Count - 1];
 							// A last move other than Now means the animal left; it stops being
 							// managed only once that exit date has been reached.
-							if (m.typeout != MoveType.Now)
+							if (m.typeout != MoveType.AliveOut)
 							{
 								indiv.GoneDate = m.dateout;
 								if (m.dateout.Date <= m_AnalysisDate.Date)
@@ -223,13 +223,13 @@ namespace Genetics
 					// fill fieldplaces (for file list)
 					if (indiv.Size > 1)
 						fieldplace.Size = 99;
-					if (indiv.Entity == Entity.Neuter)
+					if (indiv.Entity == Entity.Group)
 						fieldplace.Entity = 99;
 					if (indiv.Program != "")
 						fieldplace.Program = 99;
 					if (indiv.Flag != Color.White)
 						fieldplace.Flag = 99;
-					if (indiv.MatingType != MatingType.NotSet)
+					if (indiv.MatingType != MatingType.Sexual)
 						fieldplace.MatingType = 99;
 					if (indiv.birthType != BirthType.Unknown)
 						fieldplace.BirthType = 99;
@@ -243,7 +243,7 @@ namespace Genetics
 						fieldplace.SireProbs = 99;
 					if (indiv.LifetimeReproGoal >= 0)
 						fieldplace.ReproGoals = 99;
-					if (indiv.ReproductiveStatus != ReproductiveStatus.NotSet)
+					if (indiv.ReproductiveStatus != ReproductiveStatus.Unknown)
 						fieldplace.ReproStatus = 99;
 					if (indiv.PID != "")
 						fieldplace.LocalID = 99;
@@ -270,34 +270,34 @@ namespace Genetics
 					}
 
 					// F:
-					indiv.SetF(GeneticsAssumptions.Expected, a.F[0]);
-					indiv.SetF(GeneticsAssumptions.Probable, a.F[1]);
-					indiv.SetF(GeneticsAssumptions.Maximum, a.F[2]);
-					indiv.SetF(GeneticsAssumptions.ExpectedKnown, a.F[3]);
-					indiv.SetF(GeneticsAssumptions.ProbableKnown, a.F[4]);
-					indiv.SetF(GeneticsAssumptions.MaximumKnown, a.F[5]);
+					indiv.SetF(GeneticsAssumptions.OmitUnk_ProbParents, a.F[0]);
+					indiv.SetF(GeneticsAssumptions.OmitUnk_LikelyParents, a.F[1]);
+					indiv.SetF(GeneticsAssumptions.OmitUnk_OmitUncertain, a.F[2]);
+					indiv.SetF(GeneticsAssumptions.Wild_ProbParents, a.F[3]);
+					indiv.SetF(GeneticsAssumptions.Wild_LikelyParents, a.F[4]);
+					indiv.SetF(GeneticsAssumptions.Wild_OmitUncertain, a.F[5]);
 
 					// Gen
-					indiv.SetGen(GeneticsAssumptions.Expected, a.Gen[0]);
-					indiv.SetGen(GeneticsAssumptions.Probable, a.Gen[1]);
-					indiv.SetGen(GeneticsAssumptions.Maximum, a.Gen[2]);
-					indiv.SetGen(GeneticsAssumptions.ExpectedKnown, a.Gen[3]);
-					indiv.SetGen(GeneticsAssumptions.ProbableKnown, a.Gen[4]);
-					indiv.SetGen(GeneticsAssumptions.MaximumKnown, a.Gen[5]);
+					indiv.SetGen(GeneticsAssumptions.OmitUnk_ProbParents, a.Gen[0]);
+					indiv.SetGen(GeneticsAssumptions.OmitUnk_LikelyParents, a.Gen[1]);
+					indiv.SetGen(GeneticsAssumptions.OmitUnk_OmitUncertain, a.Gen[2]);
+					indiv.SetGen(GeneticsAssumptions.Wild_ProbParents, a.Gen[3]);
+					indiv.SetGen(GeneticsAssumptions.Wild_LikelyParents, a.Gen[4]);
+					indiv.SetGen(GeneticsAssumptions.Wild_OmitUncertain, a.Gen[5]);
 
 					// Known
-					indiv.SetPedKnown(ProbAssumptions.Expected, a.PedKnown[0]);
-					indiv.SetPedKnown(ProbAssumptions.Probable, a.PedKnown[1]);
-					indiv.SetPedKnown(ProbAssumptions.Maximum, a.PedKnown[2]);
+					indiv.SetPedKnown(ProbAssumptions.ProbParents, a.PedKnown[0]);
+					indiv.SetPedKnown(ProbAssumptions.LikelyParents, a.PedKnown[1]);
+					indiv.SetPedKnown(ProbAssumptions.OmitUncertain, a.PedKnown[2]);
 					
-					indiv.SetFk(ProbAssumptions.Expected, a.Fknown[0]);
-					indiv.SetFk(ProbAssumptions.Probable, a.Fknown[1]);
-					indiv.SetFk(ProbAssumptions.Maximum, a.Fknown[2]);
+					indiv.SetFk(ProbAssumptions.ProbParents, a.Fknown[0]);
+					indiv.SetFk(ProbAssumptions.LikelyParents, a.Fknown[1]);
+					indiv.SetFk(ProbAssumptions.OmitUncertain, a.Fknown[2]);
 
 					// prOffspring
-					indiv.SetprOffspring(ProbAssumptions.Expected, a.prOffspring[0]);
-					indiv.SetprOffspring(ProbAssumptions.Probable, a.prOffspring[1]);
-					indiv.SetprOffspring(ProbAssumptions.Maximum, a.prOffspring[2]);
+					indiv.SetprOffspring(ProbAssumptions.ProbParents, a.prOffspring[0]);
+					indiv.SetprOffspring(ProbAssumptions.LikelyParents, a.prOffspring[1]);
+					indiv.SetprOffspring(ProbAssumptions.OmitUncertain, a.prOffspring[2]);
 
 					if (indiv.Selected)
 					{
@@ -318,13 +318,13 @@ namespace Genetics
 						// assumption's flag; flag index 0 is Expected, 1 Probable and 2 Maximum.
 						if (hasKnown)
 						{
-							if (indiv.GetPedKnown(ProbAssumptions.Probable) < 1)
+							if (indiv.GetPedKnown(ProbAssumptions.LikelyParents) < 1)
 							{	m_SomeUNKs[1] = true;}
 
-							if (indiv.GetPedKnown(ProbAssumptions.Maximum) < 1)
+							if (indiv.GetPedKnown(ProbAssumptions.OmitUncertain) < 1)
 							{	m_SomeUNKs[2] = true;}
 
-							if (indiv.GetPedKnown(ProbAssumptions.Expected) < 1)
+							if (indiv.GetPedKnown(ProbAssumptions.ProbParents) < 1)
 							{	m_SomeUNKs[0] = true;}
 						}
 					}
@@ -346,7 +346,7 @@ namespace Genetics
 				indiv = m_ilMaster[i];
 				// Unknown, founder and INV codes have no parent records, so their IDs are never
 				// looked up.
-				if (indiv.DamCode != ParentCode.UNK && indiv.DamCode != ParentCode.FOUNDER && indiv.DamCode != ParentCode.INV)
+				if (indiv.DamCode != ParentCode.UNK && indiv.DamCode != ParentCode.WILD && indiv.DamCode != ParentCode.None)
 				{
 					for (int j = 0; j < indiv.DamID.Count; j++)
 					{
@@ -363,7 +363,7 @@ namespace Genetics
 						{	dam.LivingOffspring++;}
 					}
 				}
-				if (indiv.SireCode != ParentCode.UNK && indiv.SireCode != ParentCode.FOUNDER && indiv.SireCode != ParentCode.INV)
+				if (indiv.SireCode != ParentCode.UNK && indiv.SireCode != ParentCode.WILD && indiv.SireCode != ParentCode.None)
 				{
 					for (int j = 0; j < indiv.SireID.Count; j++)
 					{
@@ -375,7 +375,7 @@ namespace Genetics
 						}
 						// With PBIVF mating the second parent listed as sire is stored as a dam,
 						// but it is still counted among the sire's offspring.
-						if (indiv.MatingType != MatingType.PBIVF)
+						if (indiv.MatingType != MatingType.Merge)
 						{
 							indiv.Sire.Add(sire);
 						}
@@ -582,7 +582,7 @@ namespace Genetics
                 libname = libname.ToUpper();
                 string s = "";
                 List<string> addrnums = new List<string>();
-                int filterfirst = makeFilterInfo(fileName, SourceType.Assoc);
+                int filterfirst = makeFilterInfo(fileName, SourceType.Association);
                 s = sIn.ReadLine();
                 // A PopLink or ZIMS export begins with one header line that is skipped.
                 if (s.StartsWith("PopLink") || s.StartsWith("ZIMS"))
@@ -934,7 +934,7 @@ namespace Genetics
                                     {
                                         indiv.Lost = false;
                                     }
-                                    if (m.typeout == MoveType.Death || m.typeout == MoveType.Euthanized || m.typeout == MoveType.Missing || m.typeout == MoveType.Unknown)
+                                    if (m.typeout == MoveType.Death || m.typeout == MoveType.Death || m.typeout == MoveType.Lost || m.typeout == MoveType.Unknown)
                                     {
                                         indiv.ltf = true;
                                     }
@@ -1073,7 +1073,7 @@ namespace Genetics
 				// Individuals whose notes contain "Vx" keep the value they already have.
 				if (!indiv.Notes.Contains("Vx"))	// can overwrite Vx specfied in the habitat file
 				{
-					if (indiv.Entity == Entity.Neuter)
+					if (indiv.Entity == Entity.Group)
 					{
 						indiv.Vx = 1;
 						continue;
@@ -1155,7 +1155,7 @@ namespace Genetics
                     if (indiv.gMoves.Count > 0)
                     {
                         move m = indiv.gMoves[indiv.gMoves.Count - 1];
-                        if (m.typeout == MoveType.Now)
+                        if (m.typeout == MoveType.AliveOut)
                         {
                             // An open-ended last move is closed at the new date, but never before
                             // its own date in.
@@ -1173,7 +1173,7 @@ namespace Genetics
                     if (indiv.dMoves.Count > 0)
                     {
                         move m = indiv.dMoves[indiv.dMoves.Count - 1];
-                        if (m.typeout == MoveType.Now)
+                        if (m.typeout == MoveType.AliveOut)
                         {
                             if (newADate.Date < m.datein.Date)
                             {
@@ -1231,7 +1231,7 @@ namespace Genetics
                     if (indiv.gMoves.Count > 0)
                     {
                         move m = indiv.gMoves[indiv.gMoves.Count-1];
-                        if (m.typeout == MoveType.Now)
+                        if (m.typeout == MoveType.AliveOut)
                         {
                             m.dateout = newADate;
                         }
@@ -1239,7 +1239,7 @@ namespace Genetics
                     if (indiv.dMoves.Count > 0)
                     {
                         move m = indiv.dMoves[indiv.dMoves.Count-1];
-                        if (m.typeout == MoveType.Now)
+                        if (m.typeout == MoveType.AliveOut)
                         {
                             m.dateout = newADate;
                         }
@@ -1280,9 +1280,9 @@ namespace Genetics
 
                 // A founder has no known parent on either side and is in the matrix; the cast
                 // throws if such an individual was not created as a Founder.
-                if (ind.DamCode == ParentCode.UNK || ind.DamCode == ParentCode.FOUNDER || ind.DamCode == ParentCode.INV)
+                if (ind.DamCode == ParentCode.UNK || ind.DamCode == ParentCode.WILD || ind.DamCode == ParentCode.None)
                 { damfounder = true; }
-                if (ind.SireCode == ParentCode.UNK || ind.SireCode == ParentCode.FOUNDER || ind.SireCode == ParentCode.INV)
+                if (ind.SireCode == ParentCode.UNK || ind.SireCode == ParentCode.WILD || ind.SireCode == ParentCode.None)
                 { sirefounder = true; }
                 if (damfounder && sirefounder && ind.iMatrix >= 0)
                 {

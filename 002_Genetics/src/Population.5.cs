@@ -42,9 +42,9 @@ namespace Genetics
 				ind.LifetimeReproGoal = -1;
 				// Each master individual's management recommendations are reset to their defaults,
 				// so no state carries over from an earlier run.
-				ind.Recs.pmp = PMprogram.PMP_NULL;
-				ind.Recs.breedRec = BreedRecommend.BreedPop;
-				ind.Recs.disp = Disposition.DispUndefined;
+				ind.Recs.pmp = PMprogram.None;
+				ind.Recs.breedRec = BreedRecommend.Blank;
+				ind.Recs.disp = Disposition.Blank;
 				ind.Recs.newLocation = "";
 				ind.Recs.mates = new List<Individual>();
 				ind.Recs.offspring = new List<double>();
@@ -133,7 +133,7 @@ namespace Genetics
 					if (((Individual)ind.Sire[i]).iMatrix < 0)
 						AddMatrixList((Individual)ind.Sire[i]);
 				}
-				if (ind.SireCode == ParentCode.ProbKnown || ind.DamCode == ParentCode.ProbKnown)
+				if (ind.SireCode == ParentCode.Multiple || ind.DamCode == ParentCode.Multiple)
 					m_SomeUncertainty = true;
 				ind.iMatrix = m_ilMatrix.Count;
 				m_ilMatrix.Add(ind);
@@ -255,7 +255,7 @@ namespace Genetics
 		/// <param name="ga">Given genetics assumptions</param>
 		private bool WriteMatrix(GeneticsAssumptions ga)
 		{
-			if (ga == GeneticsAssumptions.GAUndefined)
+			if (ga == GeneticsAssumptions.Undefined)
 			{
 				GenWarning("GAUndefined");
 				return false;
@@ -295,7 +295,7 @@ namespace Genetics
 		/// <param name="pa">Given probabilistic assumption</param>
 		private bool WriteKnownMatrix(ProbAssumptions pa)
 		{
-			if (pa == ProbAssumptions.PrAUndefined)
+			if (pa == ProbAssumptions.Undefined)
 			{
 				GenWarning("PrAUndefined");
 				return false;
@@ -326,7 +326,7 @@ namespace Genetics
 		{
 			if (rMatrix == null)
 				return false;
-			if (pa == ProbAssumptions.PrAUndefined)
+			if (pa == ProbAssumptions.Undefined)
 			{
 				GenWarning("PrAUndefined");
 				return false;
@@ -359,7 +359,7 @@ namespace Genetics
 		{
 			if (m_KinshipMatrix == null)
 				return false;
-			if (pa == ProbAssumptions.PrAUndefined)
+			if (pa == ProbAssumptions.Undefined)
 			{
 				GenWarning("PrAUndefined");
 				return false;
@@ -605,7 +605,7 @@ namespace Genetics
 		/// <param name="ga">Given genetics assumption</param>
 		private bool ReadMatrix(GeneticsAssumptions ga)
 		{
-			if (ga == GeneticsAssumptions.GAUndefined)
+			if (ga == GeneticsAssumptions.Undefined)
 			{
 				GenWarning("GAUndefined");
 				return false;
@@ -711,7 +711,7 @@ namespace Genetics
 		/// <param name="pa">Given probabilistic assumption</param>
 		private bool ReadKnownMatrix(ProbAssumptions pa)
 		{
-			if (pa == ProbAssumptions.PrAUndefined)
+			if (pa == ProbAssumptions.Undefined)
 			{
 				GenWarning("PrAUndefined");
 				return false;
@@ -786,7 +786,7 @@ namespace Genetics
 		/// <param name="kWt">Weighting</param>
 		private bool MergeMatrix(GeneticsAssumptions ga, float kWt)
 		{
-			if (ga == GeneticsAssumptions.GAUndefined)
+			if (ga == GeneticsAssumptions.Undefined)
 			{
 				GenWarning("GAUndefined");
 				return false;
@@ -881,7 +881,7 @@ namespace Genetics
 			fs.Close();
 			// The merged matrix matches no single stored file, so the cached assumption is
 			// cleared. This forces the next ReadMatrix to reload from disk.
-			priorGA = GeneticsAssumptions.GAUndefined;
+			priorGA = GeneticsAssumptions.Undefined;
 			return true;
 		}
 
@@ -910,7 +910,7 @@ namespace Genetics
 				GenWarning("FixedKinshipOpenFailed");
 				return false;
 			}
-			filter = makeFilterInfo(filename, SourceType.FixedKin);
+			filter = makeFilterInfo(filename, SourceType.FixedKinships);
 			while ((line = sr.ReadLine()) != null)
 			{
 				if (line.Trim() == "")
@@ -1072,7 +1072,7 @@ namespace Genetics
 				GenWarning("ReplacementKinshipOpenFailed");
 				return false;
 			}
-			filter = makeFilterInfo(filename, SourceType.Replacements);
+			filter = makeFilterInfo(filename, SourceType.ReplacementKinships);
 			while ((line = sr.ReadLine()) != null)
 			{
 				if (line.Trim() == "")

@@ -70,27 +70,27 @@ namespace Genetics
 
 			    // d..q hold F and r..w hold Gen per assumption; the rows below write Gen (r..w)
 			    // before F (d..q), which matches the header order.
-			    d = intStr(indiv.GetF(GeneticsAssumptions.npA));
-			    e = intStr(indiv.GetF(GeneticsAssumptions.pA)); 
-			    i = intStr(indiv.GetF(GeneticsAssumptions.nlA));
-			    n = intStr(indiv.GetF(GeneticsAssumptions.sp));
-			    p = intStr(indiv.GetF(GeneticsAssumptions.sm));
-			    q = intStr(indiv.GetF(GeneticsAssumptions.sl));
+			    d = intStr(indiv.GetF(GeneticsAssumptions.OmitUnk_ProbParents));
+			    e = intStr(indiv.GetF(GeneticsAssumptions.OmitUnk_LikelyParents)); 
+			    i = intStr(indiv.GetF(GeneticsAssumptions.OmitUnk_OmitUncertain));
+			    n = intStr(indiv.GetF(GeneticsAssumptions.Wild_ProbParents));
+			    p = intStr(indiv.GetF(GeneticsAssumptions.Wild_LikelyParents));
+			    q = intStr(indiv.GetF(GeneticsAssumptions.Wild_OmitUncertain));
 
-			    r = intStr(indiv.GetGen(GeneticsAssumptions.npA));
-			    s = intStr(indiv.GetGen(GeneticsAssumptions.pA));
-			    t = intStr(indiv.GetGen(GeneticsAssumptions.nlA));
-			    u = intStr(indiv.GetGen(GeneticsAssumptions.sp));
-			    v = intStr(indiv.GetGen(GeneticsAssumptions.sm));
-			    w = intStr(indiv.GetGen(GeneticsAssumptions.sl));
+			    r = intStr(indiv.GetGen(GeneticsAssumptions.OmitUnk_ProbParents));
+			    s = intStr(indiv.GetGen(GeneticsAssumptions.OmitUnk_LikelyParents));
+			    t = intStr(indiv.GetGen(GeneticsAssumptions.OmitUnk_OmitUncertain));
+			    u = intStr(indiv.GetGen(GeneticsAssumptions.Wild_ProbParents));
+			    v = intStr(indiv.GetGen(GeneticsAssumptions.Wild_LikelyParents));
+			    w = intStr(indiv.GetGen(GeneticsAssumptions.Wild_OmitUncertain));
 
-			    x = intStr(indiv.GetPedKnown(ProbAssumptions.npA));
-			    y = intStr(indiv.GetPedKnown(ProbAssumptions.pA));
-			    z = intStr(indiv.GetPedKnown(ProbAssumptions.nlA));
+			    x = intStr(indiv.GetPedKnown(ProbAssumptions.ProbParents));
+			    y = intStr(indiv.GetPedKnown(ProbAssumptions.LikelyParents));
+			    z = intStr(indiv.GetPedKnown(ProbAssumptions.OmitUncertain));
 			    
-			    aa = intStr(indiv.GetFk(ProbAssumptions.npA));
-			    ab = intStr(indiv.GetFk(ProbAssumptions.pA));
-			    ac = intStr(indiv.GetFk(ProbAssumptions.nlA));
+			    aa = intStr(indiv.GetFk(ProbAssumptions.ProbParents));
+			    ab = intStr(indiv.GetFk(ProbAssumptions.LikelyParents));
+			    ac = intStr(indiv.GetFk(ProbAssumptions.OmitUncertain));
 			    ad = indiv._GetSireIntProb();
 			    ae = indiv._GetDamIntProb();
 
@@ -104,7 +104,7 @@ namespace Genetics
                 // number.
                 sw.Write(indiv.SocialGroup + "; " + indiv.Flag.ToArgb().ToString() + "; ");
                 sw.Write(indiv.LifetimeReproGoal.ToString() + "; " + indiv.Vx.ToString() + "; ");
-                sw.Write(indiv.GetprOffspring(ProbAssumptions.npA).ToString() + "; " + indiv.GetprOffspring(ProbAssumptions.pA).ToString() + "; " + indiv.GetprOffspring(ProbAssumptions.nlA).ToString() + "; ");
+                sw.Write(indiv.GetprOffspring(ProbAssumptions.ProbParents).ToString() + "; " + indiv.GetprOffspring(ProbAssumptions.LikelyParents).ToString() + "; " + indiv.GetprOffspring(ProbAssumptions.OmitUncertain).ToString() + "; ");
 			    sw.Write( x + "; " + y + "; " + z + "; ");
 			    sw.Write( aa + "; " + ab + "; " + ac + "; ");
                 sw.Write( r + "; " + s + "; " + t + "; " + u + "; " + v + "; " + w + "; ");
@@ -127,27 +127,27 @@ namespace Genetics
 				    if ((object)indiv.DOBEst != null) DOBest = indiv.DOBEst.AsString();
 				    if ((object)indiv.DODEst != null) DODest = indiv.DODEst.AsString();
 
-				    d = intStr(indiv.GetF(GeneticsAssumptions.npA));
-				    e = intStr(indiv.GetF(GeneticsAssumptions.pA));
-				    i = intStr(indiv.GetF(GeneticsAssumptions.nlA));
-				    n = intStr(indiv.GetF(GeneticsAssumptions.sp));
-				    p = intStr(indiv.GetF(GeneticsAssumptions.sm));
-				    q = intStr(indiv.GetF(GeneticsAssumptions.sl));
+				    d = intStr(indiv.GetF(GeneticsAssumptions.OmitUnk_ProbParents));
+				    e = intStr(indiv.GetF(GeneticsAssumptions.OmitUnk_LikelyParents));
+				    i = intStr(indiv.GetF(GeneticsAssumptions.OmitUnk_OmitUncertain));
+				    n = intStr(indiv.GetF(GeneticsAssumptions.Wild_ProbParents));
+				    p = intStr(indiv.GetF(GeneticsAssumptions.Wild_LikelyParents));
+				    q = intStr(indiv.GetF(GeneticsAssumptions.Wild_OmitUncertain));
 
-				    r = intStr(indiv.GetGen(GeneticsAssumptions.npA));
-				    s = intStr(indiv.GetGen(GeneticsAssumptions.pA));
-				    t = intStr(indiv.GetGen(GeneticsAssumptions.nlA));
-				    u = intStr(indiv.GetGen(GeneticsAssumptions.sp));
-				    v = intStr(indiv.GetGen(GeneticsAssumptions.sm));
-				    w = intStr(indiv.GetGen(GeneticsAssumptions.sl));
+				    r = intStr(indiv.GetGen(GeneticsAssumptions.OmitUnk_ProbParents));
+				    s = intStr(indiv.GetGen(GeneticsAssumptions.OmitUnk_LikelyParents));
+				    t = intStr(indiv.GetGen(GeneticsAssumptions.OmitUnk_OmitUncertain));
+				    u = intStr(indiv.GetGen(GeneticsAssumptions.Wild_ProbParents));
+				    v = intStr(indiv.GetGen(GeneticsAssumptions.Wild_LikelyParents));
+				    w = intStr(indiv.GetGen(GeneticsAssumptions.Wild_OmitUncertain));
 
-				    x = intStr(indiv.GetPedKnown(ProbAssumptions.npA));
-				    y = intStr(indiv.GetPedKnown(ProbAssumptions.pA));
-				    z = intStr(indiv.GetPedKnown(ProbAssumptions.nlA));
+				    x = intStr(indiv.GetPedKnown(ProbAssumptions.ProbParents));
+				    y = intStr(indiv.GetPedKnown(ProbAssumptions.LikelyParents));
+				    z = intStr(indiv.GetPedKnown(ProbAssumptions.OmitUncertain));
 
-				    aa = intStr(indiv.GetFk(ProbAssumptions.npA));
-				    ab = intStr(indiv.GetFk(ProbAssumptions.pA));
-				    ac = intStr(indiv.GetFk(ProbAssumptions.nlA));
+				    aa = intStr(indiv.GetFk(ProbAssumptions.ProbParents));
+				    ab = intStr(indiv.GetFk(ProbAssumptions.LikelyParents));
+				    ac = intStr(indiv.GetFk(ProbAssumptions.OmitUncertain));
 				    
 				    ad = indiv._GetSireIntProb();
 				    ae = indiv._GetDamIntProb();
@@ -162,7 +162,7 @@ namespace Genetics
                     sw.Write(indiv.SocialGroup + "; " + indiv.Flag.ToArgb().ToString() + "; ");
 				    sw.Write(indiv.LifetimeReproGoal.ToString() + "; ");
 				    sw.Write(indiv.Vx.ToString() + "; ");
-                    sw.Write(indiv.GetprOffspring(ProbAssumptions.npA).ToString() + "; " + indiv.GetprOffspring(ProbAssumptions.pA).ToString() + "; " + indiv.GetprOffspring(ProbAssumptions.nlA).ToString() + "; ");
+                    sw.Write(indiv.GetprOffspring(ProbAssumptions.ProbParents).ToString() + "; " + indiv.GetprOffspring(ProbAssumptions.LikelyParents).ToString() + "; " + indiv.GetprOffspring(ProbAssumptions.OmitUncertain).ToString() + "; ");
 				    sw.Write(x + "; " + y + "; " + z + "; ");
 				    sw.Write(aa + "; " + ab + "; " + ac + "; ");
                     sw.Write(r + "; " + s + "; " + t + "; " + u + "; " + v + "; " + w + "; ");
@@ -332,7 +332,7 @@ namespace Genetics
             // Autosomal, X and dominant modes are diploid; every other inheritance mode is treated
             // as haploid.
             popPloidy = 2;
-            if ((inheritMode != InheritanceMode.autosomal) && (inheritMode != InheritanceMode.X) && (inheritMode != InheritanceMode.dominant))
+            if ((inheritMode != InheritanceMode.Autosomal) && (inheritMode != InheritanceMode.Xchromosome) && (inheritMode != InheritanceMode.Zchromosome))
                 popPloidy = 1;
 
             foreach (Individual indiv in m_ilMaster)
@@ -342,69 +342,69 @@ namespace Genetics
 
             // The sm matrix is always computed first; when pA has no unknowns its F and Gen are
             // copied to pA rather than recomputed.
-            CalcKinships(GeneticsAssumptions.sm);
+            CalcKinships(GeneticsAssumptions.Wild_LikelyParents);
 
             // With no uncertainty, the nlA and npA unknown flags follow pA, so later code sees one
             // consistent set of flags.
             if (!m_SomeUncertainty)
             {
-                m_SomeUNKs[(int)ProbAssumptions.nlA] = m_SomeUNKs[(int)ProbAssumptions.pA];
-                m_SomeUNKs[(int)ProbAssumptions.npA] = m_SomeUNKs[(int)ProbAssumptions.pA];
+                m_SomeUNKs[(int)ProbAssumptions.OmitUncertain] = m_SomeUNKs[(int)ProbAssumptions.LikelyParents];
+                m_SomeUNKs[(int)ProbAssumptions.ProbParents] = m_SomeUNKs[(int)ProbAssumptions.LikelyParents];
             }
 
-            if (m_SomeUNKs[(int)ProbAssumptions.pA])
+            if (m_SomeUNKs[(int)ProbAssumptions.LikelyParents])
             {
-                CalcKinships(GeneticsAssumptions.pA);
+                CalcKinships(GeneticsAssumptions.OmitUnk_LikelyParents);
             }
             else
             {
-                CopyF(GeneticsAssumptions.sm, GeneticsAssumptions.pA);
+                CopyF(GeneticsAssumptions.Wild_LikelyParents, GeneticsAssumptions.OmitUnk_LikelyParents);
             }
 
-            CalcPopGen(ProbAssumptions.pA);
-            GeneDrop(ProbAssumptions.pA, m_numIterations);
+            CalcPopGen(ProbAssumptions.LikelyParents);
+            GeneDrop(ProbAssumptions.LikelyParents, m_numIterations);
 
             // With no uncertainty, the three assumptions would give the same results, so pA
             // results are copied instead of running two more gene drops.
             if (!m_SomeUncertainty)
             {
-                CopyResults(ProbAssumptions.pA, ProbAssumptions.nlA);
-                CopyResults(ProbAssumptions.pA, ProbAssumptions.npA);
+                CopyResults(ProbAssumptions.LikelyParents, ProbAssumptions.OmitUncertain);
+                CopyResults(ProbAssumptions.LikelyParents, ProbAssumptions.ProbParents);
             }
             else
             {
                 // Under uncertainty, each of nlA and npA follows the same pattern as pA: base
                 // matrix, then either its own matrix or a copy, then CalcPopGen and GeneDrop.
-                CalcKinships(GeneticsAssumptions.sl);
+                CalcKinships(GeneticsAssumptions.Wild_OmitUncertain);
 
-                if (m_SomeUNKs[(int)ProbAssumptions.nlA])
+                if (m_SomeUNKs[(int)ProbAssumptions.OmitUncertain])
                 {
-                    CalcKinships(GeneticsAssumptions.nlA);
+                    CalcKinships(GeneticsAssumptions.OmitUnk_OmitUncertain);
                 }
                 else
                 {
-                    CopyF(GeneticsAssumptions.sl, GeneticsAssumptions.nlA);
+                    CopyF(GeneticsAssumptions.Wild_OmitUncertain, GeneticsAssumptions.OmitUnk_OmitUncertain);
                 }
-                CalcPopGen(ProbAssumptions.nlA);
-                GeneDrop(ProbAssumptions.nlA, m_numIterations);
+                CalcPopGen(ProbAssumptions.OmitUncertain);
+                GeneDrop(ProbAssumptions.OmitUncertain, m_numIterations);
 
-                CalcKinships(GeneticsAssumptions.sp);
+                CalcKinships(GeneticsAssumptions.Wild_ProbParents);
 
-                if (m_SomeUNKs[(int)ProbAssumptions.npA])
+                if (m_SomeUNKs[(int)ProbAssumptions.ProbParents])
                 {
-                    CalcKinships(GeneticsAssumptions.npA);
+                    CalcKinships(GeneticsAssumptions.OmitUnk_ProbParents);
                 }
                 else
                 {
-                    CopyF(GeneticsAssumptions.sp, GeneticsAssumptions.npA);
+                    CopyF(GeneticsAssumptions.Wild_ProbParents, GeneticsAssumptions.OmitUnk_ProbParents);
                 }
-                CalcPopGen(ProbAssumptions.npA);
-                GeneDrop(ProbAssumptions.npA, m_numIterations);
+                CalcPopGen(ProbAssumptions.ProbParents);
+                GeneDrop(ProbAssumptions.ProbParents, m_numIterations);
             }
 
             // Erase current information (go back to either weighted or observed)
 			// Can't erase in MonteCarlo if you have Kinship weighting on!!
-			if (probAssumptions != ProbAssumptions.mortality)
+			if (probAssumptions != ProbAssumptions.Undefined)
             {
                 ResetCurrentVars();
             }
@@ -421,89 +421,89 @@ namespace Genetics
             {
                 KillMatrices();
             }
-            if (ReadMatrix(GeneticsAssumptions.sm))
+            if (ReadMatrix(GeneticsAssumptions.Wild_LikelyParents))
             {
-                UseKinships(GeneticsAssumptions.sm);
+                UseKinships(GeneticsAssumptions.Wild_LikelyParents);
             }
             // Each pA, nlA and npA matrix is read from file only when that assumption has
             // unknowns; otherwise F and Gen come from the base sm, sl or sp matrix.
-            if (m_SomeUNKs[(int)ProbAssumptions.pA])
+            if (m_SomeUNKs[(int)ProbAssumptions.LikelyParents])
             {
-                if (ReadMatrix(GeneticsAssumptions.pA))
+                if (ReadMatrix(GeneticsAssumptions.OmitUnk_LikelyParents))
                 {
-                    UseKinships(GeneticsAssumptions.pA);
+                    UseKinships(GeneticsAssumptions.OmitUnk_LikelyParents);
                 }
             }
             else
             {
-                CopyF(GeneticsAssumptions.sm, GeneticsAssumptions.pA);
+                CopyF(GeneticsAssumptions.Wild_LikelyParents, GeneticsAssumptions.OmitUnk_LikelyParents);
             }
             // Ploidy and inheritance mode are set only after the first matrices are read but
             // before any CalcPopGen, which may depend on them.
             popPloidy = 2;
-            if ((inheritMode != InheritanceMode.autosomal) && (inheritMode != InheritanceMode.X) && (inheritMode != InheritanceMode.dominant))
+            if ((inheritMode != InheritanceMode.Autosomal) && (inheritMode != InheritanceMode.Xchromosome) && (inheritMode != InheritanceMode.Zchromosome))
                 popPloidy = 1;
             foreach (Individual indiv in m_ilMaster)
             {
                 indiv.iMode = inheritMode;
             }
-            CalcPopGen(ProbAssumptions.pA);
-            GeneDrop(ProbAssumptions.pA, m_numIterations);
+            CalcPopGen(ProbAssumptions.LikelyParents);
+            GeneDrop(ProbAssumptions.LikelyParents, m_numIterations);
 
             if (m_SomeUncertainty)
             {
-                if (ReadMatrix(GeneticsAssumptions.sl))
+                if (ReadMatrix(GeneticsAssumptions.Wild_OmitUncertain))
                 {
-                    UseKinships(GeneticsAssumptions.sl);
+                    UseKinships(GeneticsAssumptions.Wild_OmitUncertain);
                 }
 
-                if (m_SomeUNKs[(int)ProbAssumptions.nlA])
+                if (m_SomeUNKs[(int)ProbAssumptions.OmitUncertain])
                 {
-                    if (ReadMatrix(GeneticsAssumptions.nlA))
+                    if (ReadMatrix(GeneticsAssumptions.OmitUnk_OmitUncertain))
                     {
-                        UseKinships(GeneticsAssumptions.nlA);
+                        UseKinships(GeneticsAssumptions.OmitUnk_OmitUncertain);
                     }
                 }
                 else
                 {
-                    CopyF(GeneticsAssumptions.sl, GeneticsAssumptions.nlA);
+                    CopyF(GeneticsAssumptions.Wild_OmitUncertain, GeneticsAssumptions.OmitUnk_OmitUncertain);
                 }
-                CalcPopGen(ProbAssumptions.nlA);
-                GeneDrop(ProbAssumptions.nlA, m_numIterations);
+                CalcPopGen(ProbAssumptions.OmitUncertain);
+                GeneDrop(ProbAssumptions.OmitUncertain, m_numIterations);
 
-                if (ReadMatrix(GeneticsAssumptions.sp))
+                if (ReadMatrix(GeneticsAssumptions.Wild_ProbParents))
                 {
-                    UseKinships(GeneticsAssumptions.sp);
+                    UseKinships(GeneticsAssumptions.Wild_ProbParents);
                 }
 
-                if (m_SomeUNKs[(int)ProbAssumptions.npA])
+                if (m_SomeUNKs[(int)ProbAssumptions.ProbParents])
                 {
-                    if (ReadMatrix(GeneticsAssumptions.npA))
+                    if (ReadMatrix(GeneticsAssumptions.OmitUnk_ProbParents))
                     {
-                        UseKinships(GeneticsAssumptions.npA);
+                        UseKinships(GeneticsAssumptions.OmitUnk_ProbParents);
                     }
                 }
                 else
                 {
-                    CopyF(GeneticsAssumptions.sp, GeneticsAssumptions.npA);
+                    CopyF(GeneticsAssumptions.Wild_ProbParents, GeneticsAssumptions.OmitUnk_ProbParents);
                 }
-                CalcPopGen(ProbAssumptions.npA);
-                GeneDrop(ProbAssumptions.npA, m_numIterations);
+                CalcPopGen(ProbAssumptions.ProbParents);
+                GeneDrop(ProbAssumptions.ProbParents, m_numIterations);
             }
             else
             {
                 // Unlike CalcKinshipMatrices, here the unknown flags are aligned only in the
                 // no-uncertainty branch, after the pA gene drop.
-                m_SomeUNKs[(int)ProbAssumptions.nlA] = m_SomeUNKs[(int)ProbAssumptions.pA];
-                m_SomeUNKs[(int)ProbAssumptions.npA] = m_SomeUNKs[(int)ProbAssumptions.pA];
+                m_SomeUNKs[(int)ProbAssumptions.OmitUncertain] = m_SomeUNKs[(int)ProbAssumptions.LikelyParents];
+                m_SomeUNKs[(int)ProbAssumptions.ProbParents] = m_SomeUNKs[(int)ProbAssumptions.LikelyParents];
 
-                CopyResults(ProbAssumptions.pA, ProbAssumptions.nlA);
-                CopyResults(ProbAssumptions.pA, ProbAssumptions.npA);
+                CopyResults(ProbAssumptions.LikelyParents, ProbAssumptions.OmitUncertain);
+                CopyResults(ProbAssumptions.LikelyParents, ProbAssumptions.ProbParents);
             }
 
             // Erase current information (go back to either weighted or observed)
 			// Can't erase in MonteCarlo if you have Kinship weighting on!!
-			if (probAssumptions != ProbAssumptions.mortality)
+			if (probAssumptions != ProbAssumptions.Undefined)
             {
                 ResetCurrentVars();
             }
@@ -517,35 +517,35 @@ namespace Genetics
             GeneticsAssumptions gA = ProbAssumpToGA(pA, kWt);
 
             // Individual matrices first
-            if (gA < GeneticsAssumptions.cur_sm)
+            if (gA < GeneticsAssumptions.Wt_ProbParents)
             {
                 ReadMatrix(gA);
                 geneticsAssumptions = gA;
                 return true;
             }
 
-            if (pA == ProbAssumptions.pA)
+            if (pA == ProbAssumptions.LikelyParents)
             {
-                ReadMatrix(GeneticsAssumptions.pA);
-                MergeMatrix(GeneticsAssumptions.sm, kWt);
-                geneticsAssumptions = GeneticsAssumptions.cur;
+                ReadMatrix(GeneticsAssumptions.OmitUnk_LikelyParents);
+                MergeMatrix(GeneticsAssumptions.Wild_LikelyParents, kWt);
+                geneticsAssumptions = GeneticsAssumptions.Wt_LikelyParents;
                 return true;
             }
 
-            if (pA == ProbAssumptions.nlA)
+            if (pA == ProbAssumptions.OmitUncertain)
             {
-                ReadMatrix(GeneticsAssumptions.nlA);
-                MergeMatrix(GeneticsAssumptions.sl, kWt);
+                ReadMatrix(GeneticsAssumptions.OmitUnk_OmitUncertain);
+                MergeMatrix(GeneticsAssumptions.Wild_OmitUncertain, kWt);
                 // nlA maps to cur_sp and npA to cur_sm, and that pairing must match what
                 // ProbAssumpToGA returns.
-                geneticsAssumptions = GeneticsAssumptions.cur_sp;
+                geneticsAssumptions = GeneticsAssumptions.Wt_OmitUncertain;
                 return true;
             }
-            if (pA == ProbAssumptions.npA)
+            if (pA == ProbAssumptions.ProbParents)
             {
-                ReadMatrix(GeneticsAssumptions.npA);
-                MergeMatrix(GeneticsAssumptions.sp, kWt);
-                geneticsAssumptions = GeneticsAssumptions.cur_sm;
+                ReadMatrix(GeneticsAssumptions.OmitUnk_ProbParents);
+                MergeMatrix(GeneticsAssumptions.Wild_ProbParents, kWt);
+                geneticsAssumptions = GeneticsAssumptions.Wt_ProbParents;
                 return true;
             }
             // An assumption not handled above leaves the matrix and geneticsAssumptions unchanged
@@ -562,19 +562,19 @@ namespace Genetics
         {
             // Recalcs MK, FOKE, GV when Kinship Wt, Dem Pars have been changed...
             ProbAssumptions savePrA = probAssumptions;
-            CalcPopGen(ProbAssumptions.pA);
-            GeneDrop(ProbAssumptions.pA, m_numIterations);
+            CalcPopGen(ProbAssumptions.LikelyParents);
+            GeneDrop(ProbAssumptions.LikelyParents, m_numIterations);
             if (m_SomeUncertainty)
             {
-                CalcPopGen(ProbAssumptions.nlA);
-                GeneDrop(ProbAssumptions.nlA, m_numIterations);
-                CalcPopGen(ProbAssumptions.npA);
-                GeneDrop(ProbAssumptions.npA, m_numIterations);
+                CalcPopGen(ProbAssumptions.OmitUncertain);
+                GeneDrop(ProbAssumptions.OmitUncertain, m_numIterations);
+                CalcPopGen(ProbAssumptions.ProbParents);
+                GeneDrop(ProbAssumptions.ProbParents, m_numIterations);
             }
             else
             {
-                CopyResults(ProbAssumptions.pA, ProbAssumptions.nlA);
-                CopyResults(ProbAssumptions.pA, ProbAssumptions.npA);
+                CopyResults(ProbAssumptions.LikelyParents, ProbAssumptions.OmitUncertain);
+                CopyResults(ProbAssumptions.LikelyParents, ProbAssumptions.ProbParents);
             }
 
             WtMatrix(savePrA, m_KinshipWt);
@@ -588,16 +588,16 @@ namespace Genetics
         public bool ReDrop()
         {
             // Recalcs Gene Drop when dem pars change...
-            GeneDrop(ProbAssumptions.pA, m_numIterations);
+            GeneDrop(ProbAssumptions.LikelyParents, m_numIterations);
             if (m_SomeUncertainty)
             {
-                GeneDrop(ProbAssumptions.nlA, m_numIterations);
-                GeneDrop(ProbAssumptions.npA, m_numIterations);
+                GeneDrop(ProbAssumptions.OmitUncertain, m_numIterations);
+                GeneDrop(ProbAssumptions.ProbParents, m_numIterations);
             }
             else
             {
-                CopyResults(ProbAssumptions.pA, ProbAssumptions.nlA);
-                CopyResults(ProbAssumptions.pA, ProbAssumptions.npA);
+                CopyResults(ProbAssumptions.LikelyParents, ProbAssumptions.OmitUncertain);
+                CopyResults(ProbAssumptions.LikelyParents, ProbAssumptions.ProbParents);
             }
             return true;
         }

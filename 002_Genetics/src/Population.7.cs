@@ -14,8 +14,8 @@ namespace Genetics
             int dInd, sInd, k, n;
             double pr;
             ProbAssumptions pa = GAtoProbAssump(ga);
-            bool bDefined = (ga == GeneticsAssumptions.DENOVO || ga == GeneticsAssumptions.CARRIERS ||
-                ga == GeneticsAssumptions.NOPRIORS);
+            bool bDefined = (ga == GeneticsAssumptions.OmitUnk_ProbParents || ga == GeneticsAssumptions.OmitUnk_LikelyParents ||
+                ga == GeneticsAssumptions.OmitUnk_OmitUncertain);
 
 			if (!bDefined)
 			{
@@ -33,41 +33,41 @@ namespace Genetics
 				// These are reset for each individual so a winning index from the previous
 				// individual cannot be reused here.
 				dInd = sInd = -1;
-                if (inheritMode == InheritanceMode.MATRILINEAL)
+                if (inheritMode == InheritanceMode.Maternal)
                 {
-                    indiv.Sire.Clear(); indiv.SireProb.Clear(); indiv.SireCode = ParentCode.UNSPECIFIED;
+                    indiv.Sire.Clear(); indiv.SireProb.Clear(); indiv.SireCode = ParentCode.None;
                 }
-                else if (inheritMode == InheritanceMode.PATRILINEAL)
+                else if (inheritMode == InheritanceMode.Ychromosome)
                 {
-                    indiv.Dam.Clear(); indiv.DamProb.Clear(); indiv.DamCode = ParentCode.UNSPECIFIED;
+                    indiv.Dam.Clear(); indiv.DamProb.Clear(); indiv.DamCode = ParentCode.None;
                     // Under PATRILINEAL, males lose both parents and females keep only their
                     // sires.
-                    if (indiv.Sex == SexCode.MALE)
+                    if (indiv.Sex == SexCode.Male)
                     {
-                        indiv.Sire.Clear(); indiv.SireProb.Clear(); indiv.SireCode = ParentCode.UNSPECIFIED;
+                        indiv.Sire.Clear(); indiv.SireProb.Clear(); indiv.SireCode = ParentCode.None;
                     }
                 }
-                else if (inheritMode == InheritanceMode.GYNANDROMORPHIC)
+                else if (inheritMode == InheritanceMode.Xchromosome)
                 {
                     // Under GYNANDROMORPHIC, females lose their sires and males keep both parents.
-                    if (indiv.Sex == SexCode.FEMALE)
+                    if (indiv.Sex == SexCode.Female)
                     {
-                        indiv.Sire.Clear(); indiv.SireProb.Clear(); indiv.SireCode = ParentCode.UNSPECIFIED;
+                        indiv.Sire.Clear(); indiv.SireProb.Clear(); indiv.SireCode = ParentCode.None;
                     }
                 }
-                else if (inheritMode == InheritanceMode.GYNANDROMORPHIC_MATRILINEAL)
+                else if (inheritMode == InheritanceMode.Wchromosome)
                 {
-                    indiv.Sire.Clear(); indiv.SireProb.Clear(); indiv.SireCode = ParentCode.UNSPECIFIED;
+                    indiv.Sire.Clear(); indiv.SireProb.Clear(); indiv.SireCode = ParentCode.None;
                     // Under GYNANDROMORPHIC_MATRILINEAL, everyone loses sires and females also
                     // lose dams, so only males keep a parent.
-                    if (indiv.Sex == SexCode.FEMALE)
+                    if (indiv.Sex == SexCode.Female)
                     {
-                        indiv.Dam.Clear(); indiv.DamProb.Clear(); indiv.DamCode = ParentCode.UNSPECIFIED;
+                        indiv.Dam.Clear(); indiv.DamProb.Clear(); indiv.DamCode = ParentCode.None;
                     }
                 }
-                else if (inheritMode == InheritanceMode.GEMELLARY_MALES && indiv.Sex == SexCode.MALE)
+                else if (inheritMode == InheritanceMode.Zchromosome && indiv.Sex == SexCode.Male)
                 {
-                    indiv.Dam.Clear(); indiv.DamProb.Clear(); indiv.DamCode = ParentCode.UNSPECIFIED;
+                    indiv.Dam.Clear(); indiv.DamProb.Clear(); indiv.DamCode = ParentCode.None;
                 }
 
 
@@ -75,12 +75,12 @@ namespace Genetics
                 {
                     // Dam shares are given only when the code names real dams and at least one
                     // candidate remains after pruning.
-                    if (indiv.DamCode != ParentCode.UNSPECIFIED && indiv.DamCode != ParentCode.NA && indiv.DamCode != ParentCode.UNKNOWN &&
+                    if (indiv.DamCode != ParentCode.None && indiv.DamCode != ParentCode.WILD && indiv.DamCode != ParentCode.UNK &&
                         indiv.Dam.Count > 0)
                     {
                         // Artificial mating always spreads the dam's probability over every
                         // candidate, whatever the assumption.
-                        if (indiv.MatingType == MatingType.ARTIFICIAL || pa == ProbAssumptions.ENFORCING_OF_MENDELIAN)
+                        if (indiv.MatingType == MatingType.Unknown || pa == ProbAssumptions.ProbParents)
                         {	// add probability factors for each possible parent
                             for (k = 0; k < indiv.Dam.Count; k++)
                             {
@@ -90,7 +90,7 @@ namespace Genetics
                                 indiv.Dam[k].AddPrOffspring(pa, indiv.DamProb[k]);
                             }
                         }
-                        else if (pa == ProbAssumptions.MOST_PROBABLE_PARENT)
+                        else if (pa == ProbAssumptions.LikelyParents)
                         {	// assume the most probable case
                             k = 0; pr = 0;
                             for (; k < indiv.Dam.Count; k++)
@@ -112,7 +112,7 @@ namespace Genetics
                                 indiv.Dam[dInd].SetprOffspring(pa, 1.0);
                             }
                         }
-                        else if (pa == ProbAssumptions.MENDELIAN_IN_MOST_LIKELY_PARENT)
+                        else if (pa == ProbAssumptions.OmitUncertain)
                         {
                             k = 0;
                             for (; k < indiv.Dam.Count; k++)
@@ -139,18 +139,18 @@ namespace Genetics
                     }
                     // Sire shares are assigned only for natural mating. Artificially mated
                     // individuals give their sires nothing.
-                    if (indiv.MatingType == MatingType.NATURAL &&
-                        indiv.SireCode != ParentCode.UNSPECIFIED && indiv.SireCode != ParentCode.NA && indiv.SireCode != ParentCode.UNKNOWN &&
+                    if (indiv.MatingType == MatingType.Sexual &&
+                        indiv.SireCode != ParentCode.None && indiv.SireCode != ParentCode.WILD && indiv.SireCode != ParentCode.UNK &&
                         indiv.Sire.Count > 0)
                     {
-                        if (indiv.MatingType == MatingType.ARTIFICIAL || pa == ProbAssumptions.ENFORCING_OF_MENDELIAN)
+                        if (indiv.MatingType == MatingType.Unknown || pa == ProbAssumptions.ProbParents)
                         {	// add probability factors for each possible parent
                             for (k = 0; k < indiv.Sire.Count; k++)
                             {
                                 indiv.Sire[k].AddPrOffspring(pa, indiv.SireProb[k]);
                             }
                         }
-                        else if (pa == ProbAssumptions.MOST_PROBABLE_PARENT)
+                        else if (pa == ProbAssumptions.LikelyParents)
                         {	// assume the most probable case
                             k = 0; pr = 0;
                             for (; k < indiv.Sire.Count; k++)
@@ -166,7 +166,7 @@ namespace Genetics
                                 indiv.Sire[sInd].SetprOffspring(pa, 1.0);
                             }
                         }
-                        else if (pa == ProbAssumptions.MENDELIAN_IN_MOST_LIKELY_PARENT)
+                        else if (pa == ProbAssumptions.OmitUncertain)
                         {
                             k = 0;
                             for (; k < indiv.Sire.Count; k++)

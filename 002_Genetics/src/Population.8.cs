@@ -34,9 +34,9 @@ namespace Genetics {
             PMxCoreData.ProbAssumptions pro = GAtoProbAssump(ga);
 
             // parents are weighted by their known pedigree fraction
-            bool weightByKnown = (ga == GeneticsAssumptions.KeepLowerValues) ||
-                                 (ga == GeneticsAssumptions.KeepHigherValues) ||
-                                 (ga == GeneticsAssumptions.NA);
+            bool weightByKnown = (ga == GeneticsAssumptions.OmitUnk_ProbParents) ||
+                                 (ga == GeneticsAssumptions.OmitUnk_LikelyParents) ||
+                                 (ga == GeneticsAssumptions.OmitUnk_OmitUncertain);
 
             // The unknown-ancestry flag is reset only for modes that do not weight by known
             // fraction. It is set again further down if a selected animal turns out to be partly
@@ -117,16 +117,16 @@ namespace Genetics {
                 sire_known_prior_prob = dam_known_prior_prob = 0;
 
                 // happens when the dam is dummy
-                if (ProbAnimal.DamCode == ParentCode.Dummy) {
+                if (ProbAnimal.DamCode == ParentCode.WILD) {
                     // A dummy dam counts as fully known.
                     dam_known_prior_prob = 1;
-                } else if ((ProbAnimal.DamCode == ParentCode.Unknown) ||
-                    (ProbAnimal.DamCode == ParentCode.NotSent) ||
+                } else if ((ProbAnimal.DamCode == ParentCode.UNK) ||
+                    (ProbAnimal.DamCode == ParentCode.None) ||
                     (ProbAnimal.Dam.Count == 0)) {
                     // An unknown, unsent or empty dam list counts as wholly unknown ancestry on
                     // the dam side.
                     dam_known_prior_prob = 0;
-                } else if ((ProbAnimal.MatingType == MatingType.Sibship) || (pro == ProbAssumptions.ParentWeightAverage)) {
+                } else if ((ProbAnimal.MatingType == MatingType.Unknown) || (pro == ProbAssumptions.ProbParents)) {
                     // For sibships and the weighted-average rule, the dam side's known fraction is
                     // the probability-weighted mean over all candidate dams. For example,
                     // probabilities 0.6 and 0.4 with known fractions 1 and 0.5 give 0.6 + 0.2 =
@@ -135,7 +135,7 @@ namespace Genetics {
                         dam_known_prior_prob += ProbAnimal.DamProb[k]
                             * ProbAnimal.Dam[k].GetPedKnown(pro);
                     }
-                } else if (pro == ProbAssumptions.MostLikely) {
+                } else if (pro == ProbAssumptions.LikelyParents) {
                     k = 0;
                     // The candidate with the highest probability is chosen. Because the test is
                     // strict, a tie keeps the earlier candidate.
@@ -150,7 +150,7 @@ namespace Genetics {
                     if (num > 0) {
                         dam_known_prior_prob = ProbAnimal.Dam[DamIdx].GetPedKnown(pro);
                     }
-                } else if (pro == ProbAssumptions.UseAll) {
+                } else if (pro == ProbAssumptions.OmitUncertain) {
                     k = 0;
                     for (; k < ProbAnimal.Dam.Count; k++) {
                         // Under this rule a dam counts only if it is practically certain
@@ -174,17 +174,17 @@ namespace Genetics {
                 // across.
                 if (ProbAnimal.MatingType == MatingType.Sexual) {
 
-                    if (ProbAnimal.SireCode == ParentCode.Dummy)
+                    if (ProbAnimal.SireCode == ParentCode.WILD)
                         sire_known_prior_prob = 1;
-                    else if ((ProbAnimal.SireCode == ParentCode.Unknown) ||
-                        (ProbAnimal.SireCode == ParentCode.NotSent) ||
+                    else if ((ProbAnimal.SireCode == ParentCode.UNK) ||
+                        (ProbAnimal.SireCode == ParentCode.None) ||
                         (ProbAnimal.Sire.Count == 0))
                         sire_known_prior_prob = 0;
-                    else if ((ProbAnimal.MatingType == MatingType.Sibship) || (pro == ProbAssumptions.ParentWeightAverage)) {
+                    else if ((ProbAnimal.MatingType == MatingType.Unknown) || (pro == ProbAssumptions.ProbParents)) {
                         k = 0;
                         for (; k < ProbAnimal.Sire.Count; k++)
                             sire_known_prior_prob += ProbAnimal.SireProb[k] * ProbAnimal.Sire[k].GetPedKnown(pro);
-                    } else if (pro == ProbAssumptions.MostLikely) {
+                    } else if (pro == ProbAssumptions.LikelyParents) {
                         // pick most probable sire based on Prob
                         k = 0;
                         for (num = 0; k < ProbAnimal.Sire.Count; k++) {
@@ -197,7 +197,7 @@ namespace Genetics {
                         // SirIdx stays -1.
                         if (num > 0)
                             sire_known_prior_prob = ProbAnimal.Sire[SirIdx].GetPedKnown(pro);
-                    } else if (pro == ProbAssumptions.UseAll) {
+                    } else if (pro == ProbAssumptions.OmitUncertain) {
                         k = 0;
                         for (; k < ProbAnimal.Sire.Count; k++) {
                             // Only a sire with probability above 0.99 is used under this rule.
@@ -223,24 +223,24 @@ namespace Genetics {
 
                     // In this mode only the sire side passes on ancestry, so only its known
                     // fraction counts.
-                    if (inheritMode == InheritanceMode.Y) {
+                    if (inheritMode == InheritanceMode.Ychromosome) {
                         ProbAnimal.SetPedKnown(pro, sire_known_prior_prob);
-                    } else if (inheritMode == InheritanceMode.Y1) {
+                    } else if (inheritMode == InheritanceMode.Wchromosome) {
                         // In this mode only the dam side counts.
                         ProbAnimal.SetPedKnown(pro, dam_known_prior_prob);
-                    } else if (inheritMode == InheritanceMode.X) {
+                    } else if (inheritMode == InheritanceMode.Xchromosome) {
                         // In this mode a male's known fraction comes only from his dam. A female
                         // keeps the two-parent mean.
                         if (ProbAnimal.Sex == SexCode.Male) {
                             ProbAnimal.SetPedKnown(pro, dam_known_prior_prob);
                         }
-                    } else if (inheritMode == InheritanceMode.X1) {
+                    } else if (inheritMode == InheritanceMode.Zchromosome) {
                         // In this mode a female's known fraction comes only from her sire. A male
                         // keeps the two-parent mean.
                         if (ProbAnimal.Sex == SexCode.Female) {
                             ProbAnimal.SetPedKnown(pro, sire_known_prior_prob);
                         }
-                    } else if (inheritMode == InheritanceMode.MO) {
+                    } else if (inheritMode == InheritanceMode.Maternal) {
                         // In this mode only the dam side counts, whatever the sex.
                         ProbAnimal.SetPedKnown(pro, dam_known_prior_prob);
 
@@ -266,15 +266,15 @@ namespace Genetics {
                 // These rules treat both parents as fully known for transmission, whatever was
                 // computed above. The animal's stored known fraction has already been set, so it
                 // is not affected.
-                if ((ga == GeneticsAssumptions.UseRuleC12) || (ga == GeneticsAssumptions.UseRuleC)) {
+                if ((ga == GeneticsAssumptions.Wild_ProbParents) || (ga == GeneticsAssumptions.Wild_LikelyParents)) {
                     dam_known_prior_prob = sire_known_prior_prob = 1;
                 }
 
                 // Under this rule a sibship is treated as fully known. Otherwise a side counts as
                 // unknown only when it lists several candidate IDs and none was chosen.
-                if (ga == GeneticsAssumptions.UseRuleG) {
+                if (ga == GeneticsAssumptions.Wild_OmitUncertain) {
 
-                    if (ProbAnimal.MatingType == MatingType.Sibship) {
+                    if (ProbAnimal.MatingType == MatingType.Unknown) {
                         dam_known_prior_prob = sire_known_prior_prob = 1;
                     } else {
 
@@ -290,25 +290,25 @@ namespace Genetics {
                 } // rule G
 
                 // Calculate probabilities of transmitting genes
-                if (inheritMode == InheritanceMode.Y) {
+                if (inheritMode == InheritanceMode.Ychromosome) {
                     dam_known_prior_prob = 0;
-                } else if (inheritMode == InheritanceMode.Y1) {
+                } else if (inheritMode == InheritanceMode.Wchromosome) {
                     sire_known_prior_prob = 0;
-                } else if (inheritMode == InheritanceMode.X) {
+                } else if (inheritMode == InheritanceMode.Xchromosome) {
                     if (ProbAnimal.Sex == SexCode.Male) {
                         sire_known_prior_prob = 0;
                     }
-                } else if (inheritMode == InheritanceMode.X1) {
+                } else if (inheritMode == InheritanceMode.Zchromosome) {
                     if (ProbAnimal.Sex == SexCode.Female) {
                         dam_known_prior_prob = 0;
                     }
-                } else if (inheritMode == InheritanceMode.MO) {
+                } else if (inheritMode == InheritanceMode.Maternal) {
                     sire_known_prior_prob = 0;
                 }
 
                 // This branch averages over every candidate parent by probability. The else branch
                 // further down uses only the single chosen dam and sire.
-                if ((ProbAnimal.MatingType == MatingType.Sibship) || (pro == ProbAssumptions.ParentWeightAverage)) {
+                if ((ProbAnimal.MatingType == MatingType.Unknown) || (pro == ProbAssumptions.ProbParents)) {
                     double knownvalue;
 
                     // The known matrix for row j is filled first, because the kinship sums below
@@ -349,7 +349,7 @@ namespace Genetics {
                                             dam_kin_prior_prob += V * m_KnownMatrix[m][j];
                                         }
                                         if ((ColAnimal.MatingType == MatingType.Sexual) &&
-                                            (ColAnimal.Entity == PMxCoreData.Entity.ANML)) {
+                                            (ColAnimal.Entity == PMxCoreData.Entity.Individual)) {
 
                                             l = 0;
                                             for (; l < ColAnimal.Sire.Count; l++) {
@@ -386,7 +386,7 @@ namespace Genetics {
                                         dam_kin_prior_prob += V * m_KnownMatrix[m][k];
                                     }
                                     if ((ProbAnimal.MatingType == MatingType.Sexual) &&
-                                        (ProbAnimal.Entity == PMxCoreData.Entity.ANML)) {
+                                        (ProbAnimal.Entity == PMxCoreData.Entity.Individual)) {
 
                                         l = 0;
                                         for (; l < ProbAnimal.Sire.Count; l++) {
@@ -429,7 +429,7 @@ namespace Genetics {
                     // may replace it before it is stored with SetFk.
                     knownvalue = ProbAnimal.GetPedKnown(pro);
 
-                    if ((ProbAnimal.MatingType == MatingType.Sexual) && (ProbAnimal.Entity == PMxCoreData.Entity.ANML)) {
+                    if ((ProbAnimal.MatingType == MatingType.Sexual) && (ProbAnimal.Entity == PMxCoreData.Entity.Individual)) {
 
                         // j is diagonal
                         fixedKin = m_KinshipMatrix[j][j];
@@ -438,21 +438,21 @@ namespace Genetics {
                         // fixed value further down.
                         if ((fixedKin < -.999) || (m_FixedKinshipWt < .999)) {
                             if (ProbAnimal.Founder) {
-                                if (inheritMode == InheritanceMode.AR) {
+                                if (inheritMode == InheritanceMode.Autosomal) {
                                     // A founder's self-kinship depends on how many copies of the
                                     // locus it carries under the inheritance mode. It is 0.5 for
                                     // two copies, 1 for a single copy, and 0 where the animal has
                                     // no copy.
                                     m_KinshipMatrix[j][j] = (float).5;
-                                } else if (inheritMode == InheritanceMode.Y) {
+                                } else if (inheritMode == InheritanceMode.Ychromosome) {
                                     m_KinshipMatrix[j][j] = ProbAnimal.Sex == SexCode.Male ? 1 : 0;
-                                } else if (inheritMode == InheritanceMode.Y1) {
+                                } else if (inheritMode == InheritanceMode.Wchromosome) {
                                     m_KinshipMatrix[j][j] = ProbAnimal.Sex == SexCode.Female ? 1 : 0;
-                                } else if (inheritMode == InheritanceMode.X) {
+                                } else if (inheritMode == InheritanceMode.Xchromosome) {
                                     m_KinshipMatrix[j][j] = ProbAnimal.Sex == SexCode.Male ? 1 : (float).5;
-                                } else if (inheritMode == InheritanceMode.X1) {
+                                } else if (inheritMode == InheritanceMode.Zchromosome) {
                                     m_KinshipMatrix[j][j] = ProbAnimal.Sex == SexCode.Female ? 1 : (float).5;
-                                } else if (inheritMode == InheritanceMode.MO) {
+                                } else if (inheritMode == InheritanceMode.Maternal) {
                                     m_KinshipMatrix[j][j] = 1;
                                 }
                                 ProbAnimal.SetF(ga, 0);
@@ -724,21 +724,21 @@ namespace Genetics {
                         if (gen_sum > 0)
                             ProbAnimal.SetGen(ga, 1 + gen_denom / gen_sum);
                     } else if ((ProbAnimal.MatingType == MatingType.Clonal) ||
-                            (ProbAnimal.MatingType == MatingType.Self) ||
-                            (ProbAnimal.MatingType == MatingType.Half) ||
-                            (ProbAnimal.MatingType == MatingType.By)) {
+                            (ProbAnimal.MatingType == MatingType.Selfing) ||
+                            (ProbAnimal.MatingType == MatingType.Selfing) ||
+                            (ProbAnimal.MatingType == MatingType.Haploid)) {
                         // single parent types
 
-                        if (ProbAnimal.MatingType == MatingType.By) {
+                        if (ProbAnimal.MatingType == MatingType.Haploid) {
                             // For this type the animal is taken as fully inbred (self-kinship 1
                             // and F 1), except where the inheritance mode gives it no copy of the
                             // locus.
                             m_KinshipMatrix[j][j] = 1;
-                            if (inheritMode == InheritanceMode.Y) {
+                            if (inheritMode == InheritanceMode.Ychromosome) {
                                 if (ProbAnimal.Sex != SexCode.Male) {
                                     m_KinshipMatrix[j][j] = 0;
                                 }
-                            } else if (inheritMode == InheritanceMode.Y1) {
+                            } else if (inheritMode == InheritanceMode.Wchromosome) {
                                 if (ProbAnimal.Sex != SexCode.Female) {
                                     m_KinshipMatrix[j][j] = 0;
                                 }
@@ -761,17 +761,17 @@ namespace Genetics {
 
                                     double kin_val = .5;
 
-                                    if (inheritMode == InheritanceMode.AR) {
+                                    if (inheritMode == InheritanceMode.Autosomal) {
                                         kin_val = .5;
-                                    } else if (inheritMode == InheritanceMode.Y) {
+                                    } else if (inheritMode == InheritanceMode.Ychromosome) {
                                         kin_val = ProbAnimal.Sex == SexCode.Male ? 1 : 0;
-                                    } else if (inheritMode == InheritanceMode.Y1) {
+                                    } else if (inheritMode == InheritanceMode.Wchromosome) {
                                         kin_val = ProbAnimal.Sex == SexCode.Female ? 1 : 0;
-                                    } else if (inheritMode == InheritanceMode.X) {
+                                    } else if (inheritMode == InheritanceMode.Xchromosome) {
                                         kin_val = ProbAnimal.Sex == SexCode.Male ? 1 : .5;
-                                    } else if (inheritMode == InheritanceMode.X1) {
+                                    } else if (inheritMode == InheritanceMode.Zchromosome) {
                                         kin_val = ProbAnimal.Sex == SexCode.Female ? 1 : .5;
-                                    } else if (inheritMode == InheritanceMode.MO) {
+                                    } else if (inheritMode == InheritanceMode.Maternal) {
                                         kin_val = 1;
                                     }
 
@@ -829,7 +829,7 @@ namespace Genetics {
                                             // A clone takes on its parent's F and self-kinship.
                                             m_KinshipMatrix[j][j] = (float)num;
                                             if (useKnowns) knownvalue = knownSum;
-                                        } else if (ProbAnimal.MatingType == MatingType.Self) {
+                                        } else if (ProbAnimal.MatingType == MatingType.Selfing) {
                                             ProbAnimal.SetF(ga, num);
                                             // Selfing: F equals the parent's self-kinship, and the
                                             // offspring's self-kinship is 0.5/Size + (1 −
@@ -837,7 +837,7 @@ namespace Genetics {
                                             // + 0.5 × 0.25 = 0.625.
                                             m_KinshipMatrix[j][j] = (float)(.5 / ProbAnimal.Size + (1d - .5 / ProbAnimal.Size) * num);
                                             if (useKnowns) knownvalue = dam_kin_prior_prob;
-                                        } else if (ProbAnimal.MatingType == MatingType.Half) {
+                                        } else if (ProbAnimal.MatingType == MatingType.Selfing) {
                                             ProbAnimal.SetF(ga, num);
                                             m_KinshipMatrix[j][j] = (float)(.5 / ProbAnimal.Size + (1d - .5 / ProbAnimal.Size) * num);
                                             if (useKnowns) knownvalue = dam_kin_prior_prob;
@@ -936,7 +936,7 @@ namespace Genetics {
                             }
                         }
 
-                    } else if (ProbAnimal.MatingType == MatingType.Sibship) {
+                    } else if (ProbAnimal.MatingType == MatingType.Unknown) {
                         // j is diagonal
                         fixedKin = m_KinshipMatrix[j][j];
                         double newF = 0;
@@ -948,17 +948,17 @@ namespace Genetics {
 
                                 double kin_val = .5;
 
-                                if (inheritMode == InheritanceMode.AR) {
+                                if (inheritMode == InheritanceMode.Autosomal) {
                                     kin_val = .5;
-                                } else if (inheritMode == InheritanceMode.Y) {
+                                } else if (inheritMode == InheritanceMode.Ychromosome) {
                                     kin_val = ProbAnimal.Sex == SexCode.Male ? 1 : 0;
-                                } else if (inheritMode == InheritanceMode.Y1) {
+                                } else if (inheritMode == InheritanceMode.Wchromosome) {
                                     kin_val = ProbAnimal.Sex == SexCode.Female ? 1 : 0;
-                                } else if (inheritMode == InheritanceMode.X) {
+                                } else if (inheritMode == InheritanceMode.Xchromosome) {
                                     kin_val = ProbAnimal.Sex == SexCode.Male ? 1 : .5;
-                                } else if (inheritMode == InheritanceMode.X1) {
+                                } else if (inheritMode == InheritanceMode.Zchromosome) {
                                     kin_val = ProbAnimal.Sex == SexCode.Female ? 1 : .5;
-                                } else if (inheritMode == InheritanceMode.MO) {
+                                } else if (inheritMode == InheritanceMode.Maternal) {
                                     kin_val = 1;
                                 }
 
@@ -1189,7 +1189,7 @@ namespace Genetics {
                                             if (colindex >= 0) dam_kin_prior_prob = m_KnownMatrix[colindex][j];
                                         }
                                         if ((ColAnimal.MatingType == MatingType.Sexual) &&
-                                                (ColAnimal.Entity == PMxCoreData.Entity.ANML)) {
+                                                (ColAnimal.Entity == PMxCoreData.Entity.Individual)) {
 
                                             if (ColAnimal.Pa >= 0) {
                                                 colindex = ColAnimal.Sire[ColAnimal.Pa].iMatrix;
@@ -1206,7 +1206,7 @@ namespace Genetics {
                                 } else {
                                     if (m >= 0) dam_kin_prior_prob = m_KnownMatrix[m][k];
                                     if ((ProbAnimal.MatingType == MatingType.Sexual) &&
-                                        (ProbAnimal.Entity == PMxCoreData.Entity.ANML)) {
+                                        (ProbAnimal.Entity == PMxCoreData.Entity.Individual)) {
                                         if (p >= 0) sire_kin_prior_prob = m_KnownMatrix[p][k];
                                         m_KnownMatrix[j][k] = (float)(.5 * (dam_kin_prior_prob +
                                                                      sire_kin_prior_prob));
@@ -1240,7 +1240,7 @@ namespace Genetics {
 
                                 if (m >= 0) dam_kin_prior_prob = m_KnownMatrix[m][j];
                                 if ((ProbAnimal.MatingType == MatingType.Sexual) &&
-                                        (ProbAnimal.Entity == PMxCoreData.Entity.ANML)) {
+                                        (ProbAnimal.Entity == PMxCoreData.Entity.Individual)) {
                                     if (p >= 0) sire_kin_prior_prob = m_KnownMatrix[p][j];
                                     // For a sexual animal, the diagonal known value is the square
                                     // of the mean of the parent sides. For example, sides of 1 and
@@ -1279,17 +1279,17 @@ namespace Genetics {
                         if ((m_KinshipMatrix[j][j] < -.999) || (m_FixedKinshipWt < .999)) {
 
                             if (ProbAnimal.Founder) {
-                                if (inheritMode == InheritanceMode.AR) {
+                                if (inheritMode == InheritanceMode.Autosomal) {
                                     m_KinshipMatrix[j][j] = (float).5;
-                                } else if (inheritMode == InheritanceMode.Y) {
+                                } else if (inheritMode == InheritanceMode.Ychromosome) {
                                     m_KinshipMatrix[j][j] = ProbAnimal.Sex == SexCode.Male ? 1 : 0;
-                                } else if (inheritMode == InheritanceMode.Y1) {
+                                } else if (inheritMode == InheritanceMode.Wchromosome) {
                                     m_KinshipMatrix[j][j] = ProbAnimal.Sex == SexCode.Female ? 1 : 0;
-                                } else if (inheritMode == InheritanceMode.X) {
+                                } else if (inheritMode == InheritanceMode.Xchromosome) {
                                     m_KinshipMatrix[j][j] = ProbAnimal.Sex == SexCode.Male ? 1 : (float).5;
-                                } else if (inheritMode == InheritanceMode.X1) {
+                                } else if (inheritMode == InheritanceMode.Zchromosome) {
                                     m_KinshipMatrix[j][j] = ProbAnimal.Sex == SexCode.Female ? 1 : (float).5;
-                                } else if (inheritMode == InheritanceMode.MO) {
+                                } else if (inheritMode == InheritanceMode.Maternal) {
                                     m_KinshipMatrix[j][j] = 1;
                                 }
 
@@ -1439,19 +1439,19 @@ namespace Genetics {
                             }
                         }
                     } else if ((ProbAnimal.MatingType == MatingType.Clonal) ||
-                            (ProbAnimal.MatingType == MatingType.Half) ||
-                            (ProbAnimal.MatingType == MatingType.Self) ||
-                            (ProbAnimal.MatingType == MatingType.By)) {
+                            (ProbAnimal.MatingType == MatingType.Selfing) ||
+                            (ProbAnimal.MatingType == MatingType.Selfing) ||
+                            (ProbAnimal.MatingType == MatingType.Haploid)) {
 
-                        if (ProbAnimal.MatingType == MatingType.By) {
+                        if (ProbAnimal.MatingType == MatingType.Haploid) {
 
                             m_KinshipMatrix[j][j] = 1;
 
-                            if (inheritMode == InheritanceMode.Y) {
+                            if (inheritMode == InheritanceMode.Ychromosome) {
                                 if (ProbAnimal.Sex != SexCode.Male) {
                                     m_KinshipMatrix[j][j] = 0;
                                 }
-                            } else if (inheritMode == InheritanceMode.Y1) {
+                            } else if (inheritMode == InheritanceMode.Wchromosome) {
                                 if (ProbAnimal.Sex != SexCode.Female) {
                                     m_KinshipMatrix[j][j] = 0;
                                 }
@@ -1470,17 +1470,17 @@ namespace Genetics {
 
                                     double kin_val = .5;
 
-                                    if (inheritMode == InheritanceMode.AR) {
+                                    if (inheritMode == InheritanceMode.Autosomal) {
                                         kin_val = 0.5;
-                                    } else if (inheritMode == InheritanceMode.Y) {
+                                    } else if (inheritMode == InheritanceMode.Ychromosome) {
                                         kin_val = ProbAnimal.Sex == SexCode.Male ? 1 : 0;
-                                    } else if (inheritMode == InheritanceMode.Y1) {
+                                    } else if (inheritMode == InheritanceMode.Wchromosome) {
                                         kin_val = ProbAnimal.Sex == SexCode.Female ? 1 : 0;
-                                    } else if (inheritMode == InheritanceMode.X) {
+                                    } else if (inheritMode == InheritanceMode.Xchromosome) {
                                         kin_val = ProbAnimal.Sex == SexCode.Male ? 1 : .5;
-                                    } else if (inheritMode == InheritanceMode.X1) {
+                                    } else if (inheritMode == InheritanceMode.Zchromosome) {
                                         kin_val = ProbAnimal.Sex == SexCode.Female ? 1 : .5;
-                                    } else if (inheritMode == InheritanceMode.MO) {
+                                    } else if (inheritMode == InheritanceMode.Maternal) {
                                         kin_val = 1;
                                     }
 
@@ -1496,13 +1496,13 @@ namespace Genetics {
                                         // A clone copies its parent's self-kinship directly.
                                         m_KinshipMatrix[j][j] = m_KinshipMatrix[m][m];
                                         if (useKnowns) animal_kinship = RowAnimalDam.GetFk(pro);
-                                    } else if (ProbAnimal.MatingType == MatingType.Self) {
+                                    } else if (ProbAnimal.MatingType == MatingType.Selfing) {
 
                                         ProbAnimal.SetF(ga, (double)m_KinshipMatrix[m][m]);
                                         m_KinshipMatrix[j][j] = (float)(.5 / ProbAnimal.Size + (1d - .5 / ProbAnimal.Size) * m_KinshipMatrix[m][m]);
                                         if (useKnowns) animal_kinship = m_KnownMatrix[m][m];
 
-                                    } else if (ProbAnimal.MatingType == MatingType.Half) {
+                                    } else if (ProbAnimal.MatingType == MatingType.Selfing) {
 
                                         // A half offspring takes its values only when the parent's
                                         // self-kinship is already known. Otherwise they stay

@@ -30,8 +30,8 @@ namespace Genetics
             int i, n, d, s;
             Individual ind;
             ProbAssumptions pA = GAtoProbAssump(ga);
-            bool notBrute = !(ga == GeneticsAssumptions.PM_RELIABILITY_WPEEL ||
-                ga == GeneticsAssumptions.PM_PLAC_BIAS_WPEEL || ga == GeneticsAssumptions.PM_TBV_WPEEL);
+            bool notBrute = !(ga == GeneticsAssumptions.OmitUnk_OmitUncertain ||
+                ga == GeneticsAssumptions.OmitUnk_LikelyParents || ga == GeneticsAssumptions.OmitUnk_ProbParents);
             // The unknown-ancestry flag is reset only for non-peel assumptions, since only those
             // set it again below.
             if (notBrute) 
@@ -45,16 +45,16 @@ namespace Genetics
                 KnownDam = KnownSire = 0.0;
                 // Parents must appear before their offspring in m_ilMatrix, because a parent's
                 // known fraction is read here as already final.
-                if (ind.DamCode == ParentCode.COMPLETE)
+                if (ind.DamCode == ParentCode.WILD)
                 {
                     KnownDam = 1.0;
                 }
-                else if (ind.DamCode == ParentCode.MISSING || ind.DamCode == ParentCode.NOT_IN_KMATRIX
+                else if (ind.DamCode == ParentCode.UNK || ind.DamCode == ParentCode.None
                     || ind.Dam.Count == 0)
                 {
                     KnownDam = 0.0;
                 }
-                else if (ind.MatingType == MatingType.Unknown || pA == ProbAssumptions.PROB_AVERAGE)
+                else if (ind.MatingType == MatingType.Unknown || pA == ProbAssumptions.ProbParents)
                 {
                     for (n = 0; n < ind.Dam.Count; n++)
                     {
@@ -63,7 +63,7 @@ namespace Genetics
                         KnownDam += ind.DamProb[n] * ind.Dam[n].GetPedKnown(pA);
                     }
                 }
-                else if (pA == ProbAssumptions.PROB_USE_HIGH)
+                else if (pA == ProbAssumptions.LikelyParents)
                 {
                     n = 0;
                     double prob = 0.0;
@@ -82,7 +82,7 @@ namespace Genetics
                         KnownDam = ind.Dam[d].GetPedKnown(pA);
                     }
                 }
-                else if (pA == ProbAssumptions.PROB_USE_SINGLE)
+                else if (pA == ProbAssumptions.OmitUncertain)
                 {
                     n = 0;
                     for (; n < ind.Dam.Count; n++)
@@ -103,25 +103,25 @@ namespace Genetics
                     return false;
                 }
 
-                if (ind.MatingType == MatingType.SelfSing)
+                if (ind.MatingType == MatingType.Sexual)
                 {
-                    if (ind.SireCode == ParentCode.COMPLETE)
+                    if (ind.SireCode == ParentCode.WILD)
                     {
                         KnownSire = 1.0;
                     }
-                    else if (ind.SireCode == ParentCode.MISSING || ind.SireCode == ParentCode.NOT_IN_KMATRIX
+                    else if (ind.SireCode == ParentCode.UNK || ind.SireCode == ParentCode.None
                         || ind.Sire.Count == 0)
                     {
                         KnownSire = 0.0;
                     }
-                    else if (ind.MatingType == MatingType.Unknown || pA == ProbAssumptions.PROB_AVERAGE)
+                    else if (ind.MatingType == MatingType.Unknown || pA == ProbAssumptions.ProbParents)
                     {
                         for (n = 0; n < ind.Sire.Count; n++)
                         {
                             KnownSire += ind.SireProb[n] * ind.Sire[n].GetPedKnown(pA);
                         }
                     }
-                    else if (pA == ProbAssumptions.PROB_USE_HIGH)
+                    else if (pA == ProbAssumptions.LikelyParents)
                     {
                         n = 0;
                         double prob = 0.0;
@@ -138,7 +138,7 @@ namespace Genetics
                             KnownSire = ind.Sire[s].GetPedKnown(pA);
                         }
                     }
-                    else if (pA == ProbAssumptions.PROB_USE_SINGLE)
+                    else if (pA == ProbAssumptions.OmitUncertain)
                     {
                         n = 0;
                         for (; n < ind.Sire.Count; n++)
@@ -188,9 +188,9 @@ namespace Genetics
                     m_SomeUNKs[(int)pA] = true;
                 }
 
-                if (ind.MatingType == MatingType.Unknown || pA == ProbAssumptions.PROB_AVERAGE)
+                if (ind.MatingType == MatingType.Unknown || pA == ProbAssumptions.ProbParents)
                 {
-                    if (ind.MatingType == MatingType.SelfSing && ind.Entity == Entity.Individual)
+                    if (ind.MatingType == MatingType.Sexual && ind.Entity == Entity.Individual)
                     {
                         for (n = 0; n < ind.Dam.Count; n++)
                         {
@@ -211,8 +211,8 @@ namespace Genetics
                             ind.SetGen(ga, 1.0 + w / totWt);
                         }
                     }
-                    else if (ind.MatingType == MatingType.MaternalClone || ind.MatingType == MatingType.MaternalClonePGM
-                        || ind.MatingType == MatingType.CloneNoPGM || ind.MatingType == MatingType.CloneWithPGM)
+                    else if (ind.MatingType == MatingType.Clonal || ind.MatingType == MatingType.Selfing
+                        || ind.MatingType == MatingType.Haploid || ind.MatingType == MatingType.Selfing)
                     {
                         for (n = 0; n < ind.Dam.Count; n++)
                         {
@@ -246,12 +246,12 @@ namespace Genetics
                     {
                         damInd = ind.Dam[d];
                     }
-                    if (s >= 0 && ind.MatingType == MatingType.SelfSing)
+                    if (s >= 0 && ind.MatingType == MatingType.Sexual)
                     {
                         sireInd = ind.Sire[s];
                     }
 
-                    if (ind.MatingType == MatingType.SelfSing)
+                    if (ind.MatingType == MatingType.Sexual)
                     {
                         if (d >= 0)
                         {
@@ -269,8 +269,8 @@ namespace Genetics
                             ind.SetGen(ga, 1.0 + w / totWt);
                         }
                     }
-                    else if (ind.MatingType == MatingType.MaternalClone || ind.MatingType == MatingType.MaternalClonePGM
-                        || ind.MatingType == MatingType.CloneNoPGM || ind.MatingType == MatingType.CloneWithPGM)
+                    else if (ind.MatingType == MatingType.Clonal || ind.MatingType == MatingType.Selfing
+                        || ind.MatingType == MatingType.Haploid || ind.MatingType == MatingType.Selfing)
                     {
                         if (d >= 0)
                         {
@@ -339,7 +339,7 @@ namespace Genetics
 
             // PROB_STANDARD has no gene-drop interpretation here, so the call warns and stops
             // without touching the outputs.
-            if (pA == ProbAssumptions.PROB_STANDARD)
+            if (pA == ProbAssumptions.Undefined)
             {
                 GenWarning("GAUndefined");
                 return false;
@@ -378,15 +378,15 @@ namespace Genetics
             // The defaults let both slots be filled; the modes below turn one off for the whole
             // run, though some modes change them again per individual.
             bool allowSelf = true, allowClone = true;
-            if (inheritMode == InheritanceMode.CLONES_ONLY)
+            if (inheritMode == InheritanceMode.Maternal)
             {
                 allowSelf = false;
             }
-            else if (inheritMode == InheritanceMode.SELF_ONLY)
+            else if (inheritMode == InheritanceMode.Ychromosome)
             {
                 allowClone = false;
             }
-            else if (inheritMode == InheritanceMode.Y_LINKED)
+            else if (inheritMode == InheritanceMode.Wchromosome)
             {
                 allowSelf = false;
             }
@@ -405,8 +405,8 @@ namespace Genetics
                     founderGender.Add(0);
                     founderWeight.Add(1.0);
                     //One entry for each allele
-                    if (inheritMode == InheritanceMode.SELF_AND_CLONES || (inheritMode == InheritanceMode.X_LINKED
-                        && foundInd.Sex != SexCode.MALE) || (inheritMode == InheritanceMode.MONOECIOUS && foundInd.Sex != SexCode.FEMALE))
+                    if (inheritMode == InheritanceMode.Autosomal || (inheritMode == InheritanceMode.Xchromosome
+                        && foundInd.Sex != SexCode.Male) || (inheritMode == InheritanceMode.Zchromosome && foundInd.Sex != SexCode.Female))
                     {
                         foundInd.Alleles.Add(founderID.Count);
                         founderID.Add(splitcnt);
@@ -416,7 +416,7 @@ namespace Genetics
                 }
             }
 
-            if (pA == ProbAssumptions.PROB_USE_HIGH)
+            if (pA == ProbAssumptions.LikelyParents)
             { //Freeze root probs to maximize probability
                 for (n = 0; n < m_ilMatrix.Count; n++)
                 {
@@ -451,7 +451,7 @@ namespace Genetics
                     }
                 }
             }
-            else if (pA == ProbAssumptions.PROB_USE_SINGLE)
+            else if (pA == ProbAssumptions.OmitUncertain)
             { //Freeze root probs to maximize probability
                 for (n = 0; n < m_ilMatrix.Count; n++)
                 {
@@ -522,7 +522,7 @@ namespace Genetics
                         // founders keep the fixed alleles assigned before the loop.
                         ind.Alleles.Clear();//1.5.5
 
-                        if (pA == ProbAssumptions.PROB_AVERAGE)
+                        if (pA == ProbAssumptions.ProbParents)
                         {
                             if (ind.MatingType != MatingType.Unknown)
                             {
@@ -564,23 +564,23 @@ namespace Genetics
                         }
                         // The inheritance mode then removes one or both chosen parents, so which
                         // parent contributes depends on the mode and, in several modes, on sex.
-                        if (ind.MatingType == MatingType.SelfSing)
+                        if (ind.MatingType == MatingType.Sexual)
                         {
-                            if (inheritMode == InheritanceMode.CLONES_ONLY)
+                            if (inheritMode == InheritanceMode.Maternal)
                             {
                                 ind.Pa = -1;
                             }
-                            else if (inheritMode == InheritanceMode.SELF_ONLY)
+                            else if (inheritMode == InheritanceMode.Ychromosome)
                             {
                                 ind.Ma = -1;
-                                if (ind.Sex != SexCode.MALE)
+                                if (ind.Sex != SexCode.Male)
                                 {
                                     ind.Pa = -1;
                                 }
                             }
-                            else if (inheritMode == InheritanceMode.X_LINKED)
+                            else if (inheritMode == InheritanceMode.Xchromosome)
                             {
-                                if (ind.Sex == SexCode.MALE)
+                                if (ind.Sex == SexCode.Male)
                                 {
                                     ind.Pa = -1;
                                     // allowSelf and allowClone are changed per individual in these
@@ -593,17 +593,17 @@ namespace Genetics
                                     allowSelf = true;
                                 }
                             }
-                            else if (inheritMode == InheritanceMode.Y_LINKED)
+                            else if (inheritMode == InheritanceMode.Wchromosome)
                             {
                                 ind.Pa = -1;
-                                if (ind.Sex != SexCode.FEMALE)
+                                if (ind.Sex != SexCode.Female)
                                 {
                                     ind.Ma = -1;
                                 }
                             }
-                            else if (inheritMode == InheritanceMode.MONOECIOUS)
+                            else if (inheritMode == InheritanceMode.Zchromosome)
                             {
-                                if (ind.Sex == SexCode.FEMALE)
+                                if (ind.Sex == SexCode.Female)
                                 {
                                     ind.Ma = -1;
                                     allowClone = false;
@@ -640,7 +640,7 @@ namespace Genetics
                                 }
                             }
                         }
-                        else if (ind.MatingType == MatingType.MaternalClonePGM || ind.MatingType == MatingType.CloneWithPGM)
+                        else if (ind.MatingType == MatingType.Selfing || ind.MatingType == MatingType.Selfing)
                         {
                             if (ind.Ma >= 0)
                             {
@@ -659,7 +659,7 @@ namespace Genetics
                                 }
                             }
                         }
-                        else if (ind.MatingType == MatingType.MaternalClone)
+                        else if (ind.MatingType == MatingType.Clonal)
                         {
                             if (ind.Ma >= 0)
                             {
@@ -680,7 +680,7 @@ namespace Genetics
                                 }
                             }
                         }
-                        else if (ind.MatingType == MatingType.CloneNoPGM)
+                        else if (ind.MatingType == MatingType.Haploid)
                         {
                             //Childs gene composition equals parents. Only alleles in 2 are kept
                             if (ind.Ma >= 0)
@@ -705,8 +705,8 @@ namespace Genetics
                         {
                             //Select randomly from a parent (alleles stay in one chromosome only)
                             double ploidyfactor = 1.0;
-                            if (inheritMode == InheritanceMode.SELF_AND_CLONES || (inheritMode == InheritanceMode.X_LINKED
-                                && newRand.Next(1) == 1) || (inheritMode == InheritanceMode.MONOECIOUS && newRand.Next(1) == 1))
+                            if (inheritMode == InheritanceMode.Autosomal || (inheritMode == InheritanceMode.Xchromosome
+                                && newRand.Next(1) == 1) || (inheritMode == InheritanceMode.Zchromosome && newRand.Next(1) == 1))
                             {
                                 ploidyfactor = 2.0;
                             }
@@ -771,9 +771,9 @@ namespace Genetics
                             if (ind.Alleles[f] >= 0)
                             {
                                 founderGender[ind.Alleles[f]]++;
-                                if (inheritMode == InheritanceMode.SELF_AND_CLONES || inheritMode == InheritanceMode.MONOECIOUS ||
-                                    inheritMode == InheritanceMode.X_LINKED || inheritMode == InheritanceMode.Y_LINKED ||
-                                    inheritMode == InheritanceMode.SELF_ONLY
+                                if (inheritMode == InheritanceMode.Autosomal || inheritMode == InheritanceMode.Zchromosome ||
+                                    inheritMode == InheritanceMode.Xchromosome || inheritMode == InheritanceMode.Wchromosome ||
+                                    inheritMode == InheritanceMode.Ychromosome
                                     )//1.6.7 Last added after spotting bug
                                 {
                                     // Each copy multiplies the allele's weight by 0.25 raised to
@@ -782,7 +782,7 @@ namespace Genetics
                                     founderWeight[ind.Alleles[f]] *=
                                         Math.Pow(0.25, totFGenKept_prod);
                                 }
-                                else if (inheritMode == InheritanceMode.CLONES_ONLY && ind.Sex != SexCode.MALE)
+                                else if (inheritMode == InheritanceMode.Maternal && ind.Sex != SexCode.Male)
                                 {
                                     // In this mode a Vx of 0.5 or more sets the weight to zero;
                                     // below that the factor is 2 * (0.5 - Vx), so Vx 0.25 gives
@@ -1017,17 +1017,17 @@ namespace Genetics
             }
 
             GeneticsAssumptions ga, ga_w;
-            ga = GeneticsAssumptions.PM_PLAC_BIAS;
-            ga_w = GeneticsAssumptions.PM_PLAC_BIAS_WPEEL;
-            if (pA == ProbAssumptions.PROB_USE_SINGLE)
+            ga = GeneticsAssumptions.Wild_LikelyParents;
+            ga_w = GeneticsAssumptions.OmitUnk_LikelyParents;
+            if (pA == ProbAssumptions.OmitUncertain)
             {
-                ga = GeneticsAssumptions.PM_RELIABILITY;
-                ga_w = GeneticsAssumptions.PM_RELIABILITY_WPEEL;
+                ga = GeneticsAssumptions.Wild_OmitUncertain;
+                ga_w = GeneticsAssumptions.OmitUnk_OmitUncertain;
             }
-            else if (pA == ProbAssumptions.PROB_AVERAGE)
+            else if (pA == ProbAssumptions.ProbParents)
             {
-                ga = GeneticsAssumptions.PM_TRUE_BREEDING_VALUE;
-                ga_w = GeneticsAssumptions.PM_TBV_WPEEL;
+                ga = GeneticsAssumptions.Wild_ProbParents;
+                ga_w = GeneticsAssumptions.OmitUnk_ProbParents;
             }
 
             // Gene diversity is the mean of the per-iteration blended diversities.
@@ -1107,36 +1107,36 @@ namespace Genetics
                     // listed, as if all its genome could still be recovered.
                     if (foundInd.GenManaged)
                     {
-                        if (inheritMode == InheritanceMode.SELF_AND_CLONES)
+                        if (inheritMode == InheritanceMode.Autosomal)
                         {
                             fRet_w = 1.0;
                         }
-                        else if (inheritMode == InheritanceMode.CLONES_ONLY)
+                        else if (inheritMode == InheritanceMode.Maternal)
                         {
-                            if (foundInd.Sex != SexCode.MALE)
+                            if (foundInd.Sex != SexCode.Male)
                             {
                                 fRet_w = 1.0;
                             }
                         }
-                        else if (inheritMode == InheritanceMode.SELF_ONLY)
+                        else if (inheritMode == InheritanceMode.Ychromosome)
                         {
-                            if (foundInd.Sex == SexCode.MALE)
+                            if (foundInd.Sex == SexCode.Male)
                             {
                                 fRet_w = 1.0;
                             }
                         }
-                        else if (inheritMode == InheritanceMode.X_LINKED)
+                        else if (inheritMode == InheritanceMode.Xchromosome)
                         {
                             fRet_w = 1.0;
                         }
-                        else if (inheritMode == InheritanceMode.Y_LINKED)
+                        else if (inheritMode == InheritanceMode.Wchromosome)
                         {
-                            if (foundInd.Sex == SexCode.FEMALE)
+                            if (foundInd.Sex == SexCode.Female)
                             {
                                 fRet_w = 1.0;
                             }
                         }
-                        else if (inheritMode == InheritanceMode.MONOECIOUS)
+                        else if (inheritMode == InheritanceMode.Zchromosome)
                         {
                             fRet_w = 1.0;
                         }
@@ -1151,22 +1151,22 @@ namespace Genetics
                     thisall = fRet;
                     // Founders with two copies under X_LINKED or MONOECIOUS add their retention
                     // twice, and the totals are halved afterwards to keep a per-genome scale.
-                    if (inheritMode == InheritanceMode.X_LINKED && foundInd.Sex != SexCode.MALE)
+                    if (inheritMode == InheritanceMode.Xchromosome && foundInd.Sex != SexCode.Male)
                     {
                         thisall += fRet;//Women have 2 chromosomes
                     }
-                    if (inheritMode == InheritanceMode.MONOECIOUS && foundInd.Sex != SexCode.FEMALE)
+                    if (inheritMode == InheritanceMode.Zchromosome && foundInd.Sex != SexCode.Female)
                     {
                         thisall += fRet;
                     }
                     denomall += thisall;
 
                     thisallW = fRet_w;
-                    if (inheritMode == InheritanceMode.X_LINKED && foundInd.Sex != SexCode.MALE)
+                    if (inheritMode == InheritanceMode.Xchromosome && foundInd.Sex != SexCode.Male)
                     {
                         thisallW += fRet_w;
                     }
-                    if (inheritMode == InheritanceMode.MONOECIOUS && foundInd.Sex != SexCode.FEMALE)
+                    if (inheritMode == InheritanceMode.Zchromosome && foundInd.Sex != SexCode.Female)
                     {
                         thisallW += fRet_w;
                     }
@@ -1180,7 +1180,7 @@ namespace Genetics
             }
 
             //March 24, 2019
-            if (inheritMode == InheritanceMode.X_LINKED || inheritMode == InheritanceMode.MONOECIOUS)
+            if (inheritMode == InheritanceMode.Xchromosome || inheritMode == InheritanceMode.Zchromosome)
             {
                 denomall /= 2.0;
                 denomallW /= 2.0;

@@ -92,9 +92,9 @@ namespace Genetics
         // Input pedigree file identification
         public string WorkingFolder;
         public string InputFile;
-        public FileSource PedFileSource = FileSource.unknown;
-        public FileSource GenCSVFileSource = FileSource.unknown;
-        public FileSource DemogCSVFileSource = FileSource.unknown;
+        public FileSource PedFileSource = FileSource.Other;
+        public FileSource GenCSVFileSource = FileSource.Other;
+        public FileSource DemogCSVFileSource = FileSource.Other;
 
         // Master file creation parameters
         public List<FilterInfo> ExportFilters = new List<FilterInfo>();
@@ -186,7 +186,7 @@ namespace Genetics
             else if (info.StartsWith("software") || info.StartsWith("version"))
             {
                 f.SoftwareVersion = s;
-                if (s.ToLower().Contains("group data sheet")) PedFileSource = FileSource.GroupDataSheet;
+                if (s.ToLower().Contains("group data sheet")) PedFileSource = FileSource.GroupPed;
             }
             else if (info.StartsWith("compile")) f.CompiledBy = s;
             else if (info.StartsWith("location")) f.Locations = s;
@@ -311,8 +311,8 @@ namespace Genetics
         private DateTime m_AnalysisDate = DateTime.Now;
         private DateTime m_StartDate = DateTime.Now;
         private int m_numIterations = 10000;
-        private GeneticsAssumptions geneticsAssumptions = GeneticsAssumptions.FullAnalytic;
-        private ProbAssumptions probAssumptions = ProbAssumptions.Kinship;
+        private GeneticsAssumptions geneticsAssumptions = GeneticsAssumptions.Undefined;
+        private ProbAssumptions probAssumptions = ProbAssumptions.Undefined;
         private bool SkipUnknownPairs = true;
         private Single[][] m_KinshipMatrix;
         private Single[][] m_KnownMatrix;
@@ -325,8 +325,8 @@ namespace Genetics
         public bool VxChanged = true;
         private List<string> m_UDFvars = new List<string>();
         private List<string> m_GRBUDFvars = new List<string>();
-        private GeneticsAssumptions priorGA = GeneticsAssumptions.FullAnalytic;
-        private ProbAssumptions priorPA = ProbAssumptions.Kinship;
+        private GeneticsAssumptions priorGA = GeneticsAssumptions.Undefined;
+        private ProbAssumptions priorPA = ProbAssumptions.Undefined;
 
         public Population(string fileName, string workfolder, DateTime startDate, DateTime aDate, bool uniquePP)
         {
@@ -454,7 +454,7 @@ namespace Genetics
                 if (pi.GenManaged)
                 {
                     managedCount++;
-                    if (pi.Entity == Entity.I) m_NIndividuals++; else m_NGroups++;
+                    if (pi.Entity == Entity.Individual) m_NIndividuals++; else m_NGroups++;
                 }
                 if (!usingPMI) AddMatrixList(pi);   // NOT for PMI
             }
@@ -497,7 +497,7 @@ namespace Genetics
                 // certain, 0.5 for one. Certainty below instead inherits the parents' own
                 // Certainty, so it carries uncertainty down the pedigree.
                 animal.Certain = 0;
-                if (MatingType.HalfUncert == animal.MatingType)
+                if (MatingType.Unknown == animal.MatingType)
                 {
                     int m;
                     for (m = 0; m < animal.DamID.Count; m++)
@@ -510,10 +510,10 @@ namespace Genetics
                     {
                         // Clones inherit only from the dam, so a known dam gives the full genome
                         // (1.0) and the sire loop below is skipped.
-                        if (inheritMode == InheritanceMode.AutosomalClones) animal.Certain += 1.0;
+                        if (inheritMode == InheritanceMode.Maternal) animal.Certain += 1.0;
                         else animal.Certain += 0.5;
                     }
-                    if (inheritMode != InheritanceMode.AutosomalClones) // clones only count the dam
+                    if (inheritMode != InheritanceMode.Maternal) // clones only count the dam
                     {
                         for (m = 0; m < animal.SireID.Count; m++)
                         {
@@ -525,7 +525,7 @@ namespace Genetics
                         }
                     }
                 }
-                else if (MatingType.OnlyMother == animal.MatingType && inheritMode != InheritanceMode.AutosomalClones)
+                else if (MatingType.Sexual == animal.MatingType && inheritMode != InheritanceMode.Maternal)
                 {
                     int m;
                     for (m = 0; m < animal.DamID.Count; m++)
@@ -566,12 +566,12 @@ namespace Genetics
                 // Certainty must be computed parents-first, since it reads Dam[m].Certainty and
                 // Sire[m].Certainty. That relies on m_ilMatrix being ordered with parents before
                 // offspring.
-                if (MatingType.OnlyMother == animal.MatingType && inheritMode != InheritanceMode.AutosomalClones)
+                if (MatingType.Sexual == animal.MatingType && inheritMode != InheritanceMode.Maternal)
                 {
                     // A founder parent is taken as fully certain and supplies its 0.5 share
                     // directly. Example: founder dam and a sire of Certainty 0.6 give 0.5 + 0.3 =
                     // 0.8.
-                    if (animal.DamCode == ParentCode.FOUNDER)   // =="F"
+                    if (animal.DamCode == ParentCode.WILD)   // =="F"
                     {
                         animal.Certainty += 0.5;
                     }
@@ -589,7 +589,7 @@ namespace Genetics
                             animal.Certainty += animal.Dam[m].Certainty * 0.5;
                         }
                     }
-                    if (animal.SireCode == ParentCode.FOUNDER)   // =="F"
+                    if (animal.SireCode == ParentCode.WILD)   // =="F"
                     {
                         animal.Certainty += 0.5;
                     }
@@ -608,11 +608,11 @@ namespace Genetics
                 }
                 else
                 {
-                    if (animal.DamCode == ParentCode.FOUNDER)   // =="F"
+                    if (animal.DamCode == ParentCode.WILD)   // =="F"
                     {
                         animal.Certainty = 1.0;
                     }
-                    else if (MatingType.HalfUncert != animal.MatingType)
+                    else if (MatingType.Unknown != animal.MatingType)
                     {
                         int m;
                         for (m = 0; m < animal.DamID.Count; m++)
@@ -631,7 +631,7 @@ namespace Genetics
 
                     // Only non-autosomal modes scale by ploidy relative to the population.
                     // Example: ploidy 1 with popPloidy 2 weighs the animal at half its Size.
-                    if (inheritMode != InheritanceMode.AutosomalClones && inheritMode != InheritanceMode.Autosomal)
+                    if (inheritMode != InheritanceMode.Maternal && inheritMode != InheritanceMode.Autosomal)
                     {
                         thisanimalsize *= ((double)animal.Ploidy / popPloidy);
 

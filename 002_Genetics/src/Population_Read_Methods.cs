@@ -225,7 +225,7 @@ namespace Genetics
                     // read.
                     if (PedFileBoolParse(sortcol[1])) indiv.Dam = "FOUNDER";
 
-                    if (sortcol[2].StartsWith("G")) indiv.entity = Entity.Genet;  // entity type of individual 
+                    if (sortcol[2].StartsWith("G")) indiv.entity = Entity.Group;  // entity type of individual 
                     indiv.size = Convert.ToDouble(sortcol[3]);                                          // ramets
 
                     if (sortcol[4] != "")
@@ -245,12 +245,12 @@ namespace Genetics
                     if (sortcol[5] != "")
                     {
                         s = sortcol[5].ToLower();
-                        if (s.StartsWith("capt")) indiv.birthType = BirthType.Captive;
-                        else if (s.StartsWith("wild")) indiv.birthType = BirthType.Wild;
-                        else if (s.StartsWith("conc")) indiv.birthType = BirthType.Induced;
+                        if (s.StartsWith("capt")) indiv.birthType = BirthType.CaptiveBorn;
+                        else if (s.StartsWith("wild")) indiv.birthType = BirthType.WildBorn;
+                        else if (s.StartsWith("conc")) indiv.birthType = BirthType.ConceivedWild;
                         else if (s.StartsWith("unkn")) indiv.birthType = BirthType.Unknown;
                         else if (s.StartsWith("oth")) indiv.birthType = BirthType.Other;
-                        else indiv.birthType = BirthType.NotSelected;
+                        else indiv.birthType = BirthType.Missing;
                     }
 
                     // A wild or unknown sire is kept as a single entry with probability 1.0, and
@@ -282,21 +282,21 @@ namespace Genetics
                     {
                         switch (sortcol[10])
                         {
-                            case "Single": indiv.sirecode = ParentCode.single; break;
-                            case "Multiple": indiv.sirecode = ParentCode.multiple; break;
+                            case "Single": indiv.sirecode = ParentCode.Single; break;
+                            case "Multiple": indiv.sirecode = ParentCode.Multiple; break;
                             case "UNKNOWN":
-                            case "UNK": indiv.sirecode = ParentCode.unknown; break;
-                            case "WILD": indiv.sirecode = ParentCode.wild; break;
+                            case "UNK": indiv.sirecode = ParentCode.UNK; break;
+                            case "WILD": indiv.sirecode = ParentCode.WILD; break;
                             // "None" means the sire code is worked out from the possible sires:
                             // none, several, wild, unknown or one.
                             case "None":
                                 if (indiv.possSires == null || indiv.possSires.Count == 0)
-                                    indiv.sirecode = ParentCode.none;
+                                    indiv.sirecode = ParentCode.None;
                                 else if (indiv.possSires.Count > 1)
-                                    indiv.sirecode = ParentCode.multiple;
-                                else if (indiv.possSires[0].StartsWith("WILD") || indiv.possSires[0].StartsWith("WLD")) indiv.sirecode = ParentCode.wild;
-                                else if (indiv.possSires[0].StartsWith("UNK")) indiv.sirecode = ParentCode.unknown;
-                                else indiv.sirecode = ParentCode.single;
+                                    indiv.sirecode = ParentCode.Multiple;
+                                else if (indiv.possSires[0].StartsWith("WILD") || indiv.possSires[0].StartsWith("WLD")) indiv.sirecode = ParentCode.WILD;
+                                else if (indiv.possSires[0].StartsWith("UNK")) indiv.sirecode = ParentCode.UNK;
+                                else indiv.sirecode = ParentCode.Single;
                                 break;
                         }
                     }
@@ -304,19 +304,19 @@ namespace Genetics
                     {
                         switch (sortcol[11])
                         {
-                            case "Single": indiv.damcode = ParentCode.single; break;
-                            case "Multiple": indiv.damcode = ParentCode.multiple; break;
+                            case "Single": indiv.damcode = ParentCode.Single; break;
+                            case "Multiple": indiv.damcode = ParentCode.Multiple; break;
                             case "UNK":
-                            case "UNKNOWN": indiv.damcode = ParentCode.unknown; break;
-                            case "WILD": indiv.damcode = ParentCode.wild; break;
+                            case "UNKNOWN": indiv.damcode = ParentCode.UNK; break;
+                            case "WILD": indiv.damcode = ParentCode.WILD; break;
                             case "None":
                                 if (indiv.possDams == null || indiv.possDams.Count == 0)
-                                    indiv.damcode = ParentCode.none;
+                                    indiv.damcode = ParentCode.None;
                                 else if (indiv.possDams.Count > 1)
-                                    indiv.damcode = ParentCode.multiple;
-                                else if (indiv.possDams[0].StartsWith("WILD") || indiv.possDams[0].StartsWith("WLD")) indiv.damcode = ParentCode.wild;
-                                else if (indiv.possDams[0].StartsWith("UNK")) indiv.damcode = ParentCode.unknown;
-                                else indiv.damcode = ParentCode.single;
+                                    indiv.damcode = ParentCode.Multiple;
+                                else if (indiv.possDams[0].StartsWith("WILD") || indiv.possDams[0].StartsWith("WLD")) indiv.damcode = ParentCode.WILD;
+                                else if (indiv.possDams[0].StartsWith("UNK")) indiv.damcode = ParentCode.UNK;
+                                else indiv.damcode = ParentCode.Single;
                                 break;
                         }
                     }
@@ -330,13 +330,13 @@ namespace Genetics
                     s = sortcol[q++].ToUpper();
                     switch (s)
                     {
-                        case "FEMALE": indiv.sx = SexCode.female; break;
-                        case "MALE": indiv.sx = SexCode.male; break;
+                        case "FEMALE": indiv.sx = SexCode.Female; break;
+                        case "MALE": indiv.sx = SexCode.Male; break;
                         case "BOTH":
-                        case "HERMAPHRODITE": indiv.sx = SexCode.herm; break;
-                        case "ABNORMAL": indiv.sx = SexCode.abnormal; break;
-                        case "ASEXUAL": indiv.sx = SexCode.asexual; break;
-                        default: indiv.sx = SexCode.unknown; break;
+                        case "HERMAPHRODITE": indiv.sx = SexCode.Hermaphrodite; break;
+                        case "ABNORMAL": indiv.sx = SexCode.Abnormal; break;
+                        case "ASEXUAL": indiv.sx = SexCode.Asexual; break;
+                        default: indiv.sx = SexCode.Unknown; break;
                     }
 
                     s = sortcol[q++].ToUpper();
@@ -344,11 +344,11 @@ namespace Genetics
                     {
                         switch (s)
                         {
-                            case "FERTILE": indiv.repro = ReproductiveStatus.fertile; break;
-                            case "CONTRACEPTED": indiv.repro = ReproductiveStatus.contrcptd; break;
-                            case "STERILE": indiv.repro = ReproductiveStatus.sterlzd; break;
-                            case "POSTREPRODUCTIVE": indiv.repro = ReproductiveStatus.postrprd; break;
-                            default: indiv.repro = ReproductiveStatus.unknown; break;
+                            case "FERTILE": indiv.repro = ReproductiveStatus.Fertile; break;
+                            case "CONTRACEPTED": indiv.repro = ReproductiveStatus.Contracepted; break;
+                            case "STERILE": indiv.repro = ReproductiveStatus.Sterile; break;
+                            case "POSTREPRODUCTIVE": indiv.repro = ReproductiveStatus.PostReproductive; break;
+                            default: indiv.repro = ReproductiveStatus.Unknown; break;
                         }
                     }
 
@@ -638,8 +638,8 @@ namespace Genetics
             else if (s.Contains("PopLink") || s.StartsWith("\"Studbook ID") || s.StartsWith("Studbook ID"))
             {
                 movesfile.Close();
-                if (gdType == 'g') GenCSVFileSource = FileSource.POPLINK;
-                else if (gdType == 'd') DemogCSVFileSource = FileSource.POPLINK;
+                if (gdType == 'g') GenCSVFileSource = FileSource.PopLink;
+                else if (gdType == 'd') DemogCSVFileSource = FileSource.PopLink;
                 return ReadMovesPopLinkCSV(fileName, gdType, add);
             }
             else
@@ -653,7 +653,7 @@ namespace Genetics
             else CurrentCSVFileSource = DemogCSVFileSource;
 
             mvs.Add(s);
-            int filtstartplace = makeFilterInfo(fileName, SourceType.Movement);
+            int filtstartplace = makeFilterInfo(fileName, SourceType.Moves);
             char[] delims = { ',', ' ' };
             while ((s = movesfile.ReadLine()) != null)
             {
@@ -759,8 +759,8 @@ namespace Genetics
                     {
                         newmove.dateout = m_AnalysisDate;
                         newmove.notes += " missing dateout";
-                        if (matchedind.Alive) newmove.typeout = MoveType.Analysis;
-                        else newmove.typeout = MoveType.Other;
+                        if (matchedind.Alive) newmove.typeout = MoveType.AliveOut;
+                        else newmove.typeout = MoveType.Unknown;
                     }
                     else
                     {
@@ -802,8 +802,8 @@ namespace Genetics
 
                     // A live animal whose last move has no specific ending is counted as present
                     // at the analysis date.
-                    if (matchedind.Alive && newmove.typeout == MoveType.Other)
-                        newmove.typeout = MoveType.Analysis;
+                    if (matchedind.Alive && newmove.typeout == MoveType.Unknown)
+                        newmove.typeout = MoveType.AliveOut;
                 }
                 else if (s[0] == '#' || s[0] == '*' || substring.GetUpperBound(0) < 3 ||
                         s.StartsWith("SIRE") || s.StartsWith("DAM") || s.StartsWith("ISIRE") ||
@@ -835,7 +835,7 @@ namespace Genetics
 
                     // A move in on or before birth counts as the birth move.
                     if (newmove.datein <= matchedind.BirthDate) newmove.typein = MoveType.Birth;
-                    else newmove.typein = MoveType.Other;
+                    else newmove.typein = MoveType.Unknown;
 
                     if (fieldplace.InEst >= 0)
                     {
@@ -851,15 +851,15 @@ namespace Genetics
                     {
                         newmove.dateout = m_AnalysisDate;
                         newmove.notes += " missing dateout";
-                        if (matchedind.Alive) newmove.typeout = MoveType.Analysis;
-                        else newmove.typeout = MoveType.Other;
+                        if (matchedind.Alive) newmove.typeout = MoveType.AliveOut;
+                        else newmove.typeout = MoveType.Unknown;
                     }
                     else
                     {
                         newmove.dateout = PMxDates.ParseDate(substring[fieldplace.DateOut]);
                         // A move out on or after death counts as a death.
                         if (newmove.dateout >= matchedind.DeathDate) newmove.typeout = MoveType.Death;
-                        else newmove.typeout = MoveType.Other;
+                        else newmove.typeout = MoveType.Unknown;
                     }
 
                     if (fieldplace.DateOut >= 0 && substring[fieldplace.DateOut].Length == 4)
@@ -921,11 +921,11 @@ namespace Genetics
                         // analysis date; moves still open leave them as they are.
                         if (lastmove.dateout.Date <= m_AnalysisDate.Date)
                         { // move ended
-                            if (lastmove.typeout == MoveType.LostToFollowUp)
+                            if (lastmove.typeout == MoveType.Lost)
                                 ind.Lost = true;
                             else ind.Lost = false;
-                            if (lastmove.typeout == MoveType.LostToFollowUp || lastmove.typeout == MoveType.Removed ||
-                                lastmove.typeout == MoveType.Missing || lastmove.typeout == MoveType.OutOfPop)
+                            if (lastmove.typeout == MoveType.Lost || lastmove.typeout == MoveType.RightExit ||
+                                lastmove.typeout == MoveType.Lost || lastmove.typeout == MoveType.RightExit)
                                 ind.ltf = true;
                             else ind.ltf = false;
                         }
@@ -948,7 +948,7 @@ namespace Genetics
                             // A last move that ended anywhere other than at the analysis date sets
                             // the gone date, and if that end has passed, the animal is no longer
                             // managed. Dead animals are never managed.
-                            if (lastmove.typeout != MoveType.Analysis)
+                            if (lastmove.typeout != MoveType.AliveOut)
                             {
                                 if (genMove)
                                     ind.GoneDate = lastmove.dateout;

@@ -74,7 +74,7 @@ namespace Genetics
             m_NIndiv = 0; m_NGroups = 0;
             for (int i = 0; i < m_ilMembers.Count; i++)
             {
-                if (m_ilMembers[i].Entity == Entity.EntIndividual) { m_NIndiv++; }
+                if (m_ilMembers[i].Entity == Entity.Individual) { m_NIndiv++; }
                 else { m_NGroups++; }
             }
             // Statistics are computed once here and then copied into the trial fields. Until a
@@ -172,7 +172,7 @@ namespace Genetics
 
                 double iKnown = indOuter.AnalyticKnown;
 
-                if (inheritMode != InheritanceMode.baseline && inheritMode != InheritanceMode.autosomalSexLinked) { 
+                if (inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Maternal) { 
                     // Outside baseline and autosomal sex-linked modes, each member is weighted by
                     // its own ploidy relative to the population's. A haploid member in a diploid
                     // population counts half.
@@ -249,7 +249,7 @@ namespace Genetics
                 if (useKnowns) { pKnownOuter = 1; }
 
                 if (WtGroups) { ploidyScaler = indOuter.Size; } else { ploidyScaler = 1; }
-                if (inheritMode != InheritanceMode.baseline && inheritMode != InheritanceMode.autosomalSexLinked) { ploidyScaler *= (double)indOuter.Ploidy / popPloidy; }
+                if (inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Maternal) { ploidyScaler *= (double)indOuter.Ploidy / popPloidy; }
 
                 double ploidyPKnownOuter = ploidyScaler * pKnownOuter;
 
@@ -262,7 +262,7 @@ namespace Genetics
                         if (useKnowns) { pKnownInner2 = m_p.calcKij(m_p.Assumptions, indInner, indOuter); }
                         if (WtGroups) { tscaler = indInner.Size; }
                         double tploidyScaler = tscaler * pKnownInner2;
-                        if (inheritMode != InheritanceMode.baseline && inheritMode != InheritanceMode.autosomalSexLinked) { tploidyScaler *= (double)indInner.Ploidy / popPloidy; }
+                        if (inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Maternal) { tploidyScaler *= (double)indInner.Ploidy / popPloidy; }
                         // Members with zero weight, such as those with unknown pedigree, are
                         // skipped entirely. They add neither kinship nor weight.
                         if (tploidyScaler <= 0) { continue; }
@@ -354,7 +354,7 @@ namespace Genetics
                         if (useKnowns) { pKnownInner = m_p.calcKij(m_p.Assumptions, indInner, fo); }
                         if (WtGroups) { tscaler = indInner.Size; }
                         double t1Scaler = tscaler * pKnownInner;
-                        if (inheritMode != InheritanceMode.baseline && inheritMode != InheritanceMode.autosomalSexLinked) { ploidyRatio = (double)indInner.Ploidy / popPloidy; t1Scaler *= ploidyRatio; }
+                        if (inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Maternal) { ploidyRatio = (double)indInner.Ploidy / popPloidy; t1Scaler *= ploidyRatio; }
 
                         if (Kil > 0)
                         {

@@ -174,7 +174,8 @@ namespace PMxCoreData
         Unknown = 8,
         SeeNotes = 9,
         ToBeDetermined = 10,
-        Blank = 11
+        Blank = 11,
+        Culled = 12
     }
 
     public enum Entity
