@@ -152,7 +152,7 @@ namespace Demography
                     if (ltToCopy.Px[rowIndex] > 1e-10)
                         RecordChange(DemoEnums.VariableModified.Px, ltToCopy.Px[rowIndex], 0.0);
                 }
-                else if (ltToCopy.Assumptions.BirthFlowType == DemoEnums.BirthFlow.Annual)
+                else if (ltToCopy.Assumptions.BirthFlowType == DemoEnums.BirthFlowType.Pulse)
                     this.SurvivalPerProjectionInterval = ltToCopy.Px[rowIndex];
                 else SurvivalPerProjectionInterval = ltToCopy.LMidx[rowIndex + 1] / this.midLx;
                 this.MxPerProjectionInterval = this.Mx;

@@ -204,7 +204,7 @@ namespace Demography
 
             // A stage whose survivorship is effectively zero under the active birth-flow type gets
             // zero survival, avoiding 0/0 in the ratios below.
-            if ((BirthFlowType == DemoEnums.BirthFlowType.Pre && AgeBasedStages[stageStartIndex].Lx < 1e-10) ||
+            if ((BirthFlowType == DemoEnums.BirthFlowType.Pulse && AgeBasedStages[stageStartIndex].Lx < 1e-10) ||
                 (BirthFlowType == DemoEnums.BirthFlowType.Continuous && AgeBasedStages[stageStartIndex].midLx < 1e-10))
             {
                 AgeBasedStages[stageStartIndex].UpdateField("SurvivalPerProjectionInterval", 0d);
@@ -220,7 +220,7 @@ namespace Demography
                 {
                     durationToUse = finalModelIndex - AgeBasedStages[stageStartIndex].AgeBasedStageModelStartIndex + 1;
                 }
-                if (BirthFlowType == DemoEnums.BirthFlowType.Pre)
+                if (BirthFlowType == DemoEnums.BirthFlowType.Pulse)
                 {
                     // Per-interval survival is the geometric mean across the stage. For example,
                     // Lx from 0.8 to 0.4 over 2 intervals gives (0.5)^(1/2) ≈ 0.707.
@@ -239,7 +239,7 @@ namespace Demography
                     AgeBasedStages[stageStartIndex].UpdateField("SurvivalPerProjectionInterval", 0d);
                 }
             }
-            else if (BirthFlowType == DemoEnums.BirthFlowType.Pre)
+            else if (BirthFlowType == DemoEnums.BirthFlowType.Pulse)
             {
                 AgeBasedStages[stageStartIndex].UpdateField("SurvivalPerProjectionInterval", Math.Pow(AgeBasedStages[stageStartIndex + 1].Lx / AgeBasedStages[stageStartIndex].Lx, 1d / (double)(AgeBasedStages[stageStartIndex].AgeBasedStageDuration)));
             }
@@ -393,7 +393,7 @@ namespace Demography
                                 survivalRateAtoT = ProjectionMatrix[i, i];
                                 // FecundityRateAtoT: the survival rate in the following stage from the start to the relevant age within the projection interval - the maternal transition (GxMatrix) values
                                 fecundityRateAtoT = ProjectionMatrix[i + 1, i];
-                                if (BirthFlowType == DemoEnums.BirthFlowType.Pre)
+                                if (BirthFlowType == DemoEnums.BirthFlowType.Pulse)
                                 {
                                     // Pre-breeding form: offspring of a stage-i individual come
                                     // from those staying in i, weighted by Sx times stage i's Mx,
@@ -412,7 +412,7 @@ namespace Demography
                             }
                             else
                             {
-                                if (BirthFlowType == DemoEnums.BirthFlowType.Pre)
+                                if (BirthFlowType == DemoEnums.BirthFlowType.Pulse)
                                 {
                                     productTermPreviousMxAndCurrentSurvival = (survivalRateAtoT) * MxPerProjectionIntervalList[i];
                                 }
@@ -667,7 +667,7 @@ namespace Demography
                             {
                                 durationToUse = finalModelIndex - AgeBasedStages[stageIndex].AgeBasedStageModelStartIndex + 1;
                             }
-                            if (BirthFlowType == DemoEnums.BirthFlowType.Pre)
+                            if (BirthFlowType == DemoEnums.BirthFlowType.Pulse)
                             {
                                 AgeBasedStages[stageIndex].UpdateField("SurvivalPerProjectionInterval", Math.Pow(finalModelLx / AgeBasedStages[stageIndex].Lx, 1d / (double)durationToUse));
                             }
@@ -677,7 +677,7 @@ namespace Demography
                             }
                         }
                     }
-                    else if (BirthFlowType == DemoEnums.BirthFlowType.Pre)
+                    else if (BirthFlowType == DemoEnums.BirthFlowType.Pulse)
                     {
                         AgeBasedStages[stageIndex].UpdateField("SurvivalPerProjectionInterval", Math.Pow(AgeBasedStages[stageIndex + 1].Lx / AgeBasedStages[stageIndex].Lx, 1d / (double)AgeBasedStages[stageIndex].AgeBasedStageDuration));
                     }

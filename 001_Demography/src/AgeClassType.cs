@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
-using DemoEnums;
-using GeneticsEnums;
+using static Demography.DemoEnums;
 using PMxCoreData;
 namespace Demography
 {
@@ -134,11 +133,11 @@ namespace Demography
 		
         internal AgeClassUnitType GetUDACUnit(DemographyType demog)
 		{
-			AgeClassUnitType acu = AgeClassUnitType.Year ;
+			AgeClassUnitType acu = AgeClassUnitType.years ;
 			double minReproAge = 0;
-			if ( demog.MovesSource == DemographyType.MoveType.Generated )
+			if ( demog.MovesSource == DemoEnums.MoveSource.Sparks )
 			{
-				acu = AgeClassUnitType.Year ;
+				acu = AgeClassUnitType.years ;
 			}
 			else
 			{
@@ -151,19 +150,19 @@ namespace Demography
 				// under 30 weeks, under 365 months, and anything else years.
 				if ( minReproAge < 7.0 )
 				{
-					acu = AgeClassUnitType.Day ;
+					acu = AgeClassUnitType.days ;
 				}
 				else if ( minReproAge < 30.0)
 				{
-					acu = AgeClassUnitType.Week;
+					acu = AgeClassUnitType.weeks;
 				}
 				else if (minReproAge < 365.0 )
 				{
-					acu = AgeClassUnitType.Month;
+					acu = AgeClassUnitType.months;
 				}
 				else
 				{
-					acu = AgeClassUnitType.Year ;
+					acu = AgeClassUnitType.years ;
 				}
 			}
 			

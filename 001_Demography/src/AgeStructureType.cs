@@ -782,7 +782,7 @@ namespace Demography
             {
                 switch (type)
                 {
-                    case DemoEnums.AgeStructureContains.Alive:
+                    case DemoEnums.AgeStructureContains.Imported:
                         if (!ind.Alive)
                             continue;
                         if (demo.ApplyCullsToAgeStructure && ind.Culled)
@@ -802,10 +802,10 @@ namespace Demography
                 // A negative age or any of these imported or estimated birth-date types counts as
                 // unknown age. These animals go into the totals and the unknown-age lists, never
                 // into an age class.
-                if (ind.AgeDays < 0 || ind.DOBEst.Type == DateEstTypes.ImportedDOB_Unk ||
-                    ind.DOBEst.Type == DateEstTypes.ImportedAgeEst_Exact ||
-                    ind.DOBEst.Type == DateEstTypes.ImportedPeriodEstYearsExact ||
-                    ind.DOBEst.Type == DateEstTypes.MinMaxYearsGiven)
+                if (ind.AgeDays < 0 || ind.DOBEst.Type == DateEstTypes.Unknown ||
+                    ind.DOBEst.Type == DateEstTypes.Undefined ||
+                    ind.DOBEst.Type == DateEstTypes.Undetermined ||
+                    ind.DOBEst.Type == DateEstTypes.Indeterminate)
                 {
                     if (ind.Sex == SexCode.Female)
                     {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Genetics;
 using PMxCoreData;
-using DemoEnums;
+using static Demography.DemoEnums;
 using static PMxCoreData.PMxWarning;
 
 namespace Demography
@@ -350,39 +350,39 @@ namespace Demography
             
             Year = _census.GetYears();
             NTotal = _census.GetAlive();
-            NMale = _census.GetAlive(SexCode.male);
-            NFemale = _census.GetAlive(SexCode.female);
-            NUnk = _census.GetAlive(SexCode.unknown);
+            NMale = _census.GetAlive(SexCode.Male);
+            NFemale = _census.GetAlive(SexCode.Female);
+            NUnk = _census.GetAlive(SexCode.Unknown);
 
             NWild = _census.GetWildCaught();
-            WildB_M = _census.GetWildCaught(SexCode.male);
-            WildB_F = _census.GetWildCaught(SexCode.female);
-            WildB_U = _census.GetWildCaught(SexCode.unknown);
+            WildB_M = _census.GetWildCaught(SexCode.Male);
+            WildB_F = _census.GetWildCaught(SexCode.Female);
+            WildB_U = _census.GetWildCaught(SexCode.Unknown);
 
             NCaptive = _census.GetCaptiveBorn();
-            CaptiveB_M = _census.GetCaptiveBorn(SexCode.male);
-            CaptiveB_F = _census.GetCaptiveBorn(SexCode.female);
-            CaptiveB_U = _census.GetCaptiveBorn(SexCode.unknown);
+            CaptiveB_M = _census.GetCaptiveBorn(SexCode.Male);
+            CaptiveB_F = _census.GetCaptiveBorn(SexCode.Female);
+            CaptiveB_U = _census.GetCaptiveBorn(SexCode.Unknown);
             
             NOriginUnk = _census.GetBirthTypeUnk();
-            UnkB_M = _census.GetBirthTypeUnk(SexCode.male);
-            UnkB_F = _census.GetBirthTypeUnk(SexCode.female);
-            UnkB_U = _census.GetBirthTypeUnk(SexCode.unknown);
+            UnkB_M = _census.GetBirthTypeUnk(SexCode.Male);
+            UnkB_F = _census.GetBirthTypeUnk(SexCode.Female);
+            UnkB_U = _census.GetBirthTypeUnk(SexCode.Unknown);
 
             NBirths = _census.GetBirths();
-            Births_M = _census.GetBirths(SexCode.male);
-            Births_F = _census.GetBirths(SexCode.female);
-            Births_U = _census.GetBirths(SexCode.unknown);
+            Births_M = _census.GetBirths(SexCode.Male);
+            Births_F = _census.GetBirths(SexCode.Female);
+            Births_U = _census.GetBirths(SexCode.Unknown);
 
             NDeaths = _census.GetDied();
-            Deaths_M = _census.GetDied(SexCode.male);
-            Deaths_F = _census.GetDied(SexCode.female);
-            Deaths_U = _census.GetDied(SexCode.unknown);
+            Deaths_M = _census.GetDied(SexCode.Male);
+            Deaths_F = _census.GetDied(SexCode.Female);
+            Deaths_U = _census.GetDied(SexCode.Unknown);
 
             NLTF = _census.GetLTF();
-            LTF_M = _census.GetLTF(SexCode.male);
-            LTF_F = _census.GetLTF(SexCode.female);
-            LTF_U = _census.GetLTF(SexCode.unknown);
+            LTF_M = _census.GetLTF(SexCode.Male);
+            LTF_F = _census.GetLTF(SexCode.Female);
+            LTF_U = _census.GetLTF(SexCode.Unknown);
 
             // NInst is filled with zeros so it has one entry per year like the other lists.
             NInst.Clear();
@@ -1226,9 +1226,9 @@ namespace Demography
         /// </summary>
         private void getNeoMort()
         {
-            getNeonateMortByYear(SexCode.unknown);
-            getNeonateMortByYear(SexCode.male);
-            getNeonateMortByYear(SexCode.female);
+            getNeonateMortByYear(SexCode.Unknown);
+            getNeonateMortByYear(SexCode.Male);
+            getNeonateMortByYear(SexCode.Female);
         }
         /// <summary>
         /// Lines up the neonatal mortality records with the census years. Years without a record
@@ -1247,14 +1247,14 @@ namespace Demography
             List<int> neoDeaths, neoRisk;
             List<string> neoMort;
             List<NeonateMortality> mt;
-            if (sex == SexCode.male)
+            if (sex == SexCode.Male)
             {
                 mt = m_demog.FrequencyDataTable.MaleNeonateMort;
                 neoMort = NeoMort_M;
                 neoDeaths = NeoDeaths_M;
                 neoRisk = NeoRisk_M;
             }
-            else if (sex == SexCode.female)
+            else if (sex == SexCode.Female)
             {
                 mt = m_demog.FrequencyDataTable.FemaleNeonateMort;
 

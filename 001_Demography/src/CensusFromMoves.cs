@@ -68,21 +68,21 @@ namespace Demography
                     // Year 1 is DateTime's default, read here as an unset entry date; such moves
                     // are skipped.
                     if (m.datein.Year == 1) { continue; }
-                    if (m.dateinEst.Type == DateEstTypes.BeforeAlive ||
-                        m.dateinEst.Type == DateEstTypes.AfterDead) { continue; }
+                    if (m.dateinEst.Type == DateEstTypes.Before ||
+                        m.dateinEst.Type == DateEstTypes.After) { continue; }
                     // An unset exit date is accepted only for living animals, whose stay is still
                     // open.
                     if (m.dateout.Year == 1 && i.Alive == false) { continue; }
-                    if (m.dateoutEst.Type == DateEstTypes.BeforeAlive ||
-                        m.dateoutEst.Type == DateEstTypes.AfterDead) { continue; }
+                    if (m.dateoutEst.Type == DateEstTypes.Before ||
+                        m.dateoutEst.Type == DateEstTypes.After) { continue; }
 
                     switch (m.typein)
                     {
-                        case MoveType.Transfer:
-                        case MoveType.ARRV:
-                        case MoveType.TEMP:
-                        case MoveType.ARRVURC:
-                        case MoveType.TEMPURC:
+                        case MoveType.Import:
+                        case MoveType.Capture:
+                        case MoveType.Found:
+                        case MoveType.LeftEntry:
+                        case MoveType.AliveIn:
                             AddEvent("entered", m.datein,i);
                             break;
                         case MoveType.Birth:
@@ -99,16 +99,16 @@ namespace Demography
 
                     switch (m.typeout)
                     {
-                        case MoveType.TransferOut:
-                        case MoveType.DIED:
-                        case MoveType.EUTH:
-                        case MoveType.REMOVED:
+                        case MoveType.Export:
+                        case MoveType.Release:
+                        case MoveType.RightExit:
+                        case MoveType.Unknown:
                             AddEvent("left", m.dateout, i);
                             break;
                         case MoveType.Death:
                             AddEvent("died", m.dateout, i);
                             break;
-                        case MoveType.UNK:
+                        case MoveType.Lost:
                             AddEvent("lost", m.dateout, i);
                             break;
                         default:
@@ -162,13 +162,13 @@ namespace Demography
 
                     // Every alive count also lands in exactly one origin bucket, so Wildcaught +
                     // CaptiveBorn + BirthTypeUnk equals Alive for each sex.
-                    if (i.birthType == BirthType.WildCaught)
+                    if (i.birthType == BirthType.WildBorn)
                     {
                         sex = Census[yearIndex].Wildcaught;
                         AddSex(i, sex);
                         return;
                     }
-                    if (i.birthType == BirthType.Captive) 
+                    if (i.birthType == BirthType.CaptiveBorn) 
                     {
                         sex = Census[yearIndex].CaptiveBorn;
                         AddSex(i, sex);
@@ -208,10 +208,10 @@ namespace Demography
 
             switch (i.Sex)
             {
-                case SexCode.F:
+                case SexCode.Female:
                     t.female++;
                     return;
-                case SexCode.M:
+                case SexCode.Male:
                     t.male++;
                     return;
                 default:
@@ -278,27 +278,27 @@ namespace Demography
                 {
                     AnimalTypes at = (AnimalTypes)field.GetValue(c);
                     if (!sex.HasValue) { result.Add(at.Total); }
-                    else if (sex == SexCode.M) { result.Add(at.male); }
-                    else if (sex == SexCode.F) { result.Add(at.female); }
+                    else if (sex == SexCode.Male) { result.Add(at.male); }
+                    else if (sex == SexCode.Female) { result.Add(at.female); }
                     else { result.Add(at.sexOther); }
                 }
             }
             return result;
         }
 
-        public List<double> GetAlive(SexCode? sex)
+        public List<double> GetAlive(SexCode? sex = null)
         {
             string var = "Alive";
             return GetVar(var, sex);
         }
 
-        public List<double> GetBirths(SexCode? sex)
+        public List<double> GetBirths(SexCode? sex = null)
         {
             string var = "Births";
             return GetVar(var, sex);
         }
 
-        public List<double> GetDied(SexCode? sex)
+        public List<double> GetDied(SexCode? sex = null)
         {
             string var = "Died";
             return GetVar(var, sex);
@@ -316,25 +316,25 @@ namespace Demography
             return GetVar(var, sex);
         }
 
-        public List<double> GetLTF(SexCode? sex)
+        public List<double> GetLTF(SexCode? sex = null)
         {
             string var = "LTF";
             return GetVar(var, sex);
         }
 
-        public List<double> GetWildCaught(SexCode? sex)
+        public List<double> GetWildCaught(SexCode? sex = null)
         {
             string var = "Wildcaught";
             return GetVar(var, sex);
         }
 
-        public List<double> GetCaptiveBorn(SexCode? sex)
+        public List<double> GetCaptiveBorn(SexCode? sex = null)
         {
             string var = "CaptiveBorn";
             return GetVar(var, sex);
         }
 
-        public List<double> GetBirthTypeUnk(SexCode? sex)
+        public List<double> GetBirthTypeUnk(SexCode? sex = null)
         {
             string var = "BirthTypeUnk";
             return GetVar(var, sex);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Genetics;
 using PMxCoreData;
-using PMxCoreData.PMxWarning;
+using static PMxCoreData.PMxWarning;
 
 namespace Demography
 {
@@ -42,7 +42,7 @@ namespace Demography
 			}
 			else if(m_demog.IsMonoeciousDemography)
 			{
-				GetDemogOverview(m_demog, pop, SexCode.Monoecious);
+				GetDemogOverview(m_demog, pop, SexCode.Hermaphrodite);
 			}
 
 			return;
@@ -290,11 +290,10 @@ namespace Demography
 						if (IsBreedingAge(i)) breedingM++;
 						if (IsProvenBreeder(i)) provBreedM++;
 						if (IsProvenAndBAge(i)) provBreedAgeM++;
-						// An animal with status Released is counted in the contracepted row.
-						if (i.ReproductiveStatus == ReproductiveStatus.Released) contraceptedM++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Sterilized) sterileM++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Contracepted) contraceptedM++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Sterile) sterileM++;
 						if (IsPostRepro(i)) postReproM++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Intact) fertileM++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Fertile) fertileM++;
 						break;
 					case SexCode.Female:
 						totalWommen++;
@@ -302,10 +301,10 @@ namespace Demography
 						if (IsBreedingAge(i)) breedingWommen++;
 						if (IsProvenBreeder(i)) provBreedWomen++;
 						if (IsProvenAndBAge(i)) provBreedAgeWommen++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Released) contraceptedWomen++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Sterilized) sterileWomen++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Contracepted) contraceptedWomen++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Sterile) sterileWomen++;
 						if (IsPostRepro(i)) postReproWomen++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Intact) fertileWomen++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Fertile) fertileWomen++;
 						break;
 					case SexCode.Hermaphrodite: //HERM
 						totalHerm++;
@@ -313,21 +312,21 @@ namespace Demography
 						if (IsBreedingAge(i)) breedingHerm++;
 						if (IsProvenBreeder(i)) provBreedHerm++;
 						if (IsProvenAndBAge(i)) provBreedAgeHerm++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Released) contraceptedHerm++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Sterilized) sterileHerm++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Contracepted) contraceptedHerm++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Sterile) sterileHerm++;
 						if (IsPostRepro(i)) postReproHerm++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Intact) fertileHerm++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Fertile) fertileHerm++;
 						break;
-					case SexCode.Abnormal_Sex:
+					case SexCode.Abnormal:
 						totalAbnormal++;
 						if (IsPreRepro(i)) prereproAbnormal++;
 						if (IsBreedingAge(i)) breedingAbnormal++;
 						if (IsProvenBreeder(i)) provBreedAbnormal++;
 						if (IsProvenAndBAge(i)) provBreedAgeAbnormal++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Released) contraceptedAbnormal++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Sterilized) sterileAbnormal++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Contracepted) contraceptedAbnormal++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Sterile) sterileAbnormal++;
 						if (IsPostRepro(i)) postReproAbnormal++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Intact) fertileAbnormal++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Fertile) fertileAbnormal++;
 						break;
 					case SexCode.Asexual:
 						totalAsexual++;
@@ -335,10 +334,10 @@ namespace Demography
 						if (IsBreedingAge(i)) breedingAsexual++;
 						if (IsProvenBreeder(i)) provBreedAsexual++;
 						if (IsProvenAndBAge(i)) provBreedAgeAsexual++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Released) contraceptedAsexual++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Sterilized) sterileAsexual++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Contracepted) contraceptedAsexual++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Sterile) sterileAsexual++;
 						if (IsPostRepro(i)) postReproAsexual++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Intact) fertileAsexual++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Fertile) fertileAsexual++;
 						break;
 					case SexCode.Unknown:
 						totalUnknown++;
@@ -346,10 +345,10 @@ namespace Demography
 						if (IsBreedingAge(i)) breedingUnknown++;
 						if (IsProvenBreeder(i)) provBreedUnknown++;
 						if (IsProvenAndBAge(i)) provBreedAgeUnknown++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Released) contraceptedUnknown++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Sterilized) sterileUnknown++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Contracepted) contraceptedUnknown++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Sterile) sterileUnknown++;
 						if (IsPostRepro(i)) postReproUnknown++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Intact) fertileUnknown++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Fertile) fertileUnknown++;
 						break;
 				}
 			}
@@ -600,7 +599,7 @@ namespace Demography
 
 				// The condition repeats the assignments above with the same calls, so the
 				// displayed values do not depend on it.
-				if (m_demog.MovesSource == MovesSource.Sequential || !m_demog.AllUnknowns)
+				if (m_demog.MovesSource == DemoEnums.MoveSource.Sparks || !m_demog.AllUnknowns)
 				{
 					OldestCurrent.males = getOldestCurrent(m_demog.AgeStructure.Males);
 					OldestCurrent.females = getOldestCurrent(m_demog.AgeStructure.Females);
@@ -723,9 +722,9 @@ namespace Demography
 			}
 			else
 			{
-				// With sequential moves only a pooled 30-day mortality exists; -1 marks it as not
+				// With SPARKS input only a pooled 30-day mortality exists; -1 marks it as not
 				// computed and is shown as N/A.
-				if (m_demog.MovesSource == MovesSource.Sequential)
+				if (m_demog.MovesSource == DemoEnums.MoveSource.Sparks)
 				{
 					Mort30Day.males = naString;
 					Mort30Day.females = naString;
@@ -1105,7 +1104,7 @@ namespace Demography
 							NReproduced.malesN = m_demog.NMalesReproduced.ToString();
 						}
 						break;
-					case SexCode.Monoecious:
+					case SexCode.Hermaphrodite:
 
 						ReproEarliest.males = ReproEarliest.females = naStraing;
 						ReproLatest.males = ReproLatest.females = naStraing;
@@ -1220,7 +1219,7 @@ namespace Demography
 				x = i.Sex;
 				// Every animal in a monoecious schedule is counted under the Monoecious code, so
 				// its numbers fall to the Unknown bucket copy below only through the overrides.
-				if (m_demog.IsMonoeciousDemography) x = SexCode.Monoecious;
+				if (m_demog.IsMonoeciousDemography) x = SexCode.Hermaphrodite;
 
 				total++;
 				switch (x)
@@ -1231,10 +1230,10 @@ namespace Demography
 						if (IsBreedingAge(i)) breedingM++;
 						if (IsProvenBreeder(i)) provBreedM++;
 						if (IsProvenAndBAge(i)) provBreedAgeM++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Released) contraceptedM++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Sterilized) sterileM++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Contracepted) contraceptedM++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Sterile) sterileM++;
 						if (IsPostRepro(i)) postReproM++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Intact) fertileM++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Fertile) fertileM++;
 						break;
 					case SexCode.Female:
 						totalWommen++;
@@ -1242,10 +1241,10 @@ namespace Demography
 						if (IsBreedingAge(i)) breedingWommen++;
 						if (IsProvenBreeder(i)) provBreedWomen++;
 						if (IsProvenAndBAge(i)) provBreedAgeWommen++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Released) contraceptedWomen++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Sterilized) sterileWomen++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Contracepted) contraceptedWomen++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Sterile) sterileWomen++;
 						if (IsPostRepro(i)) postReproWomen++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Intact) fertileWomen++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Fertile) fertileWomen++;
 						break;
 					case SexCode.Hermaphrodite: 
 						totalHerm++;
@@ -1253,21 +1252,21 @@ namespace Demography
 						if (IsBreedingAge(i)) breedingHerm++;
 						if (IsProvenBreeder(i)) provBreedHerm++;
 						if (IsProvenAndBAge(i)) provBreedAgeHerm++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Released) contraceptedHerm++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Sterilized) sterileHerm++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Contracepted) contraceptedHerm++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Sterile) sterileHerm++;
 						if (IsPostRepro(i)) postReproHerm++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Intact) fertileHerm++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Fertile) fertileHerm++;
 						break;
-					case SexCode.Abnormal_Sex: 
+					case SexCode.Abnormal: 
 						totalAbnormal++;
 						if (IsPreRepro(i)) prereproAbnormal++;
 						if (IsBreedingAge(i)) breedingAbnormal++;
 						if (IsProvenBreeder(i)) provBreedAbnormal++;
 						if (IsProvenAndBAge(i)) provBreedAgeAbnormal++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Released) contraceptedAbnormal++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Sterilized) sterileAbnormal++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Contracepted) contraceptedAbnormal++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Sterile) sterileAbnormal++;
 						if (IsPostRepro(i)) postReproAbnormal++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Intact) fertileAbnormal++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Fertile) fertileAbnormal++;
 						break;
 					case SexCode.Asexual: 
 						totalAsexual++;
@@ -1275,10 +1274,10 @@ namespace Demography
 						if (IsBreedingAge(i)) breedingAsexual++;
 						if (IsProvenBreeder(i)) provBreedAsexual++;
 						if (IsProvenAndBAge(i)) provBreedAgeAsexual++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Released) contraceptedAsexual++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Sterilized) sterileAsexual++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Contracepted) contraceptedAsexual++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Sterile) sterileAsexual++;
 						if (IsPostRepro(i)) postReproAsexual++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Intact) fertileAsexual++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Fertile) fertileAsexual++;
 						break;
 					case SexCode.Unknown:
 						totalUnknown++;
@@ -1286,10 +1285,10 @@ namespace Demography
 						if (IsBreedingAge(i)) breedingUnknown++;
 						if (IsProvenBreeder(i)) provBreedUnknown++;
 						if (IsProvenAndBAge(i)) provBreedAgeUnknown++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Released) contraceptedUnknown++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Sterilized) sterileUnknown++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Contracepted) contraceptedUnknown++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Sterile) sterileUnknown++;
 						if (IsPostRepro(i)) postReproUnknown++;
-						if (i.ReproductiveStatus == ReproductiveStatus.Intact) fertileUnknown++;
+						if (i.ReproductiveStatus == ReproductiveStatus.Fertile) fertileUnknown++;
 						break;
 				}
 			}
@@ -1466,7 +1465,7 @@ namespace Demography
 
 					LT_Ro.females = m_demog.FemaleModelLT.SummaryStats.Scaled_R0.ToString("0.000");
 				}
-			} else if (sex == SexCode.Monoecious)
+			} else if (sex == SexCode.Hermaphrodite)
 			{
 				LT_r.males = LT_r.females = naStraing;
 				LT_lambda.males = LT_lambda.females = naStraing;
@@ -1572,7 +1571,7 @@ namespace Demography
 					OldestCurrent.males = getOldestCurrent(m_demog.AgeStructure.Males);
 					OldestRecorded.males = getOldestRecorded(SexCode.Male);
 				}
-			} else if (sex == SexCode.Monoecious)
+			} else if (sex == SexCode.Hermaphrodite)
 			{
 				Ex.males = Ex.females = naStraing;
 				OldestCurrent.males = OldestCurrent.females = naStraing;
@@ -1601,7 +1600,7 @@ namespace Demography
 
 			// Stochastic and census-based lambdas are filled only for monoecious data here; for
 			// one sex they keep their initial empty strings.
-			if (sex == SexCode.Monoecious)
+			if (sex == SexCode.Hermaphrodite)
 			{
 				StochasticProjectionsStages sRes = m_demog.StochasticProjectionsStages;
 				ProbExtinction = sRes.PExtinction.ToString("0.00") + bracketN + m_demog.DemoAssumptions.NSimulations.ToString() + bracket;
@@ -1667,7 +1666,7 @@ namespace Demography
 						MortOffspringStages.males = (menAve / totalOstype.Count).ToString("0.00");
 
 						break;
-					case SexCode.Monoecious:
+					case SexCode.Hermaphrodite:
 						MortReproStages.males = MortReproStages.females = naStraing;
 						MortNonReproStages.males = MortNonReproStages.females = naStraing;
 						MortOffspringStages.males = MortOffspringStages.females = naStraing;
@@ -1688,7 +1687,7 @@ namespace Demography
 			}
 			else
 			{
-				if (m_demog.MovesSource == MovesSource.Sequential)
+				if (m_demog.MovesSource == DemoEnums.MoveSource.Sparks)
 				{
 					Mort30Day.males = naStraing;
 					Mort30Day.females = naStraing;
@@ -1755,7 +1754,7 @@ namespace Demography
 						Mort0StagePerInterval.females = naStraing;
 					}
 				}
-				else if (sex == SexCode.Monoecious)
+				else if (sex == SexCode.Hermaphrodite)
 				{
 					if (m_demog.IsAgeBasedStages)
 					{
@@ -1857,7 +1856,7 @@ namespace Demography
 						MortRepro.males = menAve.ToString("0.00") + nEquals + riskMen.ToString("0") + bracket;
 					}
 				}
-				else if (sex == SexCode.Monoecious)
+				else if (sex == SexCode.Hermaphrodite)
 				{
 					if (m_demog.IsAgeBasedStages)
 					{
@@ -1926,7 +1925,7 @@ namespace Demography
 						MortPostrepro.males = menAve.ToString("0.00") + nEquals + riskMen.ToString("0") + bracket;
 					}
 				}
-				else if (sex == SexCode.Monoecious)
+				else if (sex == SexCode.Hermaphrodite)
 				{
 					if (m_demog.IsAgeBasedStages)
 					{
@@ -2132,7 +2131,7 @@ namespace Demography
 				if (m_demog.FrequencyDataTable == null) return "";
 				if (sex == SexCode.Female && m_demog.FrequencyDataTable.FemaleFrequencyTable == null) return "";
 				if (sex == SexCode.Male && m_demog.FrequencyDataTable.MaleFrequencyTable == null) return "";
-				if (sex == SexCode.Monoecious && m_demog.FrequencyDataTable.MonoeciousFrequencyTable == null) return "";
+				if (sex == SexCode.Hermaphrodite && m_demog.FrequencyDataTable.MonoeciousFrequencyTable == null) return "";
 
 				FrequencyType oldest;
 

@@ -294,7 +294,7 @@ namespace Demography
 
             if (IsMonoeciousDemography)
             {
-                m_MonoeciousRaw = new LifeTableType(this, SexCode.Monoecious, DemoEnums.LifeTableType.Raw, 0, false);
+                m_MonoeciousRaw = new LifeTableType(this, SexCode.Hermaphrodite, DemoEnums.LifeTableType.Raw, 0, false);
             }
             else
             {
@@ -304,7 +304,7 @@ namespace Demography
 
             // SPARKS PRN files supply finished per-sex tables. Each sex is read on its own, so a
             // failure for one sex still leaves the other table available.
-            if (fileType == DemoEnums.MoveSource.SPARKS)
+            if (fileType == DemoEnums.MoveSource.Sparks)
             {
                 try
                 {
@@ -545,10 +545,10 @@ namespace Demography
                 {
                     if (i.AgeDays >= 0)
                     {
-                        if (i.DOBEst.Type == DateEstTypes.ValueDate ||
+                        if (i.DOBEst.Type == DateEstTypes.Exact ||
                             i.DOBEst.Type == DateEstTypes.Range ||
-                            i.DOBEst.Type == DateEstTypes.UpperRange ||
-                            i.DOBEst.Type == DateEstTypes.LowerRange)
+                            i.DOBEst.Type == DateEstTypes.Before ||
+                            i.DOBEst.Type == DateEstTypes.After)
                         {
                             if (IsMonoeciousDemography)
                             {
@@ -613,8 +613,8 @@ namespace Demography
         public string GetNBreedersForNe()
         {
             // The breeder counts are formatted with one decimal each, as "males/females".
-            string msg = m_pop.GetNMaleBreeders(m_pop.prA).ToString("0.0") + "/" + 
-                m_pop.GetNFemaleBreeders(m_pop.prA).ToString("0.0");
+            string msg = m_pop.GetNMaleBreeders(m_pop.ActiveProbAssumption).ToString("0.0") + "/" + 
+                m_pop.GetNFemaleBreeders(m_pop.ActiveProbAssumption).ToString("0.0");
             return msg;
 
         }
@@ -639,7 +639,7 @@ namespace Demography
             }
             if (IsMonoeciousLifeTable)
             {
-                m_MonoeciousActual = new LifeTableType(this, SexCode.Monoecious, DemoEnums.LifeTableType.Actual, m_UDAC.AgeDays.Count, false);
+                m_MonoeciousActual = new LifeTableType(this, SexCode.Hermaphrodite, DemoEnums.LifeTableType.Actual, m_UDAC.AgeDays.Count, false);
                 mapRawtoActual(m_UDAC, m_MonoeciousRaw, m_MonoeciousActual);
                 m_MonoeciousActual.CalculateQxFromPx();
                 updateStatsEtc(m_MonoeciousActual);
@@ -679,7 +679,7 @@ namespace Demography
         private void GetBirthsToUnkAgeParents(DemographicAssumptions assumptions, DemoEnums.MoveSource fileType)
         {
             PMxWarning warning = new PMxWarning();
-            if (fileType != DemoEnums.MoveSource.SPARKS)
+            if (fileType != DemoEnums.MoveSource.Sparks)
             {
                 if (assumptions.AddUnknownAgedReproductionInProportion == true)
                 {
@@ -744,7 +744,7 @@ namespace Demography
             {
                 foreach (Population.FilterInfo f in m_pop.ExportFilters)
                 {
-                    if (f.Type == SourceType.Exchange)
+                    if (f.Type == SourceType.Primary)
                     {
                         if (IsMaleLifeTable)
                         {
@@ -778,7 +778,7 @@ namespace Demography
 
             if (IsMonoeciousLifeTable)
             {
-                calculateRawFromFrequency(m_MonoeciousRaw, SexCode.Monoecious, out totalBirths, out totalDeaths);
+                calculateRawFromFrequency(m_MonoeciousRaw, SexCode.Hermaphrodite, out totalBirths, out totalDeaths);
             }
 
 
@@ -830,7 +830,7 @@ namespace Demography
 
             //Check for consistency between assumptions
 
-            if (m_Assumptions.BirthFlowType != DemoEnums.BirthFlowType.Continuous && m_Assumptions.BirthFlowType != DemoEnums.BirthFlowType.Breeding)
+            if (m_Assumptions.BirthFlowType != DemoEnums.BirthFlowType.Continuous && m_Assumptions.BirthFlowType != DemoEnums.BirthFlowType.Pulse)
             {
                 warning.AddLineToMessage("Error in Birth Flow Assumption");
                 warning.AddLineToMessage("Assumed Continuous");
@@ -1096,7 +1096,7 @@ namespace Demography
         {
             LifeTableType savedLTMale = GetSavedLifeTable(SexCode.Male);
             LifeTableType savedLTFemale = GetSavedLifeTable(SexCode.Female);
-            LifeTableType savedLTMonoecious = GetSavedLifeTable(SexCode.Monoecious);
+            LifeTableType savedLTMonoecious = GetSavedLifeTable(SexCode.Hermaphrodite);
             // A saved model replaces the one just copied from the actual table. A null result
             // leaves that copy in place.
             if (savedLTMale != null) { m_MaleModel = savedLTMale.GetCopy(DemoEnums.LifeTableType.Model, this); }
@@ -1164,7 +1164,7 @@ namespace Demography
                     else
                     {
                         MonoeciousAgeBasedStages = new AgeBasedStageContainer(
-                        SexCode.Monoecious, MonoeciousModelLT, lastAg);
+                        SexCode.Hermaphrodite, MonoeciousModelLT, lastAg);
                     }
 
 
@@ -1233,10 +1233,10 @@ namespace Demography
             }
             if (IsMonoeciousLifeTable)
             {
-                m_MonoeciousModel = new LifeTableType(this, SexCode.Monoecious, DemoEnums.LifeTableType.Model, m_UDAC.AgeDays.Count, false);
+                m_MonoeciousModel = new LifeTableType(this, SexCode.Hermaphrodite, DemoEnums.LifeTableType.Model, m_UDAC.AgeDays.Count, false);
 
                 
-                CopyActualToModel(SexCode.Monoecious);
+                CopyActualToModel(SexCode.Hermaphrodite);
                 
                 updateStatsEtc(m_MonoeciousModel);
                 m_MonoeciousModel.WriteLTToTextFile();
@@ -1311,7 +1311,7 @@ namespace Demography
             }
             if (IsMonoeciousLifeTable == true)
             {
-                MonoeciousAgeBasedStages = new AgeBasedStageContainer(SexCode.Monoecious, MonoeciousModelLT, lastAg);
+                MonoeciousAgeBasedStages = new AgeBasedStageContainer(SexCode.Hermaphrodite, MonoeciousModelLT, lastAg);
             }
 
         }
@@ -1434,7 +1434,7 @@ namespace Demography
         {
             List<FrequencyType> frequencyTable = new List<FrequencyType>();
 
-            if (sexCode == SexCode.Monoecious)
+            if (sexCode == SexCode.Hermaphrodite)
             {
                 frequencyTable = m_FrequencyDataTable.MonoeciousFrequencyTable;
             }
@@ -1482,7 +1482,7 @@ namespace Demography
                 lt.PMidx.Add(-1.0);
                 lt.Px.Add(-1.0);
                 lt.Vx.Add(-1.0);
-                lt.AgeClassUnit.Add(AgeClassUnitType.Days);
+                lt.AgeClassUnit.Add(AgeClassUnitType.days);
                 lt.DisplayAgeClassAs.Add(row.Age);
                 lt.BirthsToUnkAgeParents.Add(0);
                 
@@ -1633,7 +1633,7 @@ namespace Demography
                 m_MaleModel = m_MaleActual.GetCopy(DemoEnums.LifeTableType.Model, this);
                 m_MaleModel.SmoothedNTimes = 0;
             }
-            if (sex == SexCode.Monoecious)
+            if (sex == SexCode.Hermaphrodite)
             {
                 m_MonoeciousModel = m_MonoeciousActual.GetCopy(DemoEnums.LifeTableType.Model, this);
                 m_MonoeciousModel.SmoothedNTimes = 0;
@@ -1662,7 +1662,7 @@ namespace Demography
                 // sex, both tables grow together so their lengths stay equal.
                 while (m_OldestIndividual > m_MonoeciousRaw.AgeDays[m_MonoeciousRaw.AgeDays.Count - 2])
                 {
-                    LifeTableType.AddAgeClass(m_MonoeciousRaw, 1, AgeClassUnitType.Years);
+                    LifeTableType.AddAgeClass(m_MonoeciousRaw, 1, AgeClassUnitType.years);
                 }
                 checkForQxEqualOne(m_MonoeciousRaw);
             }
@@ -1670,8 +1670,8 @@ namespace Demography
             {
                 while (m_OldestIndividual > m_MaleRaw.AgeDays[m_MaleRaw.AgeDays.Count - 2])
                 {
-                    LifeTableType.AddAgeClass(m_MaleRaw, 1, AgeClassUnitType.Years);
-                    LifeTableType.AddAgeClass(m_FemaleRaw, 1, AgeClassUnitType.Years);
+                    LifeTableType.AddAgeClass(m_MaleRaw, 1, AgeClassUnitType.years);
+                    LifeTableType.AddAgeClass(m_FemaleRaw, 1, AgeClassUnitType.years);
                 }
                 checkForQxEqualOne(m_MaleRaw);
                 checkForQxEqualOne(m_FemaleRaw);
@@ -1900,27 +1900,27 @@ namespace Demography
         {
             // Months count as 30 days, years as 365 and decades as 3652. Any other unit is treated
             // as years.
-            if (unit == AgeClassUnitType.Days)
+            if (unit == AgeClassUnitType.days)
             {
                 return 1;
             }
-            if (unit == AgeClassUnitType.Weeks)
+            if (unit == AgeClassUnitType.weeks)
             {
                 return 7;
             }
-            if (unit == AgeClassUnitType.Months)
+            if (unit == AgeClassUnitType.months)
             {
                 return 30;
             }
-            if (unit == AgeClassUnitType.Years)
+            if (unit == AgeClassUnitType.years)
             {
                 return 365;
             }
-            if (unit == AgeClassUnitType.Decades)
+            if (unit == AgeClassUnitType.decades)
             {
                 return 3652;
             }
-            unit = AgeClassUnitType.Years;
+            unit = AgeClassUnitType.years;
             return 365;
         }
         /// <summary>
@@ -2117,8 +2117,8 @@ namespace Demography
                 m_TotalProjectionStable = StageStructure.TotalProjectionStable;
                 if (this.DemoAssumptions.IsDetailedOutput)
                 {
-                    StageStructure.WriteProjectionsCSV(this.m_workingFolder, SexCode.Monoecious, true, m_TotalProjectionStable);
-                    StageStructure.WriteProjectionsCSV(this.m_workingFolder, SexCode.Monoecious, false, m_TotalProjection);
+                    StageStructure.WriteProjectionsCSV(this.m_workingFolder, SexCode.Hermaphrodite, true, m_TotalProjectionStable);
+                    StageStructure.WriteProjectionsCSV(this.m_workingFolder, SexCode.Hermaphrodite, false, m_TotalProjection);
                 }
             }
             else
@@ -2241,7 +2241,7 @@ namespace Demography
             
             DemographicAssumptions assumptions = new DemographicAssumptions();
 
-            assumptions.AgeReportingUnit = AgeClassUnitType.Years;
+            assumptions.AgeReportingUnit = AgeClassUnitType.years;
             assumptions.BirthFlowType = DemoEnums.BirthFlowType.Continuous;
             assumptions.CI = DemoEnums.ConfidenceInterval.is95;
             assumptions.NSimulations = 500;
@@ -2251,11 +2251,11 @@ namespace Demography
             assumptions.SexOfBirths = DemoEnums.AssigningSexToBirths.UseProbBirthMaleForAll;
             assumptions.LifeTablePropBirthMale = 0.5;
             assumptions.ProjectionsPropBirthsMale = 0.5;
-            assumptions.MultParents = ProbAssumptions.Omit;
+            assumptions.MultParents = ProbAssumptions.OmitUncertain;
             assumptions.AddUnknownAgedReproductionInProportion = true;
             assumptions.PropUnknownSexMale = 0.5;
             assumptions.UDACDuration = 1; //needed to calculate life tables
-            assumptions.UDACUnit = AgeClassUnitType.Years;
+            assumptions.UDACUnit = AgeClassUnitType.years;
             assumptions.AverageMalePerFemaleMx = 1.0;
             assumptions.EarlyMortDays = 30;
             assumptions.IsDefaultAssumptions = true;
@@ -2413,7 +2413,7 @@ namespace Demography
         public void ChangeUDAC(AgeClassType ac)
         {
             //do not change the ages if the movesource is PedInfo3/EXs/Pop Link
-            if (MovesSource == DemoEnums.MoveSource.SPARKS) { return; }
+            if (MovesSource == DemoEnums.MoveSource.Sparks) { return; }
             m_UDAC = ac;
             // The age class count follows the new UDAC before the tables are rebuilt with that
             // length.
@@ -2483,7 +2483,7 @@ namespace Demography
         /// <param name="filename">File contiaing 30-day Mortailty estimates from all samples</param>
         public void Get30DayMortality(string filename)
         {
-            if (m_MovesSource == DemoEnums.MoveSource.SPARKS)
+            if (m_MovesSource == DemoEnums.MoveSource.Sparks)
             {
                 // SPARKS input sets no per-sex figures. -1.0 and 0 mark them as not available.
                 m_Male30DayMort.mortality = -1.0;
@@ -3192,7 +3192,7 @@ namespace Demography
         {
             bool result = false;
 
-            if (m.typeout == MoveType.Cull || m.typeout == MoveType.Lost || m.typeout == MoveType.Died || m.typeout == MoveType.Sold)
+            if (m.typeout == MoveType.Release || m.typeout == MoveType.Lost || m.typeout == MoveType.Death || m.typeout == MoveType.Export)
             {
                 result = true;
             }
@@ -3251,11 +3251,11 @@ namespace Demography
                 // one, it is loaded from the file.
                 if (File.Exists(SourceFileName) == false)
                 {                    
-                    MonoeciousGenericStages = new GenericStageContainer(null, population, SexCode.Monoecious, projectionDuration, projectionUnit, birthFlow);
+                    MonoeciousGenericStages = new GenericStageContainer(null, population, SexCode.Hermaphrodite, projectionDuration, projectionUnit, birthFlow);
                 }
                 else
                 {
-                    MonoeciousGenericStages = new GenericStageContainer(SourceFileName, population, SexCode.Monoecious, projectionDuration, 
+                    MonoeciousGenericStages = new GenericStageContainer(SourceFileName, population, SexCode.Hermaphrodite, projectionDuration, 
                         projectionUnit, birthFlow);
                 }
             }
@@ -3484,11 +3484,11 @@ namespace Demography
             {
                 sireProb = damProb = 0;
 
-                if (thisInd.DamCode == ParentCode.Known || thisInd.DamCode == ParentCode.Inferred)
+                if (thisInd.DamCode == ParentCode.Single || thisInd.DamCode == ParentCode.Single)
                 {
                     damProb = 1;
                 }
-                else if (thisInd.DamCode == ParentCode.Provided)
+                else if (thisInd.DamCode == ParentCode.Multiple)
                 {
                     foreach (double damF in thisInd.DamProb)
                     {
@@ -3496,11 +3496,11 @@ namespace Demography
                     }
                 }
 
-                if (thisInd.SireCode == ParentCode.Known || thisInd.SireCode == ParentCode.Inferred)
+                if (thisInd.SireCode == ParentCode.Single || thisInd.SireCode == ParentCode.Single)
                 {
                     sireProb = 1;
                 }
-                else if (thisInd.SireCode == ParentCode.Provided)
+                else if (thisInd.SireCode == ParentCode.Multiple)
                 {
                     foreach (double sireF in thisInd.SireProb)
                     {

@@ -214,7 +214,7 @@ namespace Demography
             // CalculateNeonateMortalityByYear, so this call counts every individual.
             m_MaleNeonateMort = CalculateNeonateMortalityByYear(SexCode.Male);
             m_FemaleNeonateMort = CalculateNeonateMortalityByYear(SexCode.Female);
-            m_TotalNeonateMort = CalculateNeonateMortalityByYear(SexCode.MonoeciousOrYYTool);
+            m_TotalNeonateMort = CalculateNeonateMortalityByYear(SexCode.Hermaphrodite);
             getPropDatesEstToYear();
 
             // AreThereEvents is called on every row once all tables are final, so GetLastEvents
@@ -289,21 +289,21 @@ namespace Demography
                         m.dataGood = true;
 
                         //Do not use records with estimated dates
-                        if (m.dateinEst.Type == DateEstTypes.DateBetween ||
-                            m.dateinEst.Type == DateEstTypes.DateEst)
+                        if (m.dateinEst.Type == DateEstTypes.Between ||
+                            m.dateinEst.Type == DateEstTypes.Approximate)
                         {
                             m.dataGood = false;
                         }
-                        if (m.dateoutEst.Type == DateEstTypes.DateBetween ||
-                            m.dateoutEst.Type == DateEstTypes.DateEst)
+                        if (m.dateoutEst.Type == DateEstTypes.Between ||
+                            m.dateoutEst.Type == DateEstTypes.Approximate)
                         {
                             m.dataGood = false;
                         }
                         if (id != null)
                         {
                             if (id.BirthDate.Year == 1 ||
-                                id.DOBEst.Type == DateEstTypes.DateEst ||
-                                id.DOBEst.Type == DateEstTypes.DateBetween)
+                                id.DOBEst.Type == DateEstTypes.Approximate ||
+                                id.DOBEst.Type == DateEstTypes.Between)
                             {
                                 m.dataGood = false;
                             }
@@ -390,15 +390,15 @@ namespace Demography
                                 tempf.maleRepro = new List<FreqPlusQuality>();
 
                                 tempf.monoeciousIn = new FreqPlusQuality();
-                                tempf.monoeciousIn.f = new FrequencyType(); tempf.monoeciousIn.f.Sex = SexCode.MonoeciousOrYYTool;
+                                tempf.monoeciousIn.f = new FrequencyType(); tempf.monoeciousIn.f.Sex = SexCode.Hermaphrodite;
                                 tempf.monoeciousOut = new FreqPlusQuality();
-                                tempf.monoeciousOut.f = new FrequencyType(); tempf.monoeciousOut.f.Sex = SexCode.MonoeciousOrYYTool;
+                                tempf.monoeciousOut.f = new FrequencyType(); tempf.monoeciousOut.f.Sex = SexCode.Hermaphrodite;
                                 tempf.monoeciousRepro = new List<FreqPlusQuality>();
 
                                 //get the move info.....
-                                if (id.BirthDate.Year != 1 && id.DOBEst.Type != DateEstTypes.DateEst && id.DOBEst.Type != DateEstTypes.DateBetween)
+                                if (id.BirthDate.Year != 1 && id.DOBEst.Type != DateEstTypes.Approximate && id.DOBEst.Type != DateEstTypes.Between)
                                 {
-                                    if (m.typein == MoveType.Unk || m.typeout == MoveType.Unk)
+                                    if (m.typein == MoveType.Unknown || m.typeout == MoveType.Unknown)
                                     {
                                         RecordErrors(DemoEnums.ErrorType.Warning, moveRecord, id.ID,
                                             "In or Out Type unknown - Move ignored");
@@ -433,7 +433,7 @@ namespace Demography
                                             }
                                             else
                                             {
-                                                incrementFrequency(tempf.maleIn.f, tempf.femaleIn.f, tempf.monoeciousIn.f, MoveType.Arrived, id, agein);
+                                                incrementFrequency(tempf.maleIn.f, tempf.femaleIn.f, tempf.monoeciousIn.f, MoveType.Import, id, agein);
                                             }
 
                                             if (tempf.goodMoveData == false)
@@ -594,7 +594,7 @@ namespace Demography
                     whoF = ff.WhoAliveOut;
                     whoMono = fmono.WhoAliveOut;
                     break;
-                case MoveType.Died:
+                case MoveType.Death:
                     if(propM > 0.0) fm.Died  += propM;
                     if(propF > 0.0) ff.Died  += propF;
 
@@ -604,10 +604,10 @@ namespace Demography
                     whoF = ff.WhoDied;
                     whoMono = fmono.WhoDied;
                     break;
-                case MoveType.Evicted:
-                case MoveType.Left:
-                case MoveType.Released:
-                case MoveType.Taken:
+                case MoveType.Export:
+                case MoveType.RightExit:
+                case MoveType.Release:
+                case MoveType.Lost:
                     if(propM > 0.0) fm.Left   += propM;
                     if(propF > 0.0) ff.Left   += propF;
 
@@ -617,10 +617,10 @@ namespace Demography
                     whoF = ff.WhoLeft;
                     whoMono = fmono.WhoLeft;
                     break;
-                case MoveType.Arrived:
-                case MoveType.Captured:
-                case MoveType.Rescued:
-                case MoveType.Transferred:
+                case MoveType.Import:
+                case MoveType.Capture:
+                case MoveType.Found:
+                case MoveType.LeftEntry:
                     if(propM > 0.0) fm.Arrived+= propM;
                     if(propF > 0.0) ff.Arrived += propF;
 
@@ -721,7 +721,7 @@ namespace Demography
 
             switch (multipleParents)
             {
-                case ProbAssumptions.OffspringWithMultipleParentsIgnored:
+                case ProbAssumptions.OmitUncertain:
                     //Ignore if more than one parent and if unknown
                     if (parents.Count == 0 || parents.Count > 1)
                     {
@@ -730,9 +730,9 @@ namespace Demography
                     }
                     processParent(sex, parents[0], props[0], m);
                     break;
-                case ProbAssumptions.OffspringWithMultipleParentsAllocatedToMostLikely:
+                case ProbAssumptions.LikelyParents:
                     //Find most likely true parent
-                    if (code == ParentCode.TheParentIsUnk || parents.Count == 0)
+                    if (code == ParentCode.UNK || parents.Count == 0)
                     {
                         AddUnknown(m, "Unk", sex, offspringProb);
                         return;
@@ -771,7 +771,7 @@ namespace Demography
                     }
                     processParent(sex, parents[maxindex], props[maxindex], m);
                     break;
-                case ProbAssumptions.OffspringWithMultipleParentsAllocatedProportionally:
+                case ProbAssumptions.ProbParents:
                     // Every candidate parent is credited with its own probability, so the shares
                     // add up to cum. Props must run parallel to parents.
                     for (int i = 0; i < parents.Count; i++)
@@ -798,8 +798,8 @@ namespace Demography
             }
 
             if (parent.BirthDate.Year == 1 ||
-                parent.DOBEst.Type == DateEstTypes.DateEst ||
-                parent.DOBEst.Type == DateEstTypes.DateBetween)
+                parent.DOBEst.Type == DateEstTypes.Approximate ||
+                parent.DOBEst.Type == DateEstTypes.Between)
             {
                 AddUnknown(me, parent.ID, sex, prop);
                 return;
@@ -830,7 +830,7 @@ namespace Demography
                 fmonoecious.f.Reproduced += prop * 0.5;
                 AddWhoContributed(fmonoecious.f.WhoReproduced, me, prop, parent);
             }
-            else if (demog.DemoAssumptions.SexOfBirths == SexOfOffspring.AllFemales)
+            else if (demog.DemoAssumptions.SexOfBirths == DemoEnums.AssigningSexToBirths.UseActualSex)
             {
                 if (sex == SexCode.Male)
                 {
@@ -955,12 +955,12 @@ namespace Demography
             {
                 if (tempf.monoeciousIn.f.Age >= 0)
                 {
-                    index = ageExists(tempf.monoeciousIn.f.Age, SexCode.MonoeciousOrYYTool);
+                    index = ageExists(tempf.monoeciousIn.f.Age, SexCode.Hermaphrodite);
                     add(tempf.monoeciousIn, m_MonoeciousFrequencyTable[index]);
                 }
                 if (tempf.monoeciousOut.f.Age >= 0)
                 {
-                    index = ageExists(tempf.monoeciousOut.f.Age, SexCode.MonoeciousOrYYTool);
+                    index = ageExists(tempf.monoeciousOut.f.Age, SexCode.Hermaphrodite);
                     add(tempf.monoeciousOut, m_MonoeciousFrequencyTable[index]);
                 }
                 if (tempf.monoeciousRepro.Count > 0)
@@ -969,7 +969,7 @@ namespace Demography
                     {
                         if (a.gooddata)
                         {
-                            index = ageExists(a.f.Age, SexCode.MonoeciousOrYYTool);
+                            index = ageExists(a.f.Age, SexCode.Hermaphrodite);
                             add(a, m_MonoeciousFrequencyTable[index]);
                         }
                     }
@@ -1307,7 +1307,7 @@ namespace Demography
                           i.DODEst.DisplayAs + delim;
                     writer.Write(st);
                 }
-                mort = NeonatalMort.NA;
+                mort = NeonatalMort.Excluded;
 
                 //See move information for mort information for early age
                 if (sex == SexCode.Male && i.Sex != SexCode.Male) continue;
@@ -1315,33 +1315,33 @@ namespace Demography
                 if (i.DemMoves.Count == 0) continue;
                 move m = i.DemMoves[0];
                 if ((m.typein == MoveType.Birth) &&
-                            i.DOBEst.Type != DateEstTypes.DateBefore &&
-                            i.DOBEst.Type != DateEstTypes.DateEst &&
-                            i.DOBEst.Type != DateEstTypes.DateBetween &&
-                            m.dateoutEst.Type != DateEstTypes.DateAfter &&
-                            m.dateoutEst.Type != DateEstTypes.DateBetween &&
-                            m.dateoutEst.Type != DateEstTypes.DateEst)
+                            i.DOBEst.Type != DateEstTypes.Before &&
+                            i.DOBEst.Type != DateEstTypes.Approximate &&
+                            i.DOBEst.Type != DateEstTypes.Between &&
+                            m.dateoutEst.Type != DateEstTypes.After &&
+                            m.dateoutEst.Type != DateEstTypes.Between &&
+                            m.dateoutEst.Type != DateEstTypes.Approximate)
                 {
                     // Days are counted from the latest possible birth date to the earliest
                     // possible date out.
                     TimeSpan TS = m.dateoutEst.From - i.DOBEst.To;
                     days = TS.Days;
-                    if (m.typeout == MoveType.Died)
+                    if (m.typeout == MoveType.Death)
                     {
-                        if (TS.Days < neomortdays) mort = NeonatalMort.NeonateDeath;
-                        else mort = NeonatalMort.Survived;
+                        if (TS.Days < neomortdays) mort = NeonatalMort.Died;
+                        else mort = NeonatalMort.Lived;
                     }
                     else //Dissapeared or Unk
                     {
-                        if (TS.Days < neomortdays) mort = NeonatalMort.NA;
-                        else mort = NeonatalMort.Survived;
+                        if (TS.Days < neomortdays) mort = NeonatalMort.Excluded;
+                        else mort = NeonatalMort.Lived;
                     }
 
                     year = i.BirthDate.Year;
                     //Individuals leaving more than neomortdays before DOB are not counted
                     if (days < (-neomortdays))
                     {
-                        mort = NeonatalMort.NA;
+                        mort = NeonatalMort.Excluded;
                     }
 
                     //Find year in NM list
@@ -1355,8 +1355,8 @@ namespace Demography
                     }
                     // Only NeonateDeath and Survived rank above NA, and both add to risk. Only
                     // Survived adds to lived.
-                    if (mort > NeonatalMort.NA) ImmMort[index].risk++;
-                    if (mort == NeonatalMort.Survived) ImmMort[index].lived++;
+                    if (mort > NeonatalMort.Excluded) ImmMort[index].risk++;
+                    if (mort == NeonatalMort.Lived) ImmMort[index].lived++;
                     i.NeonateDeath = mort;
 
                     if (writeFile)
@@ -1411,14 +1411,14 @@ namespace Demography
 
             foreach (move m in m_MovesList)
             {
-                if (m.dateinEst.Type != DateEstTypes.DateEst &&
-                    m.dateinEst.Type != DateEstTypes.DateBetween)
+                if (m.dateinEst.Type != DateEstTypes.Approximate &&
+                    m.dateinEst.Type != DateEstTypes.Between)
                 {
                     m_NTotalDates++;
                     if (m.dateinEst.RangeInDays >= 365)
                         m_NDatesEstimatedtoYear++;
-                    if (m.dateoutEst.Type != DateEstTypes.DateEst &&
-                    m.dateoutEst.Type != DateEstTypes.DateBetween && m.dateout.Year != 1)
+                    if (m.dateoutEst.Type != DateEstTypes.Approximate &&
+                    m.dateoutEst.Type != DateEstTypes.Between && m.dateout.Year != 1)
                     {
                         m_NTotalDates++;
                         if (m.dateoutEst.RangeInDays >= 365)

@@ -168,7 +168,7 @@ namespace Demography
             // -1 marks an entry whose age class has not been assigned yet; real age classes start
             // at 0.
             m_Age = -1;
-            m_sex = SexCode.N;
+            m_sex = SexCode.Unknown;
             m_WhoAliveIn = new List<WhoContributed>();
             m_WhoAliveOut = new List<WhoContributed>();
             m_WhoArrived = new List<WhoContributed>();

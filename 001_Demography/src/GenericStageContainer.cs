@@ -83,7 +83,7 @@ namespace Demography
             if (filePath == null)
             {
                 // Import file Names
-                if (sex != SexCode.F)
+                if (sex != SexCode.Female)
                 { InitializeStagesFromCSVFiles(population.WorkingFolder + population.StageFileNames[0], population.WorkingFolder + population.StageFileNames[1], population.WorkingFolder + population.StageFileNames[2]); }
                 else
                 { InitializeStagesFromCSVFiles(population.WorkingFolder + population.StageFileNames[0], population.WorkingFolder + population.StageFileNames[3], population.WorkingFolder + population.StageFileNames[4]); }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using PMxCoreData;
-using DemoEnums;
+using static Demography.DemoEnums;
 using MathNet.Numerics.LinearAlgebra;
 
 
@@ -178,7 +178,7 @@ public class LifeTableType : AgeClassType {
         for (int i = 0; i < NumberAgeClasses; i++)
         {
             this.AgeDays.Add(0);
-            this.AgeClassUnit.Add(AgeClassUnitType.Years);
+            this.AgeClassUnit.Add(AgeClassUnitType.years);
             this.DisplayAgeClassAs.Add(0);
             this.m_Alive.Add(0);
             this.m_Births.Add(0);
@@ -229,7 +229,7 @@ public class LifeTableType : AgeClassType {
             // SPARKS age fields are whole years and are stored as 365 days each. DisplayAgeClassAs
             // gets 0 for every row, because n is local and starts at 0 on every call.
             AgeDays.Add((Convert.ToInt32(sdata[3]))*365);
-            AgeClassUnit.Add(AgeClassUnitType.Years);
+            AgeClassUnit.Add(AgeClassUnitType.years);
             DisplayAgeClassAs.Add(n++);
             m_Alive.Add(Convert.ToDouble(sdata[0]));
             m_Qx.Add(Convert.ToDouble(sdata[1]));
@@ -874,12 +874,12 @@ public class LifeTableType : AgeClassType {
         if (age1 <= 0 || age2 <= 0) { return -1; }
         if (age2 <= age1) { return -1; }
         LifeTableType l;
-        if (sex == SexCode.male)
+        if (sex == SexCode.Male)
         {
             l = demog.MaleModelLT;
 
         }
-        else if (sex == SexCode.female)
+        else if (sex == SexCode.Female)
         {
              l = demog.FemaleModelLT;
         }
@@ -1040,8 +1040,8 @@ public class LifeTableType : AgeClassType {
                         else if (i == 4)
                         {
                             // Any sex line that does not contain "emale" is taken as male.
-                            if (line.Contains("emale")) { m_filterInfo.Sex = SexCode.female; }
-                            else { m_filterInfo.Sex = SexCode.male; }
+                            if (line.Contains("emale")) { m_filterInfo.Sex = SexCode.Female; }
+                            else { m_filterInfo.Sex = SexCode.Male; }
                             m_filterInfo.text.Add(line);
 
                         }
@@ -1741,14 +1741,14 @@ public class LifeTableType : AgeClassType {
         // age unknown - impossible to calculate
         if (i.AgeDays == -1) { return ret; }
         LifeTableType l = null;
-        if (i.Sex == PMxCoreData.SexCode.male)
+        if (i.Sex == PMxCoreData.SexCode.Male)
         {
 
             if (demog.MaleModelLT == null) { return ret; }
              l = demog.MaleModelLT;
 
         }
-        else if (i.Sex == PMxCoreData.SexCode.female)
+        else if (i.Sex == PMxCoreData.SexCode.Female)
         {
            if (demog.FemaleModelLT == null) { return ret; }
             l = demog.FemaleModelLT;
@@ -1809,11 +1809,11 @@ public class LifeTableType : AgeClassType {
 
     public bool IsBreedingAge(PMxCoreData.Individual i)
     {
-        if (i.Sex == SexCode.male)
+        if (i.Sex == SexCode.Male)
         {
             if (i.AgeClass >= demog.MaleModelLT.BreedingAges.from && i.AgeClass <= demog.MaleModelLT.BreedingAges.to) { return true; }
         }
-        else if (i.Sex == SexCode.female)
+        else if (i.Sex == SexCode.Female)
         {
             if (i.AgeClass >= demog.FemaleModelLT.BreedingAges.from && i.AgeClass <= demog.FemaleModelLT.BreedingAges.to) { return true; }
         }
@@ -1831,11 +1831,11 @@ public class LifeTableType : AgeClassType {
         // Same as IsBreedingAge, but uses the age class on the given date.
         int ageDays = i.GetAgeOn(date);
         int age = GetAgeClassFromDays(ageDays);
-        if (i.Sex == SexCode.male)
+        if (i.Sex == SexCode.Male)
         {
             if (age >= demog.MaleModelLT.BreedingAges.from && age <= demog.MaleModelLT.BreedingAges.to) { return true; }
         }
-        else if (i.Sex == SexCode.female)
+        else if (i.Sex == SexCode.Female)
         {
             if (age >= demog.FemaleModelLT.BreedingAges.from && age <= demog.FemaleModelLT.BreedingAges.to) { return true; }
         }

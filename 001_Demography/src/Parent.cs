@@ -107,7 +107,7 @@ namespace Demography
         {
             PMxCoreData.ReproductiveStatus repStatus = this.ThisParent.ReproductiveStatus;
 
-            if(repStatus.Equals(ReproductiveStatus.Retired) || repStatus.Equals(ReproductiveStatus.Terminated))
+            if(repStatus.Equals(ReproductiveStatus.PostReproductive) || repStatus.Equals(ReproductiveStatus.Sterile))
                     return true;
 
             return false;

@@ -392,7 +392,7 @@ namespace Demography
             {
                 if (i.Dam.Count != 0)
                 {
-                    if (i.DamCode == ParentCode.Genotyped)
+                    if (i.DamCode == ParentCode.Single)
                     {
                         // Year 1 is DateTime.MinValue, which marks a missing birth date.
                         if (i.BirthDate.Year != 1)

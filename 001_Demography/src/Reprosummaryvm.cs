@@ -13,6 +13,10 @@ namespace Demography
     class ReproSummaryVM
     {
         #region Data members
+        /// <summary>
+        /// Reasons an individual is left out of the litter statistics; each indexes BadDataCounts.
+        /// </summary>
+        enum reproError { NoDam, NonRealDam, UnkBirthdate }
         Population myPopulation;
 
         Dictionary<string, Individual> eligibleOffspring;
@@ -82,7 +86,7 @@ namespace Demography
                     BadDataCounts[(int)reproError.NoDam]++;
 
                 //Make sure the dam is real
-                else if (indiv.DamCode != ParentCode.RealParent)
+                else if (indiv.DamCode != ParentCode.Single)
                     BadDataCounts[(int)reproError.NonRealDam]++;
 
                 else

@@ -132,7 +132,7 @@ namespace Demography
             SeasonalityFilter sfilter = m_FilterUsed;
             foreach (Individual ind in m_pop.IndividualListDemSelected)
             {
-                if (sfilter.ExcludeNeonatalDeaths && ind.NeonateDeath == NeonatalMort.Peri)
+                if (sfilter.ExcludeNeonatalDeaths && ind.NeonateDeath == NeonatalMort.Died)
                     continue;
                 bool doAssess = false;
                 if (sfilter.Event == SeasonalityFilter.Events.Deaths)
@@ -182,8 +182,7 @@ namespace Demography
                 }
                 if (sfilter.Sex != SeasonalityFilter.SexFilter.Any)
                 {
-                    // Abnormal matches SexCode.Either.
-                    if (sfilter.Sex == SeasonalityFilter.SexFilter.Abnormal && ind.Sex != SexCode.Either)
+                    if (sfilter.Sex == SeasonalityFilter.SexFilter.Abnormal && ind.Sex != SexCode.Abnormal)
                     {
                         doAssess = false;
                         continue;
@@ -198,7 +197,7 @@ namespace Demography
                         doAssess = false;
                         continue;
                     }
-                    if (sfilter.Sex == SeasonalityFilter.SexFilter.Hermaphrodity && ind.Sex != SexCode.Herm)
+                    if (sfilter.Sex == SeasonalityFilter.SexFilter.Hermaphrodity && ind.Sex != SexCode.Hermaphrodite)
                     {
                         doAssess = false;
                         continue;
@@ -223,8 +222,7 @@ namespace Demography
                     }
                     if (defDateEst != null)
                     {
-                        // Computed dates count as fully known, alongside exact ones.
-                        if (defDateEst.Type == DateEstTypes.Exact || defDateEst.Type == DateEstTypes.Computed)
+                        if (defDateEst.Type == DateEstTypes.Exact)
                         {
                             m_distribution[defDate.Month - 1] += 1;
                             addIndToDataUsed(ind, true);
@@ -240,10 +238,10 @@ namespace Demography
                         {
                             // The year-1 test sends unknown-type dates that have no real year on
                             // to the range checks below, rather than counting them as unknown.
-                            if ((defDateEst.Type == DateEstTypes.UnKnown
-                                || defDateEst.Type == DateEstTypes.Unlikly
-                                || defDateEst.Type == DateEstTypes.Defaulted
-                                || defDateEst.Type == DateEstTypes.Implausible)
+                            if ((defDateEst.Type == DateEstTypes.Unknown
+                                || defDateEst.Type == DateEstTypes.Undetermined
+                                || defDateEst.Type == DateEstTypes.Undefined
+                                || defDateEst.Type == DateEstTypes.Indeterminate)
                                 && defDate.Year != 1)
                             {
                                 m_NUnknownDates++;
@@ -251,12 +249,12 @@ namespace Demography
                             }
                             else
                             {
-                                if (defDateEst.Unit == DateEstUnit.Fuzzy)
+                                if (defDateEst.Unit == DateEstUnit.Unk)
                                 {
                                     m_nWideDateEstimates++;
                                     addIndToDataUsed(ind, false);
                                 }
-                                else if (defDateEst.Unit == DateEstUnit.Days
+                                else if (defDateEst.Unit == DateEstUnit.Day
                                          && defDateEst.Value == 0)
                                 {
                                     m_nDatesEstimated++;

@@ -79,7 +79,7 @@ namespace Demography
         public LifeTableType GetAsLifeTable
         {
             get {
-                LifeTableType demo = new LifeTableType(m_demog, SexCode.Total, DemoEnums.LifeTableType.Raw, m_Data.Count, false);
+                LifeTableType demo = new LifeTableType(m_demog, SexCode.Unknown, DemoEnums.LifeTableType.Raw, m_Data.Count, false);
 
                 // fill in some data
                 foreach (LXData lx in m_Data)
@@ -94,7 +94,7 @@ namespace Demography
 
                 DemographicAssumptions assumptions = new DemographicAssumptions();
                 assumptions.UDACDuration = 1;
-                assumptions.UDACUnit = AgeClassUnitType.Weeks;
+                assumptions.UDACUnit = AgeClassUnitType.weeks;
 
                 demo.Assumptions = assumptions;
 
@@ -147,9 +147,9 @@ namespace Demography
                                 lx = m_Data[index];
 
                             //record the exit codes
-                            if (m.typeout == MoveType.sold || m.typeout == MoveType.transfer || m.typeout == MoveType.disappeared || m.typeout == MoveType.escaped || m.typeout == MoveType.unknown)
+                            if (m.typeout == MoveType.Export || m.typeout == MoveType.RightExit || m.typeout == MoveType.Lost || m.typeout == MoveType.Release || m.typeout == MoveType.Unknown)
                                 lx.Out++;
-                            else if (m.typeout == MoveType.death)
+                            else if (m.typeout == MoveType.Death)
                                 lx.Death++;
 
                             // Checks the index found for the out-age, so an existing entry is
