@@ -821,7 +821,7 @@ namespace PMx
             this.fgDefineABStages.Anchor = ((System.Windows.Forms.AnchorStyles) ((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             this.fgDefineABStages.AutoClipboard = true;
             this.fgDefineABStages.ColumnInfo = "10,1,0,0,0,100,Columns:";
-            this.fgDefineABStages.ColumnPickerInfo.SearchMode = C1.Win.C1FlexGrid.ColumnPickerSearchMode.Off;
+            this.fgDefineABStages.ColumnPickerInfo.SearchMode = C1.Win.C1FlexGrid.ColumnPickerSearchMode.None;
             this.fgDefineABStages.ColumnPickerInfo.ShowColumnMenuItem = false;
             this.fgDefineABStages.ColumnPickerInfo.ShowToolButton = false;
             this.fgDefineABStages.Font = new System.Drawing.Font("Tahoma", 8.25F);

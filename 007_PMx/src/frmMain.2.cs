@@ -415,17 +415,17 @@ namespace PMx
                 //file export method depends on file type
                 if (SaveFileDialog1.FileName.EndsWith("txt"))
                     fg.SaveGrid(SaveFileDialog1.FileName, FileFormatEnum.TextTab,
-                    FileFlags.IncludeFixed | FileFlags.SaveMergedRanges);
+                    FileFlags.IncludeFixedCells | FileFlags.SaveMergedRanges);
                 else if (SaveFileDialog1.FileName.EndsWith("xls"))
                     fg.SaveExcel(SaveFileDialog1.FileName,
-                        FileFlags.IncludeFixed | FileFlags.SaveMergedRanges);
+                        FileFlags.IncludeFixedCells | FileFlags.SaveMergedRanges);
                 else if (SaveFileDialog1.FileName.EndsWith("xlsx"))
                     fg.SaveExcel(SaveFileDialog1.FileName,
                         FileFlags.OpenXml |
-                        FileFlags.IncludeFixed | FileFlags.SaveMergedRanges);
+                        FileFlags.IncludeFixedCells | FileFlags.SaveMergedRanges);
                 else
                     fg.SaveGrid(SaveFileDialog1.FileName, FileFormatEnum.TextComma,
-                    FileFlags.IncludeFixed | FileFlags.SaveMergedRanges);
+                    FileFlags.IncludeFixedCells | FileFlags.SaveMergedRanges);
             }
         }
 
@@ -447,18 +447,18 @@ namespace PMx
                     // Choosing a .txt file writes a tab-separated text copy and an .xls copy
                     // together, with the second name made by text replacement on the chosen path.
                     string xlsFile = txtFile.Replace("txt", "xls");
-                    fg.SaveGrid(txtFile, FileFormatEnum.TextTab, FileFlags.IncludeFixed | FileFlags.SaveMergedRanges);
-                    fg.SaveExcel(xlsFile, FileFlags.IncludeFixed | FileFlags.SaveMergedRanges);
+                    fg.SaveGrid(txtFile, FileFormatEnum.TextTab, FileFlags.IncludeFixedCells | FileFlags.SaveMergedRanges);
+                    fg.SaveExcel(xlsFile, FileFlags.IncludeFixedCells | FileFlags.SaveMergedRanges);
                 }
                 else if (SaveFileDialog1.FileName.EndsWith("xls"))
                 {
                     string xlsFile = SaveFileDialog1.FileName;
                     string txtFile = xlsFile.Replace("xls", "txt");
-                    fg.SaveGrid(txtFile, FileFormatEnum.TextTab, FileFlags.IncludeFixed | FileFlags.SaveMergedRanges);
-                    fg.SaveExcel(xlsFile, FileFlags.IncludeFixed | FileFlags.SaveMergedRanges);
+                    fg.SaveGrid(txtFile, FileFormatEnum.TextTab, FileFlags.IncludeFixedCells | FileFlags.SaveMergedRanges);
+                    fg.SaveExcel(xlsFile, FileFlags.IncludeFixedCells | FileFlags.SaveMergedRanges);
                 }
                 else
-                    fg.SaveGrid(SaveFileDialog1.FileName, FileFormatEnum.TextComma, FileFlags.IncludeFixed | FileFlags.SaveMergedRanges);
+                    fg.SaveGrid(SaveFileDialog1.FileName, FileFormatEnum.TextComma, FileFlags.IncludeFixedCells | FileFlags.SaveMergedRanges);
             }
         }
 
@@ -473,7 +473,7 @@ namespace PMx
             SaveFileDialog1.Filter = "TXT Files (*.txt)|*.txt";
             if (SaveFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                fg.SaveGrid(SaveFileDialog1.FileName, FileFormatEnum.TextTab, FileFlags.IncludeFixed | FileFlags.SaveMergedRanges);
+                fg.SaveGrid(SaveFileDialog1.FileName, FileFormatEnum.TextTab, FileFlags.IncludeFixedCells | FileFlags.SaveMergedRanges);
             }
         }
         #endregion
