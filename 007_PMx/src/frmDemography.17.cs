@@ -8,7 +8,6 @@ using KGySoft.CoreLibraries;
 using RTF;
 using C1.Win.C1Chart;
 using System.ComponentModel;
-using C1.Win.C1FlexGrid.ImportExport;
 using Axis = C1.Win.C1Chart.Axis;
 using PMx.Defaults;
 using PMx.FormEditorCode;

@@ -16,7 +16,6 @@ using System.Security.Cryptography;
 using PMx.Common_Lib;
 using Microsoft.Win32;
 using System.Security.Authentication;
-using C1.Win.C1FlexGrid.Classic;
 using PMx.Goals;
 
 using System.Linq.Expressions;
