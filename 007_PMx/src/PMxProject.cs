@@ -124,7 +124,7 @@ namespace PMx
         public bool GenericStages = false;
         public bool AgeBasedStages = false;
         public bool MonoeciousDemo = false;
-        public AgeClassUnitType GenericStageProIntUnit = AgeClassUnitType.Sidereal;
+        public AgeClassUnitType GenericStageProIntUnit = AgeClassUnitType.years;
         public int GenericStageProIntDuration = 1;
         public bool ApplyCullsToDemog = false;
         /// <summary>

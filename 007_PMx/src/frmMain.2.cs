@@ -166,14 +166,14 @@ namespace PMx
 
             // The default disposition and breeding values show as blank cells rather than their
             // enum names.
-            if (ind.Recs.disp == PMxCoreData.Disposition.defaultVal)
+            if (ind.Recs.disp == PMxCoreData.Disposition.Blank)
                 fgRecs[r, tableVarsRecs.Count + 1] = "";
             else
                 fgRecs[r, tableVarsRecs.Count + 1] = m_Project.StringLibrary.LookupValueFromKey(ind.Recs.disp.ToString());
 
             fgRecs[r, tableVarsRecs.Count + 2] = ind.Recs.newLocation;
 
-            if (ind.Recs.breedRec == PMxCoreData.BreedRecommend.defaultVal)
+            if (ind.Recs.breedRec == PMxCoreData.BreedRecommend.Blank)
                 fgRecs[r, tableVarsRecs.Count + 3] = "";
             else
                 fgRecs[r, tableVarsRecs.Count + 3] = m_Project.StringLibrary.LookupValueFromKey(ind.Recs.breedRec.ToString());

@@ -50,7 +50,7 @@ namespace PMx
             cboSolveFor.EndUpdate();
             cboGoalType.BeginUpdate();
             cboGoalType.Items.Clear();
-            // Index 0 maps to GoalType.ENDTIME and every other index to DURING in
+            // Index 0 maps to GoalType.END and every other index to DURING in
             // cboGoalType_SelectedIndexChanged.
             cboGoalType.Items.Add(m_Project.StringLibrary.LookupValueFromKey("at the END of"));    //0
             cboGoalType.Items.Add(m_Project.StringLibrary.LookupValueFromKey("DURING"));            //1
@@ -68,11 +68,11 @@ namespace PMx
                 // alone.
                 if (m_Project.Demog == null || (m_Project.Demog.IsMaleLifeTable == false || m_Project.Demog.IsFemaleLifeTable == false))
                 {
-                    m_Project.Goals = new PMx.Goals.ScenarioType(m_Project.GenPopulation);
+                    m_Project.Goals = new Goals.ScenarioType(m_Project.GenPopulation);
                 }
                 else
                 {
-                    m_Project.Goals = new PMx.Goals.ScenarioType(m_Project.GenPopulation, m_Project.Demog, m_ShowedGoalsWarning);
+                    m_Project.Goals = new Goals.ScenarioType(m_Project.GenPopulation, m_Project.Demog, m_ShowedGoalsWarning);
                 }
             }
             catch 
@@ -189,7 +189,7 @@ namespace PMx
 
         
 
-        private void SetGoalsChart(PMx.Goals.ScenarioType m_scenario)
+        private void SetGoalsChart(Goals.ScenarioType m_scenario)
         {
             //******multi axis chart
 
@@ -338,22 +338,22 @@ namespace PMx
 
             // Enum values not listed here add nothing after "Solving for".
             switch (m_Project.Goals.GetSet_SolveFor) {
-                case Goals.ScenarioType.SolveFor.GD:
+                case Goals.ScenarioType.SolveFor.CurrentGD:
                     Value = Value + m_Project.StringLibrary.LookupValueFromKey("Current Gene Diversity");
                     break;
-                case Goals.ScenarioType.SolveFor.K:
+                case Goals.ScenarioType.SolveFor.CurrentN:
                     Value = Value + m_Project.StringLibrary.LookupValueFromKey("Current N");
                     break;
-                case Goals.ScenarioType.SolveFor.G:
+                case Goals.ScenarioType.SolveFor.FGEperFndr:
                     Value = Value + m_Project.StringLibrary.LookupValueFromKey("FGE per Founder");
                     break;
-                case Goals.ScenarioType.SolveFor.F:
+                case Goals.ScenarioType.SolveFor.FndrsPerEvent:
                     Value = Value + m_Project.StringLibrary.LookupValueFromKey("Founders Per Event");
                     break;
-                case Goals.ScenarioType.SolveFor.I:
+                case Goals.ScenarioType.SolveFor.Interval:
                     Value = Value + m_Project.StringLibrary.LookupValueFromKey("Years between founder events");
                     break;
-                case Goals.ScenarioType.SolveFor.MaxK:
+                case Goals.ScenarioType.SolveFor.K:
                     Value = Value + m_Project.StringLibrary.LookupValueFromKey("Maximum population size");
                     break;
                 case Goals.ScenarioType.SolveFor.Lambda:
@@ -362,16 +362,16 @@ namespace PMx
                 case Goals.ScenarioType.SolveFor.NeN:
                     Value = Value + m_Project.StringLibrary.LookupValueFromKey("Ne/N");
                     break;
-                case Goals.ScenarioType.SolveFor.NOTHING:
+                case Goals.ScenarioType.SolveFor.Nothing:
                     Value = Value + m_Project.StringLibrary.LookupValueFromKey("Nothing - used variables as are");
                     break;
                 case Goals.ScenarioType.SolveFor.T:
                     Value = Value + m_Project.StringLibrary.LookupValueFromKey("Generation length");
                     break;
-                case Goals.ScenarioType.SolveFor.StrtAddFndrs:
+                case Goals.ScenarioType.SolveFor.YearStart:
                     Value = Value + m_Project.StringLibrary.LookupValueFromKey("Year to start adding founders");
                     break;
-                case Goals.ScenarioType.SolveFor.StopAddFndrs:
+                case Goals.ScenarioType.SolveFor.YearStop:
                     Value = Value + m_Project.StringLibrary.LookupValueFromKey("Year to stop adding founders");
                     break;
             };
@@ -403,55 +403,55 @@ namespace PMx
         {
             if (m_scenario == null) return;
 
-            // The first assignment is overwritten at once; NOTHING is the starting value before
+            // The first assignment is overwritten at once; Nothing is the starting value before
             // the switch.
-            PMx.Goals.ScenarioType.SolveFor Var = PMx.Goals.ScenarioType.SolveFor.MaxK;
-            Var = PMx.Goals.ScenarioType.SolveFor.NOTHING;
+            Goals.ScenarioType.SolveFor Var = Goals.ScenarioType.SolveFor.K;
+            Var = Goals.ScenarioType.SolveFor.Nothing;
 
             //based on the index
             switch (cboSolveFor.SelectedIndex)
             {
                 case 0:
-                    Var = PMx.Goals.ScenarioType.SolveFor.T;
+                    Var = Goals.ScenarioType.SolveFor.T;
                     break;
                 case 1:
-                    Var = PMx.Goals.ScenarioType.SolveFor.Lambda;
+                    Var = Goals.ScenarioType.SolveFor.Lambda;
                     break;
                 case 2:
-                    Var = PMx.Goals.ScenarioType.SolveFor.MaxK;
+                    Var = Goals.ScenarioType.SolveFor.K;
                     break;
                 case 3:
-                    Var = PMx.Goals.ScenarioType.SolveFor.NeN;
+                    Var = Goals.ScenarioType.SolveFor.NeN;
                     break;
                 case 4:
-                    Var = PMx.Goals.ScenarioType.SolveFor.GD;
+                    Var = Goals.ScenarioType.SolveFor.CurrentGD;
                     break;
                 case 5:
-                    Var = PMx.Goals.ScenarioType.SolveFor.F;
+                    Var = Goals.ScenarioType.SolveFor.FndrsPerEvent;
                     break;
                 case 6:
-                    Var = PMx.Goals.ScenarioType.SolveFor.StrtAddFndrs;
+                    Var = Goals.ScenarioType.SolveFor.YearStart;
                     break;
                 case 7:
-                    Var = PMx.Goals.ScenarioType.SolveFor.StopAddFndrs;
+                    Var = Goals.ScenarioType.SolveFor.YearStop;
                     break;
                 case 8:
-                    Var = PMx.Goals.ScenarioType.SolveFor.I;
+                    Var = Goals.ScenarioType.SolveFor.Interval;
                     break;
                 case 9:
-                    Var = PMx.Goals.ScenarioType.SolveFor.G;
+                    Var = Goals.ScenarioType.SolveFor.FGEperFndr;
                     break;
                 // Choosing "Nothing" also unticks chkSolveFor and disables this combo, so the user
                 // must re-enable it through the check box to pick another variable.
                 case 10:
-                    Var = PMx.Goals.ScenarioType.SolveFor.NOTHING;
+                    Var = Goals.ScenarioType.SolveFor.Nothing;
                     chkSolveFor.Checked = false;
                     this.cboSolveFor.Enabled = false;
                     break;
                 // An out-of-range index, such as -1 after Items.Clear, falls back to solving for
                 // maximum N.
                 default:
-                    Var = PMx.Goals.ScenarioType.SolveFor.MaxK;
+                    Var = Goals.ScenarioType.SolveFor.K;
                     break;
             }
 
@@ -476,11 +476,11 @@ namespace PMx
 
             if (cboGoalType.SelectedIndex == 0) //
             {
-                m_scenario.GetSet_GoalType = PMx.Goals.ScenarioType.GoalType.ENDTIME;
+                m_scenario.GetSet_GoalType = Goals.ScenarioType.GoalType.END;
             }
             else
             {
-                m_scenario.GetSet_GoalType = PMx.Goals.ScenarioType.GoalType.DURING;
+                m_scenario.GetSet_GoalType = Goals.ScenarioType.GoalType.DURING;
             }
         }
 

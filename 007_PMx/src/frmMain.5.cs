@@ -402,7 +402,7 @@ namespace PMx
 			// reset along with its mates and offspring, then each current pair is added back.
 			foreach (Individual indiv in m_Project.GenPopulation.IndividualListSelected)
 			{
-				if (indiv.Recs.breedRec == BreedRecommend.Yes)
+				if (indiv.Recs.breedRec == BreedRecommend.Breed)
 				{
 					indiv.Recs.breedRec = BreedRecommend.Unknown;
 					indiv.Recs.mates.Clear();
@@ -411,49 +411,49 @@ namespace PMx
             }
 			foreach (Pair pair in m_Project.GenPopulation.PairList)
 			{
-				pair.Dam.Recs.breedRec = BreedRecommend.Yes;
+				pair.Dam.Recs.breedRec = BreedRecommend.Breed;
 				pair.Dam.Recs.mates.Add(pair.Sire);
 				pair.Dam.Recs.offspring.Add(pair.NKids);
-				pair.Sire.Recs.breedRec = BreedRecommend.Yes;
+				pair.Sire.Recs.breedRec = BreedRecommend.Breed;
 				pair.Sire.Recs.mates.Add(pair.Dam);
 				pair.Sire.Recs.offspring.Add(pair.NKids);
 				// Location comparisons ignore case. A partner already at the pair's location loses
-				// any LocationChange disposition, and other dispositions are kept.
+				// any SendTo disposition, and other dispositions are kept.
 				if (pair.Location.Trim() != "")
 				{
 					if (pair.Dam.Location.ToUpper() != pair.Location.ToUpper())
 					{
 						pair.Dam.Recs.newLocation = pair.Location;
-						// A LocationChange disposition is set only when no other disposition
+						// A SendTo disposition is set only when no other disposition
 						// exists.
-						if (pair.Dam.Recs.disp == Disposition.None)
+						if (pair.Dam.Recs.disp == Disposition.Blank)
 						{
-							pair.Dam.Recs.disp = Disposition.LocationChange;
+							pair.Dam.Recs.disp = Disposition.SendTo;
 						}
 					}
 					if (pair.Sire.Location.ToUpper() != pair.Location.ToUpper())
 					{
 						pair.Sire.Recs.newLocation = pair.Location;
-						if (pair.Sire.Recs.disp == Disposition.None)
+						if (pair.Sire.Recs.disp == Disposition.Blank)
 						{
-							pair.Sire.Recs.disp = Disposition.LocationChange;
+							pair.Sire.Recs.disp = Disposition.SendTo;
 						}
 					}
 					if (pair.Dam.Location.ToUpper() == pair.Location.ToUpper())
 					{
 						pair.Dam.Recs.newLocation = "";
-						if (pair.Dam.Recs.disp == Disposition.LocationChange)
+						if (pair.Dam.Recs.disp == Disposition.SendTo)
 						{
-							pair.Dam.Recs.disp = Disposition.None;
+							pair.Dam.Recs.disp = Disposition.Blank;
 						}
 
 					}
 					if (pair.Sire.Location.ToUpper() == pair.Location.ToUpper())
 					{
 						pair.Sire.Recs.newLocation = "";
-						if (pair.Sire.Recs.disp == Disposition.LocationChange)
+						if (pair.Sire.Recs.disp == Disposition.SendTo)
 						{
-							pair.Sire.Recs.disp = Disposition.None;
+							pair.Sire.Recs.disp = Disposition.Blank;
 						}
 					}
 				}
@@ -474,7 +474,7 @@ namespace PMx
 			// Culls are applied last, so Cull overrides any location disposition set above.
 			foreach (Individual indiv in m_Project.GenPopulation.IndividualListCulls)
             {
-				indiv.Recs.disp = Disposition.Cull;
+				indiv.Recs.disp = Disposition.Culled;
 			}
 
 			SetTabRecs(m_Project.recList);

@@ -127,7 +127,7 @@ namespace PMx
                                 // Per-row Individual read from the last column; every row copied
                                 // from fgRecs is assumed to carry one there, so a row lacking it
                                 // would fail this cast.
-                                if (((Individual)fg[i, fg.Cols.Count - 1]).Recs.disp == Disposition.MOVE)
+                                if (((Individual)fg[i, fg.Cols.Count - 1]).Recs.disp == Disposition.SendTo)
                                 {
                                     fg[i, dispCol] = m_Project.StringLibrary.LookupValueFromKey("To");
                                 }
@@ -191,7 +191,7 @@ namespace PMx
                             fg[i, j] = ilist[k][j];
                         }
                     }
-                    if (((Individual)fg[i, fg.Cols.Count - 1]).Recs.disp == Disposition.MOVE)
+                    if (((Individual)fg[i, fg.Cols.Count - 1]).Recs.disp == Disposition.SendTo)
                     {
                         fg[i, dispCol] = m_Project.StringLibrary.LookupValueFromKey("To");
                     }
@@ -258,7 +258,7 @@ namespace PMx
                                         fg[i, j] = ilist[m][j];
                                     }
                                 }
-                                if (((Individual)fg[i, fg.Cols.Count - 1]).Recs.disp == Disposition.MOVE)
+                                if (((Individual)fg[i, fg.Cols.Count - 1]).Recs.disp == Disposition.SendTo)
                                 {
                                     fg[i, dispCol] = m_Project.StringLibrary.LookupValueFromKey("To");
                                 }
@@ -473,7 +473,7 @@ namespace PMx
                 m_frmGenetics.graphFounders.Clear();
                 foreach (Founder f in m_Project.GenPopulation.FounderList)
                 {
-                    if (f.GetKContribution(ProbAssumptions.AGEDEAD_UNKNOWN) > 0d)
+                    if (f.GetKContribution(ProbAssumptions.ProbParents) > 0d)
                     {
                         m_frmGenetics.graphFounders.Add(f);
                     }

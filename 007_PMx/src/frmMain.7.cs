@@ -128,7 +128,7 @@ namespace PMx
                     groupBox3.Visible = btnShowGAssumptions.Visible = false;
                 else
                     if (groupBox3.Tag.ToString() != "disable")
-                        if (m_Project.GenInheritMode != PMxProject.GenInheritMode_t.Full || m_Project.GenPrA != 0.0 || m_Project.WtGroups || m_Project.InclFounders || m_Project.FixedKinshipWt != 1 || m_Project.KinshipWt != 0.0)
+                        if (m_Project.GenInheritMode != (int)InheritanceMode.Autosomal || m_Project.GenPrA != 0.0 || m_Project.WtGroups || m_Project.InclFounders || m_Project.FixedKinshipWt != 1 || m_Project.KinshipWt != 0.0)
                     {
                         groupBox3.Visible = true;
                         btnShowGAssumptions.Visible = false;

@@ -11,14 +11,10 @@ using Genetics;
 using Overview;
 using Demography;
 using Goals;
-using static PMxCoreData.BreedingTools;
-using Ionic.Utils.Zip;
 using MathNet.Numerics.LinearAlgebra.Double;
 using MathNet.Numerics.Distributions;
 using KGySoft.CoreLibraries;
 using C1.Win.C1Chart;
-using static PMx.ParentageDiagram;
-using static PMx.KinshipMatrixManager;
 using MateRx;
 
 namespace PMx

@@ -6,20 +6,14 @@ using C1.Win.C1FlexGrid;
 using C1.Win.C1Chart;
 using System.Drawing;
 using System.Data;
-using PMx.DemogData;
-using PMx.GeneticsCalcs;
 using System.Xml.Serialization;
-using PMx.Overview;
 using C1.Win.C1FlexGrid.Util;
 using System.Net.Mail;
 using System.Security.Cryptography;
-using PMx.Common_Lib;
 using Microsoft.Win32;
 using System.Security.Authentication;
-using PMx.Goals;
 
 using System.Linq.Expressions;
-using Ionic.Zip;
 using CsvHelper.TypeConversion;
 using MateRx;
 
@@ -2187,10 +2181,5 @@ namespace PMx
         }
 
         #endregion
-
-        /// <summary>
-        /// Filter description box on the overview tab; clicks go to the shared rtf_Click handler.
-        /// </summary>
-        private System.Windows.Forms.RichTextBox rtbFilterInfo;
     }
 }

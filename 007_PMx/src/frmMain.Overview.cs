@@ -63,10 +63,10 @@ namespace PMx
             fg.Rows.Count = nShow(qualities.Qualities) + 1;
             fg.Cols.Fixed = 0;
 
-            Overview.Rate rateGreen = new Overview.Rate(Overview.Rate.RatingType.green);
-            Overview.Rate rateYellow = new Overview.Rate(Overview.Rate.RatingType.yellow);
-            Overview.Rate rateOrange = new Overview.Rate(Overview.Rate.RatingType.orange);
-            Overview.Rate rateRed = new Overview.Rate(Overview.Rate.RatingType.red);
+            Overview.Rate rateGreen = new Overview.Rate(Overview.Rate.RatingType.Green);
+            Overview.Rate rateYellow = new Overview.Rate(Overview.Rate.RatingType.Yellow);
+            Overview.Rate rateOrange = new Overview.Rate(Overview.Rate.RatingType.Orange);
+            Overview.Rate rateRed = new Overview.Rate(Overview.Rate.RatingType.Red);
             CellStyle style1 = fg.Styles.Add("greencell");
             style1.BackColor = rateGreen.Color;
             CellStyle style2 = fg.Styles.Add("yellowcell");
@@ -109,7 +109,7 @@ namespace PMx
                 {
                     // Row-type entries are section headers that span the line in bold and carry no
                     // value.
-                    if (qualities.Qualities[d].Type == Overview.Quality.QualityType.Row)
+                    if (qualities.Qualities[d].Type == Overview.Quality.QualityType.Header)
                     {
                         fg[i, 0] = qualities.Qualities[d].Name;
                         fg.Rows[i].Style = HeaderStyle;
@@ -139,16 +139,16 @@ namespace PMx
                             {
                                 switch (qualities.Qualities[d].Rating.Rating)
                                 {
-                                    case Overview.Rate.RatingType.green:
+                                    case Overview.Rate.RatingType.Green:
                                         fg.SetCellStyle(i, 2, style1);
                                         break;
-                                    case Overview.Rate.RatingType.orange:
+                                    case Overview.Rate.RatingType.Orange:
                                         fg.SetCellStyle(i, 2, style3);
                                         break;
-                                    case Overview.Rate.RatingType.red:
+                                    case Overview.Rate.RatingType.Red:
                                         fg.SetCellStyle(i, 2, style4);
                                         break;
-                                    case Overview.Rate.RatingType.yellow:
+                                    case Overview.Rate.RatingType.Yellow:
                                         fg.SetCellStyle(i, 2, style2);
                                         break;
                                     default:
@@ -224,7 +224,7 @@ namespace PMx
                 chartDataQuality.Visible = true;
                 switch (cp.Type)
                 {
-                    case ChartType.ScatterLine:
+                    case ChartType.PlotScatterLine:
                         PMxChart.DoPlotScatterLine(chartDataQuality, q.Name, cp.xAxisLabel, cp.yAxisLabel, cp.yAxisLegend,
                             PMxChart.ListMin(cp.yData), PMxChart.ListMax(cp.yData), cp.xData, cp.yData);
                         break;
@@ -237,14 +237,14 @@ namespace PMx
                            PMxChart.DoPlot(chartDataQuality, q.Name, cp.xAxisLabel, cp.yAxisLabel, PMxChart.ListMin(cp.yData),
                             PMxChart.ListMax(cp.yData), cp.xData, cp.yData, cp.yAxisLegend);
                         break;
-                    case ChartType.HistFreqNonGen:
+                    case ChartType.PlotFreqHistogram:
                         // The largest value divided by 20, plus 5% headroom, is used as the top of
                         // the histogram axis. For example, a maximum of 40 gives 40/20*1.05 = 2.1.
                         double maxFreq = PMxChart.ListMax(cp.yData) / 20.0 * 1.05;
                         PMxChart.DoPlotFreqHistogram(chartDataQuality, q.Name, cp.xAxisLabel, cp.yAxisLabel,
                             maxFreq, false, cp.yData[0]);
                         break;
-                    case ChartType.SimpleBarTxt:
+                    case ChartType.BarTextLabels:
                         PMxChart.DoPlotBarTextLabels(chartDataQuality, q.Name, cp.xAxisLabel, cp.yAxisLabel,
                             0, PMxChart.ListMax(cp.yData), cp.xDataString, cp.yData[0]);
                         break;

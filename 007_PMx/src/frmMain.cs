@@ -125,7 +125,7 @@ namespace PMx
                 proj.UsingGHistory = true;
                 foreach (Genetics.Population.FilterInfo fi in proj.GenPopulation.ExportFilters)
                 {
-                    if (fi.Type == PMxCoreData.SourceType.GHistory)
+                    if (fi.Type == PMxCoreData.SourceType.Primary)
                     {
                         if (fi.StartDate == fi.EndDate)
                         {

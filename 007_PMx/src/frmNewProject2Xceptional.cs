@@ -675,7 +675,7 @@ namespace PMx
                     cboProIntUnit.Items.Add(Project.StringLibrary.LookupValueFromKey(((AgeClassUnitType)PU).ToString()));
                 }
 
-                cboProIntUnit.SelectedIndex = Convert.ToInt32(AgeClassUnitType.Sidereal);
+                cboProIntUnit.SelectedIndex = Convert.ToInt32(AgeClassUnitType.years);
                 txtProIntDuration.Text = "1";
             }
             

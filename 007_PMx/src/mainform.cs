@@ -4,7 +4,6 @@ using Genetics;
 using Goals;
 using PedSexType = System.Int16;
 using PedTrackType = System.Int32;
-using Utils;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -16,7 +15,7 @@ using System.Windows.Forms;
 using Demography;
 using Overview;
 using PMxCoreData;
-using KGySoft.CoreLibraries;
+using KGySoft.ComponentModel;
 
 
 namespace PMx
@@ -675,7 +674,7 @@ namespace PMx
             if (proj.Demog != null) { 
                // Life-table filter text is written only when moves come from the life table; other
                // move sources add nothing here.
-               if (proj.Demog.MovesSource == DemoEnums.MoveSource.LifeTable) {
+               if (proj.Demog.MovesSource == DemoEnums.MoveSource.Sparks) {
                   // Filter text may be null or empty; both are skipped so no empty heading is
                   // written.
                   if (proj.Demog.MaleActualLT.FilterInfo.text != null && proj.Demog.MaleActualLT.FilterInfo.text.Count > 0)
