@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using PMxCoreData;
 using KGySoft.ComponentModel;
-using KGySoft.Collections;
 using Genetics;
 
 namespace PMx

@@ -13,7 +13,6 @@ using Demography;
 using Goals;
 using MathNet.Numerics.LinearAlgebra.Double;
 using MathNet.Numerics.Distributions;
-using KGySoft.CoreLibraries;
 using C1.Win.C1Chart;
 using MateRx;
 
