@@ -1,0 +1,137 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Genetics;
+using PMxCoreData;
+using Xunit;
+
+namespace PMx.Tests
+{
+    /// <summary>
+    /// Small pedigrees written to a temp folder and read through Population's own readers: S and D
+    /// are unrelated wild-born founders (dead), A and B their full-sib son and daughter, and C the
+    /// daughter of A x B; A, B and C are alive. Warning dialogs are closed as they open and their
+    /// text is kept in shown.
+    /// </summary>
+    public class GeneticsTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "pmxgen" + Guid.NewGuid().ToString("N"));
+        private readonly List<string> shown = new List<string>();
+        private readonly Timer closer = new Timer { Interval = 20 };
+
+        public GeneticsTests()
+        {
+            Directory.CreateDirectory(dir);
+            TestStrings.English();
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is frmWarning).ToList())
+                {
+                    shown.Add(f.Controls.OfType<TextBox>().First().Text);
+                    f.DialogResult = DialogResult.OK;
+                }
+            };
+            closer.Start();
+        }
+
+        public void Dispose()
+        {
+            closer.Dispose();
+            Directory.Delete(dir, true);
+        }
+
+        private Population Read(string name, params string[] lines)
+        {
+            string path = Path.Combine(dir, name);
+            File.WriteAllLines(path, lines);
+            return new Population(path, dir, new DateTime(1990, 1, 1), new DateTime(2020, 1, 1), false);
+        }
+
+        /// <summary>The family read from CSV, its kinships and gene drop computed with unknowns as wild.</summary>
+        private Population Analysed()
+        {
+            Population pop = Read("family.csv",
+                "STUD_ID;SIRE;DAM;SEX;BIRTHDATE;DEATHDATE",
+                "S;WILD;WILD;M;2000-01-01;2010-01-01",
+                "D;WILD;WILD;F;2000-01-01;2010-01-01",
+                "A;S;D;M;2005-01-01;",
+                "B;S;D;F;2005-01-01;",
+                "C;A;B;F;2010-01-01;");
+            pop.resetGeneticAssumptions(ProbAssumptions.ProbParents, 1.0, false, false, 1.0);
+            pop.ResetIterDates(2000, new DateTime(2020, 1, 1), new DateTime(1990, 1, 1));
+            Assert.True(pop.CalcKinshipMatrices());
+            return pop;
+        }
+
+        [Theory]
+        [InlineData("family.csv", "STUD_ID;SIRE;DAM;SEX;DEATHDATE", "{0};{1};{2};{3};{4}")]
+        [InlineData("family.ped", null, "{0};{1};{2};{3};T;{5}")]   // .ped without a header: UniqueID;Sire;Dam;Sex;Selected;Dead
+        [InlineData("family.txt", "ID,SIRE,DAM,SEX,DEAD", "{0},{1},{2},{3},{5}")]
+        public void ReadsEachPedigreeFormatAndReportsTheMalformedLine(string name, string header, string row)
+        {
+            var rows = new List<string>();
+            if (header != null) rows.Add(header);
+            foreach (var r in new[] { "S WILD WILD M 2010-01-01 T", "D WILD WILD F 2010-01-01 T", "A S D M  F", "B S D F  F", "C A B F  F" })
+                rows.Add(string.Format(row, r.Split(' ')));
+            rows.Insert(3, "BADLINE");
+
+            Population pop = Read(name, rows.ToArray());
+
+            Assert.Equal(new[] { "A", "B", "C", "D", "S" }, pop.IndividualListMaster.Select(i => i.ID).OrderBy(s => s));
+            Individual c = pop.GetIndividual("C");
+            Assert.Equal("A", c.Sire.Single().ID);
+            Assert.Equal("B", c.Dam.Single().ID);
+            Assert.Equal(SexCode.Female, c.Sex);
+            Assert.Equal(new[] { "A", "B", "C" }, pop.IndividualListActive.Select(i => i.ID).OrderBy(s => s));
+            Assert.Equal(ParentCode.WILD, pop.GetIndividual("S").DamCode);
+            Assert.Contains(shown, m => m.Contains("BADLINE"));
+        }
+
+        [Fact]
+        public void KinshipInbreedingMeanKinshipAndFounderGenomeEquivalents()
+        {
+            Population pop = Analysed();
+            Assert.Equal(0.25, pop.GetKinship("S", "A"), 6);     // parent-offspring
+            Assert.Equal(0.25, pop.GetKinship("A", "B"), 6);     // full sibs
+            Assert.Equal(0.375, pop.GetKinship("A", "C"), 6);
+            Assert.Equal(0.25, pop.GetIndividual("C").FCurrent, 6);  // offspring of full sibs
+            Assert.Equal(0.0, pop.GetIndividual("A").FCurrent, 6);
+            // Mean kinship over the living A, B, C, self-kinship included: A (.5+.25+.375)/3,
+            // C (.375+.375+.625)/3; population mean 29/72, so GD 43/72 and FGE 1/(2*29/72) = 36/29.
+            Assert.Equal(0.375, pop.GetIndividual("A").MKCurrent, 6);
+            Assert.Equal(11.0 / 24, pop.GetIndividual("C").MKCurrent, 6);
+            Assert.Equal(43.0 / 72, pop.GetMKGeneDiversity(ProbAssumptions.ProbParents), 6);
+            Assert.Equal(36.0 / 29, pop.GetMKFounderGenomeEquivalents(ProbAssumptions.ProbParents), 6);
+        }
+
+        [Fact]
+        public void GeneDropRetainsTheExpectedDiversity()
+        {
+            Population pop = Analysed();
+            // 2000 drops of the two founders' four alleles: retained diversity near 43/72 = 0.597.
+            double gd = pop.GetGeneDiversity(ProbAssumptions.ProbParents);
+            Assert.InRange(gd, 0.56, 0.64);
+            Assert.InRange(pop.GetFounderGenomeEquivalents(ProbAssumptions.ProbParents), 1.1, 1.4);
+            Assert.Empty(shown);
+        }
+
+        [Fact]
+        public void MetaPopulationTotalsCombineWithinAndBetween()
+        {
+            Population pop = Analysed();
+            var one = new SubPopulation(pop, new List<Individual> { pop.GetIndividual("A") }, "one", null, false);
+            var two = new SubPopulation(pop, new List<Individual> { pop.GetIndividual("B"), pop.GetIndividual("C") }, "two", null, false);
+            var meta = new MetaPopulation(pop, new List<SubPopulation> { one, two });
+
+            // Within: {A} 1 - .5, {B,C} 1 - (.5+.625+2*.375)/4; weighted by N^2: 1 - (.5 + 4*.46875)/5.
+            Assert.Equal(0.525, meta.MetapopGDwithin, 6);
+            // Between: A-B .25 and A-C .375, both orders over 2*1*2 pairs.
+            Assert.Equal(1 - 1.25 / 4, meta.MetapopGDbetween, 6);
+            // The total over every pair is the whole living population's gene diversity.
+            Assert.Equal(43.0 / 72, meta.MetapopGDtotal, 6);
+            Assert.Equal(0.5, meta.MetaMatrix[0, 0], 6);
+        }
+    }
+}
