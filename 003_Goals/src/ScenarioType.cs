@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Demography;
 using PMxCoreData;
 using System.Reflection;
-using StringLibrary = PMxCoreData.PMxWarning.StringLibrary;
+using static PMxCoreData.PMxWarning;
 
 namespace Goals
 {
@@ -65,13 +65,13 @@ namespace Goals
       if (IsTesting) { S.SetTestSettings(); S.solvefor = SolveFor.Nothing; return S; }
 
       //date stuff
-      S.T = demog.OverallStats.TDays / PMxDates.ConvertUnitToDays(AgeClassUnitType.Year); //mean generation time
+      S.T = demog.OverallStats.TDays / PMxDates.ConvertUnitToDays(AgeClassUnitType.years); //mean generation time
       S.Lambda = demog.OverallStats.Scaled_lambda;
       if (demog.IsGenericStages || demog.IsAgeBasedStages)
               S.N = demog.StageStructure.ReturnLivingTotal();
       else  
           S.N = demog.CurrentN; //current population size
-      double fndrsInN = pop.prA;
+      double fndrsInN = (double)pop.ActiveProbAssumption;
       S.NeN = pop.CurrentNeN; //ratio currentNemofindividuals/currentNofindividuals
       S.Ne = S.N * S.NeN; //current N-effective
       S.GD = pop.GeneDiversityCurrent;

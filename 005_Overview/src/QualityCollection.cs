@@ -618,7 +618,7 @@ namespace Overview
                         q.Details += PMxWarning.StringLibrary.LookupValueFromKey("Criteria") + ": " + q.Criteria.ToLongString() + cr;
                         // database
                         q.Details += q.Database;
-                        q.Chart.Type = ChartType.Bar;
+                        q.Chart.Type = ChartType.BarTextLabels;
                         q.Chart.xAxisLabel = "N";
                         q.Enabled = true;
                     }
@@ -634,7 +634,7 @@ namespace Overview
                         q.Type = Quality.QualityType.DemographicDataQuality;
                         q.Database = database + this.dataUsedinLT;
                         double malelx = 0, femalelx = 0;
-                        if (m_demog.FemaleActualLT.Assumptions.BirthFlowType == Demography.DemoEnums.BirthFlowType.Cont)
+                        if (m_demog.FemaleActualLT.Assumptions.BirthFlowType == Demography.DemoEnums.BirthFlowType.Continuous)
                         {
                             malelx = m_demog.MaleActualLT.LMidx.Last();
                             femalelx = m_demog.FemaleActualLT.LMidx.Last();
@@ -667,9 +667,9 @@ namespace Overview
                         // database
                         q.Details += q.Database;
                         q.HasChart = true;
-                        q.Chart.Type = ChartType.XY;
+                        q.Chart.Type = ChartType.Plot;
                         q.Chart.xData = Tools.ConvertIntListToDouble(this.m_demog.MaleActualLT.DisplayAgeClassAs);
-                        if (m_demog.FemaleActualLT.Assumptions.BirthFlowType == Demography.DemoEnums.BirthFlowType.Cont)
+                        if (m_demog.FemaleActualLT.Assumptions.BirthFlowType == Demography.DemoEnums.BirthFlowType.Continuous)
                         {
                             q.Chart.yData.Add(m_demog.MaleActualLT.LMidx);
                             q.Chart.yData.Add(m_demog.FemaleActualLT.LMidx);
@@ -736,7 +736,7 @@ namespace Overview
 
                         q.Database = database + this.dataUsedinLT;
                         q.HasChart = true;
-                        q.Chart.Type = ChartType.BarAndLine;
+                        q.Chart.Type = ChartType.PlotScatterLine;
                         if (lowsex == SexCode.Male)
                         {
                             q.Chart.xData = Tools.ConvertIntListToDouble(this.m_demog.MaleActualLT.DisplayAgeClassAs);
@@ -830,7 +830,7 @@ namespace Overview
                     {
                         q.Type = Quality.QualityType.Label;
                         q.HasChart = false;
-                        q.StringValue = m_pop.ExportFilters[0].CommonName.ToTitleCase();
+                        q.StringValue = Tools.ToTitleCase(m_pop.ExportFilters[0].CommonName);
                         q.Details = "";
                         q.HasRatings = false;
                         q.Enabled = true;
@@ -845,7 +845,7 @@ namespace Overview
                     {
                         q.Type = Quality.QualityType.Label;
                         q.HasChart = false;
-                        q.StringValue = m_pop.ExportFilters[0].ScientificName.ToTitleCase();
+                        q.StringValue = Tools.ToTitleCase(m_pop.ExportFilters[0].ScientificName);
                         q.Details = "";
                         q.HasRatings = false;
                         q.Enabled = true;
@@ -937,10 +937,10 @@ namespace Overview
                                     case SexCode.Female:
                                         nfemale++;
                                         break;
-                                    case SexCode.F_Neither:
+                                    case SexCode.Asexual:
                                         nas++;
                                         break;
-                                    case SexCode.M_Neither:
+                                    case SexCode.Abnormal:
                                         nos++;
                                         break;
                                     case SexCode.Hermaphrodite:
@@ -996,7 +996,7 @@ namespace Overview
                         }
                         foreach (Individual i in m_pop.IndividualListDemSelected)
                         {
-                            if (i.BirthDate.Year == 1 || i.DOBEst.Type == DateEstTypes.FromCentury2Years || i.DOBEst.Type == DateEstTypes.YearIn2Centuries)
+                            if (i.BirthDate.Year == 1 || i.DOBEst.Type == DateEstTypes.Unknown || i.DOBEst.Type == DateEstTypes.Undetermined)
                             {
                                 unkdates++;
                             }
@@ -1039,11 +1039,11 @@ namespace Overview
                         {
                             foreach (move m in i.dMoves)
                             {
-                                if (m.typeout == MoveType.LTF)
+                                if (m.typeout == MoveType.Lost)
                                 {
                                     ltfs++;
                                 }
-                                if (m.typeout == MoveType.Mortality)
+                                if (m.typeout == MoveType.Death)
                                 {
                                     deaths++;
                                 }
@@ -1096,7 +1096,7 @@ namespace Overview
 
                         q.Value = Math.Max(malemx, femalemx);
                         q.HasChart = true;
-                        q.Chart.Type = ChartType.XY;
+                        q.Chart.Type = ChartType.Plot;
                         q.Chart.xData = Tools.ConvertIntListToDouble(this.m_demog.MaleActualLT.DisplayAgeClassAs);
                         q.Chart.yData.Add(m_demog.MaleActualLT.Mx);
                         q.Chart.yData.Add(m_demog.FemaleActualLT.Mx);
@@ -1256,7 +1256,7 @@ namespace Overview
                         q.HasRatings = true;
                         q.Enabled = true;
                         DateTime lastDate;
-                        MoveType lastEvent = MoveType.None;
+                        MoveType lastEvent = MoveType.Unknown;
                         List<Event> events = new List<Event>();
                         DateTime date = m_pop.AnalysisDate.AddDays(-TDays);
                         int ind = 0;
@@ -1266,7 +1266,7 @@ namespace Overview
                             {
                                 if (move.typein == MoveType.Birth || move.typein == MoveType.Capture || move.typein == MoveType.Found || move.typein == MoveType.Import)
                                 {
-                                    if (move.dateinEst.Type != DateEstTypes.FromCentury2Years && move.dateinEst.Type != DateEstTypes.YearIn2Centuries)
+                                    if (move.dateinEst.Type != DateEstTypes.Unknown && move.dateinEst.Type != DateEstTypes.Undetermined)
                                     {
                                         if (move.datein.Year != 1)
                                         {
@@ -1299,9 +1299,9 @@ namespace Overview
                                         }
                                     }
                                 }
-                                if (move.typeout == MoveType.Mortality || move.typeout == MoveType.Export || move.typeout == MoveType.Release)
+                                if (move.typeout == MoveType.Death || move.typeout == MoveType.Export || move.typeout == MoveType.Release)
                                 {
-                                    if (move.dateoutEst.Type != DateEstTypes.FromCentury2Years && move.dateoutEst.Type != DateEstTypes.YearIn2Centuries)
+                                    if (move.dateoutEst.Type != DateEstTypes.Unknown && move.dateoutEst.Type != DateEstTypes.Undetermined)
                                     {
                                         if (move.dateout.Year != 1)
                                         {
@@ -1317,7 +1317,7 @@ namespace Overview
                                                 }
                                                 switch (move.typeout)
                                                 {
-                                                    case MoveType.Mortality:
+                                                    case MoveType.Death:
                                                         events[ind].DeathCount++;
                                                         break;
                                                     case MoveType.Export:
@@ -1350,7 +1350,7 @@ namespace Overview
                         else if (lastEvents.CaptureCount == 1)
                             lastEvent = MoveType.Capture;
                         else if (lastEvents.DeathCount == 1)
-                            lastEvent = MoveType.Mortality;
+                            lastEvent = MoveType.Death;
                         else if (lastEvents.ExportCount == 1)
                             lastEvent = MoveType.Export;
                         else if (lastEvents.FoundCount == 1)
@@ -1360,11 +1360,11 @@ namespace Overview
                         else if (lastEvents.ReleaseCount == 1)
                             lastEvent = MoveType.Release;
                         else
-                            lastEvent = MoveType.None;
+                            lastEvent = MoveType.Unknown;
 
                         q.Database = database + this.dataAllselected;
                         q.Value = lastEvents.DaysSinceAnalysisDate;
-                        q.Chart.Type = ChartType.Bar;
+                        q.Chart.Type = ChartType.BarTextLabels;
                         q.Chart.xAxisLabel = PMxWarning.StringLibrary.LookupValueFromKey("Days before Analysis Date");
                         q.Chart.yAxisLabel = "#" + PMxWarning.StringLibrary.LookupValueFromKey("Events");
                         q.Chart.yAxisLegend.Add("");
@@ -1477,7 +1477,7 @@ namespace Overview
                         double v4 = m_demog.FemaleActualLT.RiskMortality[1] + m_demog.MaleActualLT.RiskMortality[1];
                         double q12 = v3 / v4;
                         q.Value = q02 / q12;
-                        q.Chart.Type = ChartType.XY;
+                        q.Chart.Type = ChartType.Plot;
                         List<double> malemx = new List<double>();
                         List<double> femalemx = new List<double>();
                         for (int i = 0; i < 5; i++)
@@ -1691,7 +1691,7 @@ namespace Overview
                         q.Database = database + this.dataLiving;
                         q.Value = m_demog.Overview.NInstitutions;
                         q.HasChart = true;
-                        q.Chart.Type = ChartType.XY;
+                        q.Chart.Type = ChartType.Plot;
                         q.Chart.xData = m_demog.CensusData.Year;
                         q.Chart.yData.Add(m_demog.CensusData.NInst);
                         q.Chart.xAxisLabel = PMxWarning.StringLibrary.LookupValueFromKey("Year");
@@ -1790,7 +1790,7 @@ namespace Overview
 
                         q.Value = (int)(m_demog.AgeStructure.AgeStruEffectOnLambda);
                         q.HasChart = true;
-                        q.Chart.Type = ChartType.XY;
+                        q.Chart.Type = ChartType.Plot;
                         q.Chart.xData = m_demog.ProjectionsSummary.YearsToPlot;
                         q.Chart.yData.Add(m_demog.ProjectionsSummary.LowerCINTotal.ConvertAll(x => (double)x));
                         q.Chart.yData.Add(m_demog.ProjectionsSummary.MeanNTotal);
@@ -1853,8 +1853,8 @@ namespace Overview
                             q.HasChart = true;
                         }
                         
-                        q.Chart.Type = ChartType.XY;
-                        q.Chart.xData = m_demog.MaleActualLT.DisplayAgeClassAs.ConvertIntListToDouble();
+                        q.Chart.Type = ChartType.Plot;
+                        q.Chart.xData = Tools.ConvertIntListToDouble(m_demog.MaleActualLT.DisplayAgeClassAs);
                         if (m_demog.Overview.Ex.males != "∞")
                         {
                             q.Chart.yData.Add(m_demog.MaleActualLT.Ex);
@@ -1899,8 +1899,8 @@ namespace Overview
                     {
                         q.Type = Quality.QualityType.DemographicSummaryStat;
                         q.HasChart = true;
-                        q.Chart.Type = ChartType.XY;
-                        q.Chart.xData = m_demog.FemaleActualLT.DisplayAgeClassAs.ConvertIntListToDouble();
+                        q.Chart.Type = ChartType.Plot;
+                        q.Chart.xData = Tools.ConvertIntListToDouble(m_demog.FemaleActualLT.DisplayAgeClassAs);
                         q.Chart.yData.Add(m_demog.FemaleActualLT.Lx);
                         q.Chart.yData.Add(m_demog.MaleActualLT.Lx);
                         q.Chart.xAxisLabel = PMxWarning.StringLibrary.LookupValueFromKey("Age") + " (" + PMxWarning.StringLibrary.LookupValueFromKey(m_demog.DemoAssumptions.UDACUnit.ToString()) + ")";
@@ -1922,8 +1922,8 @@ namespace Overview
                     {
                         q.Type = Quality.QualityType.DemographicSummaryStat;
                         q.HasChart = true;
-                        q.Chart.Type = ChartType.XY;
-                        q.Chart.xData = m_demog.FemaleActualLT.DisplayAgeClassAs.ConvertIntListToDouble();
+                        q.Chart.Type = ChartType.Plot;
+                        q.Chart.xData = Tools.ConvertIntListToDouble(m_demog.FemaleActualLT.DisplayAgeClassAs);
                         q.Chart.yData.Add(m_demog.FemaleActualLT.Lx);
                         q.Chart.yData.Add(m_demog.MaleActualLT.Lx);
                         q.Chart.xAxisLabel = PMxWarning.StringLibrary.LookupValueFromKey("Age") + " (" + PMxWarning.StringLibrary.LookupValueFromKey(m_demog.DemoAssumptions.UDACUnit.ToString()) + ")";
@@ -1979,7 +1979,7 @@ namespace Overview
                                 mlstr += ", ";
                         }
                         q.Value = Math.Pow(meanLambda, 1.0 / 3.0);
-                        q.Chart.Type = ChartType.XY;
+                        q.Chart.Type = ChartType.Plot;
                         int max = Math.Min(10, m_demog.CensusData.lambda.Count);
                         List<double> lambda = new List<double>();
                         for (int i = m_demog.CensusData.lambda.Count - max; i < m_demog.CensusData.lambda.Count; i++)
@@ -2018,7 +2018,7 @@ namespace Overview
                         q.HasRatings = true;
                         q.Database = database + this.dataSPARKSCensus;
                         q.Value = m_demog.CensusData.MaxSustainedLambda;
-                        q.Chart.Type = ChartType.XY;
+                        q.Chart.Type = ChartType.Plot;
                         q.Chart.xData = m_demog.CensusData.Year;
                         q.Chart.yData.Add(m_demog.CensusData.NTotal);
                         q.Chart.xAxisLabel = PMxWarning.StringLibrary.LookupValueFromKey("Year");
@@ -2047,7 +2047,7 @@ namespace Overview
                         q.HasRatings = true;
                         q.Database = database + this.dataUsedinLT;
                         q.Value = m_demog.OverallStats.Scaled_T;
-                        q.Chart.Type = ChartType.XY;
+                        q.Chart.Type = ChartType.Plot;
                         q.Chart.xData = Tools.ConvertIntListToDouble(this.m_demog.MaleActualLT.DisplayAgeClassAs);
                         q.Chart.yData.Add(m_demog.MaleActualLT.LxMx);
                         q.Chart.yData.Add(m_demog.FemaleActualLT.LxMx);
@@ -2078,14 +2078,14 @@ namespace Overview
                         q.HasRatings = true;
                         q.Database = database + this.dataUsedinGenetics;
                         q.Value = m_pop.NumFoundersCurrent;
-                        q.Chart.Type = ChartType.Bar;
+                        q.Chart.Type = ChartType.BarTextLabels;
                         List<double> reps = new List<double>();
                         foreach (Founder f in m_pop.FounderList)
                         {
-                            if (f.GetKRepresentation(m_pop.prA) != 0)
+                            if (f.GetKRepresentation(m_pop.ActiveProbAssumption) != 0)
                             {
                                 q.Chart.xDataString.Add(f.ID);
-                                reps.Add(f.GetKRepresentation(m_pop.prA));
+                                reps.Add(f.GetKRepresentation(m_pop.ActiveProbAssumption));
                             }
                         }
                         q.Chart.yData.Add(reps);
@@ -2117,7 +2117,7 @@ namespace Overview
                         double nvx = 0;
                         foreach (Founder f in m_pop.FounderList)
                         {
-                            if (f.Alive && f.GetKRepresentation(m_pop.prA) == 0)
+                            if (f.Alive && f.GetKRepresentation(m_pop.ActiveProbAssumption) == 0)
                             {
                                 vxs.Add(f.Vx);
                                 nvx+= f.Vx;
@@ -2130,7 +2130,7 @@ namespace Overview
                         if(nvx > 0)
                         {
                             q.HasChart = true;
-                            q.Chart.Type = ChartType.Histo;
+                            q.Chart.Type = ChartType.PlotFreqHistogram;
                             q.Chart.yData.Add(vxs);
                             q.Chart.xAxisLabel = "Vx (" + PMxWarning.StringLibrary.LookupValueFromKey("Reproductive Value") + ")";
                             q.Chart.yAxisLabel = "# " + PMxWarning.StringLibrary.LookupValueFromKey("Potential Founders");
@@ -2181,7 +2181,7 @@ namespace Overview
                     {
                         q.Type = Quality.QualityType.GeneticSummaryStat;
                         q.HasChart = true;
-                        q.Chart.Type = ChartType.Histo;
+                        q.Chart.Type = ChartType.PlotFreqHistogram;
                         List<double> mks = new List<double>();
                         foreach (Individual i in m_pop.IndividualListActive)
                         {
@@ -2227,7 +2227,7 @@ namespace Overview
                             throw new Exception();
                         }
                         q.Value = m_pop.MeanInbreedingCurrent;
-                        q.Chart.Type = ChartType.Histo;
+                        q.Chart.Type = ChartType.PlotFreqHistogram;
                         List<double> Fs = new List<double>();
                         double maxF = 0;
                         foreach (Individual i in m_pop.IndividualListActive)
@@ -2324,19 +2324,19 @@ namespace Overview
             double numbreeding = 0;
             switch (m_demog.DemoAssumptions.UDACUnit)
             {
-                case AgeClassUnitType.Days:
+                case AgeClassUnitType.days:
                     numbreeding = 1;
                     break;
-                case AgeClassUnitType.Weeks:
+                case AgeClassUnitType.weeks:
                     numbreeding = m_demog.OverallStats.TWeeks;
                     break;
-                case AgeClassUnitType.Months:
+                case AgeClassUnitType.months:
                     numbreeding = m_demog.OverallStats.TMonths;
                     break;
-                case AgeClassUnitType.Years:
+                case AgeClassUnitType.years:
                     numbreeding = m_demog.OverallStats.Scaled_T;
                     break;
-                case AgeClassUnitType.Other:
+                case AgeClassUnitType.decades:
                     numbreeding = m_demog.OverallStats.Scaled_T;
                     break;
                 default:
@@ -2501,7 +2501,7 @@ namespace Overview
             rates = standardBins();
             nmods = 2;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
             qual = Quality.QualityName.GeneticDQPoints;
             c = new Criteria(qual, PMxWarning.StringLibrary.LookupValueFromKey("Genetic Data Quality Issues"));
@@ -2511,7 +2511,7 @@ namespace Overview
             rates = standardBins();
             nmods = 2;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
             qual = Quality.QualityName.DemogStatusPoints;
             c = new Criteria(qual, PMxWarning.StringLibrary.LookupValueFromKey("Demography Status Concerns"));
@@ -2521,7 +2521,7 @@ namespace Overview
             rates = standardBins();
             nmods = 2;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
             qual = Quality.QualityName.GeneticStatusPoints;
             c = new Criteria(qual, PMxWarning.StringLibrary.LookupValueFromKey("Genetic Status Concerns"));
@@ -2531,7 +2531,7 @@ namespace Overview
             rates = standardBins();
             nmods = 2;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
 
 
@@ -2549,7 +2549,7 @@ namespace Overview
             rates = standardBins();
             nmods = 0;
             modstrs = new string[] { "(1/4 T)", "(1/3 T)", "(1/2 T)" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             c.IsModify = false;
             crits.Add(c);
             // Age Outliers
@@ -2561,7 +2561,7 @@ namespace Overview
             rates = standardBins();
             nmods = 1;
             modstrs = new string[] { "(3.5T)", "(4 T)", "(5 T)" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             c.NDecForBreaks = 1;
             c.IsModify = true;
             crits.Add(c);
@@ -2574,7 +2574,7 @@ namespace Overview
             rates = standardBins();
             nmods = 2;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
             // Proportion ??? Sex
             qual = Quality.QualityName.UnkSex;
@@ -2586,7 +2586,7 @@ namespace Overview
             rates = standardBins();
             nmods = 2;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
             // Proportion Birth Dates ???
             qual = Quality.QualityName.UnkBirthDates;
@@ -2598,7 +2598,7 @@ namespace Overview
             rates = standardBins();
             nmods = 2;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
             // Proportion dates Estimated to >= Year
             qual = Quality.QualityName.PropDatesYearEst;
@@ -2609,7 +2609,7 @@ namespace Overview
             rates = standardBins();
             nmods = 2;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
 
             // Days Since Last Event
@@ -2621,7 +2621,7 @@ namespace Overview
             rates = standardBins();
             nmods = 0;
             modstrs = new string[] { "(1/4T)", "(1/2T)", "(3/4T)" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             c.IsModify = false;
             crits.Add(c);
 
@@ -2635,7 +2635,7 @@ namespace Overview
             rates = standardBins();
             nmods = 3;
             modstrs = new string[] { "(p)", "(p)", "(p)" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
 
             // Early Mortality recorded
@@ -2647,7 +2647,7 @@ namespace Overview
             rates = standardBins();
             nmods = 1;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             c.NDecForBreaks = 1;
             crits.Add(c);
 
@@ -2660,7 +2660,7 @@ namespace Overview
             rates = standardBins();
             nmods = 3;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
 
             // Last Mx
@@ -2672,7 +2672,7 @@ namespace Overview
             rates = new Rate[] { new Rate(Rate.RatingType.Green), new Rate(Rate.RatingType.Orange) };
             nmods = 3;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
 
             // >= 20 Risk Sizes
@@ -2687,7 +2687,7 @@ namespace Overview
             rates[3].Points = 12;
             nmods = 0;
             modstrs = new string[] { "(2T)", "(1.5 T)", "(T)" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             c.NDecForBreaks = 1;
             c.IsModify = true;
             crits.Add(c);
@@ -2701,7 +2701,7 @@ namespace Overview
             rates = standardBins();
             nmods = 2;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
 
             // proportion animals temp numbers
@@ -2713,7 +2713,7 @@ namespace Overview
             rates = standardBins();
             nmods = 2;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
 
             // proportion animals with local IDs
@@ -2725,7 +2725,7 @@ namespace Overview
             rates = standardBins();
             nmods = 2;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
 
             // proportion ancestry certain
@@ -2737,7 +2737,7 @@ namespace Overview
             rates = standardBins();
             nmods = 2;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
 
             // proportion ancestry known
@@ -2752,7 +2752,7 @@ namespace Overview
             rates[3].Points = 12;
             nmods = 2;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
 
             // STUDBOOK INFORMATION SECTION ---------------------------------------
@@ -2775,7 +2775,7 @@ namespace Overview
             rates = standardBins();
             nmods = 0;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             c.NDecForBreaks = 0;
             crits.Add(c);
             // 4CurrentN
@@ -2788,7 +2788,7 @@ namespace Overview
             rates = standardBins();
             nmods = 0;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             c.NDecForBreaks = 0;
             crits.Add(c);
             // 4Regions with N > 20
@@ -2800,7 +2800,7 @@ namespace Overview
             rates = standardBins();
             nmods = 0;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             c.NDecForBreaks = 0;
             crits.Add(c);
             // 4SexRatio
@@ -2812,7 +2812,7 @@ namespace Overview
             rates = standardBins();
             nmods = 2;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
             // 4PropAnimalsPopBins
             // N Pre-repro
@@ -2824,7 +2824,7 @@ namespace Overview
             rates = standardBins();
             nmods = 2;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
             // 4 N Repro
             qual = Quality.QualityName.PropBreedingAge;
@@ -2835,7 +2835,7 @@ namespace Overview
             rates = standardBins();
             nmods = 2;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
             // N Post-repro
             qual = Quality.QualityName.PropPostBreedingAge;
@@ -2846,7 +2846,7 @@ namespace Overview
             rates = standardBins();
             nmods = 2;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
             // age structure
             qual = Quality.QualityName.AgeStruEffect;
@@ -2857,7 +2857,7 @@ namespace Overview
             rates = new Rate[] { new Rate(Rate.RatingType.Green), new Rate(Rate.RatingType.Orange), new Rate(Rate.RatingType.Red) };
             nmods = 0;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
             // 30 day mortality rate
             qual = Quality.QualityName.ThirtyDayMort;
@@ -2868,7 +2868,7 @@ namespace Overview
             rates = standardBins();
             nmods = 2;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
 
             // Life Expectancy (E0)
@@ -2892,7 +2892,7 @@ namespace Overview
             rates = standardBins();
             nmods = 2;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
             // Last 3 yrs lambda
             // mean of last three yrs lambda
@@ -2904,7 +2904,7 @@ namespace Overview
             rates = standardBins();
             nmods = 2;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
 
             // max. sustained lambda
@@ -2916,7 +2916,7 @@ namespace Overview
             rates = standardBins();
             nmods = 2;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
             // generation length
             qual = Quality.QualityName.Generation;
@@ -2927,7 +2927,7 @@ namespace Overview
             rates = standardBins();
             nmods = 2;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             c.NDecForBreaks = 1;
             crits.Add(c);
 
@@ -2946,7 +2946,7 @@ namespace Overview
             rates = standardBins();
             nmods = 0;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             c.NDecForBreaks = 0;
             crits.Add(c);
 
@@ -2958,7 +2958,7 @@ namespace Overview
             rates = standardBins();
             nmods = 0;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             c.NDecForBreaks = 0;
             crits.Add(c);
 
@@ -2970,7 +2970,7 @@ namespace Overview
             rates = standardBins();
             nmods = 3;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
 
             qual = Quality.QualityName.FGE;
@@ -2985,7 +2985,7 @@ namespace Overview
             rates = standardBins();
             nmods = 3;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
 
             qual = Quality.QualityName.Inbreeding;
@@ -2996,7 +2996,7 @@ namespace Overview
             rates = standardBins();
             nmods = 3;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             c.NDecForBreaks = 3;
             crits.Add(c);
 
@@ -3008,7 +3008,7 @@ namespace Overview
             rates = standardBins();
             nmods = 3;
             modstrs = new string[] { "", "", "" };
-            c = new Criteria(qual, c.Description, ndec, islt, bounds, rates, modstrs, nmods);
+            c = new Criteria(qual, c.NameTxt, ndec, islt, bounds, rates, modstrs, nmods);
             crits.Add(c);
             return crits;
 

@@ -297,7 +297,7 @@ namespace MateRxApp
 		{
 			int index;
 			// Any value other than Genetic_Value selects index 1.
-			if (gvt == MateRxEnums.GeneticValueType.Genetic_Value)
+			if (gvt == MateRxEnums.GeneticValueType.Mean_Kinship)
 			{
 				index = 0;
 			}
