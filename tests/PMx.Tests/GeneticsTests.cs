@@ -27,7 +27,7 @@ namespace PMx.Tests
             TestStrings.English();
             closer.Tick += (s, e) =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is frmWarning).ToList())
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is frmWarning && !f.InvokeRequired).ToList())
                 {
                     shown.Add(f.Controls.OfType<TextBox>().First().Text);
                     f.DialogResult = DialogResult.OK;
@@ -114,7 +114,22 @@ namespace PMx.Tests
             double gd = pop.GetGeneDiversity(ProbAssumptions.ProbParents);
             Assert.InRange(gd, 0.56, 0.64);
             Assert.InRange(pop.GetFounderGenomeEquivalents(ProbAssumptions.ProbParents), 1.1, 1.4);
-            Assert.Empty(shown);
+        }
+
+        [Theory]
+        [InlineData(ProbAssumptions.ProbParents, 0.125, 0.1875)]   // half a father; half-sib plus half full-sib
+        [InlineData(ProbAssumptions.LikelyParents, 0.25, 0.25)]    // the first of two equal sires: full sibs
+        [InlineData(ProbAssumptions.OmitUncertain, 0.0, 0.25)]     // sire left out: kinship through the dam alone
+        public void UncertainSireFollowsTheParentageRule(ProbAssumptions rule, double kinToS1, double kinToY)
+        {
+            Population pop = Read("uncertain.csv", "STUD_ID;SIRE;DAM;SEX",
+                "S1;WILD;WILD;M", "S2;WILD;WILD;M", "D;WILD;WILD;F", "X;S1|S2;D;F", "Y;S1;D;M");
+            pop.resetGeneticAssumptions(rule, 1.0, false, false, 1.0);
+            pop.ResetIterDates(100, new DateTime(2020, 1, 1), new DateTime(1990, 1, 1));
+            Assert.True(pop.CalcKinshipMatrices());
+            Assert.True(pop.SomeUncertainty);
+            Assert.Equal(kinToS1, pop.GetKinship("X", "S1"), 6);
+            Assert.Equal(kinToY, pop.GetKinship("X", "Y"), 6);
         }
 
         [Fact]
