@@ -23,7 +23,7 @@ namespace C1.Win.C1FlexGrid
     /// <summary>General: text to the left, numbers to the right.</summary>
     public enum TextAlignEnum { LeftCenter, LeftBottom, CenterCenter, CenterBottom, RightCenter, RightBottom, GeneralCenter }
     public enum FileFormatEnum { TextComma, TextTab, TextCustom }
-    public enum ClearFlags { Content, Style, All }
+    public enum ClearFlags { Style, All }
     [Flags] public enum ScrollFlags { None = 0, DelayedScroll = 1 }
     [Flags] public enum ColumnPickerSearchMode { None = 0, ByCaption = 1, ExcludeTableName = 2, Highlight = 4 }
     [Flags] public enum SortFlags { None = 0, Ascending = 1, Descending = 2, UseColSort = 4 }
@@ -196,11 +196,11 @@ namespace C1.Win.C1FlexGrid
         internal Row(C1FlexGrid grid) : base(grid) { }
         public bool AllowMerging { get; set; }
         internal int Height { get => size < 0 ? grid.Rows.DefaultSize : size; set { size = value; grid.Changed(); } }
-        /// <summary>Clears the row's cell styles (ClearFlags.Style), values (Content) or both.</summary>
+        /// <summary>Clears the row's cell styles (ClearFlags.Style), or its styles and values (All).</summary>
         public void Clear(ClearFlags flags)
         {
-            if (flags != ClearFlags.Content) styles = new CellStyle[0];
-            if (flags != ClearFlags.Style) data = new object[0];
+            styles = new CellStyle[0];
+            if (flags == ClearFlags.All) data = new object[0];
             grid.Invalidate();
         }
     }

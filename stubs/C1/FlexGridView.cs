@@ -563,7 +563,8 @@ namespace C1.Win.C1FlexGrid
             bool hadFocus = ed.ContainsFocus;
             editor = null;
             Controls.Remove(ed);
-            ed.Dispose();
+            // disposed once its own events (Leave, KeyDown) have returned
+            if (IsHandleCreated) BeginInvoke((Action)ed.Dispose); else ed.Dispose();
             if (hadFocus) Focus();
             Invalidate();
         }
