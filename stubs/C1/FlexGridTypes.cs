@@ -6,7 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using System.Globalization;
 using System.Linq;
 
 namespace C1.Win.C1FlexGrid
@@ -29,7 +28,8 @@ namespace C1.Win.C1FlexGrid
     [Flags] public enum SortFlags { None = 0, Ascending = 1, Descending = 2, UseColSort = 4 }
 
     /// <summary>How grid files are read and written. Without IncludeFixedCells a file holds only the
-    /// scrollable cells; VisibleOnly leaves hidden rows and columns out; OpenXml writes .xlsx.</summary>
+    /// scrollable cells; VisibleOnly leaves hidden rows and columns out; OpenXml writes .xlsx.
+    /// SaveMergedRanges and KeepUserAttributes change nothing in this stand-in.</summary>
     [Flags]
     public enum FileFlags { None = 0, IncludeFixedCells = 1, VisibleOnly = 2, SaveMergedRanges = 4, OpenXml = 8, KeepUserAttributes = 16 }
 
@@ -66,7 +66,7 @@ namespace C1.Win.C1FlexGrid
         public bool ShowToolButton { get; set; }
     }
 
-    /// <summary>A block of cells from (r1, c1) to (r2, c2), corners in any order.</summary>
+    /// <summary>A block of cells from (r1, c1) to (r2, c2), top left to bottom right.</summary>
     public struct CellRange
     {
         public int r1, c1, r2, c2;
