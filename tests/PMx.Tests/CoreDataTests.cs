@@ -92,7 +92,7 @@ namespace PMx.Tests
             Assert.Equal(new DateTime(2000, 8, 15), PMxDates.ParseDate("8/15/2000"));
             Assert.Equal(new DateTime(2000, 8, 15), PMxDates.ParseDate("2000-Aug-15"));
             Assert.Equal(new DateTime(1999, 1, 1), PMxDates.ParseDate("1999"));
-            Assert.Equal(default(DateTime), PMxDates.ParseDate("8/15"));
+            Assert.Equal(default(DateTime), PMxDates.ParseDate("8/5/20"));
             Assert.Equal(new DateTime(2000, 8, 5), PMxDates.StringToDate("5/8/2000", new CultureInfo("en-GB")));
             Assert.Equal(new DateTime(2000, 5, 8), PMxDates.StringToDate("5/8/2000", new CultureInfo("en-US")));
             Assert.Equal("20000805", PMxDates.DateToString(new DateTime(2000, 8, 5)));
