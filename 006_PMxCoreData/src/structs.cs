@@ -55,7 +55,9 @@ namespace PMxCoreData
         Sterile,
         PostReproductive,
         Other,
-        Unknown
+        Unknown,
+        Deceased,
+        Unborn
     }
 
     /// <summary>

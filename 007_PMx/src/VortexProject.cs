@@ -218,7 +218,7 @@ namespace PMx
 
 			// Carrying capacity starts at the current population size N for the estimates
 			// scenario.
-			vmodels[0].K = m_Pop.N;  //the size of the Excluded population to maintain
+			vmodels[0].K = m_Pop.NCurrent;  //the size of the Excluded population to maintain
 			vmodels[0].MK =  MKstrategy.PredictedDynamic;  //default during setup
 
 			// Model 1 is rebuilt after model 0 is complete, because VortexSetMod1 copies its
@@ -1554,7 +1554,7 @@ namespace PMx
 				n = doc.CreateElement("InitialN");
 				// Every managed population gets the full N. Per the notes, the studbook population
 				// replaces this count.
-				n.InnerText =  m_Pop.N.ToString();  
+				n.InnerText =  m_Pop.NCurrent.ToString();  
 				ninitN.AppendChild(n);
 				
 				XmlElement ncc = doc.CreateElement("CarryingCapacity");

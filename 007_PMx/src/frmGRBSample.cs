@@ -85,7 +85,7 @@ namespace PMx
 
         private string GetCurrentGRB()
         {
-            string strCurrentGRB = proj.GenPopulation.ActiveGRB.Name;
+            string strCurrentGRB = proj.GenPopulation.ActiveGRB.GRBSettings.Name;
 
             string strIDName = null;
 

@@ -145,7 +145,7 @@ namespace PMx
         {
             if (SelectedGRBs == null)
                 SelectedGRBs = new List<string>();
-            grbVM = new GRBviewModel(m_Project.GenPopulation, SelectedGRBs);
+            grbVM = new GRBviewModel(m_Project.GenPopulation, SelectedGRBs, m_Project.WorkingFolder);
         }
 
         private void checkedLByourGRBs_ItemCheck(object sender, ItemCheckEventArgs e)

@@ -115,7 +115,7 @@ namespace PMx
 
 				// A dead founder with no contribution is hidden. When KinshipWt is zero, only wild
 				// founders stay visible. fillFounderStats may reveal hidden columns again.
-				if (!thefndr.Alive && thefndr.GetKContribution(m_Project.GenPopulation.prA) <= 0)
+				if (!thefndr.Alive && thefndr.GetKContribution(m_Project.GenPopulation.ActiveProbAssumption) <= 0)
 					fgMetaFounders.Cols[f + 1].Visible = false;
 				else if (m_Project.GenPopulation.KinshipWt == 0 && !thefndr.isWild)
 					fgMetaFounders.Cols[f + 1].Visible = false;
