@@ -381,13 +381,13 @@ namespace PMx
                 pop.ReadFixedMatrix(Path.Combine(WorkingFolder, kinFile), GenUsingFixedKinships);
             nUDFs = pop.UDFvars.Count;
 
-            pop.NumIterations = GenIterations;
+            // The settings are set before the kinships are computed, as the population reads them then.
+            pop.resetGeneticAssumptions((ProbAssumptions)GenPrA, KinshipWt, InclFounders, WtGroups, FixedKinshipWt);
+            pop.ResetIterDates(GenIterations, GenAnalysisDate, GenStartDate);
             if (PMIFile != "")
                 pop.UseKinshipMatrices();
             else
                 pop.CalcKinshipMatrices();
-            pop.resetGeneticAssumptions((ProbAssumptions)GenPrA, KinshipWt, InclFounders, WtGroups, FixedKinshipWt);
-            pop.ResetIterDates(GenIterations, GenAnalysisDate, GenStartDate);
             pop.GHistory();
 
             GenMetaPopulation = new MetaPopulation(pop, new List<SubPopulation>());
@@ -453,6 +453,8 @@ namespace PMx
         public bool Save()
         {
             PMIFile = "Pedigree.pmi";
+            // The processed pedigree carries the date of the version that writes it.
+            GenPopulation.pmxversion = PMxVersion.Substring(PMxVersion.LastIndexOf('.') + 1);
             if (!GenPopulation.WritePMI(Path.Combine(WorkingFolder, PMIFile)))
                 PMIFile = "";
             return write(true);
@@ -626,16 +628,18 @@ namespace PMx
         }
 
         /// <summary>
-        /// An enum value from its name or its text in the current language; blank gives the
-        /// default value (0 when none).
+        /// A Disposition or BreedRecommend from its name or its text in the current language; an
+        /// empty cell is Blank, other text Unknown.
         /// </summary>
         private int recEnum(Type type, string text, int unknown)
         {
             text = text.Trim();
+            if (text == "")
+                return (int)Enum.Parse(type, "Blank");
             foreach (string n in Enum.GetNames(type))
                 if (text == n || text == StringLibrary.LookupValueFromKey(n))
                     return (int)Enum.Parse(type, n);
-            return text == "" && Enum.IsDefined(type, "defaultVal") ? (int)Enum.Parse(type, "defaultVal") : unknown;
+            return unknown;
         }
         #endregion
 
