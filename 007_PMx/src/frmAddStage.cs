@@ -52,26 +52,26 @@ namespace PMx
             lblLTInfinite.Visible = false;
             string infoString = null;
             if (m_Demog.IsMonoeciousDemography &&
-                m_Demog.MonoeciousModelLT.LTDuration == LifeTableDuration.Infinite)
+                m_Demog.MonoeciousModelLT.LTDuration == LifeTableDuration.infinite)
             {
                 lblLTInfinite.Visible = true;
                 infoString = PMxWarning.StringLibrary.LookupValueFromKey("Note:  life table is infinite");
             }
             else if(!m_Demog.IsMonoeciousDemography &&
-                    (m_Demog.MaleModelLT.LTDuration == LifeTableDuration.Infinite ||
-                     m_Demog.FemaleModelLT.LTDuration == LifeTableDuration.Infinite))
+                    (m_Demog.MaleModelLT.LTDuration == LifeTableDuration.infinite ||
+                     m_Demog.FemaleModelLT.LTDuration == LifeTableDuration.infinite))
             {
                 lblLTInfinite.Visible = true;
-                if (m_Demog.MaleModelLT.LTDuration == LifeTableDuration.Infinite
-                    && m_Demog.FemaleModelLT.LTDuration == LifeTableDuration.Infinite)
+                if (m_Demog.MaleModelLT.LTDuration == LifeTableDuration.infinite
+                    && m_Demog.FemaleModelLT.LTDuration == LifeTableDuration.infinite)
                 {
                     infoString = PMxWarning.StringLibrary.LookupValueFromKey("Note:  both male and female life tables are infinite");
                 }
-                else if (m_Demog.MaleModelLT.LTDuration == LifeTableDuration.Infinite)
+                else if (m_Demog.MaleModelLT.LTDuration == LifeTableDuration.infinite)
                 {
                     infoString = PMxWarning.StringLibrary.LookupValueFromKey("Note:  male life table is infinite");
                 }
-                else if (m_Demog.FemaleModelLT.LTDuration == LifeTableDuration.Infinite)
+                else if (m_Demog.FemaleModelLT.LTDuration == LifeTableDuration.infinite)
                 {
                     infoString = PMxWarning.StringLibrary.LookupValueFromKey("Note:  female life table is infinite");
                 }
@@ -301,16 +301,16 @@ namespace PMx
                 // the stage index of the edited row.
                 if (m_Demog.IsMonoeciousDemography)
                 {
-                    m_Demog.MonoeciousAgeBasedStages.AgeBasedStages[e.Row - 2].RecordChange(VariableModified.StageLabel, -1, -1);
+                    m_Demog.MonoeciousAgeBasedStages.AgeBasedStages[e.Row - 2].RecordChange(VariableModified.StageDescription, -1, -1);
                     m_Demog.MonoeciousAgeBasedStages.AgeBasedStages[e.Row - 2].StageLabel = Convert.ToString(fgDefineABStages[e.Row, e.Col]);
                 }
                 else
                 {
                     // Both sexes share one Description column, so the same label goes to the male
                     // and female stage at that index.
-                    m_Demog.MaleAgeBasedStages.AgeBasedStages[e.Row - 3].RecordChange(VariableModified.StageLabel, -1, -1);
+                    m_Demog.MaleAgeBasedStages.AgeBasedStages[e.Row - 3].RecordChange(VariableModified.StageDescription, -1, -1);
                     m_Demog.MaleAgeBasedStages.AgeBasedStages[e.Row - 3].StageLabel = Convert.ToString(fgDefineABStages[e.Row, e.Col]);
-                    m_Demog.FemaleAgeBasedStages.AgeBasedStages[e.Row - 3].RecordChange(VariableModified.StageLabel, -1, -1);
+                    m_Demog.FemaleAgeBasedStages.AgeBasedStages[e.Row - 3].RecordChange(VariableModified.StageDescription, -1, -1);
                     m_Demog.FemaleAgeBasedStages.AgeBasedStages[e.Row - 3].StageLabel = Convert.ToString(fgDefineABStages[e.Row, e.Col]);
                 }
             }
@@ -617,12 +617,12 @@ namespace PMx
             // This uses the life-table flags, while the constructor tests IsMonoeciousDemography.
             if (m_Demog.IsMonoeciousLifeTable)
                 msgTxt += PMxWarning.StringLibrary.LookupValueFromKey("the life table is infinite.") + Environment.NewLine + Environment.NewLine;
-            else if (m_Demog.MaleModelLT.LTDuration == LifeTableDuration.Infinite
-                     && m_Demog.FemaleModelLT.LTDuration == LifeTableDuration.Infinite)
+            else if (m_Demog.MaleModelLT.LTDuration == LifeTableDuration.infinite
+                     && m_Demog.FemaleModelLT.LTDuration == LifeTableDuration.infinite)
                 msgTxt += PMxWarning.StringLibrary.LookupValueFromKey("both life tables are infinite.") + Environment.NewLine + Environment.NewLine;
-            else if (m_Demog.MaleModelLT.LTDuration == LifeTableDuration.Infinite)
+            else if (m_Demog.MaleModelLT.LTDuration == LifeTableDuration.infinite)
                 msgTxt += PMxWarning.StringLibrary.LookupValueFromKey("the male life table is infinite.") + Environment.NewLine + Environment.NewLine;
-            else if (m_Demog.FemaleModelLT.LTDuration == LifeTableDuration.Infinite)
+            else if (m_Demog.FemaleModelLT.LTDuration == LifeTableDuration.infinite)
                 msgTxt += PMxWarning.StringLibrary.LookupValueFromKey("the female life table is infinite.") + Environment.NewLine + Environment.NewLine;
             msgTxt +=                       PMxWarning.StringLibrary.LookupValueFromKey("Some stages may not experience mortality (survival per projection interval = 1.0). "
                                             + "If this is the case, consider redefining stages so that at least one age class within each stage experiences mortality.")
@@ -642,15 +642,15 @@ namespace PMx
                 {
                     // Edit notes go from both sexes to a single sex. Each sex counts only if its
                     // own life table is infinite.
-                    if (m_Demog.MaleModelLT.LTDuration == LifeTableDuration.Infinite
-                        && m_Demog.FemaleModelLT.LTDuration == LifeTableDuration.Infinite
+                    if (m_Demog.MaleModelLT.LTDuration == LifeTableDuration.infinite
+                        && m_Demog.FemaleModelLT.LTDuration == LifeTableDuration.infinite
                         && m_Demog.MaleAgeBasedStages.AgeBasedStages[m_Demog.MaleAgeBasedStages.AgeBasedStages.Count - 1].ValueEdited(VariableModified.Px)
                         && m_Demog.FemaleAgeBasedStages.AgeBasedStages[m_Demog.FemaleAgeBasedStages.AgeBasedStages.Count - 1].ValueEdited(VariableModified.Px))
                         msgTxt +=           PMxWarning.StringLibrary.LookupValueFromKey("This value was further edited following stage creation for both males and females. ");
-                    else if (m_Demog.MaleModelLT.LTDuration == LifeTableDuration.Infinite
+                    else if (m_Demog.MaleModelLT.LTDuration == LifeTableDuration.infinite
                              && m_Demog.MaleAgeBasedStages.AgeBasedStages[m_Demog.MaleAgeBasedStages.AgeBasedStages.Count - 1].ValueEdited(VariableModified.Px))
                         msgTxt +=           PMxWarning.StringLibrary.LookupValueFromKey("This value was further edited following stage creation for males. ");
-                    else if (m_Demog.FemaleModelLT.LTDuration == LifeTableDuration.Infinite
+                    else if (m_Demog.FemaleModelLT.LTDuration == LifeTableDuration.infinite
                              && m_Demog.FemaleAgeBasedStages.AgeBasedStages[m_Demog.FemaleAgeBasedStages.AgeBasedStages.Count - 1].ValueEdited(VariableModified.Px))
                         msgTxt +=           PMxWarning.StringLibrary.LookupValueFromKey("This value was further edited following stage creation for females. ");
                 }
@@ -688,14 +688,14 @@ namespace PMx
                  && stopIndex == m_Demog.MonoeciousAgeBasedStages.AgeBasedStages.Count - 1)
             {
                 // A stage that ends on the last age class and loses no survivors between its first
-                // and last class marks an infinite tail. Lx is compared for AfterDistribution and
-                // midLx for AfterInterval. For example, a start of 0.40 and a stop of 0.40 give a
+                // and last class marks an infinite tail. Lx is compared for Pulse and
+                // midLx for Continuous. For example, a start of 0.40 and a stop of 0.40 give a
                 // ratio of 1.0, which is above 0.9999999999, so the warning is raised; 0.40 to
                 // 0.30 gives 0.75 and no warning. If both values are 0, the division gives NaN,
                 // which compares false and raises no warning.
-                if ((m_Demog.DemoAssumptions.BirthFlowType == BirthFlowType.AfterDistribution
+                if ((m_Demog.DemoAssumptions.BirthFlowType == BirthFlowType.Pulse
                      && m_Demog.MonoeciousAgeBasedStages.AgeBasedStages[stopIndex].Lx / m_Demog.MonoeciousAgeBasedStages.AgeBasedStages[startIndex].Lx > 0.9999999999)
-                    || (m_Demog.DemoAssumptions.BirthFlowType == BirthFlowType.AfterInterval
+                    || (m_Demog.DemoAssumptions.BirthFlowType == BirthFlowType.Continuous
                      && m_Demog.MonoeciousAgeBasedStages.AgeBasedStages[stopIndex].midLx / m_Demog.MonoeciousAgeBasedStages.AgeBasedStages[startIndex].midLx > 0.9999999999))
                 {
                     message = PMxWarning.StringLibrary.LookupValueFromKey("Age-based stages cannot support infinite life tables.")
@@ -710,10 +710,10 @@ namespace PMx
             {
                 // Sex-specific checks run from most to least specific: both sexes, then male only,
                 // then female only. The first match sets the message.
-                if ((m_Demog.DemoAssumptions.BirthFlowType == BirthFlowType.AfterDistribution
+                if ((m_Demog.DemoAssumptions.BirthFlowType == BirthFlowType.Pulse
                      && m_Demog.MaleAgeBasedStages.AgeBasedStages[stopIndex].Lx / m_Demog.MaleAgeBasedStages.AgeBasedStages[startIndex].Lx > 0.9999999999
                      && m_Demog.FemaleAgeBasedStages.AgeBasedStages[stopIndex].Lx / m_Demog.FemaleAgeBasedStages.AgeBasedStages[startIndex].Lx > 0.9999999999)
-                    || (m_Demog.DemoAssumptions.BirthFlowType == BirthFlowType.AfterInterval
+                    || (m_Demog.DemoAssumptions.BirthFlowType == BirthFlowType.Continuous
                      && m_Demog.MaleAgeBasedStages.AgeBasedStages[stopIndex].midLx / m_Demog.MaleAgeBasedStages.AgeBasedStages[startIndex].midLx > 0.9999999999
                      && m_Demog.FemaleAgeBasedStages.AgeBasedStages[stopIndex].midLx / m_Demog.FemaleAgeBasedStages.AgeBasedStages[startIndex].midLx > 0.9999999999))
                 {
@@ -723,9 +723,9 @@ namespace PMx
                               + " "
                               + PMxWarning.StringLibrary.LookupValueFromKey("These values can be further edited if desired, after the stage has been created.");
                 }
-                else if ((m_Demog.DemoAssumptions.BirthFlowType == BirthFlowType.AfterDistribution
+                else if ((m_Demog.DemoAssumptions.BirthFlowType == BirthFlowType.Pulse
                      && m_Demog.MaleAgeBasedStages.AgeBasedStages[stopIndex].Lx / m_Demog.MaleAgeBasedStages.AgeBasedStages[startIndex].Lx > 0.9999999999)
-                    || (m_Demog.DemoAssumptions.BirthFlowType == BirthFlowType.AfterInterval
+                    || (m_Demog.DemoAssumptions.BirthFlowType == BirthFlowType.Continuous
                      && m_Demog.MaleAgeBasedStages.AgeBasedStages[stopIndex].midLx / m_Demog.MaleAgeBasedStages.AgeBasedStages[startIndex].midLx > 0.9999999999))
                 {
                     message = PMxWarning.StringLibrary.LookupValueFromKey("Age-based stages cannot support infinite life tables.")
@@ -734,9 +734,9 @@ namespace PMx
                               + " "
                               + PMxWarning.StringLibrary.LookupValueFromKey("This value can be further edited if desired, after the stage has been created.");
                 }
-                else if ((m_Demog.DemoAssumptions.BirthFlowType == BirthFlowType.AfterDistribution
+                else if ((m_Demog.DemoAssumptions.BirthFlowType == BirthFlowType.Pulse
                      && m_Demog.FemaleAgeBasedStages.AgeBasedStages[stopIndex].Lx / m_Demog.FemaleAgeBasedStages.AgeBasedStages[startIndex].Lx > 0.9999999999)
-                    || (m_Demog.DemoAssumptions.BirthFlowType == BirthFlowType.AfterInterval
+                    || (m_Demog.DemoAssumptions.BirthFlowType == BirthFlowType.Continuous
                      && m_Demog.FemaleAgeBasedStages.AgeBasedStages[stopIndex].midLx / m_Demog.FemaleAgeBasedStages.AgeBasedStages[startIndex].midLx > 0.9999999999))
                 {
                     message = PMxWarning.StringLibrary.LookupValueFromKey("Age-based stages cannot support infinite life tables.")

@@ -10,7 +10,6 @@ namespace PMx
     using C1.Win.C1FlexGrid;
     using Demography;
     using Genetics;
-    using PMx.GameteFiles;
     using PMxCoreData;
 
     /// <summary>
@@ -442,7 +441,7 @@ namespace PMx
             if (m_Demog.IsMonoeciousDemography)
             {
                 // count_unknowns is worked out but not used in what follows.
-                int count_unknowns = Demography.Tools.SumOf(AS_ShowUnks);
+                int count_unknowns = (int)Demography.Tools.SumOf(AS_ShowUnks);
                 int N_all_unknowns = As_UnkUnkAge.Count;
                 if (N_all_unknowns > 0)
                 {

@@ -46,7 +46,7 @@ namespace PMx
             // Add/remove plans are not shown for stage-based models.
             if (m_Demog.IsGenericStages || m_Demog.IsAgeBasedStages)
                 return;
-            PMx.Demography.AddRemovePlanType add = m_Demog.AddRemovePlans;
+            Demography.AddRemovePlanType add = m_Demog.AddRemovePlans;
 
             CellStyle ul = fgAgeDist.Styles.Add("underline");
             ul.Font = new Font(this.Font, FontStyle.Underline);
@@ -199,7 +199,7 @@ namespace PMx
             if (m_Project.edittingPMxStrings && sender != null)
                 if (m_Project.editPMxBtn(this.Name, (Button)sender))
                     return;
-            PMx.Demography.AddRemoveType newPlan = new PMx.Demography.AddRemoveType(m_Demog);
+            Demography.AddRemoveType newPlan = new Demography.AddRemoveType(m_Demog);
             frmAddRemovePlan addForm = new frmAddRemovePlan(m_Project, newPlan, m_Demog);
             addForm.ShowDialog();
             // The dialog may have added an active plan, so the active flag is recomputed before
@@ -337,7 +337,7 @@ namespace PMx
                 return;
             if (m_Demog.IsGenericStages || m_Demog.IsAgeBasedStages)
                 return;
-            PMx.Demography.Availability avail = m_Demog.AvailabilityPlan;
+            Demography.Availability avail = m_Demog.AvailabilityPlan;
             // "***" on the tab title marks that an availability plan is active.
             if (avail.Active)
                 this.tbpAvailability.Text = m_Project.StringLibrary.LookupValueFromKey("Availability") + "***";

@@ -54,7 +54,7 @@ namespace PMx
             // inserting or dropping a single label shifts every later header onto the wrong data.
             // The three types are checked with separate ifs, but they are distinct enum values, so
             // at most one block runs. Any other type keeps whatever header row came from the file.
-            if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.FromBirthStatus)
+            if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.SPARKS_16)
             {
                 // Layout for this type is 4 summary columns, 6 size and sex-ratio columns, 16
                 // origin columns (wild, captive, unknown and stillborn, each as total, male,
@@ -141,7 +141,7 @@ namespace PMx
                 fgCensus[0, iCol++] = m_Project.StringLibrary.LookupValueFromKey("Unknown Sex") + " " + m_Project.StringLibrary.LookupValueFromKey("Lost");
             }
 
-            if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.WildAndCaptiveBornOnly)
+            if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.SPARKS_156)
             {
                 // This short layout has 12 columns, numbered 0 to 11. It uses single-word origin
                 // totals and no birth, death or movement columns.
@@ -163,7 +163,7 @@ namespace PMx
                 fgCensus[0, iCol++] = m_Project.StringLibrary.LookupValueFromKey("Origin Unknown");
             }
 
-            if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.FromMultiInstWithFilters)
+            if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.Moves)
             {
                 // Same pattern as the birth-status layout but without the "# Institutions" column,
                 // the stillborn group, or the captured, released, imported and exported groups.

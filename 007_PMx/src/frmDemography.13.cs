@@ -306,8 +306,8 @@ namespace PMx
             rbList[7].Text = "LxMx";
             rbList[8].Text = m_Project.StringLibrary.LookupValueFromKey("Risk Qx");
             rbList[9].Text = m_Project.StringLibrary.LookupValueFromKey("Risk Mx");
-            // With mid birth flow, Lx and Px are tagged as mid-interval values.
-            if (m_Demog.DemoAssumptions.BirthFlowType == Demography.DemoEnums.BirthFlowType.Mid)
+            // With continuous birth flow, Lx and Px are tagged as mid-interval values.
+            if (m_Demog.DemoAssumptions.BirthFlowType == Demography.DemoEnums.BirthFlowType.Continuous)
             {
                 string tmpLegend = " (" + m_Project.StringLibrary.LookupValueFromKey("Mid") + ")";
                 rbList[0].Text += tmpLegend;
@@ -378,13 +378,13 @@ namespace PMx
             tblGraphsVariables.Controls.Clear();
             // The controls are placed according to the census type. Any other census type adds no
             // variable boxes.
-            if (m_Demog.CensusData.CensusType == Demography.DemoEnums.CensusType.SPARKS1p5or6)
+            if (m_Demog.CensusData.CensusType == Demography.DemoEnums.CensusType.SPARKS_156)
             {
                 panel49.Visible = false;
                 tblGraphsCensusVariables2.Visible = false;
                 for (int i = 0; i < 6; i++) { tblGraphsVariables.Controls.Add(cbCensusGraphSPARKS156[i]); }
             }
-            else if (m_Demog.CensusData.CensusType == Demography.DemoEnums.CensusType.SPARKS1p7)
+            else if (m_Demog.CensusData.CensusType == Demography.DemoEnums.CensusType.SPARKS_16)
             {
                 panel49.Visible = true;
                 tblGraphsCensusVariables2.Visible = true;
@@ -415,8 +415,8 @@ namespace PMx
             btnGraphUpdateChart.Visible = true;
             //  Set Defaults
             customGraphClear();
-            if (m_Demog.CensusData.CensusType == Demography.DemoEnums.CensusType.SPARKS1p5or6) { cbCensusGraphSPARKS156[0].Checked = true; }
-            else if (m_Demog.CensusData.CensusType == Demography.DemoEnums.CensusType.SPARKS1p7) { cbCensusGraphSPARKS16[0].Checked = true; }
+            if (m_Demog.CensusData.CensusType == Demography.DemoEnums.CensusType.SPARKS_156) { cbCensusGraphSPARKS156[0].Checked = true; }
+            else if (m_Demog.CensusData.CensusType == Demography.DemoEnums.CensusType.SPARKS_16) { cbCensusGraphSPARKS16[0].Checked = true; }
             else if (m_Demog.CensusData.CensusType == Demography.DemoEnums.CensusType.Moves) { cbCensusGraphMoves[0].Checked = true; }
             // Census graphs start on Total only, with Males, Females and unknown sex left
             // unchecked.

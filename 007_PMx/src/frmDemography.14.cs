@@ -8,7 +8,6 @@ using System.Drawing.Drawing2D;
 using Demography;
 using PMx;
 
-using PMxGui;
 using PMxCoreData;
 
 namespace PMx
@@ -147,9 +146,9 @@ namespace PMx
                     switch (choiceNumber)
                     {
                         case 0:
-                            // With the PBOnly birth flow, midpoint columns (LMidx, PMidx) are
+                            // With the continuous birth flow, midpoint columns (LMidx, PMidx) are
                             // plotted instead of Lx and Px.
-                            if (m_Demog.DemoAssumptions.BirthFlowType == DemoEnums.BirthFlowType.PBOnly)
+                            if (m_Demog.DemoAssumptions.BirthFlowType == DemoEnums.BirthFlowType.Continuous)
                                 yValues.Add(lt.LMidx);
                             else
                                 yValues.Add(lt.Lx);
@@ -172,7 +171,7 @@ namespace PMx
                             }
                             break;
                         case 2:
-                            if (m_Demog.DemoAssumptions.BirthFlowType == DemoEnums.BirthFlowType.PBOnly)
+                            if (m_Demog.DemoAssumptions.BirthFlowType == DemoEnums.BirthFlowType.Continuous)
                                 yValues.Add(lt.PMidx);
                             else
                                 yValues.Add(lt.Px);
@@ -184,9 +183,9 @@ namespace PMx
                             yValues.Add(lt.Mx);
                             break;
                         case 4:
-                            // Ex cannot be drawn for a table that includes infants. The warning
+                            // Ex cannot be drawn for an infinite life table. The warning
                             // aborts the whole redraw, so no other selected table is drawn either.
-                            if (lt.LTDuration == DemoEnums.LifeTableDuration.IncludeInfant)
+                            if (lt.LTDuration == DemoEnums.LifeTableDuration.infinite)
                             {
                                 pmxWarning.Message = "Ex not available for this life table";
                                 pmxWarning.DisplayMessage();
@@ -237,7 +236,7 @@ namespace PMx
                 // Sex ratio, birth sex ratio, the two λ series and the institution count are not
                 // split by category. Selecting any of them is enough to plot, even with no
                 // category checked.
-                if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.SPARKS16 && (cbCensusGraphSPARKS16[10].Checked || cbCensusGraphSPARKS16[11].Checked || cbCensusGraphSPARKS16[12].Checked || cbCensusGraphSPARKS16[13].Checked || cbCensusGraphSPARKS16[1].Checked) ||  m_Demog.CensusData.CensusType == DemoEnums.CensusType.MOVESEnd && (cbCensusGraphMoves[4].Checked || cbCensusGraphMoves[5].Checked || cbCensusGraphMoves[6].Checked || cbCensusGraphMoves[7].Checked))
+                if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.SPARKS_16 && (cbCensusGraphSPARKS16[10].Checked || cbCensusGraphSPARKS16[11].Checked || cbCensusGraphSPARKS16[12].Checked || cbCensusGraphSPARKS16[13].Checked || cbCensusGraphSPARKS16[1].Checked) ||  m_Demog.CensusData.CensusType == DemoEnums.CensusType.Moves && (cbCensusGraphMoves[4].Checked || cbCensusGraphMoves[5].Checked || cbCensusGraphMoves[6].Checked || cbCensusGraphMoves[7].Checked))
                 {
                     isChecked = true;
                     // When counts and institutions are both chosen and the gender-total check
@@ -255,7 +254,7 @@ namespace PMx
                     {
                         if (cb.Checked == true)
                         {
-                            if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.SPARKS15)
+                            if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.SPARKS_156)
                             {
                                 foreach (System.Windows.Forms.CheckBox graphVar in cbCensusGraphSPARKS156)
                                 {
@@ -268,7 +267,7 @@ namespace PMx
                                     }
                                 }
                             }
-                            else if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.SPARKS16)
+                            else if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.SPARKS_16)
                             {
                                 foreach (System.Windows.Forms.CheckBox graphVar in cbCensusGraphSPARKS16)
                                 {
@@ -281,7 +280,7 @@ namespace PMx
                                     }
                                 }
                             }
-                            else if(m_Demog.CensusData.CensusType == DemoEnums.CensusType.MOVESEnd)
+                            else if(m_Demog.CensusData.CensusType == DemoEnums.CensusType.Moves)
                             {
                                 foreach (System.Windows.Forms.CheckBox graphVar in cbCensusGraphMoves)
                                 {
@@ -322,7 +321,7 @@ namespace PMx
                 // The selections are sorted into groups that use different y scales. checkNoYearNo
                 // covers the plain count series. checkBarGraph covers the sex-ratio series, which
                 // lie between 0 and 1. checkRatio covers the λ series, which are centred on 1.
-                if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.SPARKS15)
+                if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.SPARKS_156)
                 {
                     for (int j = 0; j < 4; j++)
                     {
@@ -337,7 +336,7 @@ namespace PMx
                         checkRatio = true;
 
                 }
-                else if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.SPARKS16)
+                else if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.SPARKS_16)
                 {
                     // For the SPARKS16 census type, the count group is boxes 0, 2 to 9 and 14 to
                     // 16. Box 1 (institutions) belongs to none of the groups, so it can be
@@ -368,7 +367,7 @@ namespace PMx
                     if (cbCensusGraphSPARKS16[11].Checked)
                         checkBarGraph = true;
                 }
-                else if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.MOVESEnd)
+                else if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.Moves)
                 {
                     // For the MOVESEnd census type, the count group is boxes 0 to 3 and 8 to 10.
                     // Boxes 4 and 5 are the sex ratios and boxes 6 and 7 are λ.
@@ -409,7 +408,7 @@ namespace PMx
 
                 Census census = m_Demog.CensusData;
 
-                if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.SPARKS15)
+                if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.SPARKS_156)
                 {
                     // This census type only supplies origin series as totals, so the note
                     // explaining the asterisked legend names is shown.
@@ -481,7 +480,7 @@ namespace PMx
 
                 }
 
-                else if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.SPARKS16)
+                else if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.SPARKS_16)
                 {
                     // The bar-and-line view is offered only when exactly counts and institutions
                     // are selected among boxes 0 to 16. That view plots series 0 as bars and
@@ -838,7 +837,7 @@ namespace PMx
                     }
                 }
 
-                else if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.MOVESEnd)
+                else if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.Moves)
                 {
                     if (cbCensusGraphMoves[0].Checked)
                     {
@@ -1054,7 +1053,7 @@ namespace PMx
                 // The title lists the captions of the checked count variables, separated by
                 // commas. A checked sex-ratio or λ variable replaces the whole title with its own
                 // caption.
-                if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.SPARKS15)
+                if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.SPARKS_156)
                 {
                     for (int j = 0; j < 4; j++)
                     {
@@ -1075,7 +1074,7 @@ namespace PMx
                     if (cbCensusGraphSPARKS156[5].Checked)
                         graphTitle = cbCensusGraphSPARKS156[5].Text;
                 }
-                else if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.SPARKS16)
+                else if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.SPARKS_16)
                 {
                     if (cbCensusGraphSPARKS16[0].Checked)
                     {
@@ -1151,7 +1150,7 @@ namespace PMx
                         }
                     }
                 }
-                else if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.MOVESEnd)
+                else if (m_Demog.CensusData.CensusType == DemoEnums.CensusType.Moves)
                 {
                     if (cbCensusGraphMoves[0].Checked)
                     {

@@ -549,21 +549,111 @@ namespace PMx
 			// Typing in the grid searches from the first row.
 			fg.AutoSearch = AutoSearchEnum.FromTop;
 		}
-		#endregion
 
 		/// <summary>
-		/// For easy season indexing.
+		/// One row per living animal in the demographic population, with its age as of the
+		/// analysis date. Several possible sires or dams show as a bracketed list, which the grid
+		/// opens in a list window.
 		/// </summary>
-		struct SeasonControls
+		private void individualShowLiving()
 		{
-			public Label lblEvents;
-			public Label lblFilteredOn;
-			public Label lblTitle;
-			public TextBox txtAbout;
-			public Button btnEdit;
-			public Button btnClear;
-			public C1.Win.C1Chart.C1Chart chart;
-			public C1.Win.C1FlexGrid.C1FlexGrid fg;
+			C1FlexGrid fg = fgIndividualData;
+			List<PMxCoreData.Individual> living = m_Demog.Pop.IndividualListDemActive;
+			fg.Clear();
+			fg.Rows.Fixed = 1;
+			fg.Cols.Count = 9;
+			fg.Rows.Count = living.Count + 1;
+			int c = 0;
+			fg[0, c++] = PMxWarning.StringLibrary.LookupValueFromKey("ID");
+			fg[0, c++] = PMxWarning.StringLibrary.LookupValueFromKey("Sex");
+			fg[0, c++] = PMxWarning.StringLibrary.LookupValueFromKey("Birth Date");
+			fg[0, c++] = PMxWarning.StringLibrary.LookupValueFromKey("Date Est");
+			fg[0, c++] = PMxWarning.StringLibrary.LookupValueFromKey("Age");
+			fg[0, c++] = PMxWarning.StringLibrary.LookupValueFromKey("Sires");
+			fg[0, c++] = PMxWarning.StringLibrary.LookupValueFromKey("Dams");
+			fg[0, c++] = PMxWarning.StringLibrary.LookupValueFromKey("Location");
+			fg[0, c++] = PMxWarning.StringLibrary.LookupValueFromKey("Offspring");
+			for (int r = 0; r < living.Count; r++)
+			{
+				PMxCoreData.Individual ind = living[r];
+				c = 0;
+				fg[r + 1, c++] = ind.ID;
+				fg[r + 1, c++] = PMxWarning.StringLibrary.LookupValueFromKey(ind.Sex.ToString());
+				fg[r + 1, c++] = ind.BirthDate.ToShortDateString();
+				fg[r + 1, c++] = ind.DOBEst.Code;
+				// An unknown age (or long-term fosterage) is left blank.
+				int ageDays = ind.GetAgeDays();
+				fg[r + 1, c++] = ageDays < 0 ? "" : (ageDays / 365.25).ToString("0.0");
+				fg[r + 1, c++] = ind._GetSire();
+				fg[r + 1, c++] = ind._GetDam();
+				fg[r + 1, c++] = ind.Location;
+				fg[r + 1, c++] = ind.NumberOffspring.ToString();
+			}
 		}
+
+		/// <summary>
+		/// One row per demographic move of each animal used for the demography, the records the
+		/// life tables (or stage data) were built from.
+		/// </summary>
+		private void individualShowDemoMoveData()
+		{
+			C1FlexGrid fg = fgIndividualData;
+			List<PMxCoreData.Individual> used = m_Demog.Pop.IndividualListDemSelected;
+			int nRows = 0;
+			foreach (PMxCoreData.Individual ind in used) nRows += ind.dMoves.Count;
+			fg.Clear();
+			fg.Rows.Fixed = 1;
+			fg.Cols.Count = 9;
+			fg.Rows.Count = nRows + 1;
+			int c = 0;
+			fg[0, c++] = PMxWarning.StringLibrary.LookupValueFromKey("ID");
+			fg[0, c++] = PMxWarning.StringLibrary.LookupValueFromKey("Sex");
+			fg[0, c++] = PMxWarning.StringLibrary.LookupValueFromKey("Type In");
+			fg[0, c++] = PMxWarning.StringLibrary.LookupValueFromKey("Date In");
+			fg[0, c++] = PMxWarning.StringLibrary.LookupValueFromKey("Date Est");
+			fg[0, c++] = PMxWarning.StringLibrary.LookupValueFromKey("Type Out");
+			fg[0, c++] = PMxWarning.StringLibrary.LookupValueFromKey("Date Out");
+			fg[0, c++] = PMxWarning.StringLibrary.LookupValueFromKey("Date Est");
+			fg[0, c++] = PMxWarning.StringLibrary.LookupValueFromKey("Location");
+			int r = 1;
+			foreach (PMxCoreData.Individual ind in used)
+			{
+				foreach (PMxCoreData.move m in ind.dMoves)
+				{
+					c = 0;
+					fg[r, c++] = ind.ID;
+					fg[r, c++] = PMxWarning.StringLibrary.LookupValueFromKey(ind.Sex.ToString());
+					fg[r, c++] = PMxWarning.StringLibrary.LookupValueFromKey(m.typein.ToString());
+					fg[r, c++] = m.datein.ToShortDateString();
+					fg[r, c++] = m.dateinEst != null ? m.dateinEst.Code : "";
+					fg[r, c++] = PMxWarning.StringLibrary.LookupValueFromKey(m.typeout.ToString());
+					fg[r, c++] = m.dateout.ToShortDateString();
+					fg[r, c++] = m.dateoutEst != null ? m.dateoutEst.Code : "";
+					fg[r, c++] = m.location;
+					r++;
+				}
+			}
+		}
+
+		/// <summary>
+		/// The two views are radio buttons, so this runs whenever the view changes.
+		/// </summary>
+		private void rbIndividualDataMoveData_CheckedChanged(object sender, EventArgs e)
+		{
+			if (!IsfrmDemographyInitialized || m_Project.edittingPMxStrings) return;
+			Cursor.Current = Cursors.WaitCursor;
+			SetTabIndividual();
+			Cursor.Current = Cursors.Default;
+		}
+
+		private void btnIndividualDataExport_Click(object sender, EventArgs e)
+		{
+			if (m_Project.edittingPMxStrings && sender != null)
+			{
+				if (m_Project.editPMxBtn(this.Name, (Button)sender)) return;
+			}
+			ExportTable(fgIndividualData);
+		}
+		#endregion
 	}
 }

@@ -10,6 +10,23 @@ namespace PMx
 {
 	public partial class frmDemography : Form
 	{
+		/// <summary>
+		/// Fills one age-based stage tab: the model life table the stages are built from, with its
+		/// editable and edited cells shaded, the stage table, and the stage statistics.
+		/// </summary>
+		private void SetTabAgeBasedStages(int tab, AgeBasedStageContainer stages, C1FlexGrid fgStages, LifeTableType model, C1FlexGrid fgModel)
+		{
+			// A negative tab index means the tab is not shown, so nothing is filled.
+			if (tab < 0) return;
+			// The notice about a modified, imported or infinite table appears only while the form
+			// is being set up, as for the generic stages.
+			if (!IsfrmDemographyInitialized) noticeForAgeBasedStageTable(stages, model);
+			WriteLifeTableToGrid(fgModel, model);
+			FixShadingForModelLTOnABSTab(fgModel, model);
+			WriteAgeBasedStageTableToGrid(fgStages, stages);
+			WriteAgeBasedStageStatsToLabel(stages);
+		}
+
 		private void WriteAgeBasedStageTableToGrid(C1FlexGrid fg, AgeBasedStageContainer table)
 		{
 			//Setting title and format
@@ -138,9 +155,9 @@ namespace PMx
 					int col = 0;
 					// Only survival and Mx changes map to a shaded column; changes to any other
 					// variable leave col at 0 and shade nothing.
-					if (table.AgeBasedStages[o].Changes[p].variable == DemoEnums.VariableModified.SurvivalRate) // Survival only
+					if (table.AgeBasedStages[o].Changes[p].variable == DemoEnums.VariableModified.Px) // Survival only
 						col = 5;
-					else if (table.AgeBasedStages[o].Changes[p].variable == DemoEnums.VariableModified.mx) // Mx only
+					else if (table.AgeBasedStages[o].Changes[p].variable == DemoEnums.VariableModified.Mx) // Mx only
 						col = 6;
 
 					if (col > 0)	// shade cell
@@ -154,9 +171,9 @@ namespace PMx
 				// With an infinite life table the final stage's survival is forced to 0.0 when
 				// converting to stages and then altered again when age classes merge into it, so
 				// that cell is marked as changed even without a recorded edit.
-				if ((table.Sex == SexCode.eIntersex && m_Demog.MonoeciousModelLT.LTDuration == Demography.DemoEnums.LifeTableDuration.infinite) ||
-					(table.Sex == SexCode.eMale && m_Demog.MaleModelLT.LTDuration == Demography.DemoEnums.LifeTableDuration.infinite) ||
-					(table.Sex == SexCode.eFemale && m_Demog.FemaleModelLT.LTDuration == Demography.DemoEnums.LifeTableDuration.infinite))
+				if ((table.Sex == SexCode.Hermaphrodite && m_Demog.MonoeciousModelLT.LTDuration == Demography.DemoEnums.LifeTableDuration.infinite) ||
+					(table.Sex == SexCode.Male && m_Demog.MaleModelLT.LTDuration == Demography.DemoEnums.LifeTableDuration.infinite) ||
+					(table.Sex == SexCode.Female && m_Demog.FemaleModelLT.LTDuration == Demography.DemoEnums.LifeTableDuration.infinite))
 					fg.SetCellStyle(fg.Rows.Count - 1, 5, cstyleChangedMx);	// shade last cell in survival column
 			}
 
@@ -289,7 +306,7 @@ namespace PMx
 						// has not edited that value, since a user edit is already listed among the
 						// modifications.
 						if (ABStageContainer.AgeBasedStages[ABStageContainer.AgeBasedStages.Count - 1].AgeBasedStageDuration > 1 && //last stage changed
-							ABStageContainer.AgeBasedStages[ABStageContainer.AgeBasedStages.Count - 1].ValueEdited(DemoEnums.VariableModified.SurvivalRate) == false)
+							ABStageContainer.AgeBasedStages[ABStageContainer.AgeBasedStages.Count - 1].ValueEdited(DemoEnums.VariableModified.Px) == false)
 
 							message += "Px " + PMxWarning.StringLibrary.LookupValueFromKey("for stage comprised of age classes") + " " +
 								ABStageContainer.AgeBasedStages[ABStageContainer.AgeBasedStages.Count - 1].AgeClassLabel + " " +
@@ -321,10 +338,10 @@ namespace PMx
 			{
 				for (int i = 0; i < stage.Changes.Count; i++)
 				{
-					// New stage index is minor change, so an index-only change does not count as a
-					// modification.
-					if (stage.Changes[i].variable != DemoEnums.VariableModified.indx)
-					{   // New stage index is minor change
+					// A new stage description is a minor change, so a label-only change does not
+					// count as a modification.
+					if (stage.Changes[i].variable != DemoEnums.VariableModified.StageDescription)
+					{   // New stage description is minor change
 						modifiedAgeBasedStages = true;
 						break;
 					}
@@ -336,18 +353,18 @@ namespace PMx
 			// Life Table Data
 			if (modifiedAgeBasedStages || ageBasedStages.IsImported || modelLifeTable.IsModified || modelLifeTable.IsImported)
 			{
-				if (ageBasedStages.Sex == SexCode.eMale)
+				if (ageBasedStages.Sex == SexCode.Male)
 					tbpAgeBasedStagesMale.Text = PMxWarning.StringLibrary.LookupValueFromKey("Male Stages") + "***";
-				else if (ageBasedStages.Sex == SexCode.eFemale)
+				else if (ageBasedStages.Sex == SexCode.Female)
 					tbpAgeBasedStagesFemale.Text = PMxWarning.StringLibrary.LookupValueFromKey("Female Stages") + "***";
 				else
 					tbpAgeBasedStagesMale.Text = PMxWarning.StringLibrary.LookupValueFromKey("Age-based Stages") + "***";
 			}
 			else
 			{
-				if (ageBasedStages.Sex == SexCode.eMale)
+				if (ageBasedStages.Sex == SexCode.Male)
 					tbpAgeBasedStagesMale.Text = PMxWarning.StringLibrary.LookupValueFromKey("Male Stages");
-				else if (ageBasedStages.Sex == SexCode.eFemale)
+				else if (ageBasedStages.Sex == SexCode.Female)
 					tbpAgeBasedStagesFemale.Text = PMxWarning.StringLibrary.LookupValueFromKey("Female Stages");
 				else
 					tbpAgeBasedStagesMale.Text = PMxWarning.StringLibrary.LookupValueFromKey("Age-based Stages");
@@ -356,9 +373,9 @@ namespace PMx
 
 			if (modelLifeTable.IsImported)
 			{
-				if (ageBasedStages.Sex == SexCode.eMale)
+				if (ageBasedStages.Sex == SexCode.Male)
 					lblMaleModelDataStageTab.Text = PMxWarning.StringLibrary.LookupValueFromKey("Males: Imported Life Table Data (click for Details)");
-				else if (ageBasedStages.Sex == SexCode.eFemale)
+				else if (ageBasedStages.Sex == SexCode.Female)
 					lblFemaleModelDataStageTab.Text =
 						PMxWarning.StringLibrary.LookupValueFromKey("Females: Imported Life Table Data (click for Details)");
 				else
@@ -366,9 +383,9 @@ namespace PMx
 			}
 			else if (modelLifeTable.IsModified)
 			{
-				if (ageBasedStages.Sex == SexCode.eMale)
+				if (ageBasedStages.Sex == SexCode.Male)
 					lblMaleModelDataStageTab.Text = PMxWarning.StringLibrary.LookupValueFromKey("Males: Modified Life Table Data (click for Details)");
-				else if (ageBasedStages.Sex == SexCode.eFemale)
+				else if (ageBasedStages.Sex == SexCode.Female)
 					lblFemaleModelDataStageTab.Text =
 						PMxWarning.StringLibrary.LookupValueFromKey("Females: Modified Life Table Data (click for Details)");
 				else
@@ -376,9 +393,9 @@ namespace PMx
 			}
 			else // Not Imported or modified
 			{
-				if (ageBasedStages.Sex == SexCode.eMale)
+				if (ageBasedStages.Sex == SexCode.Male)
 					lblMaleModelDataStageTab.Text = PMxWarning.StringLibrary.LookupValueFromKey("Males: Life Table Data");
-				else if (ageBasedStages.Sex == SexCode.eFemale)
+				else if (ageBasedStages.Sex == SexCode.Female)
 					lblFemaleModelDataStageTab.Text = PMxWarning.StringLibrary.LookupValueFromKey("Females: Life Table Data");
 				else
 					lblMaleModelDataStageTab.Text = PMxWarning.StringLibrary.LookupValueFromKey("Life Table Data");
@@ -387,10 +404,10 @@ namespace PMx
 
 			if (ageBasedStages.IsImported)
 			{
-				if (ageBasedStages.Sex == SexCode.eMale)
+				if (ageBasedStages.Sex == SexCode.Male)
 					lblMaleStageDataStageTab.Text =
 						PMxWarning.StringLibrary.LookupValueFromKey("Males: Imported Age-based Stage Data (click for Details)");
-				else if (ageBasedStages.Sex == SexCode.eFemale)
+				else if (ageBasedStages.Sex == SexCode.Female)
 					lblFemaleStageDataStageTab.Text =
 						PMxWarning.StringLibrary.LookupValueFromKey("Females: Imported Age-based Stage Data (click for Details)");
 				else
@@ -399,10 +416,10 @@ namespace PMx
 			}
 			else if (modifiedAgeBasedStages)
 			{
-				if (ageBasedStages.Sex == SexCode.eMale)
+				if (ageBasedStages.Sex == SexCode.Male)
 					lblMaleStageDataStageTab.Text =
 						PMxWarning.StringLibrary.LookupValueFromKey("Males: Modified Age-based Stage Data (click for Details)");
-				else if (ageBasedStages.Sex == SexCode.eFemale)
+				else if (ageBasedStages.Sex == SexCode.Female)
 					lblFemaleStageDataStageTab.Text =
 						PMxWarning.StringLibrary.LookupValueFromKey("Females: Modified Age-based Stage Data (click for Details)");
 				else
@@ -411,9 +428,9 @@ namespace PMx
 			}
 			else // Not Imported or modified
 			{
-				if (ageBasedStages.Sex == SexCode.eMale)
+				if (ageBasedStages.Sex == SexCode.Male)
 					lblMaleStageDataStageTab.Text = PMxWarning.StringLibrary.LookupValueFromKey("Males: Age-based Stage Data");
-				else if (ageBasedStages.Sex == SexCode.eFemale)
+				else if (ageBasedStages.Sex == SexCode.Female)
 					lblFemaleStageDataStageTab.Text = PMxWarning.StringLibrary.LookupValueFromKey("Females: Age-based Stage Data");
 				else
 					lblMaleStageDataStageTab.Text = PMxWarning.StringLibrary.LookupValueFromKey("Age-based Stage Data");
@@ -423,7 +440,7 @@ namespace PMx
 			string note = PMxWarning.StringLibrary.LookupValueFromKey("Note: stage-based estimates of R0 and T are expected to be less accurate than estimates of r and lambda");
 			// Any sex other than female writes the note to the male label, which also serves the
 			// single-table case.
-			if (ageBasedStages.Sex == SexCode.eFemale)
+			if (ageBasedStages.Sex == SexCode.Female)
 				lblFemaleStagesNote.Text = note;
 			else
 				lblMaleStagesNote.Text = note;
@@ -450,7 +467,7 @@ namespace PMx
 		private void WriteAgeBasedStageStatsToLabel(AgeBasedStageContainer ageBasedStages)
 		{
 			Label ageBasedStatsLabel = lblMaleStagesStats;
-			if (ageBasedStages.Sex == SexCode.eFemale)
+			if (ageBasedStages.Sex == SexCode.Female)
 				ageBasedStatsLabel = lblFemaleStagesStats;
 			// If building the full text throws, the catch writes the asymptotic statistics alone,
 			// so the label never keeps stale text from an earlier table.
@@ -464,9 +481,9 @@ namespace PMx
 					"T = " + ageBasedStages.T.ToString("0.0");
 
 				// Add number of simulated steps
-				if (ageBasedStages.Sex == SexCode.eMale)
+				if (ageBasedStages.Sex == SexCode.Male)
 					ageBasedStatsLabel.Text += "; N" + m_Demog.DemoAssumptions.ProjectNUnits.ToString() + " = " + m_Demog.Male_NMaxTimeSteps.ToString("0");
-				else if (ageBasedStages.Sex == SexCode.eFemale)
+				else if (ageBasedStages.Sex == SexCode.Female)
 					ageBasedStatsLabel.Text += "; N" + m_Demog.DemoAssumptions.ProjectNUnits.ToString() + " = " + m_Demog.Female_NMaxTimeSteps.ToString("0");
 				else
 					ageBasedStatsLabel.Text += "; N" + m_Demog.DemoAssumptions.ProjectNUnits.ToString() + " = " + m_Demog.Total_NMaxTimeSteps.ToString("0");

@@ -2,20 +2,12 @@ using System;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
-using PMx.Goals;
-using PMx.Overview;
-using KGySoft.CoreLibraries;
-using RTF;
 using C1.Win.C1Chart;
 using System.ComponentModel;
 using Axis = C1.Win.C1Chart.Axis;
-using PMx.Defaults;
-using PMx.FormEditorCode;
-using PMx.Common;
 using PMxCoreData;
 using MathNet.Numerics.Statistics;
 using MateRx;
-using Ionic.Utils.Zip;
 
 namespace PMx
 {
@@ -47,12 +39,12 @@ namespace PMx
                 // when neither the stage table nor the model life table for that sex was imported.
                 if(!m_Demog.IsMonoeciousDemography  && !m_Demog.MaleAgeBasedStages.IsImported && !m_Demog.MaleModelLT.IsImported)
                 { 
-                    fgABStagesDisplay(e.Col, e.Row, SexCode.MaleCode, fgMaleABStages, m_Demog.FrequencyDataTable.MaleFrequencyTable, m_Demog.MaleAgeBasedStages);
+                    fgABStagesDisplay(e.Col, e.Row, SexCode.Male, fgMaleABStages, m_Demog.FrequencyDataTable.MaleFrequencyTable, m_Demog.MaleAgeBasedStages);
                     e.Cancel = true;
                 }
                 else if (m_Demog.IsMonoeciousDemography && !m_Demog.MonoeciousAgeBasedStages.IsImported && !m_Demog.MonoeciousModelLT.IsImported)
                 {
-                    fgABStagesDisplay(e.Col, e.Row, SexCode.MonoeciousCode, fgMaleABStages, m_Demog.FrequencyDataTable.MonoeciousFrequencyTable, m_Demog.MonoeciousAgeBasedStages);
+                    fgABStagesDisplay(e.Col, e.Row, SexCode.Hermaphrodite, fgMaleABStages, m_Demog.FrequencyDataTable.MonoeciousFrequencyTable, m_Demog.MonoeciousAgeBasedStages);
                     e.Cancel = true;
                 }
                 else
@@ -104,7 +96,7 @@ namespace PMx
             {
                 if (!m_Demog.FemaleAgeBasedStages.IsImported && !m_Demog.FemaleModelLT.IsImported)
                 {
-                    fgABStagesDisplay(e.Col, e.Row, SexCode.FemaleCode, fgFemaleABStages, m_Demog.FrequencyDataTable.FemaleFrequencyTable, m_Demog.FemaleAgeBasedStages);
+                    fgABStagesDisplay(e.Col, e.Row, SexCode.Female, fgFemaleABStages, m_Demog.FrequencyDataTable.FemaleFrequencyTable, m_Demog.FemaleAgeBasedStages);
                     e.Cancel = true;
                 }
                 else
@@ -226,21 +218,21 @@ namespace PMx
                 // Reads the committed cell value, not the editor text.
                 double value = System.Convert.ToDouble(fg[e.Row, e.Col]);
 
-                Demography.DemoEnums.VariableModified modified = Demography.DemoEnums.VariableModified.SurvivalPerProjectionInterval;
+                Demography.DemoEnums.VariableModified modified = Demography.DemoEnums.VariableModified.Px;
 
                 if (fg[1, e.Col].ToString() == "Px")
                 {
                     // RecordChange must run before UpdateField so it captures the stage's previous
                     // value.
-                    stages.AgeBasedStages[e.Row-2].RecordChange(Demography.DemoEnums.VariableModified.SurvivalPerProjectionInterval, stages.AgeBasedStages[e.Row-2].SurvivalPerProjectionInterval, value);
+                    stages.AgeBasedStages[e.Row-2].RecordChange(Demography.DemoEnums.VariableModified.Px, stages.AgeBasedStages[e.Row-2].SurvivalPerProjectionInterval, value);
                     stages.AgeBasedStages[e.Row-2].UpdateField("SurvivalPerProjectionInterval", value);
-                    modified = Demography.DemoEnums.VariableModified.SurvivalPerProjectionInterval;
+                    modified = Demography.DemoEnums.VariableModified.Px;
                 }
                 else if (fg[1, e.Col].ToString() == "Mx")
                 {
-                    stages.AgeBasedStages[e.Row-2].RecordChange(Demography.DemoEnums.VariableModified.FecundityPerProjectionInterval, stages.AgeBasedStages[e.Row-2].MxPerProjectionInterval, value);
+                    stages.AgeBasedStages[e.Row-2].RecordChange(Demography.DemoEnums.VariableModified.Mx, stages.AgeBasedStages[e.Row-2].MxPerProjectionInterval, value);
                     stages.AgeBasedStages[e.Row-2].UpdateField("MxPerProjectionInterval", value);
-                    modified = Demography.DemoEnums.VariableModified.FecundityPerProjectionInterval;
+                    modified = Demography.DemoEnums.VariableModified.Mx;
                 }
 
                 // The order matters. First the dependent stage values are propagated from the
@@ -292,12 +284,12 @@ namespace PMx
                 {
                     // The model table has no stage container, so null is passed. Only the model
                     // table's import flag gates the breakdown.
-                    fgABStagesDisplay(e.Col, e.Row, SexCode.MaleCode, fgMaleABStagesModel, m_Demog.FrequencyDataTable.MaleFrequencyTable, null);
+                    fgABStagesDisplay(e.Col, e.Row, SexCode.Male, fgMaleABStagesModel, m_Demog.FrequencyDataTable.MaleFrequencyTable, null);
                     e.Cancel = true;
                 }
                 else if (m_Demog.IsMonoeciousDemography && !m_Demog.MonoeciousModelLT.IsImported)
                 {
-                    fgABStagesDisplay(e.Col, e.Row, SexCode.MonoeciousCode, fgMaleABStagesModel, m_Demog.FrequencyDataTable.MonoeciousFrequencyTable, null);
+                    fgABStagesDisplay(e.Col, e.Row, SexCode.Hermaphrodite, fgMaleABStagesModel, m_Demog.FrequencyDataTable.MonoeciousFrequencyTable, null);
                     e.Cancel = true;
                 }
                 else
@@ -354,7 +346,7 @@ namespace PMx
             {
                 if (!m_Demog.FemaleModelLT.IsImported)
                 {
-                    fgABStagesDisplay(e.Col, e.Row, SexCode.FemaleCode, fgFemaleABStagesModel, m_Demog.FrequencyDataTable.FemaleFrequencyTable, null);
+                    fgABStagesDisplay(e.Col, e.Row, SexCode.Female, fgFemaleABStagesModel, m_Demog.FrequencyDataTable.FemaleFrequencyTable, null);
                     e.Cancel = true;
                 }
                 else

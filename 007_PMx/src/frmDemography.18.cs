@@ -29,7 +29,7 @@ namespace PMx
                 // other than Px, Mx or Qx makes the edit update no table field.
                 if (fgModel[0, e.Col].ToString() == "Px")
                 {
-                    model.RecordChange(DemoEnums.VariableModified.SurvivalProb, tthIndex, model.Px[tthIndex], value);
+                    model.RecordChange(DemoEnums.VariableModified.Px, tthIndex, model.Px[tthIndex], value);
                     model.Px[e.Row - 1] = value;
                     // Survival this close to zero ends the life table here, so every later age is
                     // forced to Px 0.0 and each forced value is recorded as its own change.
@@ -39,19 +39,19 @@ namespace PMx
                         // the edited row itself was already written above.
                         for (int i = e.Row + 1; i < fgModel.Rows.Count; i++)
                         {
-                            model.RecordChange(DemoEnums.VariableModified.SurvivalProb, i - 1, model.Px[i - 1], 0.0);
+                            model.RecordChange(DemoEnums.VariableModified.Px, i - 1, model.Px[i - 1], 0.0);
                             model.Px[i - 1] = 0.0;
                         }
                     }
                 }
                 else if (fgModel[0, e.Col].ToString() == "Mx")
                 {
-                    model.RecordChange(DemoEnums.VariableModified.ReproRate, tthIndex, model.Mx[tthIndex], value);
+                    model.RecordChange(DemoEnums.VariableModified.Mx, tthIndex, model.Mx[tthIndex], value);
                     model.Mx[e.Row - 1] = value;
                 }
                 else if (fgModel[0, e.Col].ToString() == "Qx")
                 {
-                    model.RecordChange(DemoEnums.VariableModified.MortalityProb, tthIndex, model.Qx[tthIndex], value);
+                    model.RecordChange(DemoEnums.VariableModified.Qx, tthIndex, model.Qx[tthIndex], value);
                     model.Qx[e.Row - 1] = value;
                     // Mortality this close to one ends the life table here, so every later age is
                     // forced to Qx 1.0 and each forced value is recorded as a change.
@@ -59,7 +59,7 @@ namespace PMx
                     {
                         for (int j = e.Row + 1; j < fgModel.Rows.Count; j++)
                         {
-                            model.RecordChange(DemoEnums.VariableModified.MortalityProb, j - 1, model.Qx[j - 1], 1.0);
+                            model.RecordChange(DemoEnums.VariableModified.Qx, j - 1, model.Qx[j - 1], 1.0);
                             model.Qx[j - 1] = 1.0;
                         }
                     }
@@ -67,7 +67,7 @@ namespace PMx
                 changeCellAppearance(fgModel, e.Row, e.Col);
                 // The life table is recalculated before survivorship is read below, so the stage
                 // extension check sees Lx values that reflect this edit.
-                m_Demog.LifeTableChanged(model, fgModel[0, e.Col].ToString(), isInitializing: false);
+                m_Demog.LifeTableChanged(model, fgModel[0, e.Col].ToString(), reset: false);
                 if (model.Gender == SexCode.Male)
                 {
                     IsMaleLTChanged = true;
@@ -114,7 +114,7 @@ namespace PMx
                             // not edited is regenerated from its position, e.g. index 2 becomes
                             // "stage 3".
                             Demog.MonoeciousAgeBasedStages.AgeBasedStages[l].StageIndex = l;
-                            if (!Demog.MonoeciousAgeBasedStages.AgeBasedStages[l].ValueEdited(DemoEnums.VariableModified.StageLabel))
+                            if (!Demog.MonoeciousAgeBasedStages.AgeBasedStages[l].ValueEdited(DemoEnums.VariableModified.StageDescription))
                             {
                                 Demog.MonoeciousAgeBasedStages.AgeBasedStages[l].StageLabel = "stage " + (l + 1);
                             }
@@ -130,7 +130,7 @@ namespace PMx
                         for (int l = 0; l < Demog.MaleAgeBasedStages.AgeBasedStages.Count; l++)
                         {
                             Demog.MaleAgeBasedStages.AgeBasedStages[l].StageIndex = l;
-                            if (!Demog.MaleAgeBasedStages.AgeBasedStages[l].ValueEdited(DemoEnums.VariableModified.StageLabel))
+                            if (!Demog.MaleAgeBasedStages.AgeBasedStages[l].ValueEdited(DemoEnums.VariableModified.StageDescription))
                             {
                                 Demog.MaleAgeBasedStages.AgeBasedStages[l].StageLabel = "stage " + (l + 1);
                             }
@@ -139,7 +139,7 @@ namespace PMx
                         for (int l = 0; l < Demog.FemaleAgeBasedStages.AgeBasedStages.Count; l++)
                         {
                             Demog.FemaleAgeBasedStages.AgeBasedStages[l].StageIndex = l;
-                            if (!Demog.FemaleAgeBasedStages.AgeBasedStages[l].ValueEdited(DemoEnums.VariableModified.StageLabel))
+                            if (!Demog.FemaleAgeBasedStages.AgeBasedStages[l].ValueEdited(DemoEnums.VariableModified.StageDescription))
                             {
                                 Demog.FemaleAgeBasedStages.AgeBasedStages[l].StageLabel = "stage " + (l + 1);
                             }
@@ -406,7 +406,7 @@ namespace PMx
                 {
                     if (m_Demog.IsMonoeciousDemography)
                     {
-                        m_Demog.ImportLifeTable(SexCode.Monoecious, openFileDialog.FileName);
+                        m_Demog.ImportLifeTable(SexCode.Hermaphrodite, openFileDialog.FileName);
                     }
                     else
                     {
@@ -630,16 +630,16 @@ namespace PMx
             {
                 for (int j = 0; j < stages.AgeBasedStages[i].Changes.Count; j++)
                 {
-                    if (stages.AgeBasedStages[i].Changes[j].variable == DemoEnums.VariableModified.SurvivalProb)
+                    if (stages.AgeBasedStages[i].Changes[j].variable == DemoEnums.VariableModified.Px)
                     {
                         stages.AgeBasedStages[i].UpdateField("SurvivalPerProjectionInterval", stages.AgeBasedStages[i].Changes[j].from);
                         stages.AgeBasedStages[i].Changes.RemoveAt(j);
-                        stages.UpdateAgeBasedStagesAfterEdit(i, DemoEnums.VariableModified.SurvivalProb);
+                        stages.UpdateAgeBasedStagesAfterEdit(i, DemoEnums.VariableModified.Px);
                         // The index steps back after RemoveAt so the change that shifted into this
                         // slot is not skipped.
                         j--;
                     }
-                    else if (stages.AgeBasedStages[i].Changes[j].variable == DemoEnums.VariableModified.ReproRate)
+                    else if (stages.AgeBasedStages[i].Changes[j].variable == DemoEnums.VariableModified.Mx)
                     {
                         // A positive original reproduction rate in the first stage is not
                         // restored, since reproduction is not allowed there; its change record is
@@ -654,7 +654,7 @@ namespace PMx
                         {
                             stages.AgeBasedStages[i].UpdateField("MxPerProjectionInterval", stages.AgeBasedStages[i].Changes[j].from);
                             stages.AgeBasedStages[i].Changes.RemoveAt(j);
-                            stages.UpdateAgeBasedStagesAfterEdit(i, DemoEnums.VariableModified.ReproRate);
+                            stages.UpdateAgeBasedStagesAfterEdit(i, DemoEnums.VariableModified.Mx);
                             j--;
                         }
                     }
@@ -702,7 +702,7 @@ namespace PMx
                     stages.UpdateAgeBasedStagesAfterModelLifeTableEdit(m_Demog.FemaleModelLT, null);
                 }
             }
-            else if (model.Gender == SexCode.Monoecious)
+            else if (model.Gender == SexCode.Hermaphrodite)
             {
                 m_Demog.MonoeciousModelLT.Changes.Clear();
                 IsMonoeciousLTChanged = false;
@@ -722,7 +722,7 @@ namespace PMx
             {
                 SetTabAndTableLabelsForAgeBasedStageTab(m_Demog.FemaleModelLT, stages);
             }
-            else if (model.Gender == SexCode.Monoecious)
+            else if (model.Gender == SexCode.Hermaphrodite)
             {
                 SetTabAndTableLabelsForAgeBasedStageTab(m_Demog.MonoeciousModelLT, stages);
             }

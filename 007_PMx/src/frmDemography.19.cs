@@ -104,7 +104,7 @@ namespace PMx
             // Flags the life table that was smoothed so it counts as changed.
             if (m_Demog.IsMonoeciousDemography) IsMonoeciousLTChanged = true;
             else IsMaleLTChanged = true;
-            maleABStages.UpdateAgeBasedStagesAfterModelLifeTableEdit(Male);
+            maleABStages.UpdateAgeBasedStagesAfterModelLifeTableEdit(Male, null);
             maleABStages.WriteAgeBasedStagesToDatFile(null, m_Demog.WorkingFolder);
             m_Demog.UpdateAfterStageTableChange();
             SetAllTabs();
@@ -120,7 +120,7 @@ namespace PMx
 
             m_Demog.Smooth(m_Demog.FemaleModelLT);
             IsFemaleLTChanged = true;
-            m_Demog.FemaleAgeBasedStages.UpdateAgeBasedStagesAfterModelLifeTableEdit(m_Demog.FemaleModelLT);
+            m_Demog.FemaleAgeBasedStages.UpdateAgeBasedStagesAfterModelLifeTableEdit(m_Demog.FemaleModelLT, null);
             m_Demog.FemaleAgeBasedStages.WriteAgeBasedStagesToDatFile(null, m_Demog.WorkingFolder);
             m_Demog.UpdateAfterStageTableChange();
             SetAllTabs();
@@ -143,7 +143,7 @@ namespace PMx
                 {
                     return;
                 }
-                else if (sex == SexCode.Monoecious && m_Demog.MonoeciousModelLT.IsImported)
+                else if (sex == SexCode.Hermaphrodite && m_Demog.MonoeciousModelLT.IsImported)
                 {
                     return;
                 }
@@ -153,18 +153,18 @@ namespace PMx
             int ii = (int)column;
 
             string displayType = "";
-            DemoEnums.LTDetails whattodisplay = DemoEnums.LTDetails.BUAP;
+            DemoEnums.LTDetails whattodisplay = DemoEnums.LTDetails.BTUAP;
 
             int row0 = 0;
             // Stage grids have an extra header row, so the column caption that selects the detail
             // type is read from row 1 instead of row 0.
             if (stageContainer != null) row0 = 1;
             if (fg[row0, ii].ToString() == "Risk Qx" || fg[row0, ii].ToString() == "Risk Mx") { whattodisplay = DemoEnums.LTDetails.Risk; }
-            else if (fg[row0, ii].ToString() == "Births") { whattodisplay = DemoEnums.LTDetails.Births; }
-            else if (fg[row0, ii].ToString() == "Deaths") { whattodisplay = DemoEnums.LTDetails.Deaths; }
-            else if (fg[row0, ii].ToString() == "BUAPs") { whattodisplay = DemoEnums.LTDetails.BUAP; }
-            else whattodisplay = DemoEnums.LTDetails.NONE;
-            if (whattodisplay == DemoEnums.LTDetails.NONE) return;
+            else if (fg[row0, ii].ToString() == "Births") { whattodisplay = DemoEnums.LTDetails.Mx; }
+            else if (fg[row0, ii].ToString() == "Deaths") { whattodisplay = DemoEnums.LTDetails.Qx; }
+            else if (fg[row0, ii].ToString() == "BUAPs") { whattodisplay = DemoEnums.LTDetails.BTUAP; }
+            else whattodisplay = DemoEnums.LTDetails.None;
+            if (whattodisplay == DemoEnums.LTDetails.None) return;
             int d = (int)m_Demog.DemoAssumptions.GetUDACDurationUnitsDays();
 
             // Without stages, grid row 1 is age class 0, so a row maps to days [(row-1)*d, row*d);
@@ -205,7 +205,7 @@ namespace PMx
             List<FrequencyType.WhoContributed> whoList = new List<FrequencyType.WhoContributed>();
             switch (whattodisplay)
             {
-                case DemoEnums.LTDetails.Deaths:
+                case DemoEnums.LTDetails.Qx:
                     // Entries are assumed sorted by Age; the loop takes every entry from start up
                     // to, but not including, end.
                     while (fdt[someAge].Age < end)
@@ -214,7 +214,7 @@ namespace PMx
                         someAge++;
                     }
                     break;
-                case DemoEnums.LTDetails.Births:
+                case DemoEnums.LTDetails.Mx:
                     while (fdt[someAge].Age < end)
                     {
                         foreach (FrequencyType.WhoContributed who in fdt[someAge].WhoReproduced)
@@ -281,13 +281,13 @@ namespace PMx
             // Stage views title the detail window with the stage label; age class views pass an
             // empty label.
             if (stageContainer != null) displayType = stageContainer.AgeBasedStages[ageClass - 2].StageLabel;
-            if (whattodisplay == DemoEnums.LTDetails.Deaths)
+            if (whattodisplay == DemoEnums.LTDetails.Qx)
                 displayQxDetails(whoList, i, displayType);
-            else if (whattodisplay == DemoEnums.LTDetails.Births)
+            else if (whattodisplay == DemoEnums.LTDetails.Mx)
                 displayMxDetails(whoList, i, displayType);
             else if (whattodisplay == DemoEnums.LTDetails.Risk)
                 displayRiskDetails(i, displayType);
-            else if (whattodisplay == DemoEnums.LTDetails.BUAP)
+            else if (whattodisplay == DemoEnums.LTDetails.BTUAP)
                 displayBTUAP(sex);
         }
 
@@ -328,9 +328,9 @@ namespace PMx
             hiddenStyle.Font = new Font(this.Font, FontStyle.Bold);
             for (int i = 0; i < model.Changes.Count; i++)
             {
-                if (model.Changes[i].variable == DemoEnums.VariableModified.lx)
+                if (model.Changes[i].variable == DemoEnums.VariableModified.Px)
                     fg.SetCellStyle(model.Changes[i].ageClass + 1, 1, hiddenStyle);
-                else if (model.Changes[i].variable == DemoEnums.VariableModified.px)
+                else if (model.Changes[i].variable == DemoEnums.VariableModified.Qx)
                     fg.SetCellStyle(model.Changes[i].ageClass + 1, 3, hiddenStyle);
                 else if (model.Changes[i].variable == DemoEnums.VariableModified.Mx)
                 {

@@ -10,18 +10,12 @@ using System.ComponentModel;
 
 
 using PMx;
-using PMx.Demography;
-using PMx.Genetics;    
-using PMx.CoreData;
 
-using PMx.Overview;
 
-using MateRxLib;
 
 using C1.Win.C1FlexGrid;
 using C1.Win.C1Chart;
 
-using PMxGUI.rptForms;
 
 namespace PMx
 {
@@ -511,7 +505,7 @@ namespace PMx
             this.chartVx.PropBag = resources.GetString("chartVx.PropBag");
             this.chartVx.Size = new System.Drawing.Size(540, 238);
             this.chartVx.TabIndex = 11;
-            this.chartVx.Click += new System.EventHandler(this.fg_Click);
+            this.chartVx.Click += new System.EventHandler(this.chart_Click);
             this.chartVx.DoubleClick += new System.EventHandler(this.chart_DoubleClick);
             // 
             // chartModelQx
@@ -524,7 +518,7 @@ namespace PMx
             this.chartModelQx.PropBag = resources.GetString("chartModelQx.PropBag");
             this.chartModelQx.Size = new System.Drawing.Size(539, 239);
             this.chartModelQx.TabIndex = 10;
-            this.chartModelQx.Click += new System.EventHandler(this.fg_Click);
+            this.chartModelQx.Click += new System.EventHandler(this.chart_Click);
             this.chartModelQx.DoubleClick += new System.EventHandler(this.chart_DoubleClick);
             // 
             // chartModelLx
@@ -537,7 +531,7 @@ namespace PMx
             this.chartModelLx.PropBag = resources.GetString("chartModelLx.PropBag");
             this.chartModelLx.Size = new System.Drawing.Size(540, 239);
             this.chartModelLx.TabIndex = 9;
-            this.chartModelLx.Click += new System.EventHandler(this.fg_Click);
+            this.chartModelLx.Click += new System.EventHandler(this.chart_Click);
             this.chartModelLx.DoubleClick += new System.EventHandler(this.chart_DoubleClick);
             // 
             // chartModelMx
@@ -550,7 +544,7 @@ namespace PMx
             this.chartModelMx.PropBag = resources.GetString("chartModelMx.PropBag");
             this.chartModelMx.Size = new System.Drawing.Size(539, 238);
             this.chartModelMx.TabIndex = 8;
-            this.chartModelMx.Click += new System.EventHandler(this.fg_Click);
+            this.chartModelMx.Click += new System.EventHandler(this.chart_Click);
             this.chartModelMx.DoubleClick += new System.EventHandler(this.chart_DoubleClick);
             // 
             // tbpGraphCustom

@@ -100,8 +100,8 @@ namespace PMx
             // define tab indexes
             SetAllTabs();
 
-            //Prints a message if this is a no reproduction model
-            if (m_Demog.IsMaleLifeTable && m_Demog.IsFemaleLifeTable && m_Demog.DemoAssumptions.BirthFlowType == DemoEnums.BirthFlowType.fixedBirths) { checkAC0NoMx(m_Demog.DemoAssumptions); }
+            //Prints a message if age class 0 would hold reproduction under continuous birth flow
+            if (m_Demog.IsMaleLifeTable && m_Demog.IsFemaleLifeTable && m_Demog.DemoAssumptions.BirthFlowType == DemoEnums.BirthFlowType.Continuous) { checkAC0NoMx(m_Demog.DemoAssumptions); }
             this.Text = "PMx :: " + m_Project.Name + " :: " + m_Project.StringLibrary.LookupValueFromKey("Demography");
             UpdateAssumptionsLabel();
             Cursor.Current = Cursors.Default;

@@ -7,7 +7,6 @@ using MathNet.Numerics.LinearAlgebra;
 using Demography;
 using MathNet.Numerics.LinearAlgebra.Double;
 using MathNet.Numerics.LinearAlgebra.Factorization;
-using PMxGenetics;
 using MathNet.Numerics;
 
 namespace PMx

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using C1.Win.C1Chart;
 using C1.Win.C1FlexGrid;
 using Demography;
-using KGySoft.CoreLibraries;
 using MathNet.Numerics.LinearAlgebra;
 using CsvHelper;
 

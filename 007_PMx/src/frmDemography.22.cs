@@ -1,5 +1,3 @@
-using DemographyDLL;
-using MateRxDLL;
 using PMx;
 using PMxCoreData;
 using System.Windows.Forms;

@@ -6,12 +6,8 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using PopbioAMM;
-using Utilities;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
-using PMx.Data.NTCA;
-using PopbioProject;
 
 namespace PMx
 {

@@ -18,7 +18,8 @@ namespace PMx
         {
 
             // Local duration type; the Ex column below checks lt.LTDuration directly.
-            Demography.DemoEnums.LifeTableDuration ltDur = lt.GetLifeTableDurationType();
+            lt.GetLifeTableDurationType();
+            Demography.DemoEnums.LifeTableDuration ltDur = lt.LTDuration;
 
             fg.Rows.Fixed = 1;
             fg.Cols.Fixed = 1;
@@ -60,12 +61,12 @@ namespace PMx
 
             fg[0, j++] = "Lx";
 
-            // The Lx standard error and CI columns follow Lx for single-sex birth flow and follow
-            // Mid Lx for two-sex, so the header order and the row order below must change
+            // The Lx standard error and CI columns follow Lx for pulse birth flow and follow
+            // Mid Lx for continuous, so the header order and the row order below must change
             // together.
             if (PMxProject.PMxCustoms != "Lite" && m_Demog.DemoAssumptions.IsDetailedOutput
                 && m_Demog.DemoAssumptions.BirthFlowType
-                == Demography.DemoEnums.BirthFlowType.SingleSex)
+                == Demography.DemoEnums.BirthFlowType.Pulse)
             {
                 fg[0, j++] = "S.E. Lx";
                 fg[0, j++] = "Lower CI Lx";
@@ -76,7 +77,7 @@ namespace PMx
                 + " Lx";
             if (PMxProject.PMxCustoms != "Lite" && m_Demog.DemoAssumptions.IsDetailedOutput
                 && m_Demog.DemoAssumptions.BirthFlowType
-                == Demography.DemoEnums.BirthFlowType.TwoSex)
+                == Demography.DemoEnums.BirthFlowType.Continuous)
             {
                 fg[0, j++] = "S.E. Lx";
                 fg[0, j++] = "Lower CI Lx";
@@ -130,7 +131,7 @@ namespace PMx
                 fg[i + 1, j++] = lt.Lx[i].ToString("0.000");
                 if (PMxProject.PMxCustoms != "Lite" && m_Demog.DemoAssumptions.IsDetailedOutput
                     && m_Demog.DemoAssumptions.BirthFlowType
-                    == Demography.DemoEnums.BirthFlowType.SingleSex)
+                    == Demography.DemoEnums.BirthFlowType.Pulse)
                 {
                     fg[i + 1, j++] = lt.SE_Lx[i].ToString("0.000");
                     fg[i + 1, j++] = lt.Lx_CI("Lower", i).ToString("0.000");
@@ -140,7 +141,7 @@ namespace PMx
                 fg[i + 1, j++] = lt.LMidx[i].ToString("0.000");
                 if (PMxProject.PMxCustoms != "Lite" && m_Demog.DemoAssumptions.IsDetailedOutput
                     && m_Demog.DemoAssumptions.BirthFlowType
-                    == Demography.DemoEnums.BirthFlowType.TwoSex)
+                    == Demography.DemoEnums.BirthFlowType.Continuous)
                 {
                     fg[i + 1, j++] = lt.SE_Lx[i].ToString("0.000");
                     fg[i + 1, j++] = lt.Lx_CI("Lower", i).ToString("0.000");
@@ -150,9 +151,9 @@ namespace PMx
                 fg[i + 1, j++] = lt.Mx[i].ToString("0.000");
                 fg[i + 1, j++] = lt.RiskFecundity[i].ToString("0.000");
 
-                // Life expectancy is not shown for the AgeErupt_SPAM duration; a placeholder is
+                // Life expectancy is not shown for an infinite life table; a placeholder is
                 // shown instead.
-                if (lt.LTDuration == Demography.DemoEnums.LifeTableDuration.AgeErupt_SPAM)
+                if (lt.LTDuration == Demography.DemoEnums.LifeTableDuration.infinite)
                 {
                     fg[i + 1, j++] = "---";
                 }
@@ -174,13 +175,13 @@ namespace PMx
                 }
             }
             // Adding the "shaded" style again on later rewrites reuses the same name.
-            if (lt.LifeTableName == Demography.DemoEnums.LifeTableType.PredMort)
+            if (lt.LifeTableName == Demography.DemoEnums.LifeTableType.Model)
             {
                 CellStyle cs = fg.Styles.Add("shaded");
                 cs.BackColor = Color.LightGray;
                 cs.Font = new Font(this.Font, FontStyle.Bold);
                 // Px (column 1) and Qx (column 3) are the editable inputs of the
-                // predicted-mortality table, so they are shaded and bolded to mark them.
+                // model life table, so they are shaded and bolded to mark them.
                 fg.Cols[1].Style = cs;
                 fg.Cols[3].Style = cs;
                 if (m_Demog.DemoAssumptions.IsDetailedOutput)
@@ -259,7 +260,7 @@ namespace PMx
                 btnLTFemaleSmooth.Text = m_Project.StringLibrary.LookupValueFromKey("Smooth") + " (" +
                     m_Demog.FemaleModelLT.SmoothedNTimes.ToString() + ")";
             }
-            else if (lt.Gender == PMxCoreData.SexCode.Both)
+            else if (lt.Gender == PMxCoreData.SexCode.Hermaphrodite)
             {
                 btnLTMaleSmooth.Text = m_Project.StringLibrary.LookupValueFromKey("Smooth") + " (" +
                     m_Demog.MonoeciousModelLT.SmoothedNTimes.ToString() + ")";

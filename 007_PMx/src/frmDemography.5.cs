@@ -12,6 +12,36 @@ namespace PMx
 {
     public partial class frmDemography : Form
     {
+        /// <summary>
+        /// The male counterpart of btnLTFemaleReset_Click.
+        /// </summary>
+        private void btnLTMaleReset_Click(System.Object sender, System.EventArgs e)
+        {
+            if (m_Project.edittingPMxStrings && sender != null)
+            {
+                if (m_Project.editPMxBtn(this.Name, (Button)sender))
+                    return;
+            }
+            m_Demog.ResetLifeTable(m_Demog.MaleModelLT.Gender);
+
+            var nstyle = fgLTMaleModel.Styles.Add("shaded");
+            nstyle.BackColor = Color.LightGray;
+            for (int i = 0, loopTo = fgLTMaleModel.Rows.Count - 1; i <= loopTo; i++)
+            {
+                fgLTMaleModel.SetCellStyle(i, 1, nstyle);
+                fgLTMaleModel.SetCellStyle(i, 3, nstyle);
+                fgLTMaleModel.SetCellStyle(i, 7, nstyle);
+            }
+            m_Demog.MaleModelLT.Changes.Clear();
+            IsMaleLTChanged = false;
+            btnLTMaleSmooth.Text = m_Project.StringLibrary.LookupValueFromKey("Smooth") + " (" + m_Demog.MaleModelLT.SmoothedNTimes + ")";
+            WriteLifeTableToGrid(fgLTMaleModel, m_Demog.MaleModelLT);
+            WriteMaleSummaryStatsToLabel(lblLTMaleStatsModel, m_Demog.MaleModelLT.SummaryStats, m_Demog.MaleModelLT.LTDuration);
+            UpdateOverallStats();
+            SetAllTabs();
+            StochasticOutdated();
+        }
+
         private void btnLTFemaleReset_Click(System.Object sender, System.EventArgs e)
         {
             // While the UI strings are being edited, a click edits the button's caption. When that
@@ -94,11 +124,11 @@ namespace PMx
             // "Female" do not match "Male" and fall through to female.
             if (((Button)sender).Name.ToString().Contains("Male"))
             {
-                sex = SexCode.male;
+                sex = SexCode.Male;
             }
             else
             {
-                sex = SexCode.female;
+                sex = SexCode.Female;
             }
             // Nothing is imported if the dialog is cancelled. Either way, the wait cursor is
             // cleared afterward.
@@ -127,17 +157,17 @@ namespace PMx
             SexCode sex;
             if (((Button)sender).Name.ToString().Contains("Male"))
             {
-                sex = SexCode.male;
+                sex = SexCode.Male;
             }
             else
             {
-                sex = SexCode.female;
+                sex = SexCode.Female;
             }
 
             // Only the model table for the chosen sex is written, to the file the user picked.
             if (dlgSave.ShowDialog() == DialogResult.OK)
             {
-                if (sex==SexCode.female)
+                if (sex==SexCode.Female)
                 {
                     Demog.FemaleModelLT.WriteLTtoDataFile(dlgSave.FileName);
                 }
@@ -150,12 +180,12 @@ namespace PMx
 
         private void fgLTFemaleActual_Click(object sender, EventArgs e)
         {
-            getLTdetails(sender, e, SexCode.female);
+            getLTdetails(sender, e, SexCode.Female);
         }
 
         private void fgLTMaleActual_Click(object sender, EventArgs e)
         {
-            getLTdetails(sender, e, SexCode.male);
+            getLTdetails(sender, e, SexCode.Male);
         }
 
         /// <summary>
@@ -169,7 +199,7 @@ namespace PMx
             if (m_Demog.FrequencyDataTable == null)
                 return;
             int row, col;
-            if (sex == SexCode.male)
+            if (sex == SexCode.Male)
             {
                 row = fgLTMaleActual.RowSel; col = fgLTMaleActual.ColSel;
             }
@@ -187,17 +217,17 @@ namespace PMx
             else if (col == 7 | col == 12)
                 gridClicked = Demography.DemoEnums.LTDetails.Mx;
             else if (col == 4 | col == 8)
-                gridClicked = Demography.DemoEnums.LTDetails.At_risk;
+                gridClicked = Demography.DemoEnums.LTDetails.Risk;
             else if (col == 14)
-                gridClicked = Demography.DemoEnums.LTDetails.btuap;
+                gridClicked = Demography.DemoEnums.LTDetails.BTUAP;
             else
-                gridClicked = Demography.DemoEnums.LTDetails.none;
+                gridClicked = Demography.DemoEnums.LTDetails.None;
 
-            if (gridClicked == Demography.DemoEnums.LTDetails.none)
+            if (gridClicked == Demography.DemoEnums.LTDetails.None)
                 return;
 
             List<FrequencyType> sexFreq = new List<FrequencyType>();
-            if (sex == SexCode.male)
+            if (sex == SexCode.Male)
                 sexFreq = m_Demog.FrequencyDataTable.MaleFrequencyTable;
             else
                 sexFreq = m_Demog.FrequencyDataTable.FemaleFrequencyTable;
@@ -260,7 +290,7 @@ namespace PMx
                         break;
                     }
 
-                case Demography.DemoEnums.LTDetails.At_risk:
+                case Demography.DemoEnums.LTDetails.Risk:
                     {
                         // whoRiskAC is a field shared with displayRiskDetails, so it is emptied
                         // before each at-risk listing.
@@ -318,9 +348,9 @@ namespace PMx
                 displayQxDetails(whoX, ageclass, "");
             else if (gridClicked == Demography.DemoEnums.LTDetails.Mx)
                 displayMxDetails(whoX, ageclass, "");
-            else if (gridClicked == Demography.DemoEnums.LTDetails.At_risk)
+            else if (gridClicked == Demography.DemoEnums.LTDetails.Risk)
                 displayRiskDetails(ageclass, "");
-            else if (gridClicked == Demography.DemoEnums.LTDetails.btuap)
+            else if (gridClicked == Demography.DemoEnums.LTDetails.BTUAP)
                 displayBTUAP(sex);
         }
 
@@ -332,9 +362,9 @@ namespace PMx
         private void displayBTUAP(SexCode sex)
         {
             double nRepro;
-            if (sex == SexCode.male)
+            if (sex == SexCode.Male)
                 nRepro = m_Demog.FrequencyDataTable.GetBirthsToUnknownAgeParents.sireNRepro;
-            else if (sex == SexCode.female)
+            else if (sex == SexCode.Female)
                 nRepro = m_Demog.FrequencyDataTable.GetBirthsToUnknownAgeParents.damNRepro;
             else
                 nRepro = m_Demog.FrequencyDataTable.GetBirthsToUnknownAgeParents.monoNRepro;

@@ -23,7 +23,7 @@ namespace PMx
         {
             // Numeric checking applies only to this plan type. For other plans the edit is
             // accepted as entered.
-            if (Demog.ReproPlan.PlanType == Demography.ReproductivePlan.ReproPlanType.SomeKindofBirths)
+            if (Demog.ReproPlan.PlanType == Demography.ReproductivePlan.ReproPlanType.EnteredBirths)
             {
                 double test;
                 try
@@ -42,7 +42,7 @@ namespace PMx
         {
             // The stored plan arrays are only updated for this plan type, which matches the check
             // in ValidateEdit.
-            if (Demog.ReproPlan.PlanType != Demography.ReproductivePlan.ReproPlanType.SomeKindofBirths) return;
+            if (Demog.ReproPlan.PlanType != Demography.ReproductivePlan.ReproPlanType.EnteredBirths) return;
 
             double x = Convert.ToDouble(fgReproPlanBirths[e.Row, e.Col]);
 

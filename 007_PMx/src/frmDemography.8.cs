@@ -15,7 +15,7 @@ namespace PMx
         /// lists that the age-distribution chart draws from.
         /// </summary>
         private void filterAgeStru() {
-            Demography.DemoEnums.AgeStruFilter ageStruFilter = Demography.DemoEnums.AgeStruFilter.ALLLIVING;
+            Demography.DemoEnums.AgeStruFilter ageStruFilter = Demography.DemoEnums.AgeStruFilter.Alive;
             
             int subpopIndex = 0;
             string thisitem = cboAgeStruFilter.SelectedItem.ToString();
@@ -26,7 +26,7 @@ namespace PMx
                 thisitem == "All Living" ||
                 thisitem == m_Project.StringLibrary.LookupValueFromKey("All Living"))
             {
-                ageStruFilter = Demography.DemoEnums.AgeStruFilter.ALLLIVING;
+                ageStruFilter = Demography.DemoEnums.AgeStruFilter.Alive;
                 // Animation needs births and both sex life tables, or generic stages. The same
                 // rule is applied again at the end of the method.
                 if((m_Demog.AreThereBirths && m_Demog.IsMaleLifeTable && m_Demog.IsFemaleLifeTable) || m_Demog.IsGenericStages)
@@ -35,87 +35,87 @@ namespace PMx
             else if(thisitem == "Founders" ||
                 thisitem == m_Project.StringLibrary.LookupValueFromKey("Founders"))
             {
-                ageStruFilter = Demography.DemoEnums.AgeStruFilter.FOUNDER;    
+                ageStruFilter = Demography.DemoEnums.AgeStruFilter.Founder;    
             }
             else if(thisitem == "Genetic Managed" ||
                 thisitem == m_Project.StringLibrary.LookupValueFromKey("Genetic Managed"))
             {
-                ageStruFilter = Demography.DemoEnums.AgeStruFilter.GENMANAGED;    
+                ageStruFilter = Demography.DemoEnums.AgeStruFilter.GenManaged;    
             }
             else if(thisitem == "Wild Born" ||
                 thisitem == m_Project.StringLibrary.LookupValueFromKey("Wild Born"))
             {
-                ageStruFilter = Demography.DemoEnums.AgeStruFilter.WILDBORN;    
+                ageStruFilter = Demography.DemoEnums.AgeStruFilter.WildBorn;    
             }
             else if(thisitem == "Captive Born" ||
                 thisitem == m_Project.StringLibrary.LookupValueFromKey("Captive Born"))
             {
-                ageStruFilter = Demography.DemoEnums.AgeStruFilter.CAPTIVEBORN;    
+                ageStruFilter = Demography.DemoEnums.AgeStruFilter.CaptiveBorn;    
             }
             else if(thisitem == "Potential Founders" ||
                 thisitem == m_Project.StringLibrary.LookupValueFromKey("Potential Founders"))
             {
-                ageStruFilter = Demography.DemoEnums.AgeStruFilter.POTFOUNDER;    
+                ageStruFilter = Demography.DemoEnums.AgeStruFilter.PotentialFounder;    
             }
             else if(thisitem == "Proven Breeders" ||
                 thisitem == m_Project.StringLibrary.LookupValueFromKey("Proven Breeders"))
             {
-                ageStruFilter = Demography.DemoEnums.AgeStruFilter.PROVENBREEDER;
+                ageStruFilter = Demography.DemoEnums.AgeStruFilter.ProvenBreeder;
             }
             else if(thisitem == "Unproven Breeders" ||
                 thisitem == m_Project.StringLibrary.LookupValueFromKey("Unproven Breeders"))
             {
-                ageStruFilter = Demography.DemoEnums.AgeStruFilter.UNPROVENBREEDER;
+                ageStruFilter = Demography.DemoEnums.AgeStruFilter.UnprovenBreeder;
             }
             else if(thisitem == "Fertile" ||
                 thisitem == m_Project.StringLibrary.LookupValueFromKey("Fertile"))
             {
-                ageStruFilter = Demography.DemoEnums.AgeStruFilter.FERTILE;
+                ageStruFilter = Demography.DemoEnums.AgeStruFilter.Fertile;
             }
             else if(thisitem == "Sterile" ||
                 thisitem == m_Project.StringLibrary.LookupValueFromKey("Sterile"))
             {
-                ageStruFilter = Demography.DemoEnums.AgeStruFilter.STERILE;
+                ageStruFilter = Demography.DemoEnums.AgeStruFilter.Sterile;
             }
             else if(thisitem == "Contracepted" ||
                 thisitem == m_Project.StringLibrary.LookupValueFromKey("Contracepted"))
             {
-                ageStruFilter = Demography.DemoEnums.AgeStruFilter.CONTRACEPTED;
+                ageStruFilter = Demography.DemoEnums.AgeStruFilter.Contracepted;
             }
             else if(thisitem == "Reproductive" ||
                 thisitem == m_Project.StringLibrary.LookupValueFromKey("Reproductive"))
             {
-                ageStruFilter = Demography.DemoEnums.AgeStruFilter.REPRODUCTIVEAGE;
+                ageStruFilter = Demography.DemoEnums.AgeStruFilter.Reproductive;
             }
             else if(thisitem == "Post Reproductive" ||
                 thisitem == m_Project.StringLibrary.LookupValueFromKey("Post Reproductive"))
             {
-                ageStruFilter = Demography.DemoEnums.AgeStruFilter.POSTREPRODUCTIVE;
+                ageStruFilter = Demography.DemoEnums.AgeStruFilter.PostRepro;
             }
             else if(thisitem == "Regions" ||
                 thisitem == m_Project.StringLibrary.LookupValueFromKey("Regions"))
             {
-                ageStruFilter = Demography.DemoEnums.AgeStruFilter.REGION;
+                ageStruFilter = Demography.DemoEnums.AgeStruFilter.Regions;
             }
             else if(thisitem == "Associations" ||
                 thisitem == m_Project.StringLibrary.LookupValueFromKey("Associations"))
             {
-                ageStruFilter = Demography.DemoEnums.AgeStruFilter.ASSOCIATION;
+                ageStruFilter = Demography.DemoEnums.AgeStruFilter.Associations;
             }
             else if(thisitem == "Countries" ||
                 thisitem == m_Project.StringLibrary.LookupValueFromKey("Countries"))
             {
-                ageStruFilter = Demography.DemoEnums.AgeStruFilter.COUNTRY;
+                ageStruFilter = Demography.DemoEnums.AgeStruFilter.Countries;
             }
             else if(thisitem == "Locations" ||
                 thisitem == m_Project.StringLibrary.LookupValueFromKey("Locations"))
             {
-                ageStruFilter = Demography.DemoEnums.AgeStruFilter.LOCATION;
+                ageStruFilter = Demography.DemoEnums.AgeStruFilter.Locations;
             }
             else if(thisitem.Contains("Subpop") ||
                 thisitem.Contains(m_Project.StringLibrary.LookupValueFromKey("Subpop")))
             {
-                ageStruFilter = Demography.DemoEnums.AgeStruFilter.SUBPOP;
+                ageStruFilter = Demography.DemoEnums.AgeStruFilter.Subpopulation;
                 // Subpopulation entries must be the last items in the combo, in the same order as
                 // SubPops. For example, with 20 items and 3 subpops, selecting index 18 gives 18 -
                 // (20 - 3) = 1.
@@ -123,7 +123,7 @@ namespace PMx
             }
             // All Living does no filtering. The chart uses the lists already built by the
             // demography object directly, without copying them.
-            if(ageStruFilter == Demography.DemoEnums.AgeStruFilter.ALLLIVING) {
+            if(ageStruFilter == Demography.DemoEnums.AgeStruFilter.Alive) {
                 if(userSetAgeDistTitle == false)
                     ageDistTitle = "";
                 // Stage models keep one entry per living stage, so the per-sex lists are gathered
@@ -197,7 +197,7 @@ namespace PMx
                 ToStratify = m_Demog.AgeStructure.IndividualsInDemog;
             }
             switch(ageStruFilter) {
-                case Demography.DemoEnums.AgeStruFilter.PROVENBREEDER:
+                case Demography.DemoEnums.AgeStruFilter.ProvenBreeder:
                     if(userSetAgeDistTitle == false)
                         ageDistTitle = m_Project.StringLibrary.LookupValueFromKey("Proven Breeders");
 
@@ -209,7 +209,7 @@ namespace PMx
                        }
                     }
                     break;
-                case Demography.DemoEnums.AgeStruFilter.UNPROVENBREEDER:
+                case Demography.DemoEnums.AgeStruFilter.UnprovenBreeder:
                     if(userSetAgeDistTitle == false)
                         ageDistTitle = m_Project.StringLibrary.LookupValueFromKey("Unproven Breeders");
 
@@ -268,7 +268,7 @@ namespace PMx
                         }
                     }
                     break;
-                case Demography.DemoEnums.AgeStruFilter.FOUNDER:
+                case Demography.DemoEnums.AgeStruFilter.Founder:
                     if(userSetAgeDistTitle == false)
                         ageDistTitle = m_Project.StringLibrary.LookupValueFromKey("Founders");
 
@@ -278,7 +278,7 @@ namespace PMx
                             AgeStruAddIndToFilter(i);
                     }
                     break;
-                case Demography.DemoEnums.AgeStruFilter.GENMANAGED:
+                case Demography.DemoEnums.AgeStruFilter.GenManaged:
                     if(userSetAgeDistTitle == false)
                         ageDistTitle = m_Project.StringLibrary.LookupValueFromKey("Genetic Managed");
                     // This walks the active genetic list and keeps only the living demographic
@@ -290,23 +290,23 @@ namespace PMx
                         }
                     }
                     break;
-                case Demography.DemoEnums.AgeStruFilter.WILDBORN:
+                case Demography.DemoEnums.AgeStruFilter.WildBorn:
                     if(userSetAgeDistTitle == false)
                         ageDistTitle = m_Project.StringLibrary.LookupValueFromKey("Wild Born");
                     foreach(PMxCoreData.Individual i in ToStratify) {
-                        if(i.birthType == PMxCoreData.BirthType.Wild)
+                        if(i.birthType == PMxCoreData.BirthType.WildBorn)
                             AgeStruAddIndToFilter(i);
                     }
                     break;
-                case Demography.DemoEnums.AgeStruFilter.CAPTIVEBORN:
+                case Demography.DemoEnums.AgeStruFilter.CaptiveBorn:
                     if(userSetAgeDistTitle == false)
                         ageDistTitle = m_Project.StringLibrary.LookupValueFromKey("Captive Born");
                     foreach(PMxCoreData.Individual i in ToStratify) {
-                        if(i.birthType == PMxCoreData.BirthType.Captive)
+                        if(i.birthType == PMxCoreData.BirthType.CaptiveBorn)
                             AgeStruAddIndToFilter(i);
                     }
                     break;
-                case Demography.DemoEnums.AgeStruFilter.POTFOUNDER:
+                case Demography.DemoEnums.AgeStruFilter.PotentialFounder:
                     if(userSetAgeDistTitle == false)
                         ageDistTitle = m_Project.StringLibrary.LookupValueFromKey("Potential Founders");
                     
@@ -314,7 +314,7 @@ namespace PMx
                     // in prA and positive AnalyticKnown. Only founders that are still in
                     // ToStratify are plotted.
                     foreach(PMxCoreData.Founder f in m_Project.GenPopulation.FounderList) {
-                        if(f.GenManaged && f.GetDescendants(m_Project.GenPopulation.prA) == 0 && f.AnalyticKnown > 0) {
+                        if(f.GenManaged && f.GetDescendants(m_Project.GenPopulation.ActiveProbAssumption) == 0 && f.AnalyticKnown > 0) {
                             PMxCoreData.Individual ind = m_Project.GenPopulation.GetIndividual(f.ID);
                             if(ToStratify.Contains(ind)) {
                                 AgeStruAddIndToFilter(ind);
@@ -322,7 +322,7 @@ namespace PMx
                         }
                     }
                     break;
-                case Demography.DemoEnums.AgeStruFilter.CONTRACEPTED:
+                case Demography.DemoEnums.AgeStruFilter.Contracepted:
                     if(userSetAgeDistTitle == false)
                         ageDistTitle = m_Project.StringLibrary.LookupValueFromKey("Contracepted Animals");
 
@@ -331,7 +331,7 @@ namespace PMx
                             AgeStruAddIndToFilter(i);
                     }
                     break;
-                case Demography.DemoEnums.AgeStruFilter.REPRODUCTIVEAGE:
+                case Demography.DemoEnums.AgeStruFilter.Reproductive:
                     if(userSetAgeDistTitle == false)
                         ageDistTitle = m_Project.StringLibrary.LookupValueFromKey("Reproductive-Aged Animals");
                     
@@ -389,7 +389,7 @@ namespace PMx
                         }
                     }
                     break;
-                case Demography.DemoEnums.AgeStruFilter.POSTREPRODUCTIVE:
+                case Demography.DemoEnums.AgeStruFilter.PostRepro:
                     if(userSetAgeDistTitle == false)
                         ageDistTitle = m_Project.StringLibrary.LookupValueFromKey("Post-Reproductive Animals");
                     
@@ -434,7 +434,7 @@ namespace PMx
                     break;
 
 
-                case Demography.DemoEnums.AgeStruFilter.FERTILE:
+                case Demography.DemoEnums.AgeStruFilter.Fertile:
                     if(userSetAgeDistTitle == false)
                         ageDistTitle = m_Project.StringLibrary.LookupValueFromKey("Fertile Animals");
 
@@ -444,7 +444,7 @@ namespace PMx
                     }
                     break;
 
-                case Demography.DemoEnums.AgeStruFilter.STERILE:
+                case Demography.DemoEnums.AgeStruFilter.Sterile:
                     if(userSetAgeDistTitle == false)
                         ageDistTitle = m_Project.StringLibrary.LookupValueFromKey("Sterile Animals");
 
@@ -453,7 +453,7 @@ namespace PMx
                             AgeStruAddIndToFilter(i);
                     }
                     break;
-                case Demography.DemoEnums.AgeStruFilter.REGION:
+                case Demography.DemoEnums.AgeStruFilter.Regions:
                     // The region, location, country and association filters share one pattern:
                     // list the values present in the structure, let the user pick some in a
                     // dialog, and keep the animals whose value is among the picks.
@@ -484,7 +484,7 @@ namespace PMx
                         frmreg.Dispose();
                     }
                      break;
-                case Demography.DemoEnums.AgeStruFilter.LOCATION:
+                case Demography.DemoEnums.AgeStruFilter.Locations:
                     List<string> lstlocations = new List<string>();
                     if(m_Demog.IsGenericStages || m_Demog.IsAgeBasedStages)
                         lstlocations = m_Demog.StageStructure.Locations;
@@ -508,7 +508,7 @@ namespace PMx
                         frmreg.Dispose();
                     }
                     break;
-                case Demography.DemoEnums.AgeStruFilter.COUNTRY:
+                case Demography.DemoEnums.AgeStruFilter.Countries:
                     List<string> lstcountries = new List<string>();
                     if(m_Demog.IsGenericStages || m_Demog.IsAgeBasedStages)
                         lstcountries = m_Demog.StageStructure.Countries;
@@ -532,7 +532,7 @@ namespace PMx
                         frmreg.Dispose();
                     }
                     break;
-                case Demography.DemoEnums.AgeStruFilter.ASSOCIATION:
+                case Demography.DemoEnums.AgeStruFilter.Associations:
                     List<string> lstassociations = new List<string>();
                     if(m_Demog.IsGenericStages || m_Demog.IsAgeBasedStages)
                         lstassociations = m_Demog.StageStructure.Associations;
@@ -565,7 +565,7 @@ namespace PMx
                         }
                     }
                     break;
-                case Demography.DemoEnums.AgeStruFilter.SUBPOP:
+                case Demography.DemoEnums.AgeStruFilter.Subpopulation:
                     // The subpopulation title is always set, even when the user has set their own
                     // title. Members are added as listed, without checking them against
                     // ToStratify.
@@ -580,9 +580,9 @@ namespace PMx
             // Plot export and animation are enabled only for All Living under the same conditions
             // used near the top. Every filtered view turns animation off.
             if(
-                (ageStruFilter == Demography.DemoEnums.AgeStruFilter.ALLLIVING &&
+                (ageStruFilter == Demography.DemoEnums.AgeStruFilter.Alive &&
                 m_Demog.IsFemaleLifeTable && m_Demog.IsMaleLifeTable && m_Demog.AreThereBirths) ||
-                 (ageStruFilter == Demography.DemoEnums.AgeStruFilter.ALLLIVING &&
+                 (ageStruFilter == Demography.DemoEnums.AgeStruFilter.Alive &&
                     m_Demog.IsGenericStages)) {
                 btnAgeDistPlotExport.Enabled = true;
                 btnAnimateAgeStructure.Enabled=true;

@@ -148,7 +148,7 @@ namespace PMx
 			}
 			tbpCensus.Text = m_Project.StringLibrary.LookupValueFromKey("Census");
 
-            if (!m_Demog.IsCensus || m_Demog.CensusData.CensusType == DemoEnums.CensusType.NoneAvailable) {
+            if (!m_Demog.IsCensus || m_Demog.CensusData.CensusType == DemoEnums.CensusType.Unknown) {
 				lblCensusNotAvailable.Visible = true;
                 btnCensusImport.Visible = true;
                 fgCensus.Visible = false;
@@ -163,7 +163,7 @@ namespace PMx
 				panel40.Visible = true;
 				btnExportCensusGrid.Visible = true;
 				// Message if generated (or default)
-                if (Demog.CensusData.CensusType == DemoEnums.CensusType.UseStageModelState) {
+                if (Demog.CensusData.CensusType == DemoEnums.CensusType.Moves) {
 					lblCensusNotAvailable.Visible = true;
 					if (Demog.IsGenericStages) {
 						lblCensusNotAvailable.Text = m_Project.StringLibrary.LookupValueFromKey("Census is based on inds used for demographic history.");

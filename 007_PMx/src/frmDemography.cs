@@ -12,7 +12,6 @@ using System.Xml.Serialization;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1Chart;
 using MathNet.Numerics.Distributions;
-using KGySoft.CoreLibraries;
 using MathNet.Numerics.LinearAlgebra.Double;
 using CsvHelper;
 using CsvHelper.Configuration;

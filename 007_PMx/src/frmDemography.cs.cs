@@ -1,4 +1,3 @@
-using PMx.ClassPMx;
 using PMxCoreData;
 using System;
 using System.Collections.Generic;
@@ -795,11 +794,11 @@ namespace PMx
                 List<double> obsN = new List<double>();
                 if (m_Demog.IsGenericStages || m_Demog.IsAgeBasedStages)
                 {
-                    obsN = m_Demog.StageStructure.GetProjectionTotals(SexCode.All, false);
+                    obsN = m_Demog.StageStructure.GetProjectionTotals(SexCode.Unknown, false);
                 }
                 else
                 {
-                    obsN = m_Demog.AgeStructure.GetProjectionTotals(SexCode.All);
+                    obsN = m_Demog.AgeStructure.GetProjectionTotals(SexCode.Unknown);
                 }
                 plotMeanCIStochasticProjections(this.chartOverviewProjections, m_Demog.ProjectionsSummary.UpperCINTotal, m_Demog.ProjectionsSummary.MeanNTotal, m_Demog.ProjectionsSummary.LowerCINTotal, obsN);
             }

@@ -10,7 +10,6 @@ using Demography;
 using PMx;
 using PMxCoreData;
 using PMxWarning = PMxCoreData.PMxWarning;
-using KGySoft.CoreLibraries;
 using MateRx;
 #endregion << Using >>
 
@@ -93,7 +92,7 @@ namespace PMx
 
             // Litters and pairs are only refreshed when the plan is calculated from lambda and
             // duration.
-            if (Demog.ReproPlan.PlanType == ReproductivePlan.ReproPlanType.LambdaDuration)
+            if (Demog.ReproPlan.PlanType == ReproductivePlan.ReproPlanType.CalculatedBirths)
             {
                 txtLittersNeeded.Text = m_Demog.ReproPlan.GetLittersNeeded;
                 txtPairsNeeded.Text = m_Demog.ReproPlan.GetPairsNeeded;
@@ -206,7 +205,7 @@ namespace PMx
                     fgReproPlanBirths[0, 0] = m_Project.StringLibrary.LookupValueFromKey(m_Demog.DemoAssumptions.UDACUnit.ToString());
                     fgReproPlanBirths[0, 1] = m_Project.StringLibrary.LookupValueFromKey("Births");
                     fgReproPlanBirths[0, 2] = m_Project.StringLibrary.LookupValueFromKey("Pairs");
-                    fgReproPlanBirths.Cols[1].AllowEditing = (Demog.ReproPlan.PlanType == ReproductivePlan.ReproPlanType.EnterManual);
+                    fgReproPlanBirths.Cols[1].AllowEditing = (Demog.ReproPlan.PlanType == ReproductivePlan.ReproPlanType.EnteredBirths);
                 }
 
                 // Push the reproductive needs into the table
@@ -445,7 +444,7 @@ namespace PMx
         {
             // Exactly one group box is active for each plan type, and the radio buttons are set to
             // match it. Setting Checked here raises the radio CheckedChanged handlers.
-            if (Demog.ReproPlan.PlanType == ReproductivePlan.ReproPlanType.LambdaDuration)
+            if (Demog.ReproPlan.PlanType == ReproductivePlan.ReproPlanType.CalculatedBirths)
             {
                 gbReproPlanCalBirths.Enabled = true;
                 gbReproPlanningManual.Visible = false;
@@ -456,7 +455,7 @@ namespace PMx
                 rbReproPlanEnterBirths.Checked = false;
                 rbReproPlanUseStatusQuo.Checked = false;
             }
-            else if (Demog.ReproPlan.PlanType == ReproductivePlan.ReproPlanType.EnterManual)
+            else if (Demog.ReproPlan.PlanType == ReproductivePlan.ReproPlanType.EnteredBirths)
             {
                 gbReproPlanCalBirths.Enabled = false;
                 gbReproPlanningManual.Visible = true;
@@ -665,14 +664,14 @@ namespace PMx
             }
             if (rbReproPlanCalcBirthsNeeded.Checked)
             {
-                m_Demog.ReproPlan.PlanType = ReproductivePlan.ReproPlanType.LambdaDuration;
+                m_Demog.ReproPlan.PlanType = ReproductivePlan.ReproPlanType.CalculatedBirths;
                 UpdateReproPlan();
             }
             else if (rbReproPlanEnterBirths.Checked)
             {
                 // Switching to manual entry does not recompute the plan; it only unlocks the cells
                 // for input.
-                m_Demog.ReproPlan.PlanType = ReproductivePlan.ReproPlanType.EnterManual;
+                m_Demog.ReproPlan.PlanType = ReproductivePlan.ReproPlanType.EnteredBirths;
                 // nothing need happen until the user chooses what to say about births
                 enableReproPlanGroupboxes();
                 // unlock the cells if they were in the old generic format
