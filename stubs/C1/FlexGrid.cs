@@ -273,6 +273,12 @@ namespace C1.Win.C1FlexGrid
             for (int c = 0; c < Cols.Count; c++) AutoSizeCol(c);
         }
 
+        /// <summary>Sets every row as high as its tallest text.</summary>
+        public void AutoSizeRows()
+        {
+            for (int r = 0; r < Rows.Count; r++) AutoSizeRow(r);
+        }
+
         public void AutoSizeCol(int col)
         {
             using (var g = CreateGraphics())
