@@ -39,7 +39,7 @@ namespace PMx
 			m_Project.InclFounders = m_Project.GenPopulation.InclFounders;
 			m_Project.WtGroups = m_Project.GenPopulation.WtGroups;
 			m_Project.GenUniquePParents = m_Project.GenPopulation.UniquePP;
-			m_Project.GenPrA = (int)m_Project.GenPopulation.prA;
+			m_Project.GenPrA = (int)m_Project.GenPopulation.ActiveProbAssumption;
 			// Everything that depends on the analysis date is rebuilt only when the date actually
 			// changed. Other settings changes are applied above without forcing the other tabs to
 			// refresh.

@@ -376,7 +376,7 @@ namespace PMx
             // project or population throws here instead of hiding the panel.
             label45.Text = "Analysis Date (mm/dd/yyyy): " + m_Project.GenPopulation.AnalysisDate.ToShortDateString();
 
-            if (m_Project == null || m_Project.GenPopulation == null || m_Project.GenPopulation.N == 0 || m_Project.GenPopulation.Kinships == null)
+            if (m_Project == null || m_Project.GenPopulation == null || m_Project.GenPopulation.NCurrent == 0 || m_Project.GenPopulation.Kinships == null)
             {
                 // Don't have the information to display yet:
                 this.pnlGenetics.Visible = false;
@@ -524,7 +524,7 @@ namespace PMx
                 cboSettingsGA.Items.Add(m_Project.StringLibrary.LookupValueFromKey("LikelyParents"));
                 cboSettingsGA.Items.Add(m_Project.StringLibrary.LookupValueFromKey("OmitUncertain"));
                 // The three items must stay in the same order as the prA enum values.
-                cboSettingsGA.SelectedIndex = (int)m_Project.GenPopulation.prA;
+                cboSettingsGA.SelectedIndex = (int)m_Project.GenPopulation.ActiveProbAssumption;
                 txtSettingsKinshipWt.Text = m_Project.GenPopulation.KinshipWt.ToString("0.00");
                 chkSettingsIncludeFounders.Checked = m_Project.GenPopulation.InclFounders;
                 chkSettingsWtGroups.Checked = m_Project.GenPopulation.WtGroups;
