@@ -7,15 +7,11 @@ using System.Resources;
 using System.Data.Odbc;
 
 using C1.Win.C1FlexGrid;
-using C1.Win.C1FlexGrid.Util;
-using KGySoft.CoreLibraries;
 
-using PMx.Goals;
 using PMxCoreData;
 using Demography;
 using Genetics;
 using C1.Win.C1Chart;
-using PMx.Overview;
 using System.Linq;
 
 namespace PMx

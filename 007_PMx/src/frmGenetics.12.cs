@@ -1,6 +1,5 @@
 using C1.Win.C1FlexGrid;
 using Genetics;
-using KGySoft.CoreLibraries;
 using MathNet.Numerics.LinearAlgebra;
 using PMxCoreData;
 using System;

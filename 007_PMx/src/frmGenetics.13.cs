@@ -1,6 +1,4 @@
 using C1.Win.C1FlexGrid;
-using C1.Win.C1FlexGrid.Util;
-using KGySoft.CoreLibraries;
 using PMxCoreData;
 using System;
 using System.Collections.Generic;
@@ -63,31 +61,31 @@ namespace PMx
                     if (p.Location.Trim() != "")
                     {
                         // A parent not already at the pair's location is marked for transfer
-                        // there. Only NoTransfer is promoted to Transfer, so any other disposition
+                        // there. Only Hold is promoted to SendTo, so any other disposition
                         // the keeper set is kept.
                         if (p.Location != p.Dam.Location.ToUpper())
                         {
                             p.Dam.Recs.newLocation = p.Location;
-                            if (p.Dam.Recs.disp == Disposition.NoTransfer) p.Dam.Recs.disp = Disposition.Transfer;
+                            if (p.Dam.Recs.disp == Disposition.Hold) p.Dam.Recs.disp = Disposition.SendTo;
                         }
                         if (p.Location != p.Sire.Location.ToUpper())
                         {
                             p.Sire.Recs.newLocation = p.Location;
-                            if (p.Sire.Recs.disp == Disposition.NoTransfer) p.Sire.Recs.disp = Disposition.Transfer;
+                            if (p.Sire.Recs.disp == Disposition.Hold) p.Sire.Recs.disp = Disposition.SendTo;
                         }
 
                         // This undoes a transfer for a parent that already lives at the pair's
-                        // location, clearing its destination. Only Transfer is demoted, so other
+                        // location, clearing its destination. Only SendTo is demoted to Hold, so other
                         // dispositions are left alone.
                         if (p.Dam.Location.ToUpper() == p.Location.ToUpper())
                         {
                             p.Dam.Recs.newLocation = "";
-                            if (p.Dam.Recs.disp == Disposition.Transfer) p.Dam.Recs.disp = Disposition.NoTransfer;
+                            if (p.Dam.Recs.disp == Disposition.SendTo) p.Dam.Recs.disp = Disposition.Hold;
                         }
                         if (p.Sire.Location.ToUpper() == p.Location.ToUpper())
                         {
                             p.Sire.Recs.newLocation = "";
-                            if (p.Sire.Recs.disp == Disposition.Transfer) p.Sire.Recs.disp = Disposition.NoTransfer;
+                            if (p.Sire.Recs.disp == Disposition.SendTo) p.Sire.Recs.disp = Disposition.Hold;
                         }
                     }
                 }

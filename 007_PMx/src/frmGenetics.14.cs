@@ -169,7 +169,7 @@ namespace PMx
 					Individual iM = m_Pop.GetIndividual(txtPairwiseID2.Text.Trim());
 					// GetMSI takes the female ID first. The two IDs are swapped unless the first
 					// is female and the second is male, so the user may type them in either order.
-					if (iF.Sex == SexCode.F && iM.Sex == SexCode.M) {
+					if (iF.Sex == SexCode.Female && iM.Sex == SexCode.Male) {
 						m = m_MateRx.GetMSI(txtPairwiseID1.Text.Trim(), txtPairwiseID2.Text.Trim());
 					} else {
 						m = m_MateRx.GetMSI(txtPairwiseID2.Text.Trim(), txtPairwiseID1.Text.Trim());
@@ -420,7 +420,7 @@ namespace PMx
 						// no arguments, so the argument list is picked per method.
 						if (typeof(Individual).GetMethod(theMethod.Name) == null)
 						{
-							val = (double)theMethod.Invoke(graphFounders[i], new object[] { m_Pop.prA });
+							val = (double)theMethod.Invoke(graphFounders[i], new object[] { m_Pop.ActiveProbAssumption });
 						}
 						else
 						{
@@ -444,7 +444,7 @@ namespace PMx
 					{
 						if (typeof(Individual).GetMethod(theMethod.Name) == null)
 						{
-							double val = (double)theMethod.Invoke(graphFounders[i], new object[] { m_Pop.prA });
+							double val = (double)theMethod.Invoke(graphFounders[i], new object[] { m_Pop.ActiveProbAssumption });
 							if (val >= 0)
 							{
 								v1.Add(val);
@@ -467,7 +467,7 @@ namespace PMx
 					for (int i = 0; i < graphFounders.Count; i++)
 					{
 						if (typeof(Individual).GetMethod(theMethod.Name) == null){
-							double val = (double)theMethod.Invoke(graphFounders[i], new object[] { m_Pop.prA });
+							double val = (double)theMethod.Invoke(graphFounders[i], new object[] { m_Pop.ActiveProbAssumption });
 							if (val >= 0)
 							{
 								v1.Add(val);
@@ -495,7 +495,7 @@ namespace PMx
 						double val1;
 						if (typeof(Individual).GetMethod(theMethod2.Name) == null)
 						{
-							val1 = (double)theMethod2.Invoke(graphFounders[i], new object[] { m_Pop.prA });
+							val1 = (double)theMethod2.Invoke(graphFounders[i], new object[] { m_Pop.ActiveProbAssumption });
 						}
 						else
 						{
@@ -504,7 +504,7 @@ namespace PMx
 						double val2;
 						if (typeof(Individual).GetMethod(theMethod.Name) == null)
 						{
-							val2 = (double)theMethod.Invoke(graphFounders[i], new object[] { m_Pop.prA });
+							val2 = (double)theMethod.Invoke(graphFounders[i], new object[] { m_Pop.ActiveProbAssumption });
 						}
 						else
 						{

@@ -598,7 +598,7 @@ namespace PMx
             {
                 // UDF columns are numbered from 1 while the array starts at 0. For example, "UDF3"
                 // writes UDF[2].
-                for (int i = 0; i < m_Pop.nUDFs; i++)
+                for (int i = 0; i < m_Pop.UDFvars.Count; i++)
                 {
                     if (tableVar == "UDF" + (i + 1).ToString())
                     {
@@ -665,7 +665,7 @@ namespace PMx
             // The combo's item order must match EditBinType, because the selected index is cast
             // straight to the enum.
             MateRxEnums.EditBinType eBin = (MateRxEnums.EditBinType)cboMSIEditBins.SelectedIndex;
-            if (eBin == MateRxEnums.EditBinType.UNK)
+            if (eBin == MateRxEnums.EditBinType.Unknowns)
             {
                 frmMSIEditUnknownsAffectMSI frm = new frmMSIEditUnknownsAffectMSI(m_MateRx);
                 m_Project.StringLibrary.SetStringsForForm(frm);
@@ -795,7 +795,7 @@ namespace PMx
                 m_Project.KinshipWt = m_Pop.KinshipWt;
                 m_Project.InclFounders = m_Pop.InclFounders;
                 m_Project.WtGroups = m_Pop.WtGroups;
-                m_Project.GenPrA = (int)m_Pop.prA;
+                m_Project.GenPrA = (int)m_Pop.ActiveProbAssumption;
             }
             GAsettingsChanged = false;
             btnOK.Enabled = false;

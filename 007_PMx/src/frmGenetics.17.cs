@@ -8,7 +8,6 @@ using MateRxApp;
 using System.IO;
 using System.Security.Cryptography;
 using Genetics;
-using KGySoft.CoreLibraries;
 
 
 
@@ -150,7 +149,7 @@ namespace PMx
                     string newuv = m_Project.StringLibrary.LookupValueFromKey(m_Pop.UDFvars[iuv]);
                     m_Project.StringLibrary.replaceString("UDF" + iv.ToString(), newuv);
                 }
-                m_Project.nUDFs = m_Pop.nUDFs;
+                m_Project.nUDFs = m_Pop.UDFvars.Count;
                 // Main form column lists, the individual variable menu and all tabs are rebuilt so
                 // the new UDF columns appear everywhere.
                 m_frmMain.SetTableVars();
@@ -211,8 +210,7 @@ namespace PMx
 
         /// <summary>
         /// The pair grids are first refiltered, which can show rows again. After that, when the box
-        /// is checked, individuals whose recommendation is TimeToMakeManagementDecisions are
-        /// hidden.
+        /// is checked, paired individuals (whose recommendation is Breed) are hidden.
         /// </summary>
         private void chkPairVisible_CheckedChanged(object sender, EventArgs e)
         {
@@ -225,13 +223,13 @@ namespace PMx
             int timapcol = fgPairMales.Cols.Count  - 1;
             for (int i = 1; i < fgPairMales.Rows.Count; i++)
             {
-                if (((Individual)fgPairMales[i, timapcol]).Recs.breedRec == BreedRecommend.TimeToMakeManagementDecisions)
+                if (((Individual)fgPairMales[i, timapcol]).Recs.breedRec == BreedRecommend.Breed)
                     ((Row)fgPairMales.Rows[i]).Visible = false;
             }
             timapcol = fgPairFemales.Cols.Count - 1;
             for (int i = 1; i < fgPairFemales.Rows.Count; i++)
             {
-                if (((Individual)fgPairFemales[i, timapcol]).Recs.breedRec == BreedRecommend.TimeToMakeManagementDecisions)
+                if (((Individual)fgPairFemales[i, timapcol]).Recs.breedRec == BreedRecommend.Breed)
                     ((Row)fgPairFemales.Rows[i]).Visible = false;
             }
         }
@@ -325,12 +323,12 @@ namespace PMx
                 m_MateRxAssumptions.F_BreakpointMethod = (MateRxEnums.f_breakpointMethod)cboMSIFBreakPointMethod.SelectedIndex;
                 m_MateRxAssumptions.GeneticValueType = (MateRxEnums.GeneticValueType)cboMSIGeneticVauleType.SelectedIndex;
                 // The waypoint is changed only when the difference method changes, so a bin that
-                // was edited by hand is kept otherwise. It is 1 for AverageGV and 9999 for any
+                // was edited by hand is kept otherwise. It is 1 for AbsoluteDiffs and 9999 for any
                 // other method.
                 if (m_MateRxAssumptions.GV_Diff_Method != (MateRxEnums.gv_diff_method)cboMSIMKDiffMethod.SelectedIndex)
                 {
                     m_MateRxAssumptions.GV_Diff_Method = (MateRxEnums.gv_diff_method)cboMSIMKDiffMethod.SelectedIndex;
-                    if (m_MateRxAssumptions.GV_Diff_Method == MateRxEnums.gv_diff_method.AverageGV)
+                    if (m_MateRxAssumptions.GV_Diff_Method == MateRxEnums.gv_diff_method.AbsoluteDiffs)
                         m_MateRx.GV_Diff_Bin.NoWayPoint = 1;
                     else
                         m_MateRx.GV_Diff_Bin.NoWayPoint = 9999;
@@ -384,7 +382,7 @@ namespace PMx
             }
             frmSpecifyPairs frmSpec = new frmSpecifyPairs(m_Project);
             frmSpec.ShowDialog();
-            fgPairSelected.Rows.Add(frmSpec.nspecpairs);
+            fgPairSelected.Rows.Count += frmSpec.nspecpairs;
             UpdatePairTables();
             ResortTable(fgPairMales); ResortTable(fgPairFemales);
             SetPairSelectedTable();

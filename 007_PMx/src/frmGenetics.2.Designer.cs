@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using PMxCore;
-using PMxCommand;
-using PMx.Classes;
 
 namespace PMx
 {

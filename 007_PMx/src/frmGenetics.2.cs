@@ -6,20 +6,15 @@ using C1.Win.C1FlexGrid;
 using C1.Win.C1Chart;
 using System.Drawing;
 using PMxCoreData;
-using Generation;
-using Genomics;
 using Goals;
 using MateRxApp;
 using MathNet.Numerics.LinearAlgebra;
 using MathNet.Numerics.LinearAlgebra.Single;
-using static PMx.GCHelper;
 using System.Security.Cryptography;
 using System.Security.Claims;
 using System.Linq;
 using System.Xml.Serialization;
 using System.Dynamic;
-using PMxGUI;
-using CsvClassMapCreator;
 
 namespace PMx
 {
@@ -48,7 +43,7 @@ namespace PMx
             // "Include Founders; Parentage Assumptions = …; Unknown Value = 0.50; …".
             if (m_Pop.SomeUncertainty)               // assumptions could be changed for KIV, Coancestry, etc..
             {
-                textBoxGenAssump.Text = textBoxGenAssump.Text + "; " + m_Project.StringLibrary.LookupValueFromKey("Parentage Assumptions") + " = " + m_Pop.prA.ToString();
+                textBoxGenAssump.Text = textBoxGenAssump.Text + "; " + m_Project.StringLibrary.LookupValueFromKey("Parentage Assumptions") + " = " + m_Pop.ActiveProbAssumption.ToString();
             }
 
             if (m_Pop.SomeUNK)
@@ -81,7 +76,7 @@ namespace PMx
                 textBoxGenAssump.Text = textBoxGenAssump.Text + "; " + m_Project.StringLibrary.LookupValueFromKey("Unique Pseudo-founders");
             }
 
-            if (m_Pop.inheritMode != InheritanceMode.none)
+            if (m_Pop.inheritMode != InheritanceMode.Autosomal)
             {
                 // The mode name is looked up through the string library, so each InheritanceMode
                 // name needs a library entry. This item uses "=" without spaces, unlike the
@@ -581,10 +576,10 @@ namespace PMx
                             }
                         case "BalancedRank":
                             {
-                                // BalancedRank is a default column only when no GV difference
-                                // method is set. This reads m_MateRxAssumptions, so SetMateRx must
+                                // BalancedRank is a default column only when GV differences
+                                // are taken as balanced ranks. This reads m_MateRxAssumptions, so SetMateRx must
                                 // have run first.
-                                if (m_MateRxAssumptions.GV_Diff_Method == MateRxEnums.gv_diff_method.GV_Diff_Method_none)
+                                if (m_MateRxAssumptions.GV_Diff_Method == MateRxEnums.gv_diff_method.BalancedRanks)
                                 {
                                     this.tableVarsIndividuals.Add(tVarName);
                                 }
@@ -763,9 +758,10 @@ namespace PMx
                             }
                         case "AnalyticInfluence":
                             {
-                                // AnalyticInfluence needs known kinships and a GA version later
-                                // than eAllocAnalytic in the enum order.
-                                if (m_Pop.useKnowns && m_Pop.GA > AssumptionsGA.GeneVersions.eAllocAnalytic)
+                                // AnalyticInfluence needs known kinships and genetic assumptions
+                                // later than the OmitUnk group in the enum order, i.e. ones that
+                                // give unknown ancestors a value.
+                                if (m_Pop.useKnowns && m_Pop.Assumptions > GeneticsAssumptions.OmitUnk_OmitUncertain)
                                 {
                                     this.tableVarsIndividuals.Add(tVarName);
                                 }

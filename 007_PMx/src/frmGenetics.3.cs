@@ -13,9 +13,6 @@ namespace PMx
 {
     public partial class frmGenetics : System.Windows.Forms.Form
     {
-        private PMxProject m_Project;
-        private Genetics.Population m_Pop;
-
         /// <summary>
         /// Fills the summary grid. It has a fixed 28 rows, with column 0 for labels, 1 for current,
         /// 2 for dynamic, and one more column per year when genetic history is used. With 5 history
@@ -269,11 +266,11 @@ namespace PMx
                 else
                     fgFounders[t + 1, 2] = "U";
                 fgFounders[t + 1, 3] = m_Pop.FounderList[t].Alive.ToString();
-                fgFounders[t + 1, 4] = m_Pop.FounderList[t].GetKRepresentation(m_Pop.prA).ToString("0.0000");
-                fgFounders[t + 1, 5] = m_Pop.FounderList[t].GetKContribution(m_Pop.prA).ToString("0.0000").PadLeft(7);
-                fgFounders[t + 1, 6] = m_Pop.FounderList[t].GetRetention(m_Pop.prA).ToString("0.0000");
-                fgFounders[t + 1, 7] = m_Pop.FounderList[t].GetPotentialRetention(m_Pop.prA).ToString("0.0000");
-                fgFounders[t + 1, 8] = m_Pop.FounderList[t].GetDescendants(m_Pop.prA).ToString("0.0").PadLeft(5);
+                fgFounders[t + 1, 4] = m_Pop.FounderList[t].GetKRepresentation(m_Pop.ActiveProbAssumption).ToString("0.0000");
+                fgFounders[t + 1, 5] = m_Pop.FounderList[t].GetKContribution(m_Pop.ActiveProbAssumption).ToString("0.0000").PadLeft(7);
+                fgFounders[t + 1, 6] = m_Pop.FounderList[t].GetRetention(m_Pop.ActiveProbAssumption).ToString("0.0000");
+                fgFounders[t + 1, 7] = m_Pop.FounderList[t].GetPotentialRetention(m_Pop.ActiveProbAssumption).ToString("0.0000");
+                fgFounders[t + 1, 8] = m_Pop.FounderList[t].GetDescendants(m_Pop.ActiveProbAssumption).ToString("0.0").PadLeft(5);
 
 
                 // Chosen variables start at column 9, after the fixed ones. Flag is drawn as a

@@ -4,7 +4,6 @@ using PMxCoreData;
 using Genetics;
 using Goals;
 using MateRxApp;
-using Ionic.Utils.Zip;
 using System.Linq;
 using C1.Win.C1FlexGrid;
 

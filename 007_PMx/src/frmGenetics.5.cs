@@ -9,7 +9,6 @@ using System.CodeDom.Compiler;
 
 using PMxCoreData;
 using Genetics;
-using KGySoft.CoreLibraries;
 
 using C1.Win.C1FlexGrid;
 using C1.Win.C1Chart;
@@ -111,9 +110,9 @@ public partial class frmGenetics : Form
                     // carries its Individual, even rows that end up hidden.
                     fgPairMales[fgPairMales.Rows.Count - 1, fgPairMales.Cols.Count - 1] = ind;
 
-                    // Individuals ranked below the breeding parameter are either hidden or shown
+                    // Individuals already paired (recommended to breed) are either hidden or shown
                     // greyed with the FCol style, depending on the visibility checkbox.
-                    if (ind.Recs.breedRec == BreedRecommend.ParameterRankBelow)
+                    if (ind.Recs.breedRec == BreedRecommend.Breed)
                     {
                         if (chkPairVisible.Checked == true)
                         {

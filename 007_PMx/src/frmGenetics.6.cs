@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Demography;
 using Genetics;
 using MateRxApp;
-using MathTable;
 using PMxCoreData;
 
 namespace PMx
@@ -100,11 +99,11 @@ namespace PMx
                         // The Individual is stored before any other cell is filled, so the row is
                         // already tied to its animal.
                         fgPairFemales[fgPairFemales.Rows.Count - 1, fgPairFemales.Cols.Count - 1] = ind;
-                        if (ind.Recs.breedRec == BreedRecommend.Cull)
+                        if (ind.Recs.breedRec == BreedRecommend.Breed)
                         {
                             if (chkPairVisible.Checked)
                             {
-                                // Animals recommended for culling are either hidden or kept
+                                // Paired animals (recommended to breed) are either hidden or kept
                                 // visible with the FCol style, depending on chkPairVisible.
                                 fgPairFemales.Rows[fgPairFemales.Rows.Count - 1].Visible = false;
                             }

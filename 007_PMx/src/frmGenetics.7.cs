@@ -12,9 +12,9 @@ namespace PMx
     {
         public void UpdatePairTables()
         {
-            // Only RexMode refreshes these tables; in any other inheritance mode the method
-            // returns without touching the grids or the cursor.
-            if (m_Pop.inheritMode != InheritanceMode.RexMode)
+            // Only autosomal inheritance refreshes these tables; in any other inheritance mode the
+            // method returns without touching the grids or the cursor.
+            if (m_Pop.inheritMode != InheritanceMode.Autosomal)
             {
                 return;
             }
@@ -25,21 +25,22 @@ namespace PMx
                 // Individual itself, so the row can be mapped back to its animal after sorting or
                 // dragging.
                 Individual Male = (Individual)fgPairMales[row, fgPairMales.Cols.Count - 1];
-                // A male still marked inStrategy on a visible row is set back to Either and
-                // restyled Normal, so the previous strategy does not carry into this refresh.
-                if (Male.Recs.breedRec == BreedRecommend.inStrategy && fgPairMales.Rows[row].Visible)
-                { // inStrategy and Visible must have been reset; inStrategy turns to Unsure
-                    Male.Recs.breedRec = BreedRecommend.Either;
+                // A male marked UnBreed (taken out of a pair) on a visible row is set back to
+                // ToBeDetermined and restyled Normal, so the old pairing does not carry into this
+                // refresh.
+                if (Male.Recs.breedRec == BreedRecommend.UnBreed && fgPairMales.Rows[row].Visible)
+                { // unpaired and Visible must have been reset; UnBreed turns to ToBeDetermined
+                    Male.Recs.breedRec = BreedRecommend.ToBeDetermined;
                     fgPairMales.Rows[row].Style = fgPairMales.Styles["Normal"];
                 }
-                // Culled animals are always hidden. Animals only recommended for culling are
+                // Culled animals are always hidden. Paired animals (recommended to breed) are
                 // hidden when chkPairVisible is checked; otherwise they stay visible in the FCol
                 // style.
                 if (Male.Culled)
                 {
                     fgPairMales.Rows[row].Visible = false;
                 }
-                else if (Male.Recs.breedRec == BreedRecommend.Cull)
+                else if (Male.Recs.breedRec == BreedRecommend.Breed)
                 {
                     if (chkPairVisible.Checked)
                     {
@@ -121,17 +122,17 @@ namespace PMx
             for (int row = 1; row < fgPairFemales.Rows.Count; row++)
             {
                 Individual Female = (Individual)fgPairFemales[row, fgPairFemales.Cols.Count - 1];
-                // For females the inStrategy reset does not depend on the row being visible.
-                if (Female.Recs.breedRec == BreedRecommend.inStrategy)
-                { // inStrategy and Visible must have been reset; inStrategy turns to Unsure
-                    Female.Recs.breedRec = BreedRecommend.Either;
+                // For females the UnBreed reset does not depend on the row being visible.
+                if (Female.Recs.breedRec == BreedRecommend.UnBreed)
+                { // unpaired and Visible must have been reset; UnBreed turns to ToBeDetermined
+                    Female.Recs.breedRec = BreedRecommend.ToBeDetermined;
                     fgPairFemales.Rows[row].Style = fgPairFemales.Styles["Normal"];
                 }
                 if (Female.Culled)
                 {
                     fgPairFemales.Rows[row].Visible = false;
                 }
-                else if (Female.Recs.breedRec == BreedRecommend.Cull)
+                else if (Female.Recs.breedRec == BreedRecommend.Breed)
                 {
                     if (chkPairVisible.Checked)
                     {

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using PMxCoreData;
 using MateRxApp;
 using C1.Win.C1FlexGrid;
-using static PMx.Utilities;
-using static PMxCoreData.Utilities;
 using Genetics;
 using System.Linq;
 

@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
-using KGySoft.CoreLibraries;
 using PMxCoreData;
 using C1.Win.C1Chart;
-using static Genetics.Gender;
 using Genetics;
-using Ionic.Utils.Zip;
 using C1.Win.C1FlexGrid;
 
 namespace PMx
@@ -33,7 +30,7 @@ namespace PMx
             cboSettingsGA.Items.Add(m_Project.StringLibrary.LookupValueFromKey("OmitUncertain"));
             // Item order must match prA's numeric values; an out-of-range value throws when
             // assigned to SelectedIndex.
-            cboSettingsGA.SelectedIndex = (int)m_Pop.prA;
+            cboSettingsGA.SelectedIndex = (int)m_Pop.ActiveProbAssumption;
 
             txtSettingsKinshipWt.Text = m_Pop.KinshipWt.ToString("0.00");
             chkSettingsIncludeFounders.Checked = m_Pop.InclFounders;
@@ -118,7 +115,7 @@ namespace PMx
 
             // Weights are not used by the bin-based MSI method, so editing them is disabled for
             // it.
-            if (m_MateRxAssumptions.MSIMethod == MateRxApp.MateRxEnums.MSI_method.GVBin_mtd)
+            if (m_MateRxAssumptions.MSIMethod == MateRxApp.MateRxEnums.MSI_method.Tulsa)
             {
                 btnMSIEditWeights.Enabled = false;
             }
@@ -263,7 +260,7 @@ namespace PMx
                 xS.Add(graphFounders[i].ID);
                 // Founder values depend on the current parentage-certainty setting prA, so these
                 // charts change when it does.
-                y.Add(graphFounders[i].GetKRepresentation(m_Project.GenPopulation.prA));
+                y.Add(graphFounders[i].GetKRepresentation(m_Project.GenPopulation.ActiveProbAssumption));
             }
             PMxChart.DoPlotBarTextLabels(chartFounderRepresent, m_Project.StringLibrary.LookupValueFromKey("Founder Representation"),
                                      m_Project.StringLibrary.LookupValueFromKey("UniqueID"),
@@ -274,7 +271,7 @@ namespace PMx
             for (i = 0; i < graphFounders.Count; i++)
             {
                 xS.Add(graphFounders[i].ID);
-                y.Add(graphFounders[i].GetDescendants(m_Project.GenPopulation.prA));
+                y.Add(graphFounders[i].GetDescendants(m_Project.GenPopulation.ActiveProbAssumption));
             }
             PMxChart.DoPlotBarTextLabels(chartFounderDescendants, m_Project.StringLibrary.LookupValueFromKey("Founder Descendants"),
                                      m_Project.StringLibrary.LookupValueFromKey("UniqueID"),
@@ -285,7 +282,7 @@ namespace PMx
             for (i = 0; i < graphFounders.Count; i++)
             {
                 xS.Add(graphFounders[i].ID);
-                y.Add(graphFounders[i].GetKContribution(m_Project.GenPopulation.prA));
+                y.Add(graphFounders[i].GetKContribution(m_Project.GenPopulation.ActiveProbAssumption));
             }
             PMxChart.DoPlotBarTextLabels(chartFounderContrib, m_Project.StringLibrary.LookupValueFromKey("Founder Contribution"),
                                      m_Project.StringLibrary.LookupValueFromKey("UniqueID"),
@@ -296,7 +293,7 @@ namespace PMx
             for (i = 0; i < graphFounders.Count; i++)
             {
                 xS.Add(graphFounders[i].ID);
-                y.Add(graphFounders[i].GetPotentialRetention(m_Project.GenPopulation.prA));
+                y.Add(graphFounders[i].GetPotentialRetention(m_Project.GenPopulation.ActiveProbAssumption));
             }
             PMxChart.DoPlotBarTextLabels(chartFounderRentent, m_Project.StringLibrary.LookupValueFromKey("Founder Retention"),
                                      m_Project.StringLibrary.LookupValueFromKey("UniqueID"),

@@ -10,27 +10,17 @@ namespace PMx
 
     using C1.Win.C1FlexGrid;
 
-    using PMx.Goals;
 
     using MathNet.Numerics.LinearAlgebra;
 
-    using CoreUtilities;
 
     using Genetics;
-    using Genetics.Meta;
 
-    using KGySoft.CoreLibraries;
 
     using Demography;
-    using Demography.EOH;
-    using Demography.GCM;
 
-    using GFLClasses;
     using PMxCoreData;
-    using PMxCoreData.Groups;
 
-    using PMxStrings;
-    using PMx.Overview;
 
     /// <summary>
     /// Genetics Tab - data tables

@@ -5,14 +5,12 @@ using System.Data;
 using System.Drawing;
 
 using System.Windows.Forms;
-using System.Windows;
 using System.Reflection;
 
 using C1.Win.C1FlexGrid;
 using C1.Win.C1Chart;
 
 
-using ExcelAccess;
 using MathNet.Numerics;
 
 using MateRxApp;
@@ -20,7 +18,6 @@ using PMxCoreData;
 using Genetics;
 using Goals;
 using System.Linq;
-using PMxDefinitions;
 
 namespace PMx
 {
@@ -561,13 +558,13 @@ namespace PMx
             {
                 // A founder is graphed if it has potential retention above zero. When knowns are
                 // in use, having any descendants is also enough.
-                if (x.GetPotentialRetention(ProbAssumptions.AllPotentialRetentionPrA) > 0)
+                if (x.GetPotentialRetention(ProbAssumptions.ProbParents) > 0)
                 {
                     graphFounders.Add(x);
                 }
                 else if (m_Pop.useKnowns)
                 {
-                    if (x.GetDescendants(ProbAssumptions.AllPotentialRetentionPrA) > 0)
+                    if (x.GetDescendants(ProbAssumptions.ProbParents) > 0)
                     {
                         graphFounders.Add(x);
                     }

@@ -1,0 +1,145 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using MateRxApp;
+
+namespace PMx
+{
+    /// <summary>
+    /// Dialog that edits the weights the mate suitability index gives to its three measures
+    /// (change in gene diversity, mean kinship difference and offspring inbreeding), for the MSI
+    /// and for the extended eMSI. The weights are written into the MateRx assumptions on OK.
+    /// </summary>
+    public class frmMSIEditWeights : Form
+    {
+        private MateRxType m_MateRx;
+
+        private Label lblMSI;
+        private Label lbleMSI;
+        private Label lblDeltaGD;
+        private TextBox txtWeightDeltaGD;
+        private TextBox txteWeightDeltaGD;
+        private Label lblGVDiff;
+        private TextBox txtWeightGVDiff;
+        private TextBox txteWeightGVDiff;
+        private Label lblF;
+        private TextBox txtWeightF;
+        private TextBox txteWeightF;
+        private Button btnOK;
+        private Button btnCancel;
+
+        public frmMSIEditWeights(MateRxType mateRx)
+        {
+            m_MateRx = mateRx;
+            InitializeComponent();
+            MateRxAssumptions a = m_MateRx.MateRx_Assumptions;
+            txtWeightDeltaGD.Text = a.Weight_Delta_GD.ToString();
+            txtWeightGVDiff.Text = a.Weight_GV_Diff.ToString();
+            txtWeightF.Text = a.Weight_F.ToString();
+            txteWeightDeltaGD.Text = a.eWeight_Delta_GD.ToString();
+            txteWeightGVDiff.Text = a.eWeight_GV_Diff.ToString();
+            txteWeightF.Text = a.eWeight_F.ToString();
+        }
+
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            double[] w = new double[6];
+            TextBox[] boxes = { txtWeightDeltaGD, txtWeightGVDiff, txtWeightF, txteWeightDeltaGD, txteWeightGVDiff, txteWeightF };
+            for (int i = 0; i < boxes.Length; i++)
+            {
+                if (!double.TryParse(boxes[i].Text, out w[i]) || w[i] < 0)
+                {
+                    MessageBox.Show(PMxCoreData.PMxWarning.StringLibrary.LookupValueFromKey("Please enter a value of 0 or more."));
+                    boxes[i].Focus();
+                    return;
+                }
+            }
+            MateRxAssumptions a = m_MateRx.MateRx_Assumptions;
+            a.Weight_Delta_GD = w[0];
+            a.Weight_GV_Diff = w[1];
+            a.Weight_F = w[2];
+            a.eWeight_Delta_GD = w[3];
+            a.eWeight_GV_Diff = w[4];
+            a.eWeight_F = w[5];
+            m_MateRx.IsMSISettingsDefault = false;
+            DialogResult = DialogResult.OK;
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            DialogResult = DialogResult.Cancel;
+        }
+
+        private static void Box(TextBox txt, string name, int x, int y)
+        {
+            txt.Location = new Point(x, y);
+            txt.Name = name;
+            txt.Size = new Size(70, 24);
+            txt.TextAlign = HorizontalAlignment.Center;
+        }
+
+        private static void Caption(Label lbl, string name, string text, int x, int y)
+        {
+            lbl.AutoSize = true;
+            lbl.Location = new Point(x, y);
+            lbl.Name = name;
+            lbl.Text = text;
+        }
+
+        private void InitializeComponent()
+        {
+            lblMSI = new Label();
+            lbleMSI = new Label();
+            lblDeltaGD = new Label();
+            txtWeightDeltaGD = new TextBox();
+            txteWeightDeltaGD = new TextBox();
+            lblGVDiff = new Label();
+            txtWeightGVDiff = new TextBox();
+            txteWeightGVDiff = new TextBox();
+            lblF = new Label();
+            txtWeightF = new TextBox();
+            txteWeightF = new TextBox();
+            btnOK = new Button();
+            btnCancel = new Button();
+            SuspendLayout();
+
+            Caption(lblMSI, "lblMSI", "MSI", 170, 10);
+            Caption(lbleMSI, "lbleMSI", "eMSI", 250, 10);
+            Caption(lblDeltaGD, "lblDeltaGD", "Delta GD weight:", 12, 33);
+            Box(txtWeightDeltaGD, "txtWeightDeltaGD", 150, 30);
+            Box(txteWeightDeltaGD, "txteWeightDeltaGD", 230, 30);
+            Caption(lblGVDiff, "lblGVDiff", "MK difference weight:", 12, 63);
+            Box(txtWeightGVDiff, "txtWeightGVDiff", 150, 60);
+            Box(txteWeightGVDiff, "txteWeightGVDiff", 230, 60);
+            Caption(lblF, "lblF", "Offspring F weight:", 12, 93);
+            Box(txtWeightF, "txtWeightF", 150, 90);
+            Box(txteWeightF, "txteWeightF", 230, 90);
+            btnOK.Location = new Point(144, 126);
+            btnOK.Name = "btnOK";
+            btnOK.Size = new Size(75, 30);
+            btnOK.Text = "OK";
+            btnOK.Click += new EventHandler(btnOK_Click);
+            btnCancel.Location = new Point(225, 126);
+            btnCancel.Name = "btnCancel";
+            btnCancel.Size = new Size(75, 30);
+            btnCancel.Text = "Cancel";
+            btnCancel.Click += new EventHandler(btnCancel_Click);
+
+            AcceptButton = btnOK;
+            CancelButton = btnCancel;
+            ClientSize = new Size(312, 168);
+            Controls.AddRange(new Control[] { lblMSI, lbleMSI, lblDeltaGD, txtWeightDeltaGD, txteWeightDeltaGD, lblGVDiff, txtWeightGVDiff, txteWeightGVDiff,
+                lblF, txtWeightF, txteWeightF, btnOK, btnCancel });
+            Font = new Font("Tahoma", 8.25F);
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            Name = "frmMSIEditWeights";
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+            Text = "MSI Weights";
+            ResumeLayout(false);
+            PerformLayout();
+        }
+    }
+}

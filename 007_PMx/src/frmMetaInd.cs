@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Genetics;
+using PMxCoreData;
+
+namespace PMx
+{
+    /// <summary>
+    /// Individual management of the management sets: for each animal, tick the sets it belongs
+    /// to. When a set is being viewed only its members are listed. OK adds and removes the
+    /// animals in the project's metapopulation, which recalculates the sets' statistics.
+    /// </summary>
+    public class frmMetaInd : Form
+    {
+        private PMxProject m_Project;
+        private MetaPopulation m_Meta;
+        private List<Individual> m_Inds = new List<Individual>();
+        // the wanted membership of each listed animal, one flag per set in SubPops order
+        private List<bool[]> m_Member = new List<bool[]>();
+        private bool m_Showing;
+
+        private Label lblInds;
+        private ListBox lstInds;
+        private Label lblSets;
+        private CheckedListBox chkSets;
+        private Button btnOK;
+        private Button btnCancel;
+
+        /// <summary>
+        /// subPopIndex is the set being viewed, as an index into SubPops, or -1 for the whole
+        /// population.
+        /// </summary>
+        public frmMetaInd(PMxProject proj, int subPopIndex)
+        {
+            m_Project = proj;
+            m_Meta = proj.GenMetaPopulation;
+            InitializeComponent();
+
+            if (subPopIndex >= 0 && subPopIndex < m_Meta.SubPops.Count)
+                m_Inds.AddRange(m_Meta.SubPops[subPopIndex].Members);
+            else
+                m_Inds.AddRange(proj.GenPopulation.IndividualListSelected);
+
+            foreach (SubPopulation sp in m_Meta.SubPops)
+            {
+                chkSets.Items.Add(sp.Name);
+            }
+            foreach (Individual ind in m_Inds)
+            {
+                bool[] member = new bool[m_Meta.SubPops.Count];
+                for (int k = 0; k < m_Meta.SubPops.Count; k++)
+                {
+                    member[k] = m_Meta.SubPops[k].Members.Contains(ind);
+                }
+                m_Member.Add(member);
+                lstInds.Items.Add(ind.ID + "   " + ind.Location);
+            }
+            m_Project.StringLibrary.SetStringsForForm(this);
+            if (lstInds.Items.Count > 0) lstInds.SelectedIndex = 0;
+        }
+
+        private void lstInds_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            int i = lstInds.SelectedIndex;
+            if (i < 0) return;
+            m_Showing = true;
+            for (int k = 0; k < chkSets.Items.Count; k++)
+            {
+                chkSets.SetItemChecked(k, m_Member[i][k]);
+            }
+            m_Showing = false;
+        }
+
+        private void chkSets_ItemCheck(object sender, ItemCheckEventArgs e)
+        {
+            int i = lstInds.SelectedIndex;
+            if (m_Showing || i < 0) return;
+            m_Member[i][e.Index] = e.NewValue == CheckState.Checked;
+        }
+
+        /// <summary>
+        /// Each set gets one add and one remove of the animals whose membership changed.
+        /// </summary>
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            if (m_Project.edittingPMxStrings && sender != null && m_Project.editPMxBtn(this.Name, (Button)sender)) return;
+            Cursor.Current = Cursors.WaitCursor;
+            for (int k = 0; k < m_Meta.SubPops.Count; k++)
+            {
+                SubPopulation sp = m_Meta.SubPops[k];
+                List<string> adds = new List<string>();
+                List<string> removes = new List<string>();
+                for (int i = 0; i < m_Inds.Count; i++)
+                {
+                    bool now = sp.Members.Contains(m_Inds[i]);
+                    if (m_Member[i][k] && !now) adds.Add(m_Inds[i].ID);
+                    else if (!m_Member[i][k] && now) removes.Add(m_Inds[i].ID);
+                }
+                if (adds.Count > 0) m_Meta.Add(adds, sp);
+                if (removes.Count > 0) m_Meta.Remove(removes, sp);
+            }
+            Cursor.Current = Cursors.Default;
+            DialogResult = DialogResult.OK;
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            if (m_Project.edittingPMxStrings && sender != null && m_Project.editPMxBtn(this.Name, (Button)sender)) return;
+            DialogResult = DialogResult.Cancel;
+        }
+
+        private void InitializeComponent()
+        {
+            lblInds = new Label();
+            lstInds = new ListBox();
+            lblSets = new Label();
+            chkSets = new CheckedListBox();
+            btnOK = new Button();
+            btnCancel = new Button();
+            SuspendLayout();
+
+            lblInds.AutoSize = true;
+            lblInds.Location = new Point(12, 10);
+            lblInds.Name = "lblInds";
+            lblInds.Text = "Individuals";
+            lstInds.Location = new Point(12, 28);
+            lstInds.Name = "lstInds";
+            lstInds.Size = new Size(200, 290);
+            lstInds.SelectedIndexChanged += new EventHandler(lstInds_SelectedIndexChanged);
+            lblSets.AutoSize = true;
+            lblSets.Location = new Point(224, 10);
+            lblSets.Name = "lblSets";
+            lblSets.Text = "Member of management sets";
+            chkSets.CheckOnClick = true;
+            chkSets.Location = new Point(224, 28);
+            chkSets.Name = "chkSets";
+            chkSets.Size = new Size(220, 290);
+            chkSets.ItemCheck += new ItemCheckEventHandler(chkSets_ItemCheck);
+            btnOK.Location = new Point(288, 328);
+            btnOK.Name = "btnOK";
+            btnOK.Size = new Size(75, 30);
+            btnOK.Text = "OK";
+            btnOK.Click += new EventHandler(btnOK_Click);
+            btnCancel.Location = new Point(369, 328);
+            btnCancel.Name = "btnCancel";
+            btnCancel.Size = new Size(75, 30);
+            btnCancel.Text = "Cancel";
+            btnCancel.Click += new EventHandler(btnCancel_Click);
+
+            AcceptButton = btnOK;
+            CancelButton = btnCancel;
+            ClientSize = new Size(456, 370);
+            Controls.AddRange(new Control[] { lblInds, lstInds, lblSets, chkSets, btnOK, btnCancel });
+            Font = new Font("Tahoma", 8.25F);
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            Name = "frmMetaInd";
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+            Text = "Individual Management";
+            ResumeLayout(false);
+            PerformLayout();
+        }
+    }
+}
