@@ -233,8 +233,9 @@ namespace MateRxApp
 
         /// <summary>
         /// Ranks the animals of one sex by genetic value, 1 for the best (lowest MK, or highest KV),
-        /// scaled to 1..N of the larger sex so that ranks of males and females can be compared.
-        /// Tied values share the mean of their ranks.
+        /// stretched over 1..N of the largest group so that ranks of males and females can be
+        /// compared: rank r of n becomes (r - 0.5) * N / n + 0.5, e.g. 1 of 2 against N = 4 gives
+        /// 1.5 and 2 of 2 gives 3.5. Tied values share the mean of their ranks.
         /// </summary>
         private void SetBalancedRanks(List<Individual> il)
         {
@@ -256,7 +257,7 @@ namespace MateRxApp
                 double rank = (i + j + 2) / 2.0;
                 for (int k = i; k <= j; k++)
                 {
-                    sorted[k].GVBalancedRank = rank * nMax / sorted.Count;
+                    sorted[k].GVBalancedRank = (rank - 0.5) * nMax / sorted.Count + 0.5;
                 }
                 i = j + 1;
             }

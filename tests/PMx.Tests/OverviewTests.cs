@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Demography;
+using Genetics;
+using Overview;
+using PMxCoreData;
+using Xunit;
+
+namespace PMx.Tests
+{
+    /// <summary>
+    /// Data-quality overview of a small studbook: two unrelated wild pairs, S1 x D1 in region EU
+    /// (even years) and S2 x D2 in NA (odd years), each year 2000-2017 a son and a daughter. Alive
+    /// at 2020: the young of 2008, 2012, 2014 (EU, 6) and of 2009, 2011, 2015, 2017 (NA, 8), all
+    /// full sibs within a region. Warning dialogs are closed as they open.
+    /// </summary>
+    public class OverviewTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "pmxov" + Guid.NewGuid().ToString("N"));
+        private readonly Timer closer = new Timer { Interval = 20 };
+
+        public OverviewTests()
+        {
+            Directory.CreateDirectory(dir);
+            TestStrings.English();
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is frmWarning && !f.InvokeRequired).ToList())
+                    f.DialogResult = DialogResult.OK;
+            };
+            closer.Start();
+        }
+
+        public void Dispose()
+        {
+            closer.Dispose();
+            Directory.Delete(dir, true);
+        }
+
+        private QualityCollection Overview()
+        {
+            var lines = new List<string> { "STUD_ID;SIRE;DAM;SEX;BIRTHDATE;DEATHDATE;REGION;LOCATION",
+                "S1;WILD;WILD;M;1995-01-01;2012-01-01;EU;ZOO1", "D1;WILD;WILD;F;1995-01-01;2013-01-01;EU;ZOO1",
+                "S2;WILD;WILD;M;1995-01-01;2014-01-01;NA;ZOO2", "D2;WILD;WILD;F;1995-01-01;2011-01-01;NA;ZOO2" };
+            for (int y = 2000; y < 2018; y++)
+            {
+                string parents = y % 2 == 0 ? "S1;D1" : "S2;D2", where = y % 2 == 0 ? "EU;ZOO1" : "NA;ZOO2";
+                string death = y < 2008 ? (y + 8) + "-06-01" : (y % 3 == 0 ? (y + 1) + "-01-01" : "");
+                lines.Add("M" + y + ";" + parents + ";M;" + y + "-03-01;" + death + ";" + where);
+                lines.Add("F" + y + ";" + parents + ";F;" + y + "-04-01;" + death + ";" + where);
+            }
+            string path = Path.Combine(dir, "ov.csv");
+            File.WriteAllLines(path, lines);
+            Population pop = new Population(path, dir, new DateTime(1990, 1, 1), new DateTime(2020, 1, 1), false);
+            pop.resetGeneticAssumptions(ProbAssumptions.ProbParents, 1.0, false, false, 1.0);
+            pop.ResetIterDates(100, new DateTime(2020, 1, 1), new DateTime(1990, 1, 1));
+            Assert.True(pop.CalcKinshipMatrices());
+            var demog = new DemographyType(pop, DemographyType.GetDefaultDemographicAssumptions(), DemoEnums.MoveSource.Primary, path, path, "", true, false);
+            return new QualityCollection(demog, pop);
+        }
+
+        private static Quality Get(QualityCollection qc, Quality.QualityName name)
+        {
+            return qc.Qualities.Single(q => q.Criteria.Name == name);
+        }
+
+        [Fact]
+        public void RatesQualitiesAgainstCriteriaAndKeepsThemInAFile()
+        {
+            QualityCollection qc = Overview();
+            Assert.True(File.Exists(Path.Combine(dir, "DefaultPMxDataQualityCriteria.bin")));   // factory criteria written
+            // Mean kinship of the 14 living: (36 * 7/24 + 64 * 9/32) / 196 = 28.5/196.
+            Quality gd = Get(qc, Quality.QualityName.GD);
+            Assert.Equal(1 - 28.5 / 196, gd.Value, 6);
+            Assert.Equal(Rate.RatingType.Orange, gd.Rating.Rating);          // factory: >= .95/.9/.85
+            Quality n = Get(qc, Quality.QualityName.NLiving);
+            Assert.Equal(14, n.Value);
+            Assert.Equal(Rate.RatingType.Red, n.Rating.Rating);              // factory: >= 300/200/100
+
+            // Criteria set here: N >= 20 green, >= 10 yellow; GD >= 0.86 green, >= 0.85 yellow.
+            qc.CriteriaList.Single(c => c.Name == Quality.QualityName.NLiving).Breaks = new double[] { 20, 10, 5 };
+            qc.CriteriaList.Single(c => c.Name == Quality.QualityName.GD).Breaks = new double[] { 0.86, 0.85, 0.8 };
+            qc.UpdateAll();
+            Assert.Equal(Rate.RatingType.Yellow, Get(qc, Quality.QualityName.NLiving).Rating.Rating);
+            Assert.Equal(1, Get(qc, Quality.QualityName.GD).Rating.Points);
+            Assert.Equal(qc.Qualities.Where(q => q.Enabled && q.HasRatings && q.Type == Quality.QualityType.GeneticSummaryStat)
+                .Sum(q => q.Rating.Points), qc.GeneticPoints);
+
+            string file = Path.Combine(dir, "mine.bin");
+            Assert.True(qc.ExportCriteria(file));
+            qc.CreateFactoryCriteriaAndUpdate();
+            Assert.Equal(Rate.RatingType.Red, Get(qc, Quality.QualityName.NLiving).Rating.Rating);
+            Assert.True(qc.ImportCriteria(file));
+            qc.UpdateAll();
+            Assert.Equal(Rate.RatingType.Yellow, Get(qc, Quality.QualityName.NLiving).Rating.Rating);
+            Assert.False(qc.ImportCriteria(Path.Combine(dir, "ov.csv")));                        // not a criteria file
+        }
+
+        [Fact]
+        public void ComparesRegions()
+        {
+            CompareRegions r = Overview().RegionalInfo;
+            Assert.Equal(new[] { "EU", "NA" }, r.SubPops.Select(s => s.Name));
+            Assert.Equal(6, r.Data[0][0].Value);
+            Assert.Equal("3.3.0", r.Data[0][1].Value);
+            Assert.Equal("4.4.0", r.Data[1][1].Value);
+            // Full sibs only: GD = 1 - (n/2 + n(n-1)/4)/n^2, 0.708 for 6 and 0.719 for 8.
+            Assert.Equal(0.708, r.Data[0][5].Value);
+            Assert.Equal(0.719, r.Data[1][5].Value);
+            Assert.Equal(2, r.Data[1][8].Value);                              // founders
+            Assert.Equal(0.0, r.MKb[0, 1]);                                   // unrelated regions
+        }
+    }
+}
