@@ -45,7 +45,10 @@ namespace PMxCoreData
         RightExit,
         AliveIn,
         AliveOut,
-        Unknown
+        Unknown,
+        Snowbird,
+        OutMigrant,
+        FosterCare
     }
 
     public enum ReproductiveStatus
@@ -71,7 +74,8 @@ namespace PMxCoreData
         Hermaphrodite,
         Abnormal,
         Asexual,
-        Unknown
+        Unknown,
+        Pregnant
     }; // SexCode
 
     /// <summary>

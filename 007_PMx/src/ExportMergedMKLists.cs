@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 
 using PMxCoreData;
-using PMxCoreData.PMxWarning;
+using static PMxCoreData.PMxWarning;
 
 namespace PMx
 {

@@ -60,7 +60,7 @@ namespace PMx
             fgMateRxSettingsStats[1, 0] = m_Project.StringLibrary.LookupValueFromKey("Delta GD");
             fgMateRxSettingsStats[2, 0] = m_Project.StringLibrary.LookupValueFromKey("GV Diff");
             fgMateRxSettingsStats[3, 0] = m_Project.StringLibrary.LookupValueFromKey("Inbr. Coeff");
-            if (m_MateRx.GeneticValueType == MateRxEnums.GeneticValueType.MeanKinship)
+            if (m_MateRx.GeneticValueType == MateRxEnums.GeneticValueType.Mean_Kinship)
             {
                 fgMateRxSettingsStats[4, 0] = m_Project.StringLibrary.LookupValueFromKey("Mean Kinship");
             }
@@ -110,7 +110,7 @@ namespace PMx
        
             //plot distribution of MSI values
             rbMSI.Text = PMxWarning.StringLibrary.LookupValueFromKey("Plot MSIs");
-            if (m_MateRx.MateRx_Assumptions.GeneticValueType == MateRxEnums.GeneticValueType.MeanKinship)
+            if (m_MateRx.MateRx_Assumptions.GeneticValueType == MateRxEnums.GeneticValueType.Mean_Kinship)
             {
                 rbMK.Text = PMxWarning.StringLibrary.LookupValueFromKey("Plot MK distributions");
             }
@@ -203,7 +203,7 @@ namespace PMx
 
             string plotGraphTitle = "";
             string yAxisTitle = "";
-            if (m_MateRx.MateRx_Assumptions.GeneticValueType == MateRxEnums.GeneticValueType.KinshipValue)
+            if (m_MateRx.MateRx_Assumptions.GeneticValueType == MateRxEnums.GeneticValueType.Kinship_Value)
             {
                 plotGraphTitle = yAxisTitle = "KV";
             }

@@ -565,7 +565,7 @@ namespace PMx{
 		public static void PlotCensus(PMxProject m_Project, C1.Win.C1Chart.C1Chart chart) {
 			bool blnHasData = false;
 			// With no census data the chart is hidden, and nothing is plotted.
-			if ((m_Project.Demog.CensusData != default(PMxCoreData.CensusData))) {
+			if ((m_Project.Demog.CensusData != default(Demography.Census))) {
 				blnHasData = true;
 		} else {
 				chart.Visible = false;

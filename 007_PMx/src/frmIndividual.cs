@@ -115,11 +115,11 @@ namespace PMx {
 
       lblAge.Text = PMxWarning.StringLibrary.LookupValueFromKey("Age/Life Ex:") + " " + i._GetAgeYears() + "/" + (m_demog.MaleModelLT._GetIndividualsEx(i));
       lblDOB.Text = PMxWarning.StringLibrary.LookupValueFromKey("DOB") + ": " + i._GetBirthDate();
-      if (i.DOBEst.Type != DateEstTypes.BornOnDate) {
+      if (i.DOBEst.Type != DateEstTypes.Exact) {
         lblDOB.Text += " ~" + i._GetBirthDateEst();
       }
       lblDOD.Text = PMxWarning.StringLibrary.LookupValueFromKey("DOD") + ": " + i._GetDeathDate();
-      if (i.DODEst.Type != DateEstTypes.BornOnDate) {
+      if (i.DODEst.Type != DateEstTypes.Exact) {
         lblDOD.Text += " ~" + i._GetDeathDateEst();
       }
       lblID.Text = PMxWarning.StringLibrary.LookupValueFromKey("ID") + ": ";

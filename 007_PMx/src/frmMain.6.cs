@@ -599,11 +599,11 @@ namespace PMx
                 byte[] raw;
                 if (System.Windows.Forms.Application.ProductName != "PMxceptional")
                 {
-                    raw = wc.DownloadData(@"https://updates.example/software/PMxVersion.php");
+                    raw = wc.DownloadData(System.Configuration.ConfigurationManager.AppSettings["PMxVersionAddress"] ?? @"https://updates.example/software/PMxVersion.php");
                 }
                 else
                 {
-                    raw = wc.DownloadData(@"https://updates.example/software/PMxceptionalVersion.php");
+                    raw = wc.DownloadData(System.Configuration.ConfigurationManager.AppSettings["PMxceptionalVersionAddress"] ?? @"https://updates.example/software/PMxceptionalVersion.php");
                 }
                 string webString = System.Text.Encoding.ASCII.GetString(raw, 0, raw.Length);
                 // The client is disposed only on success; an exception before this line skips it.

@@ -206,7 +206,7 @@ namespace PMx
                     // Death details are taken only while the individual is alive.
                     if (Ind.Alive)
                     {
-                        if (M.typeout == PMxCoreData.MoveType.MTdeath)
+                        if (M.typeout == PMxCoreData.MoveType.Death)
                         {
                             Ind.SetAlive("F", m_pop.AnalysisDate);
                             Ind.DeathDate = M.dateout;
@@ -239,8 +239,8 @@ namespace PMx
                 if (Ind.gMoves.Count > 0) // Set ind moved to to last move
                 {
                     PMxCoreData.move M = Ind.gMoves[Ind.gMoves.Count - 1];
-                    if (M.typeout != PMxCoreData.MoveType.MTunknown &&
-                        M.typeout != PMxCoreData.MoveType.MTdeath)
+                    if (M.typeout != PMxCoreData.MoveType.Unknown &&
+                        M.typeout != PMxCoreData.MoveType.Death)
                     {
                         Ind.GoneDate = M.dateout;
                         DateTime D1 = M.dateout.Date;
@@ -251,7 +251,7 @@ namespace PMx
                         if (D1 <= D2.Date)
                         {
                             Ind.GenManaged = Ind.DemManaged = false;
-                            if (M.typeout == PMxCoreData.MoveType.MTLost)
+                            if (M.typeout == PMxCoreData.MoveType.Lost)
                             {
                                 Ind.Lost = true;
                             }
@@ -262,10 +262,10 @@ namespace PMx
 
                             // Lost, snowbird, out-migrant and foster-care departures set lost to
                             // follow up. Every other departure type clears it.
-                            if (M.typeout == PMxCoreData.MoveType.MTLost ||
-                                M.typeout == PMxCoreData.MoveType.MTSnowbird ||
-                                M.typeout == PMxCoreData.MoveType.MTOutMigrant ||
-                                M.typeout == PMxCoreData.MoveType.MTFosterCare)
+                            if (M.typeout == PMxCoreData.MoveType.Lost ||
+                                M.typeout == PMxCoreData.MoveType.Snowbird ||
+                                M.typeout == PMxCoreData.MoveType.OutMigrant ||
+                                M.typeout == PMxCoreData.MoveType.FosterCare)
                             {
                                 Ind.ltf = true;
                             }
