@@ -48,7 +48,8 @@ namespace PMxCoreData
         Unknown,
         Snowbird,
         OutMigrant,
-        FosterCare
+        FosterCare,
+        Multiple
     }
 
     public enum ReproductiveStatus
