@@ -1804,7 +1804,7 @@ namespace Demography
 
                     if (!lxMapped)
                     {
-                        for (int raw_index = 1; raw_index < (raw.AgeDays.Count - 1); raw_index++)
+                        for (int raw_index = 0; raw_index < (raw.AgeDays.Count - 1); raw_index++)
                         {
                             if (UDAC.AgeDays[index] >= raw.AgeDays[raw_index] && UDAC.AgeDays[index] < raw.AgeDays[raw_index + 1])
                             {
