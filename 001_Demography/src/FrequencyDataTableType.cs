@@ -210,7 +210,7 @@ namespace Demography
                 calculateRisk(m_MonoeciousFrequencyTable);
             }
 
-            // MonoeciousOrYYTool matches neither the male nor the female filter in
+            // Hermaphrodite matches neither the male nor the female filter in
             // CalculateNeonateMortalityByYear, so this call counts every individual.
             m_MaleNeonateMort = CalculateNeonateMortalityByYear(SexCode.Male);
             m_FemaleNeonateMort = CalculateNeonateMortalityByYear(SexCode.Female);
@@ -1277,7 +1277,7 @@ namespace Demography
             string NL = "\r\n";
             // This file is opened on every call, even when detailed output is off, and each call
             // overwrites the last. Only the final call's content is kept, which is the total
-            // (MonoeciousOrYYTool) pass.
+            // (Hermaphrodite) pass.
             TextWriter writer = new StreamWriter(demog.WorkingFolder + "Neonate Mort Data.dat");
             if (writeFile)
             {
@@ -1353,8 +1353,8 @@ namespace Demography
                         ImmMort.Add(NM);
                         index = ImmMort.Count - 1;
                     }
-                    // Only NeonateDeath and Survived rank above NA, and both add to risk. Only
-                    // Survived adds to lived.
+                    // Only Died and Lived rank above Excluded, and both add to risk. Only
+                    // Lived adds to lived.
                     if (mort > NeonatalMort.Excluded) ImmMort[index].risk++;
                     if (mort == NeonatalMort.Lived) ImmMort[index].lived++;
                     i.NeonateDeath = mort;
