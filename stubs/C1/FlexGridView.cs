@@ -98,8 +98,10 @@ namespace C1.Win.C1FlexGrid
         }
 
         /// <summary>The rows drawn, top down, as (row, y, height): fixed and frozen ones, then from TopRow on.</summary>
-        private List<Tuple<int, int, int>> RowLayout() => Layout(Math.Min(Rows.Fixed + Rows.Frozen, Rows.Count), scrollRows, topPos, RowSize, DataArea.Height, false);
-        private List<Tuple<int, int, int>> ColLayout() => Layout(Math.Min(Cols.Fixed + Cols.Frozen, Cols.Count), scrollCols, leftPos, ColSize, DataArea.Width, ExtendLastCol);
+        // The layout is brought up to date before scrollRows/scrollCols are read, so a row or column
+        // count lowered since the last paint is not drawn from the old lists.
+        private List<Tuple<int, int, int>> RowLayout() { UpdateLayout(); return Layout(Math.Min(Rows.Fixed + Rows.Frozen, Rows.Count), scrollRows, topPos, RowSize, DataArea.Height, false); }
+        private List<Tuple<int, int, int>> ColLayout() { UpdateLayout(); return Layout(Math.Min(Cols.Fixed + Cols.Frozen, Cols.Count), scrollCols, leftPos, ColSize, DataArea.Width, ExtendLastCol); }
 
         private List<Tuple<int, int, int>> Layout(int firstScroll, List<int> scroll, int start, Func<int, int> size, int space, bool extendLast)
         {
