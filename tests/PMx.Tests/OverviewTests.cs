@@ -9,10 +9,6 @@ using Overview;
 using PMxCoreData;
 using Xunit;
 
-// Warning dialogs are global to the process: a test closing its own dialogs would close (and
-// lose the text of) another test's dialog running at the same time, so tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace PMx.Tests
 {
     /// <summary>
