@@ -398,7 +398,9 @@ namespace PMx
 
             Demog = null;
             Overview = null;
-            UsingDemog = pop.hasMoves || CSVFile != "" || MovesFile != "" || (MPrnFile != "" && FPrnFile != "") ||
+            // A population read from the processed pedigree has its moves but not the flag, so a
+            // saved project keeps the demography it had.
+            UsingDemog = UsingDemog || pop.hasMoves || CSVFile != "" || MovesFile != "" || (MPrnFile != "" && FPrnFile != "") ||
                 (GenericStages && (FStageTransitionsFile != "" || MonoStageTransitionsFile != ""));
             if (UsingDemog)
             {

@@ -623,9 +623,9 @@ namespace PMx
 					saveRecs();
 					writeReport();
 					string nameFull = sfd.FileName;
-					// Without a backslash, lastSlash is -1, so the whole string becomes the file
-					// name. A backslash at index 0 leaves ProjectFolder empty.
-					int lastSlash = nameFull.LastIndexOf("\\");
+					// Without a backslash or slash, lastSlash is -1, so the whole string becomes the file
+					// name. One at index 0 leaves ProjectFolder empty.
+					int lastSlash = nameFull.LastIndexOfAny(new char[] { '\\', '/' });
 					m_Project.ProjectFile = nameFull.Substring(lastSlash + 1);
 					if (lastSlash > 0)
 					{
@@ -678,7 +678,7 @@ namespace PMx
 				saveRecs();
 				writeReport();
 				string nameFull = sfd.FileName;
-				int lastSlash = nameFull.LastIndexOf("\\");
+				int lastSlash = nameFull.LastIndexOfAny(new char[] { '\\', '/' });
 				m_Project.ProjectFile = nameFull.Substring(lastSlash + 1);
 				if (lastSlash > 0)
 				{

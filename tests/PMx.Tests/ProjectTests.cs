@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using PMxCoreData;
+using Xunit;
+
+namespace PMx.Tests
+{
+    /// <summary>
+    /// A project made from a small pedigree the test writes (S x D founders, their son A and
+    /// daughter B, and E, a wild-born male), saved to a .pmxproj file and opened again. Warning
+    /// dialogs are closed as they open.
+    /// </summary>
+    public class ProjectTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "pmxproj" + Guid.NewGuid().ToString("N"));
+        private readonly Timer closer = new Timer { Interval = 20 };
+        private readonly List<string> workFolders = new List<string>();
+
+        public ProjectTests()
+        {
+            Directory.CreateDirectory(dir);
+            TestStrings.English();
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is frmWarning).ToList())
+                    f.DialogResult = DialogResult.OK;
+            };
+            closer.Start();
+        }
+
+        public void Dispose()
+        {
+            closer.Dispose();
+            Directory.Delete(dir, true);
+            foreach (string w in workFolders)
+                if (Directory.Exists(w)) Directory.Delete(w, true);
+        }
+
+        private PMxProject Made()
+        {
+            string ped = Path.Combine(dir, "family.csv");
+            File.WriteAllLines(ped, new[] { "STUD_ID;SIRE;DAM;SEX", "S;WILD;WILD;M", "D;WILD;WILD;F", "A;S;D;M", "B;S;D;F", "E;WILD;WILD;M" });
+            PMxProject p = new PMxProject("family", "a test", ped, TestStrings.English());
+            workFolders.Add(p.WorkingFolder);
+            p.GenAnalysisDate = new DateTime(2020, 1, 1);
+            p.GenIterations = 200;
+            p.Initialize();
+            return p;
+        }
+
+        private PMxProject Opened(string file)
+        {
+            PMxProject p = new PMxProject(file, "", TestStrings.English());
+            workFolders.Add(p.WorkingFolder);
+            return p;
+        }
+
+        [Theory]
+        [InlineData(true)]    // Save: with the processed pedigree and its kinships
+        [InlineData(false)]   // SaveSmall: the primary file only, kinships computed again
+        public void SavedProjectOpensWithTheSameAnimalsSettingsPairsAndCulls(bool full)
+        {
+            PMxProject p = Made();
+            Assert.Equal(0.25, p.GenPopulation.GetKinship("A", "B"), 6);
+            p.KinshipWt = 0.5f;
+            p.UsingMateRx = true;
+            p.GenTableVarsIndividuals.Add("Location");
+            p.MainTableFilterRecs = new TableFilter();
+            p.MainTableFilterRecs.ColName.Add("Sex");
+            p.GenPopulation.DoPair(p.GenPopulation.GetIndividual("E"), p.GenPopulation.GetIndividual("B"), 2, 1);
+            p.GenPopulation.DoCull(p.GenPopulation.GetIndividual("A"));
+            p.Pairs.AddRange(p.GenPopulation.PairList);
+            p.Culls.AddRange(p.GenPopulation.IndividualListCulls);
+            PMxProject.ProjectFolder = dir;
+            p.ProjectFile = "family.pmxproj";
+            Assert.True(full ? p.Save() : p.SaveSmall());
+
+            PMxProject q = Opened(Path.Combine(dir, "family.pmxproj"));
+
+            Assert.Equal(p.GenPopulation.IndividualListMaster.Select(i => i.ID + i.Sex + string.Join("", i.Sire.Select(s => s.ID)) + string.Join("", i.Dam.Select(d => d.ID))).OrderBy(s => s),
+                         q.GenPopulation.IndividualListMaster.Select(i => i.ID + i.Sex + string.Join("", i.Sire.Select(s => s.ID)) + string.Join("", i.Dam.Select(d => d.ID))).OrderBy(s => s));
+            Assert.Equal(0.25, q.GenPopulation.GetKinship("A", "B"), 6);
+            Assert.Equal(full ? "Pedigree.pmi" : "", q.PMIFile);
+            Assert.Equal("family", q.Name);
+            Assert.Equal("a test", q.Description);
+            Assert.Equal(0.5f, q.KinshipWt);
+            Assert.True(q.UsingMateRx);
+            Assert.Equal(new DateTime(2020, 1, 1), q.GenAnalysisDate);
+            Assert.Equal(new[] { "Location" }, q.GenTableVarsIndividuals);
+            Assert.Equal(new[] { "Sex" }, q.MainTableFilterRecs.ColName);
+            Assert.Equal("E B", string.Join(";", q.Pairs.Select(x => x.Sire.ID + " " + x.Dam.ID)));
+            Assert.Equal("A", string.Join(";", q.Culls.Select(x => x.ID)));
+        }
+
+        [Fact]
+        public void RecommendationsAreReadFromTheSavedListAndTheSavedTable()
+        {
+            PMxProject p = Made();
+            string list = Path.Combine(dir, "RecFile.txt");
+            File.WriteAllLines(list, new[] { "Unique ID;Disposition;New Location;Breeding;With;#offspring;Recs Notes",
+                                             "B;SendTo;ZOO2;Breed;[A|E];[1|2];note", "X;Hold;;Breed;;;unknown animal" });
+            Assert.Equal(new[] { "B" }, p.ReadRecs(list).Select(i => i.ID));
+            Individual b = p.GenPopulation.GetIndividual("B");
+            Assert.Equal(Disposition.SendTo, b.Recs.disp);
+            Assert.Equal(BreedRecommend.Breed, b.Recs.breedRec);
+            Assert.Equal("ZOO2", b.Recs.newLocation);
+            Assert.Equal(new[] { "A", "E" }, b.Recs.mates.Select(m => m.ID));
+            Assert.Equal(new[] { 1.0, 2.0 }, b.Recs.offspring);
+
+            // the table as saved: ID, one variable, the recommendation columns, notes and the object
+            string table = Path.Combine(dir, "Recs.tmp");
+            File.WriteAllLines(table, new[] { "UniqueID\tSex\tDisposition\tNew Location\tBreeding\tWith\t#\tNotes\tInd notes\t",
+                                              "   E\tM\t\t\tDoNotBreed\t\t\t\t\tE" });
+            Assert.Equal(new[] { "E" }, p.ReadRecs(table).Select(i => i.ID));
+            Assert.Equal(Disposition.Blank, p.GenPopulation.GetIndividual("E").Recs.disp);
+            Assert.Equal(BreedRecommend.DoNotBreed, p.GenPopulation.GetIndividual("E").Recs.breedRec);
+        }
+    }
+}
