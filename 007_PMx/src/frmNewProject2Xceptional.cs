@@ -236,41 +236,41 @@ namespace PMx
             FileName = txtMalePRN.Text.Trim();
             if (FileName != "")
             {
-                // Substring from LastIndexOf keeps the leading backslash, so the copy target is
-                // WorkingFolder followed directly by it. The stored name uses +1 to drop it.
+                // Substring from LastIndexOfAny keeps the leading backslash (or slash), so the copy
+                // target is WorkingFolder followed directly by it. The stored name uses +1 to drop it.
                 // Example: "C:\in\mstud.prn" is copied to WorkingFolder + "\mstud.prn" and stored
-                // as "mstud.prn". Each path must contain a backslash. Copies overwrite, so two
+                // as "mstud.prn". Each path must contain a backslash or slash. Copies overwrite, so two
                 // inputs with the same file name leave only the later one.
-                System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOf(@"\")), true);
-                Project.MPrnFile = FileName.Substring(FileName.LastIndexOf(@"\") + 1);
+                System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' })), true);
+                Project.MPrnFile = FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
             }
 
             FileName = txtFemalePRN.Text.Trim();
             if (FileName != "")
             {
-                System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOf(@"\")), true);
-                Project.FPrnFile = FileName.Substring(FileName.LastIndexOf(@"\") + 1);
+                System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' })), true);
+                Project.FPrnFile = FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
             }
 
             FileName = txtDCSV.Text.Trim();
             if (FileName != "")
             {
-                System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOf(@"\")), true);
-                Project.CSVFile = FileName.Substring(FileName.LastIndexOf(@"\") + 1);
+                System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' })), true);
+                Project.CSVFile = FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
             }
 
             FileName = txtGCSV.Text.Trim();
             if (FileName != "")
             {
-                System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOf(@"\")), true);
-                Project.GCSVFile = FileName.Substring(FileName.LastIndexOf(@"\") + 1);
+                System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' })), true);
+                Project.GCSVFile = FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
             }
 
             FileName = txtStageLabels.Text.Trim();
             if (FileName != "")
             {
-                System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOf(@"\")), true);
-                Project.StageDescriptionFile = FileName.Substring(FileName.LastIndexOf(@"\") + 1);
+                System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' })), true);
+                Project.StageDescriptionFile = FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
             }
 
             // In monoecious mode the female boxes hold the single pair of matrices and are stored
@@ -281,15 +281,15 @@ namespace PMx
                 FileName = txtFemaleTransitions.Text.Trim();
                 if (FileName != "")
                 {
-                    System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOf(@"\")), true);
-                    Project.MonoStageTransitionsFile = FileName.Substring(FileName.LastIndexOf(@"\") + 1);
+                    System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' })), true);
+                    Project.MonoStageTransitionsFile = FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                 }
 
                 FileName = txtFemaleFecundities.Text.Trim();
                 if (FileName != "")
                 {
-                    System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOf(@"\")), true);
-                    Project.MonoStageFecundityFile = FileName.Substring(FileName.LastIndexOf(@"\") + 1);
+                    System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' })), true);
+                    Project.MonoStageFecundityFile = FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                 }
             }
             else
@@ -297,51 +297,51 @@ namespace PMx
                 FileName = txtFemaleTransitions.Text.Trim();
                 if (FileName != "")
                 {
-                    System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOf(@"\")), true);
-                    Project.FStageTransitionsFile = FileName.Substring(FileName.LastIndexOf(@"\") + 1);
+                    System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' })), true);
+                    Project.FStageTransitionsFile = FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                 }
 
                 FileName = txtFemaleFecundities.Text.Trim();
                 if (FileName != "")
                 {
-                    System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOf(@"\")), true);
-                    Project.FStageFecundityFile = FileName.Substring(FileName.LastIndexOf(@"\") + 1);
+                    System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' })), true);
+                    Project.FStageFecundityFile = FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                 }
             }
 
             FileName = txtMaleTransitions.Text.Trim();
             if (FileName != "")
             {
-                System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOf(@"\")), true);
-                Project.MStageTransitionsFile = FileName.Substring(FileName.LastIndexOf(@"\") + 1);
+                System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' })), true);
+                Project.MStageTransitionsFile = FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
             }
 
             FileName = txtMaleFecundities.Text.Trim();
             if (FileName != "")
             {
-                System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOf(@"\")), true);
-                Project.MStageFecundityFile = FileName.Substring(FileName.LastIndexOf(@"\") + 1);
+                System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' })), true);
+                Project.MStageFecundityFile = FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
             }
 
             FileName = txtUDFFile.Text.Trim();
             if (FileName != "")
             {
-                System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOf(@"\")), true);
-                Project.UDFFile = FileName.Substring(FileName.LastIndexOf(@"\") + 1);
+                System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' })), true);
+                Project.UDFFile = FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
             }
 
             FileName = txtAssocFile.Text.Trim();
             if (FileName != "")
             {
-                System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOf(@"\")), true);
-                Project.AssocFiles.Add(FileName.Substring(FileName.LastIndexOf(@"\") + 1));
+                System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' })), true);
+                Project.AssocFiles.Add(FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1));
             }
 
             FileName = txtRegionFile.Text.Trim();
             if (FileName != "")
             {
-                System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOf(@"\")), true);
-                Project.RegionFiles.Add(FileName.Substring(FileName.LastIndexOf(@"\") + 1));
+                System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' })), true);
+                Project.RegionFiles.Add(FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1));
             }
 
             Project.GenPopulation.AddDemogData = Project.AddData;
@@ -349,8 +349,8 @@ namespace PMx
             FileName = txtCensus1.Text.Trim();
             if (FileName != "")
             {
-                System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOf(@"\")), true);
-                Project.Census1File = FileName.Substring(FileName.LastIndexOf(@"\") + 1);
+                System.IO.File.Copy(FileName, Project.WorkingFolder + FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' })), true);
+                Project.Census1File = FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
             }
 
             Project.MonoeciousDemo = checkBoxMonoecious.Checked;
@@ -764,7 +764,7 @@ namespace PMx
             if (dlog.ShowDialog() == DialogResult.OK)
             {
                 txtMalePRN.Text = dlog.FileName;
-                int pos = dlog.FileName.LastIndexOf(@"\");
+                int pos = dlog.FileName.LastIndexOfAny(new char[] { '\\', '/' });
                 string fn = dlog.FileName.Substring(pos + 1);
                 // The female file is auto-filled only when its box is empty, the chosen name
                 // starts with m or M, and a sibling file exists. Example: "C:\in\mstud.prn" looks
@@ -788,7 +788,7 @@ namespace PMx
             if (dlog.ShowDialog() == DialogResult.OK)
             {
                 txtFemalePRN.Text = dlog.FileName;
-                int pos = dlog.FileName.LastIndexOf(@"\");
+                int pos = dlog.FileName.LastIndexOfAny(new char[] { '\\', '/' });
                 string fn = dlog.FileName.Substring(pos + 1);
                 // This mirrors the male handler. "C:\in\fstud.prn" fills the male box with
                 // "C:\in\mstud.prn" only if that file exists and the male box is empty.
