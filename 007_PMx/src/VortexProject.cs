@@ -79,8 +79,10 @@ namespace PMx
 
 			double lt, lt1;
 			double ltmax = 0;
-			lt = System.Convert.ToDouble(m_Demog.Overview.SurvL1.males);
-			lt1 = System.Convert.ToDouble(m_Demog.Overview.SurvL1.females);
+			// A survivorship that never falls to 1% is written "∞", which only Windows' own number
+			// format reads as infinity; it is read as infinity everywhere here.
+			lt = m_Demog.Overview.SurvL1.males == "∞" ? double.PositiveInfinity : System.Convert.ToDouble(m_Demog.Overview.SurvL1.males);
+			lt1 = m_Demog.Overview.SurvL1.females == "∞" ? double.PositiveInfinity : System.Convert.ToDouble(m_Demog.Overview.SurvL1.females);
 			// The lifespan takes the larger of the two sexes, and only values strictly between 0
 			// and 1000 count. If neither sex qualifies, ltmax stays 0 and MaxAge keeps its earlier
 			// value.

@@ -84,7 +84,14 @@ namespace PMx
             edited.Breaks = breaks;
             edited.Rates = rates;
             if (old.TextPlus != null)
+            {
                 edited.TextPlus = (string[])old.TextPlus.Clone();
+                // Breaks measured in T are labelled with their multiple of T, which a new break
+                // changes.
+                for (int i = 0; i < breaks.Length && i < edited.TextPlus.Length; i++)
+                    if (old.Modifier != 1.0 && breaks[i] != old.Breaks[i])
+                        edited.TextPlus[i] = "(" + breaks[i].ToString("0.##") + " T)";
+            }
             double modifier = old.Modifier;
             bool show = old.Show;
             m_Overview.UpdateQualitiesFromCriteria(edited);
