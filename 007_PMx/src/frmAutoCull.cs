@@ -126,7 +126,6 @@ namespace PMx
             CancelButton = btnCancel;
             ClientSize = new Size(292, 180);
             Controls.AddRange(new Control[] { lblAvailable, lblScheme, cboScheme, lblNCulls, txtNCulls, lblNCullsNote, btnOK, btnCancel });
-            Font = new Font("Tahoma", 8.25F);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;

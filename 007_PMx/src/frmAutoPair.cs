@@ -167,7 +167,6 @@ namespace PMx
             ClientSize = new Size(322, 322);
             Controls.AddRange(new Control[] { lblAvailable, lblScheme, cboScheme, lblNPairs, txtNPairs, lblMaxMMates, txtMaxMMates,
                 lblMaxFMates, txtMaxFMates, lblFLimit, txtFLimit, lblNKids, txtNKids, lblSuccess, txtSuccess, chkVxMult, btnOK, btnCancel });
-            Font = new Font("Tahoma", 8.25F);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;

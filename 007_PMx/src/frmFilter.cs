@@ -380,7 +380,6 @@ namespace PMx
             Controls.Add(btnReset);
             Controls.Add(btnOK);
             Controls.Add(btnCancel);
-            Font = new Font("Tahoma", 8.25F);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;

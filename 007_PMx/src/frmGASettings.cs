@@ -141,7 +141,6 @@ namespace PMx
             ClientSize = new Size(352, 248);
             Controls.AddRange(new Control[] { lblGA, cboGA, lblKinshipWt, txtKinshipWt, chkIncludeFounders, chkWtGroups,
                 lblFixedKinshipWt, txtFixedKinshipWt, btnOK, btnCancel });
-            Font = new Font("Tahoma", 8.25F);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;

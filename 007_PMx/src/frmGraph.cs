@@ -82,7 +82,6 @@ namespace PMx
             ClientSize = new Size(700, 500);
             Controls.Add(chart);
             Controls.Add(pnlBottom);
-            Font = new Font("Tahoma", 8.25F);
             Name = "frmGraph";
             StartPosition = FormStartPosition.CenterScreen;
             Text = "PMx";

@@ -63,7 +63,6 @@ namespace PMx
             SuspendLayout();
 
             lblTitle.AutoSize = true;
-            lblTitle.Font = new Font("Tahoma", 8.25F, FontStyle.Bold);
             lblTitle.Location = new Point(8, 8);
             lblTitle.Name = "lblTitle";
             txtItems.Location = new Point(8, 28);
@@ -81,7 +80,6 @@ namespace PMx
             Controls.Add(lblTitle);
             Controls.Add(txtItems);
             Controls.Add(btnOK);
-            Font = new Font("Tahoma", 8.25F);
             FormBorderStyle = FormBorderStyle.FixedToolWindow;
             Name = "frmListDisplay";
             ShowInTaskbar = false;

@@ -41,11 +41,11 @@ namespace PMx
             Text = PMxWarning.StringLibrary.LookupValueFromKey("Edit Bin") + ": " + PMxWarning.StringLibrary.LookupValueFromKey(eBin.ToString());
             for (int i = 0; i < 6; i++)
             {
-                txtBound[i].Text = m_Bin.BinP[i].ToString("0.0000");
-                txtValue[i].Text = m_Bin.BinV[i].ToString();
+                txtBound[i].Text = m_Bin.BinP[i].ToString("R");
+                txtValue[i].Text = m_Bin.BinV[i].ToString("R");
             }
-            txtNoWay.Text = m_Bin.NoWayPoint.ToString();
-            txtBreak.Text = m_Bin.BreakPoint.ToString();
+            txtNoWay.Text = m_Bin.NoWayPoint.ToString("R");
+            txtBreak.Text = m_Bin.BreakPoint.ToString("R");
             // Only the gene diversity bin splits gains from losses at a break point.
             txtBreak.Enabled = eBin == MateRxEnums.EditBinType.Delta_GD;
         }
@@ -103,7 +103,7 @@ namespace PMx
             lblBound.Name = "lblBound";
             lblBound.Text = "Upper percentile";
             lblValue.AutoSize = true;
-            lblValue.Location = new Point(200, 10);
+            lblValue.Location = new Point(240, 10);
             lblValue.Name = "lblValue";
             lblValue.Text = "Bin value";
             Controls.AddRange(new Control[] { lblBound, lblValue });
@@ -117,13 +117,11 @@ namespace PMx
                 txtBound[i] = new TextBox();
                 txtBound[i].Location = new Point(80, 32 + 28 * i);
                 txtBound[i].Name = "txtBound" + (i + 1).ToString();
-                txtBound[i].Size = new Size(80, 24);
-                txtBound[i].TextAlign = HorizontalAlignment.Center;
+                txtBound[i].Size = new Size(150, 24);
                 txtValue[i] = new TextBox();
-                txtValue[i].Location = new Point(200, 32 + 28 * i);
+                txtValue[i].Location = new Point(240, 32 + 28 * i);
                 txtValue[i].Name = "txtValue" + (i + 1).ToString();
-                txtValue[i].Size = new Size(80, 24);
-                txtValue[i].TextAlign = HorizontalAlignment.Center;
+                txtValue[i].Size = new Size(150, 24);
                 Controls.Add(lblBin[i]);
                 Controls.Add(txtBound[i]);
                 Controls.Add(txtValue[i]);
@@ -132,24 +130,22 @@ namespace PMx
             lblNoWay.Location = new Point(12, 207);
             lblNoWay.Name = "lblNoWay";
             lblNoWay.Text = "Not considered past:";
-            txtNoWay.Location = new Point(200, 204);
+            txtNoWay.Location = new Point(240, 204);
             txtNoWay.Name = "txtNoWay";
-            txtNoWay.Size = new Size(80, 24);
-            txtNoWay.TextAlign = HorizontalAlignment.Center;
+            txtNoWay.Size = new Size(150, 24);
             lblBreak.AutoSize = true;
             lblBreak.Location = new Point(12, 235);
             lblBreak.Name = "lblBreak";
             lblBreak.Text = "Break point:";
-            txtBreak.Location = new Point(200, 232);
+            txtBreak.Location = new Point(240, 232);
             txtBreak.Name = "txtBreak";
-            txtBreak.Size = new Size(80, 24);
-            txtBreak.TextAlign = HorizontalAlignment.Center;
-            btnOK.Location = new Point(124, 266);
+            txtBreak.Size = new Size(150, 24);
+            btnOK.Location = new Point(234, 266);
             btnOK.Name = "btnOK";
             btnOK.Size = new Size(75, 30);
             btnOK.Text = "OK";
             btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Location = new Point(205, 266);
+            btnCancel.Location = new Point(315, 266);
             btnCancel.Name = "btnCancel";
             btnCancel.Size = new Size(75, 30);
             btnCancel.Text = "Cancel";
@@ -158,8 +154,7 @@ namespace PMx
 
             AcceptButton = btnOK;
             CancelButton = btnCancel;
-            ClientSize = new Size(292, 308);
-            Font = new Font("Tahoma", 8.25F);
+            ClientSize = new Size(402, 308);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;

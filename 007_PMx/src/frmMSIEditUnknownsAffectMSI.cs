@@ -45,8 +45,8 @@ namespace PMx
         {
             for (int i = 0; i < 6; i++)
             {
-                txtBound[i].Text = bounds[i].ToString("0.0000");
-                txtEffect[i].Text = effects[i].ToString();
+                txtBound[i].Text = bounds[i].ToString("R");
+                txtEffect[i].Text = effects[i].ToString("R");
             }
         }
 
@@ -160,7 +160,6 @@ namespace PMx
             AcceptButton = btnOK;
             CancelButton = btnCancel;
             ClientSize = new Size(312, 282);
-            Font = new Font("Tahoma", 8.25F);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;

@@ -33,12 +33,12 @@ namespace PMx
             m_MateRx = mateRx;
             InitializeComponent();
             MateRxAssumptions a = m_MateRx.MateRx_Assumptions;
-            txtWeightDeltaGD.Text = a.Weight_Delta_GD.ToString();
-            txtWeightGVDiff.Text = a.Weight_GV_Diff.ToString();
-            txtWeightF.Text = a.Weight_F.ToString();
-            txteWeightDeltaGD.Text = a.eWeight_Delta_GD.ToString();
-            txteWeightGVDiff.Text = a.eWeight_GV_Diff.ToString();
-            txteWeightF.Text = a.eWeight_F.ToString();
+            txtWeightDeltaGD.Text = a.Weight_Delta_GD.ToString("R");
+            txtWeightGVDiff.Text = a.Weight_GV_Diff.ToString("R");
+            txtWeightF.Text = a.Weight_F.ToString("R");
+            txteWeightDeltaGD.Text = a.eWeight_Delta_GD.ToString("R");
+            txteWeightGVDiff.Text = a.eWeight_GV_Diff.ToString("R");
+            txteWeightF.Text = a.eWeight_F.ToString("R");
         }
 
         private void btnOK_Click(object sender, EventArgs e)
@@ -130,7 +130,6 @@ namespace PMx
             ClientSize = new Size(312, 168);
             Controls.AddRange(new Control[] { lblMSI, lbleMSI, lblDeltaGD, txtWeightDeltaGD, txteWeightDeltaGD, lblGVDiff, txtWeightGVDiff, txteWeightGVDiff,
                 lblF, txtWeightF, txteWeightF, btnOK, btnCancel });
-            Font = new Font("Tahoma", 8.25F);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;

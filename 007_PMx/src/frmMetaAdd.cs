@@ -147,7 +147,6 @@ namespace PMx
             ClientSize = new Size(292, 316);
             Controls.AddRange(new Control[] { radioEmpty, radioSel, radioFull, lblName, txtName, radioLoc, radioReg, radioAssoc,
                 radioCountry, radioSoc, radioGRB, btnOK, btnCancel });
-            Font = new Font("Tahoma", 8.25F);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;

@@ -90,7 +90,6 @@ namespace PMx
             ClientSize = new Size(640, 440);
             Controls.Add(chartMeta);
             Controls.Add(pnlTop);
-            Font = new Font("Tahoma", 8.25F);
             Name = "frmMetaChart";
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;

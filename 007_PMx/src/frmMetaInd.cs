@@ -153,7 +153,6 @@ namespace PMx
             CancelButton = btnCancel;
             ClientSize = new Size(456, 370);
             Controls.AddRange(new Control[] { lblInds, lstInds, lblSets, chkSets, btnOK, btnCancel });
-            Font = new Font("Tahoma", 8.25F);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;

@@ -103,7 +103,6 @@ namespace PMx
             CancelButton = btnCancel;
             ClientSize = new Size(444, 158);
             Controls.AddRange(new Control[] { lblFormat, lblFile, txtFile, btnBrowse, btnOK, btnCancel });
-            Font = new Font("Tahoma", 8.25F);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;

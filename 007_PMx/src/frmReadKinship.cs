@@ -126,7 +126,6 @@ namespace PMx
             CancelButton = btnCancel;
             ClientSize = new Size(444, 188);
             Controls.AddRange(new Control[] { lblFormat, lblFile, txtFile, btnBrowse, radioKinship, radioRelatedness, btnOK, btnCancel });
-            Font = new Font("Tahoma", 8.25F);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;

@@ -127,7 +127,6 @@ namespace PMx
             CancelButton = btnCancel;
             ClientSize = new Size(312, 208);
             Controls.AddRange(new Control[] { lblTarget, txtTarget, lblLimit, txtLimit, lblMaxMKids, txtMaxMKids, lblMaxFKids, txtMaxFKids, chkVxMult, btnOK, btnCancel });
-            Font = new Font("Tahoma", 8.25F);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;

@@ -141,7 +141,6 @@ namespace PMx
             CancelButton = btnClose;
             ClientSize = new Size(463, 242);
             Controls.AddRange(new Control[] { lblSire, cboSire, lblDam, cboDam, lblNKids, txtNKids, lblSuccess, txtSuccess, btnAdd, lstPairs, btnClose });
-            Font = new Font("Tahoma", 8.25F);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;

@@ -115,7 +115,6 @@ namespace PMx
             CancelButton = btnCancel;
             ClientSize = new Size(444, 146);
             Controls.AddRange(new Control[] { lblFile, txtFile, btnBrowse, chkManaged, chkFull, btnOK, btnCancel });
-            Font = new Font("Tahoma", 8.25F);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;
