@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
+using PMxCoreData;
+using Xunit;
+
+namespace PMx.Tests
+{
+    /// <summary>
+    /// The genetics window of a project made from a small studbook the test writes: wild-born S x D
+    /// and T x E, their full-sib sons A and C and daughters B and G, and K, the daughter of A x G;
+    /// all but S, D, T and E are alive. Private handlers are called directly; message boxes and
+    /// warnings are answered by a timer.
+    /// </summary>
+    public class GeneticsWindowTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "pmxgenwin" + Guid.NewGuid().ToString("N"));
+        private readonly Timer responder = new Timer { Interval = 20 };
+        private PMxProject project;
+
+        public GeneticsWindowTests()
+        {
+            Directory.CreateDirectory(dir);
+            TestStrings.English();
+            responder.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && (f is frmWarning || f.GetType().Name.Contains("MessageBox"))).ToList())
+                    f.DialogResult = DialogResult.OK;
+            };
+            responder.Start();
+        }
+
+        public void Dispose()
+        {
+            responder.Dispose();
+            Directory.Delete(dir, true);
+            if (project != null && Directory.Exists(project.WorkingFolder)) Directory.Delete(project.WorkingFolder, true);
+        }
+
+        private static object Get(object o, string field) => o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        private static object Call(object o, string method, params object[] args) => o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+
+        private frmGenetics Opened()
+        {
+            string ped = Path.Combine(dir, "studbook.csv");
+            File.WriteAllLines(ped, new[] { "STUD_ID;SIRE;DAM;SEX;BIRTHDATE;DEATHDATE",
+                "S;WILD;WILD;M;2000-01-01;2012-01-01", "D;WILD;WILD;F;2000-01-01;2012-01-01",
+                "T;WILD;WILD;M;2000-01-01;2012-01-01", "E;WILD;WILD;F;2000-01-01;2012-01-01",
+                "A;S;D;M;2005-01-01;", "B;S;D;F;2005-01-01;", "C;T;E;M;2005-01-01;", "G;T;E;F;2005-01-01;", "K;A;G;F;2010-01-01;" });
+            project = new PMxProject("studbook", "", ped, TestStrings.English());
+            project.GenAnalysisDate = new DateTime(2015, 1, 1);
+            project.GenIterations = 100;
+            project.ReadPedFileCreatePop();
+            project.Initialize();
+            project.UsingKinshipTable = true;
+            return new frmGenetics(project, false, new frmMain(project));
+        }
+
+        [Fact]
+        public void OpensWithTabsFilledAndDeleteHidesAnimalFromTheKinshipMatrix()
+        {
+            frmGenetics w = Opened();
+            Assert.Equal(4, Convert.ToInt32(((C1FlexGrid)Get(w, "fgSummary"))[1, 1]));   // founders
+            var kin = (C1FlexGrid)Get(w, "fgKinship");
+            int a = -1, b = -1;
+            for (int r = 2; r < kin.Rows.Count; r++)
+            {
+                if (kin[r, 0].ToString().Trim() == "A") a = r;
+                if (kin[r, 0].ToString().Trim() == "B") b = r;
+            }
+            Assert.Equal("0.2500", kin[a, b]);   // full sibs
+
+            var e = new RowColEventArgs(a, 0);
+            Call(w, "fgKinship_BeforeDeleteRow", kin, e);
+            Assert.True(e.Cancel);
+            Assert.False(kin.Rows[a].Visible);
+            Assert.False(kin.Cols[a].Visible);
+            Assert.Equal(project.GenPopulation.IndividualListSelected.Count, kin.Rows.Count - 2);
+        }
+
+        [Fact]
+        public void FilterDialogHandsBackANewFilterAndNothingWhenEmpty()
+        {
+            Opened();
+            var given = new TableFilter { AllMustBeTrue = false, CompoundConditions = true, FilterRules = "(1 OR 2) AND 3" };
+            foreach (var c in new[] { new[] { "Sex", "=", "Male" }, new[] { "Sex", "=", "Hermaphrodite" }, new[] { "GenManaged", "=", "true" } })
+            {
+                given.ColName.Add(c[0]); given.enColName.Add(c[0]); given.Op.Add(c[1]); given.Val.Add(c[2]);
+            }
+            given.IndsDel.Add("K");
+            var dialog = new frmFilter(given, project.IndividualVarNames, project);
+            Call(dialog, "btnOK_Click", null, EventArgs.Empty);
+            TableFilter got = dialog.Filter;
+            Assert.Equal(DialogResult.OK, dialog.DialogResult);
+            Assert.NotSame(given, got);
+            Assert.Equal(given.FilterToString(), got.FilterToString());
+            Assert.Equal(given.toPolish("(1 OR 2) AND 3"), got.PolishRules);
+            Assert.Equal("", given.PolishRules);
+
+            var empty = new frmFilter(null, project.IndividualVarNames, project);
+            Call(empty, "btnOK_Click", null, EventArgs.Empty);
+            Assert.Null(empty.Filter);
+        }
+
+        [Fact]
+        public void AutoPairAndAutoCullDialogsPairAndCullInThePopulation()
+        {
+            Opened();
+            var pop = project.GenPopulation;
+            var males = pop.IndividualListSelected.Where(i => i.Alive && i.Sex == SexCode.Male).ToList();
+            var females = pop.IndividualListSelected.Where(i => i.Alive && i.Sex == SexCode.Female).ToList();
+            var pair = new frmAutoPair(pop, males, females, 1.0, project);
+            Call(pair, "btnOK_Click", null, EventArgs.Empty);
+            Assert.Equal(DialogResult.OK, pair.DialogResult);
+            Assert.Equal(2, pop.PairList.Count);
+            Assert.All(pop.PairList, p => Assert.True(pop.GetKinship(p.Sire, p.Dam) <= 0.125));   // the full sibs are never paired
+
+            var cull = new frmAutoCull(pop, project, pop.IndividualListActive.ToList());
+            ((TextBox)Get(cull, "txtNCulls")).Text = "1";
+            Call(cull, "btnOK_Click", null, EventArgs.Empty);
+            Assert.Single(pop.IndividualListCulls);
+        }
+    }
+}
