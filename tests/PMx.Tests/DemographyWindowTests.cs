@@ -1,0 +1,180 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
+using Demography;
+using PMxCoreData;
+using Xunit;
+
+namespace PMx.Tests
+{
+    /// <summary>
+    /// The demography window of a project made from a small studbook the test writes: four
+    /// wild-born founders from 2001 (male 3 and female 4 die), male 1 siring the young of females
+    /// 2 and 4 born from 2003 to 2009, analysed on 1 Jan 2011. Private handlers are called directly; modal dialogs and warnings are answered by a
+    /// timer.
+    /// </summary>
+    public class DemographyWindowTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "pmxdemwin" + Guid.NewGuid().ToString("N"));
+        private readonly Timer responder = new Timer { Interval = 20 };
+        private readonly Dictionary<Type, Action<Form>> answers = new Dictionary<Type, Action<Form>>();
+        private PMxProject project;
+
+        public DemographyWindowTests()
+        {
+            Directory.CreateDirectory(dir);
+            TestStrings.English();
+            responder.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                {
+                    // The main window's language list reports the strings workbook that the test
+                    // library removes again; that message box is closed too.
+                    if (f is frmWarning || f.GetType().Name == "MessageBoxForm") f.Close();
+                    else if (answers.TryGetValue(f.GetType(), out Action<Form> answer)) { answers.Remove(f.GetType()); answer(f); }
+                }
+            };
+            responder.Start();
+        }
+
+        public void Dispose()
+        {
+            responder.Dispose();
+            Directory.Delete(dir, true);
+            if (project != null && Directory.Exists(project.WorkingFolder)) Directory.Delete(project.WorkingFolder, true);
+        }
+
+        private static object Get(object o, string field) => o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        private static object Call(object o, string method, params object[] args) => o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+
+        /// <summary>The window as the main window opens it, with the main window knowing it.</summary>
+        private frmDemography Opened()
+        {
+            var lines = new List<string> { "STUD_ID;SIRE;DAM;SEX;BIRTHDATE;DEATHDATE",
+                "1;WILD;WILD;M;2001-01-01;", "2;WILD;WILD;F;2001-01-01;", "3;WILD;WILD;M;2001-01-01;2006-05-01", "4;WILD;WILD;F;2001-01-01;2008-03-01" };
+            int id = 5;
+            for (int y = 2003; y <= 2009; y++)
+                foreach (string dam in new[] { "2", "4" })
+                    if (dam == "2" || y < 2008)
+                        lines.Add((id++) + ";1;" + dam + ";" + (y % 2 == 0 ? "M" : "F") + ";" + y + "-04-01;" + (y % 3 == 0 ? y + "-09-01" : ""));
+            string ped = Path.Combine(dir, "studbook.csv");
+            File.WriteAllLines(ped, lines);
+            project = new PMxProject("studbook", "", ped, TestStrings.English());
+            project.GenAnalysisDate = new DateTime(2011, 1, 1);
+            project.GenIterations = 100;
+            project.ReadPedFileCreatePop();
+            project.Initialize();
+            var main = new frmMain(project);
+            var window = new frmDemography(project, main);
+            typeof(frmMain).GetField("m_frmDemog", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, window);
+            return window;
+        }
+
+        [Fact]
+        public void OpensWithTabsFilledFromTheStudbookAndAppliesNewSettings()
+        {
+            frmDemography w = Opened();
+            var demog = project.Demog;
+            int living = project.GenPopulation.IndividualListDemActive.Count;
+            Assert.Equal(living.ToString(), Convert.ToString(((C1FlexGrid)Get(w, "fgOverview"))[1, 1]));
+            var projection = (C1FlexGrid)Get(w, "fgTotalProject");
+            Assert.Equal(demog.DemoAssumptions.ProjectNUnits + 2, projection.Rows.Count);
+            Assert.Equal(demog.TotalProjection[0].NTotal.ToString("0.0"), projection[1, 1]);
+            Assert.Equal("20", ((TextBox)Get(w, "txtYearsProject")).Text);
+
+            ((TextBox)Get(w, "txtYearsProject")).Text = "10";
+            Call(w, "btnSettingsOK_Click", null, EventArgs.Empty);
+            Assert.NotSame(demog, project.Demog);
+            Assert.Equal(10, project.Demog.DemoAssumptions.ProjectNUnits);
+            Assert.Equal(12, projection.Rows.Count);
+        }
+
+        [Fact]
+        public void StochasticStatusFollowsRunsChangesAndTheDeterministicButton()
+        {
+            frmDemography w = Opened();
+            var status = (Label)Get(w, "lblStochasticRunsStatus");
+            var chart = (C1.Win.C1Chart.C1Chart)Get(w, "chartTotalProject");
+            Call(w, "RunAndPlotStochasticProjections", false);
+            Assert.True(project.Demog.HasStochasticRun);
+            Assert.Equal("Up-to-date", status.Text);
+            Assert.Equal(4, chart.ChartGroups.Group0.ChartData.SeriesList.Count);   // upper, mean, lower, deterministic
+            Call(w, "StochasticOutdated");
+            Assert.Equal("Outdated (click to update)", status.Text);
+            Call(w, "btnTotalRunDeterministic_Click", null, EventArgs.Empty);
+            Assert.Equal("Not run (click to run)", status.Text);
+            Assert.Equal("Total Deterministic Projections", chart.Header.Text);
+        }
+
+        [Fact]
+        public void AddRemovePlanIsAddedOnlyWithValidEntries()
+        {
+            Opened();
+            var demog = project.Demog;
+            var plan = new AddRemoveType(demog);
+            var dialog = new frmAddRemovePlan(project, plan, demog);
+            var grid = dialog.Controls.OfType<DataGridView>().Single();
+            var texts = dialog.Controls.OfType<TextBox>().ToList();   // name, start, stop, interval
+            grid.Rows[2].Cells[1].Value = "3";
+            texts[2].Text = "5";
+            texts[1].Text = "6";   // stop before start: refused
+            Call(dialog, "btnOK_Click", null, EventArgs.Empty);
+            Assert.Empty(demog.AddRemovePlans.Plans);
+            texts[1].Text = "2";
+            Call(dialog, "btnOK_Click", null, EventArgs.Empty);
+            Assert.Same(plan, demog.AddRemovePlans.Plans.Single());
+            Assert.False(plan.IsNewPlan);
+            Assert.Equal(new[] { 2, 5 }, new[] { plan.StartTime, plan.StopTime });
+            Assert.Equal(3.0, plan.Males[2]);
+            Assert.Equal(DialogResult.OK, dialog.DialogResult);
+        }
+
+        [Fact]
+        public void StageMatrixEditIsWrittenIntoTheStagesAndRecorded()
+        {
+            Opened();
+            var pop = project.GenPopulation;
+            File.WriteAllLines(Path.Combine(pop.WorkingFolder, "st.csv"), new[] { "Juvenile", "Adult" });
+            File.WriteAllLines(Path.Combine(pop.WorkingFolder, "tr.csv"), new[] { "0.2,0", "0.5,0.9" });
+            File.WriteAllLines(Path.Combine(pop.WorkingFolder, "mx.csv"), new[] { "0,0.4", "0,0" });
+            pop.StageFileNames = new List<string> { "st.csv", "tr.csv", "mx.csv", "tr.csv", "mx.csv" };
+            var stages = new GenericStageContainer(null, pop, SexCode.Male, 1, AgeClassUnitType.years, DemoEnums.BirthFlowType.Continuous);
+            answers[typeof(frmEditStageMatrix)] = f =>
+            {
+                f.Controls.OfType<DataGridView>().Single().Rows[1].Cells[0].Value = "0.6";   // juvenile to adult
+                Call(f, "btnOK_Click", null, EventArgs.Empty);
+            };
+            new frmEditStageMatrix("Edit Matrix", project, stages, DemoEnums.StageMatrix.Transition);
+            Assert.Equal(0.6, stages.StagesList[0].TransitionList[1]);
+            var change = stages.StagesList[0].Changes.Single();
+            Assert.Equal(DemoEnums.VariableModified.Transition, change.variable);
+            Assert.Equal(0.5, change.from);
+            Assert.Empty(stages.StagesList[1].Changes);
+        }
+
+        [Fact]
+        public void DialogsHandBackWhatTheyCollected()
+        {
+            Opened();
+            // the seasonality filter comes back edited, the one passed in unchanged
+            SeasonalityFilter original = project.Demog.SeasonalityA.FilterUsed;
+            var season = new frmSeasonalEdit(project.Demog, original);
+            season.Controls.OfType<GroupBox>().SelectMany(g => g.Controls.OfType<RadioButton>()).Last().Checked = true;   // deaths
+            Call(season, "btnOK_Click", null, EventArgs.Empty);
+            Assert.Equal(SeasonalityFilter.Events.Deaths, season.Filter.Event);
+            Assert.Equal(SeasonalityFilter.Events.Births, original.Event);
+
+            // the message is kept for the report only when the action button closes the window
+            var notice = new frmRichTextBox("title", "details", "Save Details to Report");
+            Assert.Equal("", frmRichTextBox.RTBReport.Text);
+            Call(notice, "btnAction_Click", null, EventArgs.Empty);
+            Assert.Equal("details", frmRichTextBox.RTBReport.Text);
+            new frmRichTextBox("title", "other", "See Details");
+            Assert.Equal("", frmRichTextBox.RTBReport.Text);
+        }
+    }
+}
