@@ -405,6 +405,12 @@ namespace PMx
             if (UsingDemog)
             {
                 if (GenericStages || AgeBasedStages) pop.IsDemogStages = true;
+                // the generic stages are read from the stage files named here: description, then
+                // transitions and fecundity for males (or monoecious animals), then for females
+                if (GenericStages)
+                    pop.StageFileNames = new List<string> { StageDescriptionFile,
+                        MonoeciousDemo ? MonoStageTransitionsFile : MStageTransitionsFile, MonoeciousDemo ? MonoStageFecundityFile : MStageFecundityFile,
+                        FStageTransitionsFile, FStageFecundityFile };
                 DemographicAssumptions assumptions;
                 if (File.Exists(Path.Combine(WorkingFolder, "Demography.Settings")))
                     assumptions = DemographyType.ReadDemogSettingFromProjectFile(Path.Combine(WorkingFolder, "Demography.Settings"));
