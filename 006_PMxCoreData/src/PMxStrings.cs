@@ -164,8 +164,10 @@ namespace PMxCoreData
                                 csvKeys.Add("Tip." + myC1Flex[i, 0].ToString().Trim());
                                 csvStrings.Add(myC1Flex[i, 2].ToString().Trim());
                             }
-                            // read the enable/disable string in column D
-                            if (myC1Flex[i, 3] != null && myC1Flex[i, 3].ToString().ToLower().StartsWith("disable"))
+                            // read the enable/disable string in column D; the enable/disable all features
+                            // switch is worked out here, so a row the customization saved for it is passed over
+                            if (myC1Flex[i, 3] != null && myC1Flex[i, 3].ToString().ToLower().StartsWith("disable")
+                                && !csvKeys.Contains("Enable." + myC1Flex[i, 0].ToString().Trim()))
                             {
                                 csvKeys.Add("Enable." + myC1Flex[i, 0].ToString().Trim());
                                 string tmpDisActive = myC1Flex[i, 3].ToString().Trim();
@@ -186,7 +188,7 @@ namespace PMxCoreData
             }
 
             disabledStrings = new List<string>();
-            // Hashtable.Add throws when a generated "Tip." or "Enable." key matches a sheet key.
+            // Hashtable.Add throws when a generated "Tip." key matches a sheet key.
             // The empty catch then silently stops loading every key after it.
             try
             {
