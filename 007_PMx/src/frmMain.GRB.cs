@@ -161,6 +161,8 @@ namespace PMx
                 SelectedGRBs.Remove(name);
             grbVM = null;
             buttonDeleteGRB.Enabled = SelectedGRBs.Count > 0;
+            // the bank ticked last is the one the genetics tables and the sample window use
+            m_Project.GenPopulation.ActiveGRB = SelectedGRBs.Count > 0 ? findPopGRB(SelectedGRBs[SelectedGRBs.Count - 1]) : null;
 
             grbDisplayList.Clear();
             foreach (string selected in SelectedGRBs)
