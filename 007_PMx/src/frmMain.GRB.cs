@@ -174,6 +174,16 @@ namespace PMx
             }
             grbBindingSource.DataSource = grbDisplayList;
             dataGridGRBSummary.DataSource = grbBindingSource;
+
+            // the statistics of the ticked banks against the population
+            resultsGridList.Clear();
+            if (SelectedGRBs.Count > 0)
+            {
+                setSelectedGRBvm();
+                foreach (GRBStats stats in grbVM.ResultsGridList)
+                    resultsGridList.Add(stats);
+            }
+            dataGridViewDetailedStats.DataSource = resultsGridList;
         }
 
         private void btnGRBfromFile_Click(object sender, EventArgs e)
