@@ -27,6 +27,9 @@ def main():
             self.end_headers()
             self.wfile.write(body)
 
+        def log_message(self, format, *args):
+            pass
+
     HTTPServer(("127.0.0.1", args.port), Handler).serve_forever()
 
 

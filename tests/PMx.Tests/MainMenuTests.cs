@@ -1,0 +1,208 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
+using PMxCoreData;
+using Xunit;
+using Timer = System.Windows.Forms.Timer;
+
+namespace PMx.Tests
+{
+    /// <summary>These tests write the per-user strings workbook, which other tests read: they run alone.</summary>
+    [CollectionDefinition("User strings workbook", DisableParallelization = true)]
+    public class UserStringsWorkbookCollection { }
+
+    /// <summary>
+    /// The main window's help and customizing menus and the record windows, on a project made from
+    /// a small studbook the test writes: wild-born founders 1 (male) and 2 (female) from 2000, their
+    /// young 3 (male, dead 2012) to 6, analysed on 1 Jan 2020. Dialogs are answered by a timer.
+    /// </summary>
+    [Collection("User strings workbook")]
+    public class MainMenuTests : IDisposable
+    {
+        /// <summary>The update address tests/PMx.Tests/App.config gives the program.</summary>
+        private const int UpdatePort = 18765;
+
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "pmxmenu" + Guid.NewGuid().ToString("N"));
+        private readonly Timer responder = new Timer { Interval = 20 };
+        private readonly Dictionary<string, Action<Form>> answers = new Dictionary<string, Action<Form>>();
+        private readonly List<string> shown = new List<string>();
+        private readonly PMxStrings strings = PMxWarning.StringLibrary;
+        private readonly string customs = PMxProject.PMxCustoms;
+        private PMxProject project;
+
+        public MainMenuTests()
+        {
+            Directory.CreateDirectory(dir);
+            TestStrings.English();
+            responder.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !(f is frmMain) && !(f is frmIndividual)).ToList())
+                {
+                    if (answers.TryGetValue(f.GetType().Name, out Action<Form> answer)) { answers.Remove(f.GetType().Name); answer(f); continue; }
+                    // Mono's message box keeps its text in msgbox_text
+                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    shown.Add(f.GetType().Name + ": " + (text != null ? text.GetValue(f) : f.Text));
+                    f.Close();
+                }
+            };
+            responder.Start();
+        }
+
+        public void Dispose()
+        {
+            responder.Dispose();
+            PMxWarning.StringLibrary = strings;
+            PMxProject.PMxCustoms = customs;
+            File.Delete(TestStrings.UserWorkbookPath);
+            Directory.Delete(dir, true);
+            if (project != null && Directory.Exists(project.WorkingFolder)) Directory.Delete(project.WorkingFolder, true);
+        }
+
+        private static object Get(object o, string field) => o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        private static object Call(object o, string method, params object[] args) => o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+
+        private PMxProject Made(PMxStrings library)
+        {
+            string ped = Path.Combine(dir, "studbook.csv");
+            File.WriteAllLines(ped, new[] { "STUD_ID;SIRE;DAM;SEX;BIRTHDATE;DEATHDATE", "1;WILD;WILD;M;2000-01-01;", "2;WILD;WILD;F;2000-01-01;",
+                "3;1;2;M;2004-03-01;2012-05-01", "4;1;2;F;2006-03-01;", "5;1;2;M;2008-03-01;", "6;1;2;F;2010-03-01;" });
+            project = new PMxProject("studbook", "", ped, library);
+            project.GenAnalysisDate = new DateTime(2020, 1, 1);
+            project.GenIterations = 100;
+            project.Initialize();
+            return project;
+        }
+
+        private static Process UpdateServer(string version)
+        {
+            string script = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/UpdateServer/update_server.py"));
+            Process p = Process.Start(new ProcessStartInfo("python3", "\"" + script + "\" --port " + UpdatePort + " --version " + version) { UseShellExecute = false });
+            for (int i = 0; i < 100; i++)
+            {
+                try { using (new TcpClient("127.0.0.1", UpdatePort)) return p; }
+                catch (SocketException) { Thread.Sleep(50); }
+            }
+            return p;
+        }
+
+        [Fact]
+        public void UpdateCheckShowsOnlyANewerVersionAndReportsNoServer()
+        {
+            var main = new frmMain(Made(TestStrings.English()));
+            shown.Clear();
+            string offered = null;
+            answers["frmUpdate"] = f => { offered = f.Controls.OfType<Label>().First().Text; f.Close(); };
+            foreach (string version in new[] { "99.0.0", "1.0.0" })
+            {
+                using (Process server = UpdateServer(version))
+                {
+                    Call(main, "menuHelpUpdate_Click", null, EventArgs.Empty);
+                    server.Kill();
+                    server.WaitForExit();
+                }
+            }
+            Call(main, "menuHelpUpdate_Click", null, EventArgs.Empty);
+            Assert.Contains("99.0.0", offered);
+            Assert.Contains(PMxProject.PMxVersion, offered);
+            Assert.Equal(new[] { "MessageBoxForm: No updates available at this time. Thanks for checking.", "MessageBoxForm: Unable to connect to the web server." },
+                shown.Where(s => s.StartsWith("MessageBoxForm")));
+        }
+
+        [Fact]
+        public void FunctionSwitchedOffWhileCustomizingIsSavedAndOffAtNextStart()
+        {
+            string[][] sheet = { new[] { "Key", "English", "Tooltip", "Enable" }, new[] { "Font", "Tahoma" }, new[] { "Size", "8.25" } };
+            TestStrings.WriteWorkbook(TestStrings.UserWorkbookPath, sheet);
+            var main = new frmMain(Made(new PMxStrings("English")));
+            main.Show();
+            var label = (Label)Get(main, "lblMainPopStats");
+            Assert.True(label.Visible);
+            project.edittingPMxStrings = true;
+            Call(main, "lbl_Click", label, EventArgs.Empty);
+            Assert.Contains("frmMain.lblMainPopStats", project.StringLibrary.disabledStrings);
+
+            string saved = Path.Combine(dir, "custom.xls");
+            answers["DialogForm"] = f =>
+            {
+                ComboBox name = AllControls(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.Visible);
+                name.Text = saved;
+                AllControls(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
+            };
+            Call(new EditPMxStrings(project, main), "btnSavePMxStrings_Click", null, EventArgs.Empty);
+
+            File.Copy(saved, TestStrings.UserWorkbookPath, true);
+            PMxStrings next = new PMxStrings("English");
+            Assert.Equal("disable", next.GetValueFromKey("Enable.frmMain.lblMainPopStats"));
+            next.SetStringsForForm(main);
+            Assert.False(label.Visible);
+            main.Dispose();
+        }
+
+        private static IEnumerable<Control> AllControls(Control c)
+        {
+            foreach (Control x in c.Controls)
+            {
+                yield return x;
+                foreach (Control y in AllControls(x)) yield return y;
+            }
+        }
+
+        [Fact]
+        public void LostMoveEditedInTheMovesWindowEndsManagementAndFollowUp()
+        {
+            Made(TestStrings.English());
+            Individual ind = project.GenPopulation.GetIndividual("5");
+            var moves = new frmMoves(project);
+            moves.fillIndMoves(ind, true);
+            var grid = (C1FlexGrid)Get(moves, "fgMoves");
+            Assert.Equal(2, grid.Rows.Count);
+            grid[1, 4] = "2015-06-01";
+            grid[1, 6] = "Lost";
+            Call(moves, "btnApplyMoveEdits_Click", null, EventArgs.Empty);
+            Assert.Equal(MoveType.Lost, ind.gMoves.Single().typeout);
+            Assert.Equal(new DateTime(2015, 6, 1), ind.GoneDate);
+            Assert.False(ind.GenManaged);
+            Assert.True(ind.Lost);
+            Assert.True(ind.ltf);
+            Assert.True(project.IndGDataChanged);
+        }
+
+        [Fact]
+        public void IndividualWindowShowsTheRecordAndOpensTheParents()
+        {
+            Made(TestStrings.English());
+            frmIndividual.OpenIndividualFormsFromString("4", project);
+            Application.DoEvents();
+            var record = Application.OpenForms.OfType<frmIndividual>().Single();
+            Assert.Equal("Sex: Female", ((Label)Get(record, "lblSex")).Text);
+            Assert.Equal("DOB: 2006-03-01", ((Label)Get(record, "lblDOB")).Text);
+            Call(record, "lblSire_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { "1", "4" }, Application.OpenForms.OfType<frmIndividual>().Select(f => f.Text).OrderBy(t => t));
+            foreach (frmIndividual f in Application.OpenForms.OfType<frmIndividual>().ToList()) f.Close();
+        }
+
+        [Fact]
+        public void AnimalsEnteredInAddAnimalsAreWrittenAndShownAgain()
+        {
+            Made(TestStrings.English());
+            var add = new frmAddAnimals(project);
+            var grid = (C1FlexGrid)Get(add, "fgInds");
+            grid[1, 0] = "n7";
+            grid[1, 1] = "5";
+            grid[1, 2] = "4";
+            Call(add, "btnAccept_Click", null, EventArgs.Empty);
+            Assert.Equal(new List<string> { "N7" }, add.newIDs);
+            Assert.Equal("ID: N7; 5; 4; Unknown; Unknown; False; False; ; ; Unknown; ", File.ReadAllLines(Path.Combine(project.WorkingFolder, "NewAnimals.txt"))[2]);
+            var again = (C1FlexGrid)Get(new frmAddAnimals(project), "fgInds");
+            Assert.Equal(" N7", again[1, 0]);
+            Assert.Equal(" 5", again[1, 1]);
+        }
+    }
+}
