@@ -38,27 +38,17 @@ namespace PMx
             PMxStrings s = m_Project.StringLibrary;
 
             Text = s.LookupValueFromKey("Add/Remove Plan");
-            StartPosition = FormStartPosition.CenterParent;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
+            DialogLayout.Frame(this, false);
             ClientSize = new Size(420, 520);
 
             int y = 12;
-            Controls.Add(new Label { Text = s.LookupValueFromKey("Name"), Location = new Point(12, y + 3), AutoSize = true });
-            txtName = new TextBox { Text = plan.Name ?? "", Location = new Point(120, y), Size = new Size(288, 21) };
-            Controls.Add(txtName);
+            txtName = DialogLayout.LabelledBox(this, s.LookupValueFromKey("Name"), plan.Name ?? "", y, 288);
             y += 30;
-            Controls.Add(new Label { Text = s.LookupValueFromKey("Start"), Location = new Point(12, y + 3), AutoSize = true });
-            txtStart = new TextBox { Text = plan.StartTime.ToString(), Location = new Point(120, y), Size = new Size(60, 21) };
-            Controls.Add(txtStart);
+            txtStart = DialogLayout.LabelledBox(this, s.LookupValueFromKey("Start"), plan.StartTime.ToString(), y, 60);
             y += 30;
-            Controls.Add(new Label { Text = s.LookupValueFromKey("Stop"), Location = new Point(12, y + 3), AutoSize = true });
-            txtStop = new TextBox { Text = plan.StopTime.ToString(), Location = new Point(120, y), Size = new Size(60, 21) };
-            Controls.Add(txtStop);
+            txtStop = DialogLayout.LabelledBox(this, s.LookupValueFromKey("Stop"), plan.StopTime.ToString(), y, 60);
             y += 30;
-            Controls.Add(new Label { Text = s.LookupValueFromKey("Interval"), Location = new Point(12, y + 3), AutoSize = true });
-            txtInterval = new TextBox { Text = plan.Interval.ToString(), Location = new Point(120, y), Size = new Size(60, 21) };
-            Controls.Add(txtInterval);
+            txtInterval = DialogLayout.LabelledBox(this, s.LookupValueFromKey("Interval"), plan.Interval.ToString(), y, 60);
             Controls.Add(new Label { Text = s.LookupValueFromKey("time steps"), Location = new Point(186, y + 3), AutoSize = true });
 
             cbActive = new CheckBox { Text = s.LookupValueFromKey("Enable"), Checked = plan.Active, Location = new Point(280, 44), AutoSize = true };
@@ -93,13 +83,8 @@ namespace PMx
             }
             Controls.Add(dgvAgeClasses);
 
-            btnOK = new Button { Text = s.LookupValueFromKey("OK"), Location = new Point(252, 484), Size = new Size(75, 26),
-                Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
+            DialogLayout.OkCancel(this, s, 252, 484, true, out btnOK, out btnCancel);
             btnOK.Click += btnOK_Click;
-            btnCancel = new Button { Text = s.LookupValueFromKey("Cancel"), DialogResult = DialogResult.Cancel, Location = new Point(333, 484), Size = new Size(75, 26),
-                Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
-            Controls.AddRange(new Control[] { btnOK, btnCancel });
-            CancelButton = btnCancel;
         }
 
         /// <summary>

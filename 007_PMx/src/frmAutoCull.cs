@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
 using Genetics;
 using PMxCoreData;
@@ -38,10 +37,7 @@ namespace PMx
             m_Available = available;
             InitializeComponent();
 
-            foreach (AutoCullScheme s in Enum.GetValues(typeof(AutoCullScheme)))
-            {
-                cboScheme.Items.Add(m_Project.StringLibrary.LookupValueFromKey(s.ToString()));
-            }
+            DialogLayout.EnumItems(cboScheme, typeof(AutoCullScheme), m_Project.StringLibrary);
             cboScheme.SelectedIndex = (int)AutoCullScheme.DynamicMK;
             lblAvailable.Text = m_Project.StringLibrary.LookupValueFromKey("Animals available") + ": " + available.Count.ToString();
             m_Project.StringLibrary.SetStringsForForm(this);
@@ -60,19 +56,7 @@ namespace PMx
             Cursor.Current = Cursors.WaitCursor;
             int nDone = m_Pop.AutoCull(m_Available, nculls, (AutoCullScheme)cboScheme.SelectedIndex);
             Cursor.Current = Cursors.Default;
-            if (nDone <= 0)
-            {
-                MessageBox.Show(m_Project.StringLibrary.LookupValueFromKey("No animals were culled."));
-                return;
-            }
-            MessageBox.Show(nDone.ToString() + " " + m_Project.StringLibrary.LookupValueFromKey("animals culled."));
-            DialogResult = DialogResult.OK;
-        }
-
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            if (m_Project.edittingPMxStrings && sender != null && m_Project.editPMxBtn(this.Name, (Button)sender)) return;
-            DialogResult = DialogResult.Cancel;
+            DialogLayout.CloseIfDone(this, m_Project.StringLibrary, nDone, "No animals were culled.", "animals culled.");
         }
 
         private void InitializeComponent()
@@ -87,52 +71,16 @@ namespace PMx
             btnCancel = new Button();
             SuspendLayout();
 
-            lblAvailable.AutoSize = true;
-            lblAvailable.Location = new Point(12, 10);
-            lblAvailable.Name = "lblAvailable";
-            lblScheme.AutoSize = true;
-            lblScheme.Location = new Point(12, 37);
-            lblScheme.Name = "lblScheme";
-            lblScheme.Text = "Cull by:";
-            cboScheme.DropDownStyle = ComboBoxStyle.DropDownList;
-            cboScheme.Location = new Point(130, 34);
-            cboScheme.Name = "cboScheme";
-            cboScheme.Size = new Size(150, 24);
-            lblNCulls.AutoSize = true;
-            lblNCulls.Location = new Point(12, 69);
-            lblNCulls.Name = "lblNCulls";
-            lblNCulls.Text = "Number to cull:";
-            txtNCulls.Location = new Point(130, 66);
-            txtNCulls.Name = "txtNCulls";
-            txtNCulls.Size = new Size(60, 24);
-            txtNCulls.Text = "0";
-            txtNCulls.TextAlign = HorizontalAlignment.Center;
-            lblNCullsNote.Location = new Point(12, 96);
-            lblNCullsNote.Name = "lblNCullsNote";
-            lblNCullsNote.Size = new Size(268, 34);
+            DialogLayout.Caption(lblAvailable, "lblAvailable", null, 12, 10);
+            DialogLayout.Caption(lblScheme, "lblScheme", "Cull by:", 12, 37);
+            DialogLayout.DropDown(cboScheme, "cboScheme", 130, 34, 150);
+            DialogLayout.Row(lblNCulls, "lblNCulls", "Number to cull:", txtNCulls, "txtNCulls", 130, 66, 60, true, "0");
+            DialogLayout.Place(lblNCullsNote, "lblNCullsNote", 12, 96, 268, 34);
             lblNCullsNote.Text = "0 culls until a further cull would lower gene diversity.";
-            btnOK.Location = new Point(124, 138);
-            btnOK.Name = "btnOK";
-            btnOK.Size = new Size(75, 30);
-            btnOK.Text = "Cull";
-            btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Location = new Point(205, 138);
-            btnCancel.Name = "btnCancel";
-            btnCancel.Size = new Size(75, 30);
-            btnCancel.Text = "Cancel";
-            btnCancel.Click += new EventHandler(btnCancel_Click);
+            DialogLayout.OkCancel(btnOK, "Cull", btnOK_Click, btnCancel, DialogLayout.CloseWith(this, m_Project, DialogResult.Cancel), 292, 138);
 
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
-            ClientSize = new Size(292, 180);
-            Controls.AddRange(new Control[] { lblAvailable, lblScheme, cboScheme, lblNCulls, txtNCulls, lblNCullsNote, btnOK, btnCancel });
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            Name = "frmAutoCull";
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Text = "Automatic Culling";
+            DialogLayout.FixedDialog(this, "frmAutoCull", "Automatic Culling", 292, 180, btnOK, btnCancel,
+                lblAvailable, lblScheme, cboScheme, lblNCulls, txtNCulls, lblNCullsNote, btnOK, btnCancel);
             ResumeLayout(false);
             PerformLayout();
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
 using Genetics;
 using PMxCoreData;
@@ -51,10 +50,7 @@ namespace PMx
             m_Project = proj;
             InitializeComponent();
 
-            foreach (AutoPairScheme s in Enum.GetValues(typeof(AutoPairScheme)))
-            {
-                cboScheme.Items.Add(m_Project.StringLibrary.LookupValueFromKey(s.ToString()));
-            }
+            DialogLayout.EnumItems(cboScheme, typeof(AutoPairScheme), m_Project.StringLibrary);
             cboScheme.SelectedIndex = (int)AutoPairScheme.DynamicMK;
             lblAvailable.Text = m_Project.StringLibrary.LookupValueFromKey("Males") + ": " + males.Count.ToString() + "; " +
                                 m_Project.StringLibrary.LookupValueFromKey("Females") + ": " + females.Count.ToString();
@@ -80,32 +76,7 @@ namespace PMx
             int nMade = m_Pop.AutoPair((AutoPairScheme)cboScheme.SelectedIndex, m_Males, m_Females, fLimit, npairs,
                                         maxM, nkids, psuccess, maxF, chkVxMult.Checked && chkVxMult.Enabled);
             Cursor.Current = Cursors.Default;
-            if (nMade <= 0)
-            {
-                MessageBox.Show(m_Project.StringLibrary.LookupValueFromKey("No pairs could be made with these settings."));
-                return;
-            }
-            MessageBox.Show(nMade.ToString() + " " + m_Project.StringLibrary.LookupValueFromKey("pairs made."));
-            DialogResult = DialogResult.OK;
-        }
-
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            if (m_Project.edittingPMxStrings && sender != null && m_Project.editPMxBtn(this.Name, (Button)sender)) return;
-            DialogResult = DialogResult.Cancel;
-        }
-
-        private static void Row(Label lbl, string name, string text, TextBox txt, string txtName, string value, int y)
-        {
-            lbl.AutoSize = true;
-            lbl.Location = new Point(12, y + 3);
-            lbl.Name = name;
-            lbl.Text = text;
-            txt.Location = new Point(230, y);
-            txt.Name = txtName;
-            txt.Size = new Size(80, 24);
-            txt.Text = value;
-            txt.TextAlign = HorizontalAlignment.Center;
+            DialogLayout.CloseIfDone(this, m_Project.StringLibrary, nMade, "No pairs could be made with these settings.", "pairs made.");
         }
 
         private void InitializeComponent()
@@ -130,50 +101,21 @@ namespace PMx
             btnCancel = new Button();
             SuspendLayout();
 
-            lblAvailable.AutoSize = true;
-            lblAvailable.Location = new Point(12, 10);
-            lblAvailable.Name = "lblAvailable";
-            lblScheme.AutoSize = true;
-            lblScheme.Location = new Point(12, 37);
-            lblScheme.Name = "lblScheme";
-            lblScheme.Text = "Pairing scheme:";
-            cboScheme.DropDownStyle = ComboBoxStyle.DropDownList;
-            cboScheme.Location = new Point(150, 34);
-            cboScheme.Name = "cboScheme";
-            cboScheme.Size = new Size(160, 24);
-            Row(lblNPairs, "lblNPairs", "Number of pairs:", txtNPairs, "txtNPairs", "1", 66);
-            Row(lblMaxMMates, "lblMaxMMates", "Maximum mates per male:", txtMaxMMates, "txtMaxMMates", "1", 96);
-            Row(lblMaxFMates, "lblMaxFMates", "Maximum mates per female:", txtMaxFMates, "txtMaxFMates", "1", 126);
-            Row(lblFLimit, "lblFLimit", "Maximum kinship of a pair:", txtFLimit, "txtFLimit", "0.125", 156);
-            Row(lblNKids, "lblNKids", "Offspring per pair:", txtNKids, "txtNKids", "1", 186);
-            Row(lblSuccess, "lblSuccess", "Probability of success:", txtSuccess, "txtSuccess", "1", 216);
-            chkVxMult.AutoSize = true;
-            chkVxMult.Location = new Point(12, 248);
-            chkVxMult.Name = "chkVxMult";
-            chkVxMult.Text = "Scale mate limits by reproductive value (Vx)";
-            btnOK.Location = new Point(154, 280);
-            btnOK.Name = "btnOK";
-            btnOK.Size = new Size(75, 30);
-            btnOK.Text = "Pair";
-            btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Location = new Point(235, 280);
-            btnCancel.Name = "btnCancel";
-            btnCancel.Size = new Size(75, 30);
-            btnCancel.Text = "Cancel";
-            btnCancel.Click += new EventHandler(btnCancel_Click);
+            DialogLayout.Caption(lblAvailable, "lblAvailable", null, 12, 10);
+            DialogLayout.Caption(lblScheme, "lblScheme", "Pairing scheme:", 12, 37);
+            DialogLayout.DropDown(cboScheme, "cboScheme", 150, 34, 160);
+            DialogLayout.Row(lblNPairs, "lblNPairs", "Number of pairs:", txtNPairs, "txtNPairs", 230, 66, 80, true, "1");
+            DialogLayout.Row(lblMaxMMates, "lblMaxMMates", "Maximum mates per male:", txtMaxMMates, "txtMaxMMates", 230, 96, 80, true, "1");
+            DialogLayout.Row(lblMaxFMates, "lblMaxFMates", "Maximum mates per female:", txtMaxFMates, "txtMaxFMates", 230, 126, 80, true, "1");
+            DialogLayout.Row(lblFLimit, "lblFLimit", "Maximum kinship of a pair:", txtFLimit, "txtFLimit", 230, 156, 80, true, "0.125");
+            DialogLayout.Row(lblNKids, "lblNKids", "Offspring per pair:", txtNKids, "txtNKids", 230, 186, 80, true, "1");
+            DialogLayout.Row(lblSuccess, "lblSuccess", "Probability of success:", txtSuccess, "txtSuccess", 230, 216, 80, true, "1");
+            DialogLayout.Check(chkVxMult, "chkVxMult", "Scale mate limits by reproductive value (Vx)", 12, 248);
+            DialogLayout.OkCancel(btnOK, "Pair", btnOK_Click, btnCancel, DialogLayout.CloseWith(this, m_Project, DialogResult.Cancel), 322, 280);
 
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
-            ClientSize = new Size(322, 322);
-            Controls.AddRange(new Control[] { lblAvailable, lblScheme, cboScheme, lblNPairs, txtNPairs, lblMaxMMates, txtMaxMMates,
-                lblMaxFMates, txtMaxFMates, lblFLimit, txtFLimit, lblNKids, txtNKids, lblSuccess, txtSuccess, chkVxMult, btnOK, btnCancel });
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            Name = "frmAutoPair";
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Text = "Automatic Pairing";
+            DialogLayout.FixedDialog(this, "frmAutoPair", "Automatic Pairing", 322, 322, btnOK, btnCancel,
+                lblAvailable, lblScheme, cboScheme, lblNPairs, txtNPairs, lblMaxMMates, txtMaxMMates,
+                lblMaxFMates, txtMaxFMates, lblFLimit, txtFLimit, lblNKids, txtNKids, lblSuccess, txtSuccess, chkVxMult, btnOK, btnCancel);
             ResumeLayout(false);
             PerformLayout();
         }

@@ -32,9 +32,7 @@ namespace PMx
             PMxStrings s = m_Project.StringLibrary;
 
             Text = title + ": " + s.LookupValueFromKey(matrixType.ToString());
-            StartPosition = FormStartPosition.CenterParent;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
+            DialogLayout.Frame(this, false);
             int n = m_Stages.StagesList.Count;
             ClientSize = new Size(Math.Min(900, 140 + 90 * n), Math.Min(600, 110 + 24 * n));
 
@@ -61,13 +59,8 @@ namespace PMx
             }
             Controls.Add(dgvMatrix);
 
-            btnOK = new Button { Text = s.LookupValueFromKey("OK"), Location = new Point(ClientSize.Width - 174, ClientSize.Height - 38), Size = new Size(75, 26),
-                Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
+            DialogLayout.OkCancel(this, s, ClientSize.Width - 174, ClientSize.Height - 38, true, out btnOK, out btnCancel);
             btnOK.Click += btnOK_Click;
-            btnCancel = new Button { Text = s.LookupValueFromKey("Cancel"), DialogResult = DialogResult.Cancel, Location = new Point(ClientSize.Width - 93, ClientSize.Height - 38), Size = new Size(75, 26),
-                Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
-            Controls.AddRange(new Control[] { btnOK, btnCancel });
-            CancelButton = btnCancel;
 
             ShowDialog();
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using PMxCoreData;
@@ -214,18 +213,6 @@ namespace PMx
             DialogResult = DialogResult.OK;
         }
 
-        private void btnReset_Click(object sender, EventArgs e)
-        {
-            if (m_Project.edittingPMxStrings && sender != null && m_Project.editPMxBtn(this.Name, (Button)sender)) return;
-            DialogResult = DialogResult.Retry;
-        }
-
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            if (m_Project.edittingPMxStrings && sender != null && m_Project.editPMxBtn(this.Name, (Button)sender)) return;
-            DialogResult = DialogResult.Cancel;
-        }
-
         private void InitializeComponent()
         {
             lblVar = new Label();
@@ -253,140 +240,45 @@ namespace PMx
             grpCombine.SuspendLayout();
             SuspendLayout();
 
-            lblVar.AutoSize = true;
-            lblVar.Location = new Point(12, 12);
-            lblVar.Name = "lblVar";
-            lblVar.Text = "Variable";
-            cboVar.DropDownStyle = ComboBoxStyle.DropDownList;
-            cboVar.Location = new Point(12, 30);
-            cboVar.Name = "cboVar";
-            cboVar.Size = new Size(170, 24);
-            lblOp.AutoSize = true;
-            lblOp.Location = new Point(190, 12);
-            lblOp.Name = "lblOp";
-            lblOp.Text = "Condition";
-            cboOp.DropDownStyle = ComboBoxStyle.DropDownList;
-            cboOp.Location = new Point(190, 30);
-            cboOp.Name = "cboOp";
-            cboOp.Size = new Size(110, 24);
+            DialogLayout.Caption(lblVar, "lblVar", "Variable", 12, 12);
+            DialogLayout.DropDown(cboVar, "cboVar", 12, 30, 170);
+            DialogLayout.Caption(lblOp, "lblOp", "Condition", 190, 12);
+            DialogLayout.DropDown(cboOp, "cboOp", 190, 30, 110);
             // The text operators are stored as their looked-up labels, the form TestByOp compares.
             cboOp.Items.AddRange(new object[] { "=", "!=", "<", "<=", ">", ">=",
                 m_Project.StringLibrary.LookupValueFromKey("Contains"),
                 m_Project.StringLibrary.LookupValueFromKey("NotContains"),
                 m_Project.StringLibrary.LookupValueFromKey("StartsWith"),
                 m_Project.StringLibrary.LookupValueFromKey("EndsWith") });
-            lblVal.AutoSize = true;
-            lblVal.Location = new Point(308, 12);
-            lblVal.Name = "lblVal";
-            lblVal.Text = "Value";
-            txtVal.Location = new Point(308, 30);
-            txtVal.Name = "txtVal";
-            txtVal.Size = new Size(110, 24);
-            btnAdd.Location = new Point(426, 28);
-            btnAdd.Name = "btnAdd";
-            btnAdd.Size = new Size(75, 28);
-            btnAdd.Text = "Add";
-            btnAdd.Click += new EventHandler(btnAdd_Click);
+            DialogLayout.Caption(lblVal, "lblVal", "Value", 308, 12);
+            DialogLayout.Box(txtVal, "txtVal", 308, 30, 110, false);
+            DialogLayout.Button(btnAdd, "btnAdd", "Add", 426, 28, btnAdd_Click, 75, 28);
 
-            lblConditions.AutoSize = true;
-            lblConditions.Location = new Point(12, 64);
-            lblConditions.Name = "lblConditions";
-            lblConditions.Text = "Conditions";
-            lstConditions.Location = new Point(12, 82);
-            lstConditions.Name = "lstConditions";
-            lstConditions.Size = new Size(406, 124);
-            btnRemove.Location = new Point(426, 82);
-            btnRemove.Name = "btnRemove";
-            btnRemove.Size = new Size(75, 28);
-            btnRemove.Text = "Remove";
-            btnRemove.Click += new EventHandler(btnRemove_Click);
+            DialogLayout.Caption(lblConditions, "lblConditions", "Conditions", 12, 64);
+            DialogLayout.Place(lstConditions, "lstConditions", 12, 82, 406, 124);
+            DialogLayout.Button(btnRemove, "btnRemove", "Remove", 426, 82, btnRemove_Click, 75, 28);
 
             grpCombine.Controls.Add(radioAll);
             grpCombine.Controls.Add(radioAny);
             grpCombine.Controls.Add(radioRule);
             grpCombine.Controls.Add(txtRule);
-            grpCombine.Location = new Point(12, 214);
-            grpCombine.Name = "grpCombine";
-            grpCombine.Size = new Size(489, 78);
+            DialogLayout.Place(grpCombine, "grpCombine", 12, 214, 489, 78);
             grpCombine.Text = "Show a row when";
-            radioAll.AutoSize = true;
-            radioAll.Location = new Point(10, 20);
-            radioAll.Name = "radioAll";
-            radioAll.Text = "All conditions are true";
-            radioAll.CheckedChanged += new EventHandler(radio_CheckedChanged);
-            radioAny.AutoSize = true;
-            radioAny.Location = new Point(240, 20);
-            radioAny.Name = "radioAny";
-            radioAny.Text = "Any condition is true";
-            radioAny.CheckedChanged += new EventHandler(radio_CheckedChanged);
-            radioRule.AutoSize = true;
-            radioRule.Location = new Point(10, 48);
-            radioRule.Name = "radioRule";
-            radioRule.Text = "Rule, e.g. (1 OR 2) AND 3:";
-            radioRule.CheckedChanged += new EventHandler(radio_CheckedChanged);
-            txtRule.Location = new Point(240, 46);
-            txtRule.Name = "txtRule";
-            txtRule.Size = new Size(236, 24);
+            EventHandler changed = new EventHandler(radio_CheckedChanged);
+            DialogLayout.Radio(radioAll, "radioAll", "All conditions are true", 10, 20, changed);
+            DialogLayout.Radio(radioAny, "radioAny", "Any condition is true", 240, 20, changed);
+            DialogLayout.Radio(radioRule, "radioRule", "Rule, e.g. (1 OR 2) AND 3:", 10, 48, changed);
+            DialogLayout.Box(txtRule, "txtRule", 240, 46, 236, false);
 
-            lblIndsAdd.AutoSize = true;
-            lblIndsAdd.Location = new Point(12, 302);
-            lblIndsAdd.Name = "lblIndsAdd";
-            lblIndsAdd.Text = "Always show IDs:";
-            txtIndsAdd.Location = new Point(150, 299);
-            txtIndsAdd.Name = "txtIndsAdd";
-            txtIndsAdd.Size = new Size(351, 24);
-            lblIndsDel.AutoSize = true;
-            lblIndsDel.Location = new Point(12, 332);
-            lblIndsDel.Name = "lblIndsDel";
-            lblIndsDel.Text = "Always hide IDs:";
-            txtIndsDel.Location = new Point(150, 329);
-            txtIndsDel.Name = "txtIndsDel";
-            txtIndsDel.Size = new Size(351, 24);
+            DialogLayout.Row(lblIndsAdd, "lblIndsAdd", "Always show IDs:", txtIndsAdd, "txtIndsAdd", 150, 299, 351, false);
+            DialogLayout.Row(lblIndsDel, "lblIndsDel", "Always hide IDs:", txtIndsDel, "txtIndsDel", 150, 329, 351, false);
 
-            btnReset.Location = new Point(12, 368);
-            btnReset.Name = "btnReset";
-            btnReset.Size = new Size(75, 30);
-            btnReset.Text = "Reset";
-            btnReset.Click += new EventHandler(btnReset_Click);
-            btnOK.Location = new Point(345, 368);
-            btnOK.Name = "btnOK";
-            btnOK.Size = new Size(75, 30);
-            btnOK.Text = "OK";
-            btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Location = new Point(426, 368);
-            btnCancel.Name = "btnCancel";
-            btnCancel.Size = new Size(75, 30);
-            btnCancel.Text = "Cancel";
-            btnCancel.Click += new EventHandler(btnCancel_Click);
+            DialogLayout.Button(btnReset, "btnReset", "Reset", 12, 368, DialogLayout.CloseWith(this, m_Project, DialogResult.Retry));
+            DialogLayout.OkCancel(btnOK, "OK", btnOK_Click, btnCancel, DialogLayout.CloseWith(this, m_Project, DialogResult.Cancel), 513, 368);
 
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
-            ClientSize = new Size(513, 410);
-            Controls.Add(lblVar);
-            Controls.Add(cboVar);
-            Controls.Add(lblOp);
-            Controls.Add(cboOp);
-            Controls.Add(lblVal);
-            Controls.Add(txtVal);
-            Controls.Add(btnAdd);
-            Controls.Add(lblConditions);
-            Controls.Add(lstConditions);
-            Controls.Add(btnRemove);
-            Controls.Add(grpCombine);
-            Controls.Add(lblIndsAdd);
-            Controls.Add(txtIndsAdd);
-            Controls.Add(lblIndsDel);
-            Controls.Add(txtIndsDel);
-            Controls.Add(btnReset);
-            Controls.Add(btnOK);
-            Controls.Add(btnCancel);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            Name = "frmFilter";
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Text = "Filter";
+            DialogLayout.FixedDialog(this, "frmFilter", "Filter", 513, 410, btnOK, btnCancel,
+                lblVar, cboVar, lblOp, cboOp, lblVal, txtVal, btnAdd, lblConditions, lstConditions, btnRemove, grpCombine,
+                lblIndsAdd, txtIndsAdd, lblIndsDel, txtIndsDel, btnReset, btnOK, btnCancel);
             grpCombine.ResumeLayout(false);
             grpCombine.PerformLayout();
             ResumeLayout(false);

@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using Genetics;
 using PMxCoreData;
@@ -73,12 +72,6 @@ namespace PMx
             DialogResult = DialogResult.OK;
         }
 
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            if (m_Project.edittingPMxStrings && sender != null && m_Project.editPMxBtn(this.Name, (Button)sender)) return;
-            DialogResult = DialogResult.Cancel;
-        }
-
         private void InitializeComponent()
         {
             lblGA = new Label();
@@ -93,61 +86,18 @@ namespace PMx
             btnCancel = new Button();
             SuspendLayout();
 
-            lblGA.AutoSize = true;
-            lblGA.Location = new Point(12, 12);
-            lblGA.Name = "lblGA";
-            lblGA.Text = "Parentage Assumptions";
-            cboGA.DropDownStyle = ComboBoxStyle.DropDownList;
-            cboGA.Location = new Point(12, 30);
-            cboGA.Name = "cboGA";
-            cboGA.Size = new Size(160, 24);
-            lblKinshipWt.AutoSize = true;
-            lblKinshipWt.Location = new Point(12, 64);
-            lblKinshipWt.Name = "lblKinshipWt";
-            lblKinshipWt.Text = "Value (proportion WILD) to assign to Unknown parents";
-            txtKinshipWt.Location = new Point(12, 82);
-            txtKinshipWt.Name = "txtKinshipWt";
-            txtKinshipWt.Size = new Size(60, 24);
-            txtKinshipWt.TextAlign = HorizontalAlignment.Center;
-            chkIncludeFounders.AutoSize = true;
-            chkIncludeFounders.Location = new Point(12, 116);
-            chkIncludeFounders.Name = "chkIncludeFounders";
-            chkIncludeFounders.Text = "Include Founders";
-            chkWtGroups.AutoSize = true;
-            chkWtGroups.Location = new Point(12, 142);
-            chkWtGroups.Name = "chkWtGroups";
-            chkWtGroups.Text = "Weight Groups";
-            lblFixedKinshipWt.AutoSize = true;
-            lblFixedKinshipWt.Location = new Point(12, 173);
-            lblFixedKinshipWt.Name = "lblFixedKinshipWt";
-            lblFixedKinshipWt.Text = "Weight to assign to empirical Kinships";
-            txtFixedKinshipWt.Location = new Point(280, 170);
-            txtFixedKinshipWt.Name = "txtFixedKinshipWt";
-            txtFixedKinshipWt.Size = new Size(60, 24);
-            txtFixedKinshipWt.TextAlign = HorizontalAlignment.Center;
-            btnOK.Location = new Point(184, 206);
-            btnOK.Name = "btnOK";
-            btnOK.Size = new Size(75, 30);
-            btnOK.Text = "OK";
-            btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Location = new Point(265, 206);
-            btnCancel.Name = "btnCancel";
-            btnCancel.Size = new Size(75, 30);
-            btnCancel.Text = "Cancel";
-            btnCancel.Click += new EventHandler(btnCancel_Click);
+            DialogLayout.Caption(lblGA, "lblGA", "Parentage Assumptions", 12, 12);
+            DialogLayout.DropDown(cboGA, "cboGA", 12, 30, 160);
+            DialogLayout.Caption(lblKinshipWt, "lblKinshipWt", "Value (proportion WILD) to assign to Unknown parents", 12, 64);
+            DialogLayout.Box(txtKinshipWt, "txtKinshipWt", 12, 82, 60, true);
+            DialogLayout.Check(chkIncludeFounders, "chkIncludeFounders", "Include Founders", 12, 116);
+            DialogLayout.Check(chkWtGroups, "chkWtGroups", "Weight Groups", 12, 142);
+            DialogLayout.Row(lblFixedKinshipWt, "lblFixedKinshipWt", "Weight to assign to empirical Kinships", txtFixedKinshipWt, "txtFixedKinshipWt", 280, 170, 60, true);
+            DialogLayout.OkCancel(btnOK, "OK", btnOK_Click, btnCancel, DialogLayout.CloseWith(this, m_Project, DialogResult.Cancel), 352, 206);
 
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
-            ClientSize = new Size(352, 248);
-            Controls.AddRange(new Control[] { lblGA, cboGA, lblKinshipWt, txtKinshipWt, chkIncludeFounders, chkWtGroups,
-                lblFixedKinshipWt, txtFixedKinshipWt, btnOK, btnCancel });
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            Name = "frmGASettings";
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Text = "Genetic Assumptions";
+            DialogLayout.FixedDialog(this, "frmGASettings", "Genetic Assumptions", 352, 248, btnOK, btnCancel,
+                lblGA, cboGA, lblKinshipWt, txtKinshipWt, chkIncludeFounders, chkWtGroups,
+                lblFixedKinshipWt, txtFixedKinshipWt, btnOK, btnCancel);
             ResumeLayout(false);
             PerformLayout();
         }

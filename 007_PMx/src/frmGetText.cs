@@ -19,20 +19,15 @@ namespace PMx
         public frmGetText(string title, string prompt, string initialText)
         {
             Text = title;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
+            DialogLayout.Frame(this, true);
             ClientSize = new Size(380, 110);
 
             lblPrompt = new Label { Text = prompt, Location = new Point(12, 12), Size = new Size(356, 18) };
             txtInput = new TextBox { Text = initialText ?? "", Location = new Point(12, 34), Size = new Size(356, 21) };
-            btnOK = new Button { Text = PMxWarning.StringLibrary.LookupValueFromKey("OK"), DialogResult = DialogResult.OK, Location = new Point(212, 72), Size = new Size(75, 26) };
-            btnCancel = new Button { Text = PMxWarning.StringLibrary.LookupValueFromKey("Cancel"), DialogResult = DialogResult.Cancel, Location = new Point(293, 72), Size = new Size(75, 26) };
-            Controls.AddRange(new Control[] { lblPrompt, txtInput, btnOK, btnCancel });
+            Controls.AddRange(new Control[] { lblPrompt, txtInput });
+            DialogLayout.OkCancel(this, PMxWarning.StringLibrary, 212, 72, false, out btnOK, out btnCancel);
+            btnOK.DialogResult = DialogResult.OK;
             AcceptButton = btnOK;
-            CancelButton = btnCancel;
         }
 
         /// <summary>

@@ -67,17 +67,9 @@ namespace PMx
             pnlBottom.Name = "pnlBottom";
             pnlBottom.Size = new Size(700, 40);
             btnSave.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            btnSave.Location = new Point(8, 6);
-            btnSave.Name = "btnSave";
-            btnSave.Size = new Size(85, 28);
-            btnSave.Text = "Save Image";
-            btnSave.Click += new EventHandler(btnSave_Click);
+            DialogLayout.Button(btnSave, "btnSave", "Save Image", 8, 6, btnSave_Click, 85, 28);
             btnClose.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            btnClose.Location = new Point(607, 6);
-            btnClose.Name = "btnClose";
-            btnClose.Size = new Size(85, 28);
-            btnClose.Text = "Close";
-            btnClose.Click += new EventHandler(btnClose_Click);
+            DialogLayout.Button(btnClose, "btnClose", "Close", 607, 6, btnClose_Click, 85, 28);
 
             ClientSize = new Size(700, 500);
             Controls.Add(chart);

@@ -62,19 +62,13 @@ namespace PMx
             btnOK = new Button();
             SuspendLayout();
 
-            lblTitle.AutoSize = true;
-            lblTitle.Location = new Point(8, 8);
-            lblTitle.Name = "lblTitle";
+            DialogLayout.Caption(lblTitle, "lblTitle", null, 8, 8);
             txtItems.Location = new Point(8, 28);
             txtItems.Multiline = true;
             txtItems.Name = "txtItems";
             txtItems.ScrollBars = ScrollBars.Vertical;
             txtItems.Size = new Size(224, 150);
-            btnOK.Location = new Point(157, 186);
-            btnOK.Name = "btnOK";
-            btnOK.Size = new Size(75, 28);
-            btnOK.Text = "OK";
-            btnOK.Click += new EventHandler(btnOK_Click);
+            DialogLayout.Button(btnOK, "btnOK", "OK", 157, 186, btnOK_Click, 75, 28);
 
             ClientSize = new Size(240, 222);
             Controls.Add(lblTitle);

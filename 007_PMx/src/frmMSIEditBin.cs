@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using MateRxApp;
 using PMxCoreData;
@@ -81,11 +80,6 @@ namespace PMx
             DialogResult = DialogResult.OK;
         }
 
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            DialogResult = DialogResult.Cancel;
-        }
-
         private void InitializeComponent()
         {
             lblBound = new Label();
@@ -98,70 +92,16 @@ namespace PMx
             btnCancel = new Button();
             SuspendLayout();
 
-            lblBound.AutoSize = true;
-            lblBound.Location = new Point(80, 10);
-            lblBound.Name = "lblBound";
-            lblBound.Text = "Upper percentile";
-            lblValue.AutoSize = true;
-            lblValue.Location = new Point(240, 10);
-            lblValue.Name = "lblValue";
-            lblValue.Text = "Bin value";
+            DialogLayout.Caption(lblBound, "lblBound", "Upper percentile", 80, 10);
+            DialogLayout.Caption(lblValue, "lblValue", "Bin value", 240, 10);
             Controls.AddRange(new Control[] { lblBound, lblValue });
-            for (int i = 0; i < 6; i++)
-            {
-                lblBin[i] = new Label();
-                lblBin[i].AutoSize = true;
-                lblBin[i].Location = new Point(12, 35 + 28 * i);
-                lblBin[i].Name = "lblBin" + (i + 1).ToString();
-                lblBin[i].Text = "Bin " + (i + 1).ToString();
-                txtBound[i] = new TextBox();
-                txtBound[i].Location = new Point(80, 32 + 28 * i);
-                txtBound[i].Name = "txtBound" + (i + 1).ToString();
-                txtBound[i].Size = new Size(150, 24);
-                txtValue[i] = new TextBox();
-                txtValue[i].Location = new Point(240, 32 + 28 * i);
-                txtValue[i].Name = "txtValue" + (i + 1).ToString();
-                txtValue[i].Size = new Size(150, 24);
-                Controls.Add(lblBin[i]);
-                Controls.Add(txtBound[i]);
-                Controls.Add(txtValue[i]);
-            }
-            lblNoWay.AutoSize = true;
-            lblNoWay.Location = new Point(12, 207);
-            lblNoWay.Name = "lblNoWay";
-            lblNoWay.Text = "Not considered past:";
-            txtNoWay.Location = new Point(240, 204);
-            txtNoWay.Name = "txtNoWay";
-            txtNoWay.Size = new Size(150, 24);
-            lblBreak.AutoSize = true;
-            lblBreak.Location = new Point(12, 235);
-            lblBreak.Name = "lblBreak";
-            lblBreak.Text = "Break point:";
-            txtBreak.Location = new Point(240, 232);
-            txtBreak.Name = "txtBreak";
-            txtBreak.Size = new Size(150, 24);
-            btnOK.Location = new Point(234, 266);
-            btnOK.Name = "btnOK";
-            btnOK.Size = new Size(75, 30);
-            btnOK.Text = "OK";
-            btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Location = new Point(315, 266);
-            btnCancel.Name = "btnCancel";
-            btnCancel.Size = new Size(75, 30);
-            btnCancel.Text = "Cancel";
-            btnCancel.Click += new EventHandler(btnCancel_Click);
-            Controls.AddRange(new Control[] { lblNoWay, txtNoWay, lblBreak, txtBreak, btnOK, btnCancel });
+            DialogLayout.BinRows(this, lblBin, txtBound, txtValue, "txtValue", 32, 80, 150, 240, 150, false);
+            DialogLayout.Row(lblNoWay, "lblNoWay", "Not considered past:", txtNoWay, "txtNoWay", 240, 204, 150, false);
+            DialogLayout.Row(lblBreak, "lblBreak", "Break point:", txtBreak, "txtBreak", 240, 232, 150, false);
+            DialogLayout.OkCancel(btnOK, "OK", btnOK_Click, btnCancel, DialogLayout.CloseWith(this, null, DialogResult.Cancel), 402, 266);
 
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
-            ClientSize = new Size(402, 308);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            Name = "frmMSIEditBin";
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Text = "Edit Bin";
+            DialogLayout.FixedDialog(this, "frmMSIEditBin", "Edit Bin", 402, 308, btnOK, btnCancel,
+                lblNoWay, txtNoWay, lblBreak, txtBreak, btnOK, btnCancel);
             ResumeLayout(false);
             PerformLayout();
         }

@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using MateRxApp;
 using PMxCoreData;
@@ -86,11 +85,6 @@ namespace PMx
             DialogResult = DialogResult.OK;
         }
 
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            DialogResult = DialogResult.Cancel;
-        }
-
         private void InitializeComponent()
         {
             lblMethod = new Label();
@@ -102,71 +96,17 @@ namespace PMx
             btnCancel = new Button();
             SuspendLayout();
 
-            lblMethod.AutoSize = true;
-            lblMethod.Location = new Point(12, 13);
-            lblMethod.Name = "lblMethod";
-            lblMethod.Text = "Effect of unknowns:";
-            cboMethod.DropDownStyle = ComboBoxStyle.DropDownList;
-            cboMethod.Location = new Point(150, 10);
-            cboMethod.Name = "cboMethod";
-            cboMethod.Size = new Size(150, 24);
-            lblBound.AutoSize = true;
-            lblBound.Location = new Point(100, 44);
-            lblBound.Name = "lblBound";
-            lblBound.Text = "Unknown share up to";
-            lblEffect.AutoSize = true;
-            lblEffect.Location = new Point(230, 44);
-            lblEffect.Name = "lblEffect";
-            lblEffect.Text = "MSI effect";
+            DialogLayout.Caption(lblMethod, "lblMethod", "Effect of unknowns:", 12, 13);
+            DialogLayout.DropDown(cboMethod, "cboMethod", 150, 10, 150);
+            DialogLayout.Caption(lblBound, "lblBound", "Unknown share up to", 100, 44);
+            DialogLayout.Caption(lblEffect, "lblEffect", "MSI effect", 230, 44);
             Controls.AddRange(new Control[] { lblMethod, cboMethod, lblBound, lblEffect });
-            for (int i = 0; i < 6; i++)
-            {
-                lblBin[i] = new Label();
-                lblBin[i].AutoSize = true;
-                lblBin[i].Location = new Point(12, 69 + 28 * i);
-                lblBin[i].Name = "lblBin" + (i + 1).ToString();
-                lblBin[i].Text = "Bin " + (i + 1).ToString();
-                txtBound[i] = new TextBox();
-                txtBound[i].Location = new Point(100, 66 + 28 * i);
-                txtBound[i].Name = "txtBound" + (i + 1).ToString();
-                txtBound[i].Size = new Size(80, 24);
-                txtBound[i].TextAlign = HorizontalAlignment.Center;
-                txtEffect[i] = new TextBox();
-                txtEffect[i].Location = new Point(230, 66 + 28 * i);
-                txtEffect[i].Name = "txtEffect" + (i + 1).ToString();
-                txtEffect[i].Size = new Size(70, 24);
-                txtEffect[i].TextAlign = HorizontalAlignment.Center;
-                Controls.Add(lblBin[i]);
-                Controls.Add(txtBound[i]);
-                Controls.Add(txtEffect[i]);
-            }
-            btnDefaults.Location = new Point(12, 240);
-            btnDefaults.Name = "btnDefaults";
-            btnDefaults.Size = new Size(75, 30);
-            btnDefaults.Text = "Defaults";
-            btnDefaults.Click += new EventHandler(btnDefaults_Click);
-            btnOK.Location = new Point(144, 240);
-            btnOK.Name = "btnOK";
-            btnOK.Size = new Size(75, 30);
-            btnOK.Text = "OK";
-            btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Location = new Point(225, 240);
-            btnCancel.Name = "btnCancel";
-            btnCancel.Size = new Size(75, 30);
-            btnCancel.Text = "Cancel";
-            btnCancel.Click += new EventHandler(btnCancel_Click);
-            Controls.AddRange(new Control[] { btnDefaults, btnOK, btnCancel });
+            DialogLayout.BinRows(this, lblBin, txtBound, txtEffect, "txtEffect", 66, 100, 80, 230, 70, true);
+            DialogLayout.Button(btnDefaults, "btnDefaults", "Defaults", 12, 240, btnDefaults_Click);
+            DialogLayout.OkCancel(btnOK, "OK", btnOK_Click, btnCancel, DialogLayout.CloseWith(this, null, DialogResult.Cancel), 312, 240);
 
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
-            ClientSize = new Size(312, 282);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            Name = "frmMSIEditUnknownsAffectMSI";
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Text = "How Unknowns Affect MSI";
+            DialogLayout.FixedDialog(this, "frmMSIEditUnknownsAffectMSI", "How Unknowns Affect MSI", 312, 282, btnOK, btnCancel,
+                btnDefaults, btnOK, btnCancel);
             ResumeLayout(false);
             PerformLayout();
         }

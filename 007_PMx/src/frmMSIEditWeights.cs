@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using MateRxApp;
 
@@ -65,27 +64,6 @@ namespace PMx
             DialogResult = DialogResult.OK;
         }
 
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            DialogResult = DialogResult.Cancel;
-        }
-
-        private static void Box(TextBox txt, string name, int x, int y)
-        {
-            txt.Location = new Point(x, y);
-            txt.Name = name;
-            txt.Size = new Size(70, 24);
-            txt.TextAlign = HorizontalAlignment.Center;
-        }
-
-        private static void Caption(Label lbl, string name, string text, int x, int y)
-        {
-            lbl.AutoSize = true;
-            lbl.Location = new Point(x, y);
-            lbl.Name = name;
-            lbl.Text = text;
-        }
-
         private void InitializeComponent()
         {
             lblMSI = new Label();
@@ -103,40 +81,19 @@ namespace PMx
             btnCancel = new Button();
             SuspendLayout();
 
-            Caption(lblMSI, "lblMSI", "MSI", 170, 10);
-            Caption(lbleMSI, "lbleMSI", "eMSI", 250, 10);
-            Caption(lblDeltaGD, "lblDeltaGD", "Delta GD weight:", 12, 33);
-            Box(txtWeightDeltaGD, "txtWeightDeltaGD", 150, 30);
-            Box(txteWeightDeltaGD, "txteWeightDeltaGD", 230, 30);
-            Caption(lblGVDiff, "lblGVDiff", "MK difference weight:", 12, 63);
-            Box(txtWeightGVDiff, "txtWeightGVDiff", 150, 60);
-            Box(txteWeightGVDiff, "txteWeightGVDiff", 230, 60);
-            Caption(lblF, "lblF", "Offspring F weight:", 12, 93);
-            Box(txtWeightF, "txtWeightF", 150, 90);
-            Box(txteWeightF, "txteWeightF", 230, 90);
-            btnOK.Location = new Point(144, 126);
-            btnOK.Name = "btnOK";
-            btnOK.Size = new Size(75, 30);
-            btnOK.Text = "OK";
-            btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Location = new Point(225, 126);
-            btnCancel.Name = "btnCancel";
-            btnCancel.Size = new Size(75, 30);
-            btnCancel.Text = "Cancel";
-            btnCancel.Click += new EventHandler(btnCancel_Click);
+            DialogLayout.Caption(lblMSI, "lblMSI", "MSI", 170, 10);
+            DialogLayout.Caption(lbleMSI, "lbleMSI", "eMSI", 250, 10);
+            DialogLayout.Row(lblDeltaGD, "lblDeltaGD", "Delta GD weight:", txtWeightDeltaGD, "txtWeightDeltaGD", 150, 30, 70, true);
+            DialogLayout.Box(txteWeightDeltaGD, "txteWeightDeltaGD", 230, 30, 70, true);
+            DialogLayout.Row(lblGVDiff, "lblGVDiff", "MK difference weight:", txtWeightGVDiff, "txtWeightGVDiff", 150, 60, 70, true);
+            DialogLayout.Box(txteWeightGVDiff, "txteWeightGVDiff", 230, 60, 70, true);
+            DialogLayout.Row(lblF, "lblF", "Offspring F weight:", txtWeightF, "txtWeightF", 150, 90, 70, true);
+            DialogLayout.Box(txteWeightF, "txteWeightF", 230, 90, 70, true);
+            DialogLayout.OkCancel(btnOK, "OK", btnOK_Click, btnCancel, DialogLayout.CloseWith(this, null, DialogResult.Cancel), 312, 126);
 
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
-            ClientSize = new Size(312, 168);
-            Controls.AddRange(new Control[] { lblMSI, lbleMSI, lblDeltaGD, txtWeightDeltaGD, txteWeightDeltaGD, lblGVDiff, txtWeightGVDiff, txteWeightGVDiff,
-                lblF, txtWeightF, txteWeightF, btnOK, btnCancel });
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            Name = "frmMSIEditWeights";
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Text = "MSI Weights";
+            DialogLayout.FixedDialog(this, "frmMSIEditWeights", "MSI Weights", 312, 168, btnOK, btnCancel,
+                lblMSI, lbleMSI, lblDeltaGD, txtWeightDeltaGD, txteWeightDeltaGD, lblGVDiff, txtWeightGVDiff, txteWeightGVDiff,
+                lblF, txtWeightF, txteWeightF, btnOK, btnCancel);
             ResumeLayout(false);
             PerformLayout();
         }

@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace PMx
@@ -83,21 +82,6 @@ namespace PMx
             DialogResult = DialogResult.OK;
         }
 
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            if (m_Project.edittingPMxStrings && sender != null && m_Project.editPMxBtn(this.Name, (Button)sender)) return;
-            DialogResult = DialogResult.Cancel;
-        }
-
-        private void Radio(RadioButton r, string name, string text, int y)
-        {
-            r.AutoSize = true;
-            r.Location = new Point(12, y);
-            r.Name = name;
-            r.Text = text;
-            r.CheckedChanged += new EventHandler(radio_CheckedChanged);
-        }
-
         private void InitializeComponent()
         {
             radioEmpty = new RadioButton();
@@ -115,45 +99,23 @@ namespace PMx
             btnCancel = new Button();
             SuspendLayout();
 
-            Radio(radioEmpty, "radioEmpty", "An empty set", 12);
-            Radio(radioSel, "radioSel", "A set of the selected animals", 36);
-            Radio(radioFull, "radioFull", "A set of all animals listed", 60);
-            lblName.AutoSize = true;
-            lblName.Location = new Point(30, 89);
-            lblName.Name = "lblName";
-            lblName.Text = "Name:";
-            txtName.Location = new Point(90, 86);
-            txtName.Name = "txtName";
-            txtName.Size = new Size(190, 24);
-            Radio(radioLoc, "radioLoc", "One set per location", 122);
-            Radio(radioReg, "radioReg", "One set per region", 146);
-            Radio(radioAssoc, "radioAssoc", "One set per association", 170);
-            Radio(radioCountry, "radioCountry", "One set per country", 194);
-            Radio(radioSoc, "radioSoc", "One set per social group", 218);
-            Radio(radioGRB, "radioGRB", "One set per genome resource bank", 242);
-            btnOK.Location = new Point(124, 274);
-            btnOK.Name = "btnOK";
-            btnOK.Size = new Size(75, 30);
-            btnOK.Text = "OK";
-            btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Location = new Point(205, 274);
-            btnCancel.Name = "btnCancel";
-            btnCancel.Size = new Size(75, 30);
-            btnCancel.Text = "Cancel";
-            btnCancel.Click += new EventHandler(btnCancel_Click);
+            EventHandler changed = new EventHandler(radio_CheckedChanged);
+            DialogLayout.Radio(radioEmpty, "radioEmpty", "An empty set", 12, 12, changed);
+            DialogLayout.Radio(radioSel, "radioSel", "A set of the selected animals", 12, 36, changed);
+            DialogLayout.Radio(radioFull, "radioFull", "A set of all animals listed", 12, 60, changed);
+            DialogLayout.Caption(lblName, "lblName", "Name:", 30, 89);
+            DialogLayout.Box(txtName, "txtName", 90, 86, 190, false);
+            DialogLayout.Radio(radioLoc, "radioLoc", "One set per location", 12, 122, changed);
+            DialogLayout.Radio(radioReg, "radioReg", "One set per region", 12, 146, changed);
+            DialogLayout.Radio(radioAssoc, "radioAssoc", "One set per association", 12, 170, changed);
+            DialogLayout.Radio(radioCountry, "radioCountry", "One set per country", 12, 194, changed);
+            DialogLayout.Radio(radioSoc, "radioSoc", "One set per social group", 12, 218, changed);
+            DialogLayout.Radio(radioGRB, "radioGRB", "One set per genome resource bank", 12, 242, changed);
+            DialogLayout.OkCancel(btnOK, "OK", btnOK_Click, btnCancel, DialogLayout.CloseWith(this, m_Project, DialogResult.Cancel), 292, 274);
 
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
-            ClientSize = new Size(292, 316);
-            Controls.AddRange(new Control[] { radioEmpty, radioSel, radioFull, lblName, txtName, radioLoc, radioReg, radioAssoc,
-                radioCountry, radioSoc, radioGRB, btnOK, btnCancel });
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            Name = "frmMetaAdd";
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Text = "Add Management Sets";
+            DialogLayout.FixedDialog(this, "frmMetaAdd", "Add Management Sets", 292, 316, btnOK, btnCancel,
+                radioEmpty, radioSel, radioFull, lblName, txtName, radioLoc, radioReg, radioAssoc,
+                radioCountry, radioSoc, radioGRB, btnOK, btnCancel);
             ResumeLayout(false);
             PerformLayout();
         }

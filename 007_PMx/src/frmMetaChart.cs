@@ -74,14 +74,8 @@ namespace PMx
             pnlTop.Dock = DockStyle.Top;
             pnlTop.Name = "pnlTop";
             pnlTop.Size = new Size(640, 36);
-            lblStat.AutoSize = true;
-            lblStat.Location = new Point(8, 10);
-            lblStat.Name = "lblStat";
-            lblStat.Text = "Statistic:";
-            cboStat.DropDownStyle = ComboBoxStyle.DropDownList;
-            cboStat.Location = new Point(80, 6);
-            cboStat.Name = "cboStat";
-            cboStat.Size = new Size(150, 24);
+            DialogLayout.Caption(lblStat, "lblStat", "Statistic:", 8, 10);
+            DialogLayout.DropDown(cboStat, "cboStat", 80, 6, 150);
             cboStat.SelectedIndexChanged += new EventHandler(cboStat_SelectedIndexChanged);
             chartMeta.BackColor = Color.White;
             chartMeta.Dock = DockStyle.Fill;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
 using Genetics;
 using PMxCoreData;
@@ -105,12 +104,6 @@ namespace PMx
             DialogResult = DialogResult.OK;
         }
 
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            if (m_Project.edittingPMxStrings && sender != null && m_Project.editPMxBtn(this.Name, (Button)sender)) return;
-            DialogResult = DialogResult.Cancel;
-        }
-
         private void InitializeComponent()
         {
             lblInds = new Label();
@@ -121,45 +114,17 @@ namespace PMx
             btnCancel = new Button();
             SuspendLayout();
 
-            lblInds.AutoSize = true;
-            lblInds.Location = new Point(12, 10);
-            lblInds.Name = "lblInds";
-            lblInds.Text = "Individuals";
-            lstInds.Location = new Point(12, 28);
-            lstInds.Name = "lstInds";
-            lstInds.Size = new Size(200, 290);
+            DialogLayout.Caption(lblInds, "lblInds", "Individuals", 12, 10);
+            DialogLayout.Place(lstInds, "lstInds", 12, 28, 200, 290);
             lstInds.SelectedIndexChanged += new EventHandler(lstInds_SelectedIndexChanged);
-            lblSets.AutoSize = true;
-            lblSets.Location = new Point(224, 10);
-            lblSets.Name = "lblSets";
-            lblSets.Text = "Member of management sets";
+            DialogLayout.Caption(lblSets, "lblSets", "Member of management sets", 224, 10);
             chkSets.CheckOnClick = true;
-            chkSets.Location = new Point(224, 28);
-            chkSets.Name = "chkSets";
-            chkSets.Size = new Size(220, 290);
+            DialogLayout.Place(chkSets, "chkSets", 224, 28, 220, 290);
             chkSets.ItemCheck += new ItemCheckEventHandler(chkSets_ItemCheck);
-            btnOK.Location = new Point(288, 328);
-            btnOK.Name = "btnOK";
-            btnOK.Size = new Size(75, 30);
-            btnOK.Text = "OK";
-            btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Location = new Point(369, 328);
-            btnCancel.Name = "btnCancel";
-            btnCancel.Size = new Size(75, 30);
-            btnCancel.Text = "Cancel";
-            btnCancel.Click += new EventHandler(btnCancel_Click);
+            DialogLayout.OkCancel(btnOK, "OK", btnOK_Click, btnCancel, DialogLayout.CloseWith(this, m_Project, DialogResult.Cancel), 456, 328);
 
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
-            ClientSize = new Size(456, 370);
-            Controls.AddRange(new Control[] { lblInds, lstInds, lblSets, chkSets, btnOK, btnCancel });
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            Name = "frmMetaInd";
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Text = "Individual Management";
+            DialogLayout.FixedDialog(this, "frmMetaInd", "Individual Management", 456, 370, btnOK, btnCancel,
+                lblInds, lstInds, lblSets, chkSets, btnOK, btnCancel);
             ResumeLayout(false);
             PerformLayout();
         }

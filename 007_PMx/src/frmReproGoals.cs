@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using Genetics;
 using PMxCoreData;
@@ -70,25 +69,6 @@ namespace PMx
             DialogResult = DialogResult.OK;
         }
 
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            if (m_Project.edittingPMxStrings && sender != null && m_Project.editPMxBtn(this.Name, (Button)sender)) return;
-            DialogResult = DialogResult.Cancel;
-        }
-
-        private static void Row(Label lbl, string name, string text, TextBox txt, string txtName, string value, int y)
-        {
-            lbl.AutoSize = true;
-            lbl.Location = new Point(12, y + 3);
-            lbl.Name = name;
-            lbl.Text = text;
-            txt.Location = new Point(230, y);
-            txt.Name = txtName;
-            txt.Size = new Size(70, 24);
-            txt.Text = value;
-            txt.TextAlign = HorizontalAlignment.Center;
-        }
-
         private void InitializeComponent()
         {
             lblTarget = new Label();
@@ -104,36 +84,15 @@ namespace PMx
             btnCancel = new Button();
             SuspendLayout();
 
-            Row(lblTarget, "lblTarget", "Target number of progeny:", txtTarget, "txtTarget", "1", 12);
-            Row(lblLimit, "lblLimit", "Largest number of progeny:", txtLimit, "txtLimit", "1", 42);
-            Row(lblMaxMKids, "lblMaxMKids", "Maximum offspring per male:", txtMaxMKids, "txtMaxMKids", "5", 72);
-            Row(lblMaxFKids, "lblMaxFKids", "Maximum offspring per female:", txtMaxFKids, "txtMaxFKids", "5", 102);
-            chkVxMult.AutoSize = true;
-            chkVxMult.Location = new Point(12, 134);
-            chkVxMult.Name = "chkVxMult";
-            chkVxMult.Text = "Scale limits by reproductive value (Vx)";
-            btnOK.Location = new Point(144, 166);
-            btnOK.Name = "btnOK";
-            btnOK.Size = new Size(75, 30);
-            btnOK.Text = "OK";
-            btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Location = new Point(225, 166);
-            btnCancel.Name = "btnCancel";
-            btnCancel.Size = new Size(75, 30);
-            btnCancel.Text = "Cancel";
-            btnCancel.Click += new EventHandler(btnCancel_Click);
+            DialogLayout.Row(lblTarget, "lblTarget", "Target number of progeny:", txtTarget, "txtTarget", 230, 12, 70, true, "1");
+            DialogLayout.Row(lblLimit, "lblLimit", "Largest number of progeny:", txtLimit, "txtLimit", 230, 42, 70, true, "1");
+            DialogLayout.Row(lblMaxMKids, "lblMaxMKids", "Maximum offspring per male:", txtMaxMKids, "txtMaxMKids", 230, 72, 70, true, "5");
+            DialogLayout.Row(lblMaxFKids, "lblMaxFKids", "Maximum offspring per female:", txtMaxFKids, "txtMaxFKids", 230, 102, 70, true, "5");
+            DialogLayout.Check(chkVxMult, "chkVxMult", "Scale limits by reproductive value (Vx)", 12, 134);
+            DialogLayout.OkCancel(btnOK, "OK", btnOK_Click, btnCancel, DialogLayout.CloseWith(this, m_Project, DialogResult.Cancel), 312, 166);
 
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
-            ClientSize = new Size(312, 208);
-            Controls.AddRange(new Control[] { lblTarget, txtTarget, lblLimit, txtLimit, lblMaxMKids, txtMaxMKids, lblMaxFKids, txtMaxFKids, chkVxMult, btnOK, btnCancel });
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            Name = "frmReproGoals";
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Text = "Lifetime Reproductive Goals";
+            DialogLayout.FixedDialog(this, "frmReproGoals", "Lifetime Reproductive Goals", 312, 208, btnOK, btnCancel,
+                lblTarget, txtTarget, lblLimit, txtLimit, lblMaxMKids, txtMaxMKids, lblMaxFKids, txtMaxFKids, chkVxMult, btnOK, btnCancel);
             ResumeLayout(false);
             PerformLayout();
         }

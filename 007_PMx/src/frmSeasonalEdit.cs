@@ -43,11 +43,7 @@ namespace PMx
             PMxStrings s = PMxWarning.StringLibrary;
 
             Text = s.LookupValueFromKey("Seasonality");
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
+            DialogLayout.Frame(this, true);
             ClientSize = new Size(400, 470);
 
             GroupBox gbEvents = new GroupBox { Text = s.LookupValueFromKey("Events Shown"), Location = new Point(12, 8), Size = new Size(376, 48) };
@@ -80,12 +76,11 @@ namespace PMx
             cbExcludeNeonatalDeaths = new CheckBox { Text = s.LookupValueFromKey("Exclude neonatal deaths"), Checked = m_Filter.ExcludeNeonatalDeaths,
                 Location = new Point(12, 378), AutoSize = true };
 
-            btnOK = new Button { Text = s.LookupValueFromKey("OK"), DialogResult = DialogResult.OK, Location = new Point(232, 432), Size = new Size(75, 26) };
+            Controls.AddRange(new Control[] { gbEvents, cboSex, cboFilterOn, lstSelected, txtTitle, cbExactDatesOnly, cbExcludeNeonatalDeaths });
+            DialogLayout.OkCancel(this, s, 232, 432, false, out btnOK, out btnCancel);
+            btnOK.DialogResult = DialogResult.OK;
             btnOK.Click += btnOK_Click;
-            btnCancel = new Button { Text = s.LookupValueFromKey("Cancel"), DialogResult = DialogResult.Cancel, Location = new Point(313, 432), Size = new Size(75, 26) };
-            Controls.AddRange(new Control[] { gbEvents, cboSex, cboFilterOn, lstSelected, txtTitle, cbExactDatesOnly, cbExcludeNeonatalDeaths, btnOK, btnCancel });
             AcceptButton = btnOK;
-            CancelButton = btnCancel;
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace PMx
@@ -61,12 +60,6 @@ namespace PMx
             DialogResult = DialogResult.OK;
         }
 
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            if (m_Project.edittingPMxStrings && sender != null && m_Project.editPMxBtn(this.Name, (Button)sender)) return;
-            DialogResult = DialogResult.Cancel;
-        }
-
         private void InitializeComponent()
         {
             lblFile = new Label();
@@ -78,50 +71,13 @@ namespace PMx
             btnCancel = new Button();
             SuspendLayout();
 
-            lblFile.AutoSize = true;
-            lblFile.Location = new Point(12, 15);
-            lblFile.Name = "lblFile";
-            lblFile.Text = "File:";
-            txtFile.Location = new Point(50, 12);
-            txtFile.Name = "txtFile";
-            txtFile.Size = new Size(300, 24);
-            btnBrowse.Location = new Point(357, 10);
-            btnBrowse.Name = "btnBrowse";
-            btnBrowse.Size = new Size(75, 28);
-            btnBrowse.Text = "Browse...";
-            btnBrowse.Click += new EventHandler(btnBrowse_Click);
-            chkManaged.AutoSize = true;
-            chkManaged.Checked = true;
-            chkManaged.Location = new Point(12, 48);
-            chkManaged.Name = "chkManaged";
-            chkManaged.Text = "Genetically managed animals only";
-            chkFull.AutoSize = true;
-            chkFull.Checked = true;
-            chkFull.Location = new Point(12, 74);
-            chkFull.Name = "chkFull";
-            chkFull.Text = "Full matrix (otherwise the lower triangle)";
-            btnOK.Location = new Point(276, 104);
-            btnOK.Name = "btnOK";
-            btnOK.Size = new Size(75, 30);
-            btnOK.Text = "Write";
-            btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Location = new Point(357, 104);
-            btnCancel.Name = "btnCancel";
-            btnCancel.Size = new Size(75, 30);
-            btnCancel.Text = "Cancel";
-            btnCancel.Click += new EventHandler(btnCancel_Click);
+            DialogLayout.FileRow(lblFile, txtFile, btnBrowse, 12, btnBrowse_Click);
+            DialogLayout.Check(chkManaged, "chkManaged", "Genetically managed animals only", 12, 48, true);
+            DialogLayout.Check(chkFull, "chkFull", "Full matrix (otherwise the lower triangle)", 12, 74, true);
+            DialogLayout.OkCancel(btnOK, "Write", btnOK_Click, btnCancel, DialogLayout.CloseWith(this, m_Project, DialogResult.Cancel), 444, 104);
 
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
-            ClientSize = new Size(444, 146);
-            Controls.AddRange(new Control[] { lblFile, txtFile, btnBrowse, chkManaged, chkFull, btnOK, btnCancel });
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            Name = "frmWriteKinship";
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Text = "Write Kinships";
+            DialogLayout.FixedDialog(this, "frmWriteKinship", "Write Kinships", 444, 146, btnOK, btnCancel,
+                lblFile, txtFile, btnBrowse, chkManaged, chkFull, btnOK, btnCancel);
             ResumeLayout(false);
             PerformLayout();
         }
