@@ -232,7 +232,7 @@ namespace MateRxApp
         }
 
         /// <summary>
-        /// Ranks the animals of one sex by genetic value, 1 for the best (lowest MK, or highest KV),
+        /// Ranks the animals of one sex by genetic value, 1 for the best (lowest MK, or lowest KV),
         /// stretched over 1..N of the largest group so that ranks of males and females can be
         /// compared: rank r of n becomes (r - 0.5) * N / n + 0.5, e.g. 1 of 2 against N = 4 gives
         /// 1.5 and 2 of 2 gives 3.5. Tied values share the mean of their ranks.
@@ -245,7 +245,7 @@ namespace MateRxApp
             List<Individual> sorted = new List<Individual>(il);
             sorted.Sort(delegate (Individual a, Individual b)
             {
-                return useMK ? a.MKDynamic.CompareTo(b.MKDynamic) : b.KVDynamic.CompareTo(a.KVDynamic);
+                return useMK ? a.MKDynamic.CompareTo(b.MKDynamic) : a.KVDynamic.CompareTo(b.KVDynamic);
             });
             int i = 0;
             while (i < sorted.Count)
