@@ -98,7 +98,6 @@ namespace PMx.Tests
             vb = m.GetMSI("V", "B");
             Assert.Equal(vb.Rank.Average(), vb.MSIe, 6);
             Assert.Equal((int)vb.Rank.Average(), vb.MSI);
-            Assert.False(m.IsMSISettingsDefault);
         }
 
         [Fact]

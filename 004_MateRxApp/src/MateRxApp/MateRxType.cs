@@ -63,8 +63,7 @@ namespace MateRxApp
         private bool m_MateRxFail;
 
         /// <summary>
-        /// Set by the settings forms when a setting leaves its default; each new engine starts
-        /// from a comparison of its assumptions with the defaults.
+        /// Set by the settings forms when a setting leaves its default or the defaults are restored.
         /// </summary>
         public bool IsMSISettingsDefault;
 
@@ -115,7 +114,6 @@ namespace MateRxApp
         {
             m_pop = pop;
             m_Assumptions = assumptions;
-            IsMSISettingsDefault = SettingsAreDefault();
             try
             {
                 FillLists();
@@ -377,20 +375,6 @@ namespace MateRxApp
             }
             if (msi > 7) msi = 7;
             p.MSIe = msi;
-        }
-
-        /// <summary>
-        /// True when the methods and the potential-founder choice are the ones a new
-        /// MateRxAssumptions starts with.
-        /// </summary>
-        private bool SettingsAreDefault()
-        {
-            MateRxAssumptions d = new MateRxAssumptions(m_pop);
-            MateRxAssumptions a = m_Assumptions;
-            return a.F_BreakpointMethod == d.F_BreakpointMethod && a.GeneticValueType == d.GeneticValueType &&
-                a.GV_Diff_Method == d.GV_Diff_Method && a.HandleUNKSexMethod == d.HandleUNKSexMethod &&
-                a.MSIMethod == d.MSIMethod && a.Unknown_Genes_Method == d.Unknown_Genes_Method &&
-                a.PotFounders == d.PotFounders;
         }
 
         #region MSI settings file
