@@ -89,7 +89,8 @@ namespace MateRxApp
         public StatsType GV_DiffStats { get { return m_GV_DiffStats; } }
         public StatsType FStats { get { return m_FStats; } }
         /// <summary>
-        /// Genetic values (MK or KV, as GeneticValueType says) of the animals rated.
+        /// Genetic values (MK or KV, as GeneticValueType says) of the managed living animals,
+        /// unknown-sex ones included however they are paired.
         /// </summary>
         public StatsType GVStats { get { return m_GVStats; } }
         /// <summary>
