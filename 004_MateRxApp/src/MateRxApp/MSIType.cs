@@ -200,7 +200,7 @@ namespace MateRxApp
 		}
 		#endregion
 		/// <summary>
-		/// Index 0 holds the Genetic_Value form and index 1 the other form; GeneticValueTypeChange
+		/// Index 0 holds the Mean_Kinship form and index 1 the other form; GeneticValueTypeChange
 		/// copies one set into the matching *Dynamic fields.
 		/// </summary>
 		private double[] m_msi = new double[2];
@@ -296,7 +296,7 @@ namespace MateRxApp
 		public void GeneticValueTypeChange(MateRxEnums.GeneticValueType gvt)
 		{
 			int index;
-			// Any value other than Genetic_Value selects index 1.
+			// Any value other than Mean_Kinship selects index 1.
 			if (gvt == MateRxEnums.GeneticValueType.Mean_Kinship)
 			{
 				index = 0;
