@@ -374,9 +374,9 @@ namespace Genetics
             for (jj = 0; jj < m_ilActive.Count; jj++)
             {
                 aI = m_ilActive[jj];
-                // Ploidy weighting applies only to modes other than Autosomal and AutoZW. In those
+                // Ploidy weighting applies only to modes other than Autosomal and Maternal. In those
                 // two modes popPlWt stays at 1.0.
-                if (this.inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Wchromosome)
+                if (this.inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Maternal)
                 {
                     popPlWt = (double)aI.Ploidy / popPloidy;
                 }
@@ -482,7 +482,7 @@ namespace Genetics
 
                     foreach (Individual tJ in m_ilActive)
                     {
-                        if (this.inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Wchromosome)
+                        if (this.inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Maternal)
                         {
                             popPlWt = (double)tJ.Ploidy / popPloidy;
                         }
@@ -507,7 +507,7 @@ namespace Genetics
                     // Only managed individuals add to the population-wide sums.
                     if (tI.GenManaged)  // calculate analytic known value only for individuals
                     {
-                        if (this.inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Wchromosome)
+                        if (this.inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Maternal)
                         {
                             popPlWt = (double)tI.Ploidy / popPloidy;
                         }
@@ -647,7 +647,7 @@ namespace Genetics
                     if (useKnowns) newMean = 1.0;        // Consider repeat individual known in both parental positions
                     if (m_WtGroups) wt = aI.Size; else wt = 1.0;
                     double normkKnown = newMean * wt;
-                    if (this.inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Wchromosome)
+                    if (this.inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Maternal)
                     {
                         normkKnown *= (double)aI.Ploidy / popPloidy;
                     }
@@ -667,7 +667,7 @@ namespace Genetics
                             // individuals, not from the partner's own known value.
                             if (useKnowns) bigX = calcKij(newGA, iJ, aI); // replacement descendant mating
                             double normDenom = ijPlWt * bigX;
-                            if (this.inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Wchromosome)
+                            if (this.inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Maternal)
                             {
                                 normDenom *= (double)iJ.Ploidy / popPloidy;
                             }
@@ -886,7 +886,7 @@ namespace Genetics
                         if (useKnowns) bigX = calcKij(newGA, iJ, iF);
                         if (m_WtGroups) ijPlWt = iJ.Size; else ijPlWt = 1.0;
                         cWt = bigX * ijPlWt;
-                        if (this.inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Wchromosome)
+                        if (this.inheritMode != InheritanceMode.Autosomal && inheritMode != InheritanceMode.Maternal)
                         {
                             popPlWt = ((double)iJ.Ploidy) / popPloidy;
                             cWt *= popPlWt;
@@ -1003,7 +1003,7 @@ namespace Genetics
             }
             else m_CurrentNe[iPa] = 0.0;
             // These modes replace the value computed above with the breeder count of a single sex.
-            if (inheritMode == InheritanceMode.Wchromosome)
+            if (inheritMode == InheritanceMode.Maternal)
             {
                 m_CurrentNe[iPa] = m_NFemaleBreeders[iPa];
             }
@@ -1011,7 +1011,7 @@ namespace Genetics
             {
                 m_CurrentNe[iPa] = m_NMaleBreeders[iPa];
             }
-            else if (inheritMode == InheritanceMode.Maternal)
+            else if (inheritMode == InheritanceMode.Wchromosome)
             {
                 m_CurrentNe[iPa] = m_NFemaleBreeders[iPa];
             }
