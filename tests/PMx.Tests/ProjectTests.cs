@@ -96,6 +96,30 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void GenericStagesAreReadFromTheStageFilesTheProjectNames()
+        {
+            string ped = Path.Combine(dir, "staged.csv");
+            File.WriteAllLines(ped, new[] { "STUD_ID;SIRE;DAM;SEX;STAGE", "S;WILD;WILD;M;adult", "D;WILD;WILD;F;Adult", "A;S;D;M;juvenile" });
+            PMxProject p = new PMxProject("staged", "", ped, TestStrings.English());
+            workFolders.Add(p.WorkingFolder);
+            File.WriteAllLines(Path.Combine(p.WorkingFolder, "st.csv"), new[] { "Juvenile", "Adult" });
+            File.WriteAllLines(Path.Combine(p.WorkingFolder, "mtr.csv"), new[] { "0.2,0", "0.5,0.9" });
+            File.WriteAllLines(Path.Combine(p.WorkingFolder, "ftr.csv"), new[] { "0.1,0", "0.6,0.8" });
+            File.WriteAllLines(Path.Combine(p.WorkingFolder, "mx.csv"), new[] { "0,0.4", "0,0" });
+            p.GenericStages = true;
+            p.StageDescriptionFile = "st.csv";
+            p.MStageTransitionsFile = "mtr.csv";
+            p.MStageFecundityFile = "mx.csv";
+            p.FStageTransitionsFile = "ftr.csv";
+            p.FStageFecundityFile = "mx.csv";
+            p.Initialize();
+            Assert.Equal(new[] { "Juvenile", "Adult" }, p.Demog.MaleGenericStages.StagesList.Select(s => s.StageLabel));
+            Assert.Equal(0.5, p.Demog.MaleGenericStages.StagesList[0].TransitionList[1]);
+            Assert.Equal(0.6, p.Demog.FemaleGenericStages.StagesList[0].TransitionList[1]);
+            Assert.Equal(new[] { 1, 1, 0 }, new[] { "S", "D", "A" }.Select(id => p.GenPopulation.GetIndividual(id).StageIndex));
+        }
+
+        [Fact]
         public void RecommendationsAreReadFromTheSavedListAndTheSavedTable()
         {
             PMxProject p = Made();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Genetics;
 using Overview;
@@ -13,7 +14,7 @@ namespace PMx.Tests
     /// <summary>
     /// The genome resource bank's view model on a small family (S x D dead wild founders, their
     /// living son A and daughter B, and C of A x B), the overview's criteria editor, and the Vortex
-    /// export of a project made from a pedigree with dates. Warning and message dialogs are closed
+    /// export and the main window's GRB tab on a project made from a pedigree with dates. Warning and message dialogs are closed
     /// as they open.
     /// </summary>
     public class ResourceBankTests : IDisposable
@@ -151,6 +152,39 @@ namespace PMx.Tests
                 f.Controls.OfType<Button>().First(b => b.Text == "Default").PerformClick();
             }
             Assert.Equal(Rate.RatingType.Orange, gd.Rating.Rating);
+        }
+
+        [Fact]
+        public void TickingABankOnTheGRBTabMakesItActiveAndFillsItsStatistics()
+        {
+            PMxProject p = new PMxProject("dated", "", Dated(), TestStrings.English());
+            try
+            {
+                p.GenAnalysisDate = new DateTime(2020, 1, 1);
+                p.GenIterations = 100;
+                p.Initialize();
+                GRBviewModel vm = new GRBviewModel(p.GenPopulation, new List<string>(), p.WorkingFolder);
+                vm.AcceptSelections(new List<string> { "M2017" });
+                vm.GRBName = "Bank";
+                vm.SaveCurrentGRB();
+                var main = new frmMain(p);
+                BindingFlags priv = BindingFlags.NonPublic | BindingFlags.Instance;
+                typeof(frmMain).GetMethod("enableGRBTabToolStripMenuItem_Click", priv).Invoke(main, new object[] { null, EventArgs.Empty });
+                var banks = (CheckedListBox)typeof(frmMain).GetField("checkedLByourGRBs", priv).GetValue(main);
+                var stats = (DataGridView)typeof(frmMain).GetField("dataGridViewDetailedStats", priv).GetValue(main);
+
+                banks.SetItemChecked(0, true);
+                Assert.Same(p.GenPopulation.GRBs.Single(), p.GenPopulation.ActiveGRB);
+                var rows = ((IEnumerable<GRBStats>)stats.DataSource).ToList();
+                Assert.Equal(new[] { "Population", "Available", "Bank" }, rows.Select(r => r.name));
+                Assert.Equal(1, rows[2].n);
+                banks.SetItemChecked(0, false);
+                Assert.Null(p.GenPopulation.ActiveGRB);
+            }
+            finally
+            {
+                Directory.Delete(p.WorkingFolder, true);
+            }
         }
 
         [Fact]
