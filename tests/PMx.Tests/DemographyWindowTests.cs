@@ -20,30 +20,21 @@ namespace PMx.Tests
     public class DemographyWindowTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "pmxdemwin" + Guid.NewGuid().ToString("N"));
-        private readonly Timer responder = new Timer { Interval = 20 };
-        private readonly Dictionary<Type, Action<Form>> answers = new Dictionary<Type, Action<Form>>();
+        private readonly DialogResponder dialogs;
         private PMxProject project;
 
         public DemographyWindowTests()
         {
             Directory.CreateDirectory(dir);
             TestStrings.English();
-            responder.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
-                {
-                    // The main window's language list reports the strings workbook that the test
-                    // library removes again; that message box is closed too.
-                    if (f is frmWarning || f.GetType().Name == "MessageBoxForm") f.Close();
-                    else if (answers.TryGetValue(f.GetType(), out Action<Form> answer)) { answers.Remove(f.GetType()); answer(f); }
-                }
-            };
-            responder.Start();
+            // The main window's language list reports the strings workbook that the test
+            // library removes again; that message box is closed too.
+            dialogs = new DialogResponder(f => f.Visible && (f is frmWarning || f.GetType().Name == "MessageBoxForm"));
         }
 
         public void Dispose()
         {
-            responder.Dispose();
+            dialogs.Dispose();
             Directory.Delete(dir, true);
             if (project != null && Directory.Exists(project.WorkingFolder)) Directory.Delete(project.WorkingFolder, true);
         }
@@ -143,7 +134,7 @@ namespace PMx.Tests
             File.WriteAllLines(Path.Combine(pop.WorkingFolder, "mx.csv"), new[] { "0,0.4", "0,0" });
             pop.StageFileNames = new List<string> { "st.csv", "tr.csv", "mx.csv", "tr.csv", "mx.csv" };
             var stages = new GenericStageContainer(null, pop, SexCode.Male, 1, AgeClassUnitType.years, DemoEnums.BirthFlowType.Continuous);
-            answers[typeof(frmEditStageMatrix)] = f =>
+            dialogs.Answers[nameof(frmEditStageMatrix)] = f =>
             {
                 f.Controls.OfType<DataGridView>().Single().Rows[1].Cells[0].Value = "0.6";   // juvenile to adult
                 Call(f, "btnOK_Click", null, EventArgs.Empty);

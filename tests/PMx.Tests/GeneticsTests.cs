@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Windows.Forms;
 using Genetics;
 using PMxCoreData;
 using Xunit;
@@ -18,27 +17,18 @@ namespace PMx.Tests
     public class GeneticsTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "pmxgen" + Guid.NewGuid().ToString("N"));
-        private readonly List<string> shown = new List<string>();
-        private readonly Timer closer = new Timer { Interval = 20 };
+        private readonly DialogResponder dialogs;
 
         public GeneticsTests()
         {
             Directory.CreateDirectory(dir);
             TestStrings.English();
-            closer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is frmWarning && !f.InvokeRequired).ToList())
-                {
-                    shown.Add(f.Controls.OfType<TextBox>().First().Text);
-                    f.DialogResult = DialogResult.OK;
-                }
-            };
-            closer.Start();
+            dialogs = new DialogResponder(f => f is frmWarning && !f.InvokeRequired, ok: true);
         }
 
         public void Dispose()
         {
-            closer.Dispose();
+            dialogs.Dispose();
             Directory.Delete(dir, true);
         }
 
@@ -86,7 +76,7 @@ namespace PMx.Tests
             Assert.Equal(SexCode.Female, c.Sex);
             Assert.Equal(new[] { "A", "B", "C" }, pop.IndividualListActive.Select(i => i.ID).OrderBy(s => s));
             Assert.Equal(ParentCode.WILD, pop.GetIndividual("S").DamCode);
-            Assert.Contains(shown, m => m.Contains("BADLINE"));
+            Assert.Contains(dialogs.Shown, m => m.Contains("BADLINE"));
         }
 
         [Fact]

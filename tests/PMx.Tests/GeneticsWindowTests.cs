@@ -19,24 +19,19 @@ namespace PMx.Tests
     public class GeneticsWindowTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "pmxgenwin" + Guid.NewGuid().ToString("N"));
-        private readonly Timer responder = new Timer { Interval = 20 };
+        private readonly DialogResponder dialogs;
         private PMxProject project;
 
         public GeneticsWindowTests()
         {
             Directory.CreateDirectory(dir);
             TestStrings.English();
-            responder.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && (f is frmWarning || f.GetType().Name.Contains("MessageBox"))).ToList())
-                    f.DialogResult = DialogResult.OK;
-            };
-            responder.Start();
+            dialogs = new DialogResponder(f => f.Visible && (f is frmWarning || f.GetType().Name.Contains("MessageBox")), ok: true);
         }
 
         public void Dispose()
         {
-            responder.Dispose();
+            dialogs.Dispose();
             Directory.Delete(dir, true);
             if (project != null && Directory.Exists(project.WorkingFolder)) Directory.Delete(project.WorkingFolder, true);
         }

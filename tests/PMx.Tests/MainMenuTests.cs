@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using PMxCoreData;
 using Xunit;
-using Timer = System.Windows.Forms.Timer;
 
 namespace PMx.Tests
 {
@@ -30,9 +29,7 @@ namespace PMx.Tests
         private const int UpdatePort = 18765;
 
         private readonly string dir = Path.Combine(Path.GetTempPath(), "pmxmenu" + Guid.NewGuid().ToString("N"));
-        private readonly Timer responder = new Timer { Interval = 20 };
-        private readonly Dictionary<string, Action<Form>> answers = new Dictionary<string, Action<Form>>();
-        private readonly List<string> shown = new List<string>();
+        private readonly DialogResponder dialogs;
         private readonly PMxStrings strings = PMxWarning.StringLibrary;
         private readonly string customs = PMxProject.PMxCustoms;
         private PMxProject project;
@@ -41,23 +38,12 @@ namespace PMx.Tests
         {
             Directory.CreateDirectory(dir);
             TestStrings.English();
-            responder.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !(f is frmMain) && !(f is frmIndividual)).ToList())
-                {
-                    if (answers.TryGetValue(f.GetType().Name, out Action<Form> answer)) { answers.Remove(f.GetType().Name); answer(f); continue; }
-                    // Mono's message box keeps its text in msgbox_text
-                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    shown.Add(f.GetType().Name + ": " + (text != null ? text.GetValue(f) : f.Text));
-                    f.Close();
-                }
-            };
-            responder.Start();
+            dialogs = new DialogResponder(f => f.Visible && !(f is frmMain) && !(f is frmIndividual));
         }
 
         public void Dispose()
         {
-            responder.Dispose();
+            dialogs.Dispose();
             PMxWarning.StringLibrary = strings;
             PMxProject.PMxCustoms = customs;
             File.Delete(TestStrings.UserWorkbookPath);
@@ -96,9 +82,9 @@ namespace PMx.Tests
         public void UpdateCheckShowsOnlyANewerVersionAndReportsNoServer()
         {
             var main = new frmMain(Made(TestStrings.English()));
-            shown.Clear();
+            dialogs.Shown.Clear();
             string offered = null;
-            answers["frmUpdate"] = f => { offered = f.Controls.OfType<Label>().First().Text; f.Close(); };
+            dialogs.Answers["frmUpdate"] = f => { offered = f.Controls.OfType<Label>().First().Text; f.Close(); };
             foreach (string version in new[] { "99.0.0", "1.0.0" })
             {
                 using (Process server = UpdateServer(version))
@@ -112,7 +98,7 @@ namespace PMx.Tests
             Assert.Contains("99.0.0", offered);
             Assert.Contains(PMxProject.PMxVersion, offered);
             Assert.Equal(new[] { "MessageBoxForm: No updates available at this time. Thanks for checking.", "MessageBoxForm: Unable to connect to the web server." },
-                shown.Where(s => s.StartsWith("MessageBoxForm")));
+                dialogs.Shown.Where(s => s.StartsWith("MessageBoxForm")));
         }
 
         [Fact]
@@ -129,7 +115,7 @@ namespace PMx.Tests
             Assert.Contains("frmMain.lblMainPopStats", project.StringLibrary.disabledStrings);
 
             string saved = Path.Combine(dir, "custom.xls");
-            answers["DialogForm"] = f =>
+            dialogs.Answers["DialogForm"] = f =>
             {
                 ComboBox name = AllControls(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.Visible);
                 name.Text = saved;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Windows.Forms;
 using Demography;
 using Genetics;
 using Overview;
@@ -20,23 +19,18 @@ namespace PMx.Tests
     public class OverviewTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "pmxov" + Guid.NewGuid().ToString("N"));
-        private readonly Timer closer = new Timer { Interval = 20 };
+        private readonly DialogResponder dialogs;
 
         public OverviewTests()
         {
             Directory.CreateDirectory(dir);
             TestStrings.English();
-            closer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is frmWarning && !f.InvokeRequired).ToList())
-                    f.DialogResult = DialogResult.OK;
-            };
-            closer.Start();
+            dialogs = new DialogResponder(f => f is frmWarning && !f.InvokeRequired, ok: true);
         }
 
         public void Dispose()
         {
-            closer.Dispose();
+            dialogs.Dispose();
             Directory.Delete(dir, true);
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Windows.Forms;
 using PMxCoreData;
 using Xunit;
 
@@ -16,24 +15,19 @@ namespace PMx.Tests
     public class ProjectTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "pmxproj" + Guid.NewGuid().ToString("N"));
-        private readonly Timer closer = new Timer { Interval = 20 };
+        private readonly DialogResponder dialogs;
         private readonly List<string> workFolders = new List<string>();
 
         public ProjectTests()
         {
             Directory.CreateDirectory(dir);
             TestStrings.English();
-            closer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is frmWarning).ToList())
-                    f.DialogResult = DialogResult.OK;
-            };
-            closer.Start();
+            dialogs = new DialogResponder(f => f is frmWarning, ok: true);
         }
 
         public void Dispose()
         {
-            closer.Dispose();
+            dialogs.Dispose();
             Directory.Delete(dir, true);
             foreach (string w in workFolders)
                 if (Directory.Exists(w)) Directory.Delete(w, true);

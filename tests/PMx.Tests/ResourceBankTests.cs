@@ -20,23 +20,18 @@ namespace PMx.Tests
     public class ResourceBankTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "pmxgrb" + Guid.NewGuid().ToString("N"));
-        private readonly Timer closer = new Timer { Interval = 20 };
+        private readonly DialogResponder dialogs;
 
         public ResourceBankTests()
         {
             Directory.CreateDirectory(dir);
             TestStrings.English();
-            closer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => (f is frmWarning || f.GetType().Name == "MessageBoxForm") && !f.InvokeRequired).ToList())
-                    f.Close();
-            };
-            closer.Start();
+            dialogs = new DialogResponder(f => (f is frmWarning || f.GetType().Name == "MessageBoxForm") && !f.InvokeRequired);
         }
 
         public void Dispose()
         {
-            closer.Dispose();
+            dialogs.Dispose();
             Directory.Delete(dir, true);
         }
 
