@@ -97,13 +97,14 @@ namespace PMx
                     if (read) {
                         updateKinships();
                         // The imported file is copied into the working folder under its own name.
-                        // The name keeps its leading backslash, so it joins the folder path
+                        // The name keeps its leading backslash or slash, so it joins the folder path
                         // directly, for example "C:\data\kin.csv" becomes WorkingFolder +
-                        // "\kin.csv". An existing copy is overwritten.
-                        File.Copy(fileName, m_Project.WorkingFolder + fileName.Substring(fileName.LastIndexOf("\\")), true);
+                        // "\kin.csv" (and "/data/kin.csv" WorkingFolder + "/kin.csv"). An existing
+                        // copy is overwritten.
+                        File.Copy(fileName, m_Project.WorkingFolder + fileName.Substring(fileName.LastIndexOfAny(new char[] { '\\', '/' })), true);
                         // Only the bare file name, such as "kin.csv", is recorded in the project
                         // list. This happens after the copy, which still needs the full path.
-                        fileName = fileName.Substring(fileName.LastIndexOf("\\") + 1);
+                        fileName = fileName.Substring(fileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                         m_Project.FixedKinshipsFiles.Add(fileName);
                         btnKinshipsClearEmpirical.Enabled = true;
                         btnWriteKnowns.Enabled = true;

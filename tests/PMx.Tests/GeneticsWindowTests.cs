@@ -119,5 +119,22 @@ namespace PMx.Tests
             Call(cull, "btnOK_Click", null, EventArgs.Empty);
             Assert.Single(pop.IndividualListCulls);
         }
+
+        [Fact]
+        public void ReadEmpiricalKinshipsCopiesAndRecordsTheFileAndEnablesClear()
+        {
+            frmGenetics w = Opened();
+            string kin = Path.Combine(dir, "empkin.csv");   // this host's separator
+            File.WriteAllLines(kin, new[] { "A;B;0.30" });
+            dialogs.Answers["frmReadKinship"] = f =>
+            {
+                ((TextBox)typeof(frmReadFile).GetField("txtFile", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = kin;
+                typeof(frmReadFile).GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+            };
+            Call(w, "btnKinshipReadEmpirical_Click", null, EventArgs.Empty);
+            Assert.True(File.Exists(Path.Combine(project.WorkingFolder, "empkin.csv")));
+            Assert.Equal(new[] { "empkin.csv" }, project.FixedKinshipsFiles);
+            Assert.True(w.btnKinshipsClearEmpirical.Enabled);
+        }
     }
 }
