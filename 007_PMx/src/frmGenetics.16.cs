@@ -35,10 +35,10 @@
                 if (m_Project.UsingMateRx && !m_MateRx.MateRxFail)
                 {
                     var frm = new frmMateRxViewSettings(m_Project, m_MateRx);
-                    // Ignore from the settings dialog switches to tab 8.
+                    // Ignore from the settings dialog (its Edit button) switches to the Settings tab.
                     if (frm.ShowDialog() == DialogResult.Ignore)
                     {
-                        tabMain.SelectedIndex = 8;
+                        tabMain.SelectedTab = tbpSettings;
                     }
                 }
             }
