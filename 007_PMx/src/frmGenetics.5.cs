@@ -332,18 +332,17 @@ public partial class frmGenetics : Form
             fgPairMales.Cols[fgPairMales.Cols.Count - 2].Style = fgPairMales.Styles["FCol"];
 
             // When dead pairs are allowed and no filter is stored, the default filter is stored
-            // here. This makes the next check take the FilterTableIndividualData branch, so the
-            // filter is actually applied, not just labelled.
+            // here. This makes the next check take the stored-filter branch.
             if (m_Project.AllowDeadPairs == true && m_Project.GenTableFilterPairMales == null)
             {
                 m_Project.GenTableFilterPairMales = defaultFilterPairMales;
             }
 
-            // With no stored filter, only the label is set to the default and the default is
-            // remembered. The rows themselves are not filtered in this pass.
+            // With no stored filter, the rows are filtered by the default (which also sets the
+            // label) and the default is remembered.
             if (m_Project.GenTableFilterPairMales == null)
             {
-                SetFilterLabel(fgPairMales, defaultFilterPairMales, lblPairMalesFilter);
+                FilterTableIndividualData(fgPairMales, defaultFilterPairMales, lblPairMalesFilter);
                 m_Project.GenTableFilterPairMales = defaultFilterPairMales;
             }
             else

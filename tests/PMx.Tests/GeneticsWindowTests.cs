@@ -136,5 +136,14 @@ namespace PMx.Tests
             Assert.Equal(new[] { "empkin.csv" }, project.FixedKinshipsFiles);
             Assert.True(w.btnKinshipsClearEmpirical.Enabled);
         }
+
+        [Fact]
+        public void MalesPairingGridOfAFreshWindowShowsNoFemale()
+        {
+            var males = (C1FlexGrid)Get(Opened(), "fgPairMales");
+            var shown = Enumerable.Range(1, males.Rows.Count - 1).Where(r => males.Rows[r].Visible)
+                .Select(r => ((Individual)males[r, males.Cols.Count - 1]).ID.Trim()).OrderBy(id => id);
+            Assert.Equal(new[] { "A", "C" }, shown);   // B, G and K are living females
+        }
     }
 }
