@@ -199,8 +199,8 @@ namespace PMx
                     {
                         updateKinships();
                         btnKinshipsClearEmpirical.Enabled = true;
-                        File.Copy(thisFile, m_Project.WorkingFolder + thisFile.Substring(thisFile.LastIndexOf(@"\")), true);
-                        thisFile = thisFile.Substring(thisFile.LastIndexOf(@"\") + 1);
+                        File.Copy(thisFile, m_Project.WorkingFolder + thisFile.Substring(thisFile.LastIndexOfAny(new char[] { '\\', '/' })), true);
+                        thisFile = thisFile.Substring(thisFile.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                         m_Project.FixedKinshipsFiles.Add(thisFile);
                     }
                     Cursor.Current = Cursors.Default;
