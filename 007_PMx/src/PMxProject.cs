@@ -442,7 +442,7 @@ namespace PMx
 
         private string CensusName()
         {
-            return Census1File == "" ? "" : Path.Combine(WorkingFolder, Census1File);
+            return Census1File;
         }
 
         private List<string> FullNames(List<string> names)

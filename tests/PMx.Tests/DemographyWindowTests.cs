@@ -42,8 +42,8 @@ namespace PMx.Tests
         private static object Get(object o, string field) => o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         private static object Call(object o, string method, params object[] args) => o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
 
-        /// <summary>The window as the main window opens it, with the main window knowing it.</summary>
-        private frmDemography Opened()
+        /// <summary>The studbook the summary above describes, written to the test folder.</summary>
+        private string Studbook()
         {
             var lines = new List<string> { "STUD_ID;SIRE;DAM;SEX;BIRTHDATE;DEATHDATE",
                 "1;WILD;WILD;M;2001-01-01;", "2;WILD;WILD;F;2001-01-01;", "3;WILD;WILD;M;2001-01-01;2006-05-01", "4;WILD;WILD;F;2001-01-01;2008-03-01" };
@@ -54,7 +54,26 @@ namespace PMx.Tests
                         lines.Add((id++) + ";1;" + dam + ";" + (y % 2 == 0 ? "M" : "F") + ";" + y + "-04-01;" + (y % 3 == 0 ? y + "-09-01" : ""));
             string ped = Path.Combine(dir, "studbook.csv");
             File.WriteAllLines(ped, lines);
-            project = new PMxProject("studbook", "", ped, TestStrings.English());
+            return ped;
+        }
+
+        /// <summary>A census in the SPARKS 1.5.6 layout (three heading lines, then a label and the
+        /// year, total, males, females, unknown, a skipped column, wild, captive, unknown origin and
+        /// institutions) for 2000-2010, the total rising by one a year from 4.</summary>
+        private string CensusFile(string name)
+        {
+            var lines = new List<string> { "CENSUS", "Studbook census", "  Year Total Male Female Unk x Wild Captive Unk Inst" };
+            for (int y = 2000; y <= 2010; y++)
+                lines.Add("C " + y + " " + (y - 1996) + " 2 " + (y - 1998) + " 0 0 4 " + (y - 2000) + " 0 1");
+            string file = Path.Combine(dir, name);
+            File.WriteAllLines(file, lines);
+            return file;
+        }
+
+        /// <summary>The window as the main window opens it, with the main window knowing it.</summary>
+        private frmDemography Opened()
+        {
+            project = new PMxProject("studbook", "", Studbook(), TestStrings.English());
             project.GenAnalysisDate = new DateTime(2011, 1, 1);
             project.GenIterations = 100;
             project.ReadPedFileCreatePop();
@@ -82,6 +101,26 @@ namespace PMx.Tests
             Assert.NotSame(demog, project.Demog);
             Assert.Equal(10, project.Demog.DemoAssumptions.ProjectNUnits);
             Assert.Equal(12, projection.Rows.Count);
+        }
+
+        [Fact]
+        public void CensusChosenInTheNewProjectWizardIsRead()
+        {
+            string census = CensusFile("census.txt");
+            var wizard = new frmNewProject(TestStrings.English());
+            ((TextBox)Get(wizard, "txtPrimaryFile")).Text = Studbook();
+            dialogs.Answers[nameof(frmNewProject2Xceptional)] = f =>
+            {
+                ((TextBox)Get(f, "txtCensus1")).Text = census;
+                Call(f, "btnOK_Click", null, EventArgs.Empty);
+            };
+            Call(wizard, "btnNext_Click", null, EventArgs.Empty);
+            project = wizard.Project;
+            Assert.Equal("census.txt", project.Census1File);
+            Census read = project.Demog.CensusData;
+            Assert.Equal(DemoEnums.CensusType.SPARKS_156, read.CensusType);
+            Assert.Equal(Enumerable.Range(2000, 11).Select(y => (double)y), read.Year);
+            Assert.Equal(Enumerable.Range(4, 11).Select(n => (double)n), read.NTotal);
         }
 
         [Fact]
