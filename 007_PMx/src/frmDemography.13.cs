@@ -64,9 +64,9 @@ namespace PMx
                            "|" + m_Project.StringLibrary.LookupValueFromKey("Text Files") + " (*.txt)|*.txt";
             if (ofd.ShowDialog() == DialogResult.OK)
             {
-                // Keeps only the text after the last backslash, so the stored name is a file name
-                // without its folder.
-                m_Project.Census1File = ofd.FileName.Substring(ofd.FileName.LastIndexOf("\\") + 1);
+                // Keeps only the text after the last backslash or slash, so the stored name is a
+                // file name without its folder.
+                m_Project.Census1File = ofd.FileName.Substring(ofd.FileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                 try
                 {
                     // The copy into the working folder comes after the parse, so a file that fails

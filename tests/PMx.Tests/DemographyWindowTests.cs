@@ -124,6 +124,23 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void CensusImportKeepsTheBareFileName()
+        {
+            frmDemography w = Opened();
+            string census = CensusFile("imported.csv");
+            // Mono's open-file dialog: the file name typed into its name box, then Open
+            dialogs.Answers["DialogForm"] = f =>
+            {
+                f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.Text == "").Text = census;
+                f.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+            };
+            Call(w, "btnCensusImport_Click", null, EventArgs.Empty);
+            Assert.Equal("imported.csv", project.Census1File);
+            Assert.True(File.Exists(Path.Combine(project.WorkingFolder, "imported.csv")));
+            Assert.True(project.Demog.IsCensus);
+        }
+
+        [Fact]
         public void StochasticStatusFollowsRunsChangesAndTheDeterministicButton()
         {
             frmDemography w = Opened();
