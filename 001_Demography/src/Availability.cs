@@ -119,14 +119,15 @@ namespace Demography
         }
 
         /// <summary>
-        /// Rebuilding the age structure after setting Active lets the projection pick up the
-        /// planned removals.
+        /// Rebuilds the age structure after setting Active, then reruns the projections, which
+        /// fill in the planned removals.
         /// </summary>
         public void ApplyRemovalPlanning()
         {
             m_Active = true;
 
             m_demog.CreateAgeStructure();
+            m_demog.UpdateProjections(); // CreateAgeStructure broke the projections
         }
 
         public void ResetRemovalPlanning()
@@ -157,9 +158,11 @@ namespace Demography
             m_KeepPopAtSize = m_demog.AgeStructure.NTotal;
             IsUserModifiedLambda = false;
             
-            // Turned off before rebuilding so the new age structure is made without removals.
+            // Turned off before rebuilding so the new age structure and projections are made
+            // without removals.
             m_Active = false;
             m_demog.CreateAgeStructure();
+            m_demog.UpdateProjections(); // CreateAgeStructure broke the projections
         }
     }
 }

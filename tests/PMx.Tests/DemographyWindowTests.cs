@@ -141,6 +141,25 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void AvailabilityGoFillsTheRemovalsAndLowersTheProjection()
+        {
+            frmDemography w = Opened();
+            var demog = project.Demog;
+            double before = demog.TotalProjection[1].NTotal;
+            var proportions = (C1FlexGrid)Get(w, "fgAvailableProportion");
+            proportions[6, 1] = "1";   // males of age 5 after the first year (born 2006)
+            proportions[7, 2] = "1";   // females of age 6 (born 2005)
+            ((TextBox)Get(w, "txtAvailableKeepPopAtSize")).Text = "6";
+            Call(w, "btnAvailableGo_Click", null, EventArgs.Empty);
+            // held at 6, all of them are available in the first interval: 1.5 males (after the
+            // projected deaths) and 2 females, and N at year 1 falls by as many
+            Availability plan = demog.AvailabilityPlan;
+            Assert.Equal(1.5, plan.MalesRemoved[0][5], 6);
+            Assert.Equal(2.0, plan.FemalesRemoved[0][6], 6);
+            Assert.Equal(before - 3.5, demog.TotalProjection[1].NTotal, 6);
+        }
+
+        [Fact]
         public void StochasticStatusFollowsRunsChangesAndTheDeterministicButton()
         {
             frmDemography w = Opened();
