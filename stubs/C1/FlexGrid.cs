@@ -279,9 +279,12 @@ namespace C1.Win.C1FlexGrid
             for (int r = 0; r < Rows.Count; r++) AutoSizeRow(r);
         }
 
+        // Text is measured on the screen's Graphics, not CreateGraphics, which makes the grid's
+        // window: under Mono a window made before its parent's (a hidden grid on a tab not yet
+        // shown) stays outside the parent, so the grid is never drawn once shown.
         public void AutoSizeCol(int col)
         {
-            using (var g = CreateGraphics())
+            using (var g = Graphics.FromHwnd(IntPtr.Zero))
             {
                 int width = 0, last = Math.Min(Rows.Count, Rows.Fixed + 1000);
                 for (int r = 0; r < last; r++)
@@ -296,7 +299,7 @@ namespace C1.Win.C1FlexGrid
         /// <summary>Sets a row as high as its tallest text, wrapped to the column widths.</summary>
         public void AutoSizeRow(int row)
         {
-            using (var g = CreateGraphics())
+            using (var g = Graphics.FromHwnd(IntPtr.Zero))
             {
                 int height = Rows.DefaultSize;
                 for (int c = 0; c < Cols.Count; c++)
