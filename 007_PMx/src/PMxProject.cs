@@ -606,11 +606,13 @@ namespace PMx
             if (lines.Length < 1) return read;
             bool table = lines[0].Contains("\t");
             char[] listDelim = { '|', '[', ']' };
+            // disposition, new location, breeding, mates, offspring and notes follow one another
+            // from the Disposition column of the header row (its name or its text in the current
+            // language), wherever the table's variable and hidden columns put it
+            int d = Array.FindIndex(lines[0].Split(table ? '\t' : ';'), h => h.Trim() == "Disposition" || h.Trim() == StringLibrary.LookupValueFromKey("Disposition"));
             for (int l = 1; l < lines.Length; l++)
             {
                 string[] f = lines[l].Split(table ? '\t' : ';');
-                // disposition, new location, breeding, mates, offspring and notes, by position
-                int d = table ? f.Length - 8 : 1;
                 if (d < 1 || f.Length < d + 6) continue;
                 Individual ind = GenPopulation.GetIndividual(f[0].Trim());
                 if (ind == null) continue;

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using C1.Win.C1FlexGrid;
 using PMxCoreData;
 using Xunit;
 
@@ -9,8 +11,8 @@ namespace PMx.Tests
 {
     /// <summary>
     /// A project made from a small pedigree the test writes (S x D founders, their son A and
-    /// daughter B, and E, a wild-born male), saved to a .pmxproj file and opened again. Warning
-    /// dialogs are closed as they open.
+    /// daughter B, and E, a wild-born male), saved to a .pmxproj file and opened again, or shown in
+    /// the main window. Warnings and message boxes are closed as they open.
     /// </summary>
     public class ProjectTests : IDisposable
     {
@@ -22,7 +24,7 @@ namespace PMx.Tests
         {
             Directory.CreateDirectory(dir);
             TestStrings.English();
-            dialogs = new DialogResponder(f => f is frmWarning, ok: true);
+            dialogs = new DialogResponder(f => f is frmWarning || f.GetType().Name.Contains("MessageBox"), ok: true);
         }
 
         public void Dispose()
@@ -33,10 +35,14 @@ namespace PMx.Tests
                 if (Directory.Exists(w)) Directory.Delete(w, true);
         }
 
-        private PMxProject Made()
+        /// <summary>The family; when dated, each with a birth date (founders 2000, A and B 2005), as
+        /// the main window's demography and overview tabs need.</summary>
+        private PMxProject Made(bool dated = false)
         {
             string ped = Path.Combine(dir, "family.csv");
-            File.WriteAllLines(ped, new[] { "STUD_ID;SIRE;DAM;SEX", "S;WILD;WILD;M", "D;WILD;WILD;F", "A;S;D;M", "B;S;D;F", "E;WILD;WILD;M" });
+            File.WriteAllLines(ped, dated
+                ? new[] { "STUD_ID;SIRE;DAM;SEX;BIRTHDATE", "S;WILD;WILD;M;2000-01-01", "D;WILD;WILD;F;2000-01-01", "A;S;D;M;2005-01-01", "B;S;D;F;2005-01-01", "E;WILD;WILD;M;2000-01-01" }
+                : new[] { "STUD_ID;SIRE;DAM;SEX", "S;WILD;WILD;M", "D;WILD;WILD;F", "A;S;D;M", "B;S;D;F", "E;WILD;WILD;M" });
             PMxProject p = new PMxProject("family", "a test", ped, TestStrings.English());
             workFolders.Add(p.WorkingFolder);
             p.GenAnalysisDate = new DateTime(2020, 1, 1);
@@ -50,6 +56,18 @@ namespace PMx.Tests
             PMxProject p = new PMxProject(file, "", TestStrings.English());
             workFolders.Add(p.WorkingFolder);
             return p;
+        }
+
+        /// <summary>
+        /// Clears the G managed box of the animal's row (none when id is null) in the main window's
+        /// selection table and clicks Apply selection.
+        /// </summary>
+        private static void Applied(frmMain main, string id)
+        {
+            var grid = (C1FlexGrid)typeof(frmMain).GetField("fgSelection", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+            for (int r = 1; r < grid.Rows.Count; r++)
+                if (((Individual)grid[r, grid.Cols.Count - 1]).ID == id) grid[r, 4] = false;
+            typeof(frmMain).GetMethod("btnSelection_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
         }
 
         [Theory]
@@ -135,6 +153,28 @@ namespace PMx.Tests
             Assert.Equal(new[] { "E" }, p.ReadRecs(table).Select(i => i.ID));
             Assert.Equal(Disposition.Blank, p.GenPopulation.GetIndividual("E").Recs.disp);
             Assert.Equal(BreedRecommend.DoNotBreed, p.GenPopulation.GetIndividual("E").Recs.breedRec);
+        }
+
+        [Fact]
+        public void RecommendationsTheGridSavesToRecsTmpComeBackInTheirOwnFields()
+        {
+            PMxProject p = Made(true);
+            Individual b = p.GenPopulation.GetIndividual("B");
+            b.Recs.disp = Disposition.SendTo;
+            b.Recs.newLocation = "ZOO2";
+            b.Recs.breedRec = BreedRecommend.Breed;
+            b.Recs.mates = new List<Individual> { p.GenPopulation.GetIndividual("A"), p.GenPopulation.GetIndividual("E") };
+            b.Recs.offspring = new List<double> { 1, 2 };
+            b.Recs.notes = "move her";
+            // Apply selection saves the recommendations table to Recs.tmp (variable columns first,
+            // the hidden animal column left out), rebuilds the lists and reads the file back.
+            Applied(new frmMain(p), null);
+            Assert.Equal(Disposition.SendTo, b.Recs.disp);
+            Assert.Equal("ZOO2", b.Recs.newLocation);
+            Assert.Equal(BreedRecommend.Breed, b.Recs.breedRec);
+            Assert.Equal(new[] { "A", "E" }, b.Recs.mates.Select(m => m.ID));
+            Assert.Equal(new[] { 1.0, 2.0 }, b.Recs.offspring);
+            Assert.Equal("move her", b.Recs.notes);
         }
     }
 }
