@@ -1264,6 +1264,10 @@ namespace Genetics
 				dePair(p);
 			}
 			m_plPairs.Clear();
+			// Culled and dePair only undo the records, so the dynamic figures start again from the
+			// current ones, as they stand with no pair or cull; the pairs and culls read back after
+			// this are then counted once.
+			ResetDynamicVars();
         }
         #endregion
 

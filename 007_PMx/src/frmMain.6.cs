@@ -429,7 +429,10 @@ namespace PMx
                     // and restored afterwards by readPairsCulls.
                     m_frmGenetics.savePairsCulls();
                 }
+                // The matrix list is rebuilt for the new selection, so the kinships and the
+                // genetic figures are computed again for it, as the genetics window's first run does.
                 m_Project.GenPopulation.ResetLists(true);
+                m_Project.GenPopulation.CalcKinshipMatrices();
                 if (m_Project.UsingKinshipTable)
                 {
                     m_frmGenetics.kinshipIndividuals.Clear();
@@ -515,6 +518,7 @@ namespace PMx
             else
             {
                 m_Project.GenPopulation.ResetLists(true);
+                m_Project.GenPopulation.CalcKinshipMatrices();
                 if (!reverting)
                 {
                     foreach (Individual ind in m_Project.Culls)

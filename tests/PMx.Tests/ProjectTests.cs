@@ -176,5 +176,18 @@ namespace PMx.Tests
             Assert.Equal(new[] { 1.0, 2.0 }, b.Recs.offspring);
             Assert.Equal("move her", b.Recs.notes);
         }
+
+        [Fact]
+        public void ApplyingASmallerSelectionGivesTheGeneDiversityOfTheAnimalsLeft()
+        {
+            PMxProject p = Made(true);
+            frmMain main = new frmMain(p);
+            // Living founders (S, D, E) are left out, so GD is 1 - mean kinship of A and B: full
+            // sibs, 0.25 to each other and 0.5 each to itself, 1 - 1.5/4 = 0.625. With B no longer
+            // managed, A alone: 1 - 0.5 = 0.5.
+            Assert.Equal(0.625, p.GenPopulation.GeneDiversityCurrent, 6);
+            Applied(main, "B");
+            Assert.Equal(0.5, p.GenPopulation.GeneDiversityCurrent, 6);
+        }
     }
 }
