@@ -275,6 +275,7 @@ namespace PMx
             }
 
             ReadPedFileCreatePop();
+            readSelection(Path.Combine(WorkingFolder, "Selected.txt"));
             Initialize();
 
             // Pairs and culls are made again on the rebuilt population.
@@ -353,6 +354,29 @@ namespace PMx
                 PMIFile = "";
             GenPopulation = new Population(Path.Combine(WorkingFolder, file), WorkingFolder, GenStartDate, GenAnalysisDate, GenUniquePParents);
             return GenPopulation.IndividualListMaster.Count > 0;
+        }
+
+        /// <summary>
+        /// Sets the selection that Apply selection last saved (the selection table as tab-separated
+        /// text: ID, life table, G history, D managed and G managed, header row first) on the
+        /// animals it lists, as Apply selection does, before the analyses are built.
+        /// </summary>
+        private void readSelection(string fileName)
+        {
+            if (!File.Exists(fileName)) return;
+            string[] lines = File.ReadAllLines(fileName);
+            for (int l = 1; l < lines.Length; l++)
+            {
+                string[] f = lines[l].Split('\t');
+                Individual ind = f.Length < 5 ? null : GenPopulation.GetIndividual(f[0].Trim());
+                if (ind == null) continue;
+                ind.DemSelected = f[1] == bool.TrueString;
+                ind.GenHist = f[2] == bool.TrueString;
+                ind.DemManaged = f[3] == bool.TrueString;
+                ind.GenManaged = f[4] == bool.TrueString;
+                ind.Selected = ind.GenHist || ind.GenManaged || ind.DemManaged;
+            }
+            GenPopulation.ResetLists(true);
         }
 
         /// <summary>

@@ -189,5 +189,21 @@ namespace PMx.Tests
             Applied(main, "B");
             Assert.Equal(0.5, p.GenPopulation.GeneDiversityCurrent, 6);
         }
+
+        [Fact]
+        public void CoreSavedProjectReopensWithTheAppliedSelection()
+        {
+            PMxProject p = Made(true);
+            Applied(new frmMain(p), "B");
+            PMxProject.ProjectFolder = dir;
+            p.ProjectFile = "family.pmxproj";
+            Assert.True(p.SaveSmall());
+
+            PMxProject q = Opened(Path.Combine(dir, "family.pmxproj"));
+
+            Assert.False(q.GenPopulation.GetIndividual("B").GenManaged);
+            Assert.True(q.GenPopulation.GetIndividual("A").GenManaged);
+            Assert.Equal(0.5, q.GenPopulation.GeneDiversityCurrent, 6);
+        }
     }
 }
