@@ -477,6 +477,7 @@ namespace PMx
                     }
 
                     //add new source columns from grdimport to grdOrigin before existing destination columns (so as not to bork the file structure)
+                    grdOrigin.Cols.Count = Math.Max(grdOrigin.Cols.Count, i);
                     for (int q = j; q < i; q++)
                     {
                         // Rows 0–2 hold the column header cells, so they are copied for each added
