@@ -131,6 +131,41 @@ namespace PMx.Tests
             main.Dispose();
         }
 
+        [Fact]
+        public void ChangeLabelFontReachesAMainWindowLabelThroughTheShippedSheet()
+        {
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PMxStrings.xls"), TestStrings.UserWorkbookPath, true);
+            var main = new frmMain(Made(new PMxStrings("English")));
+            var label = (Label)Get(main, "lblN");
+            project.LabelFontSize = 14f; // the saved size; the font dialog is cancelled
+            Call(main, "changeLabelFont_MenuClick", null, EventArgs.Empty);
+            Assert.Equal(14f, label.Font.Size);
+            Assert.Equal("Population size (N)", label.Text);
+            main.Dispose();
+        }
+
+        [Fact]
+        public void SheetWithASecondLanguageLoadsAndTheLanguageIsListed()
+        {
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PMxStrings.xls"), TestStrings.UserWorkbookPath, true);
+            string deutsch = Path.Combine(dir, "deutsch.xls");
+            TestStrings.WriteWorkbook(deutsch, new[] { new[] { "Key", "English", "Tooltip", "Enable", "Deutsch" }, new[] { "Font", "Tahoma", null, null, "Arial" },
+                new[] { "Size", "8.25", null, null, "9" }, new[] { "frmMain.lblN", "Population size (N)", null, null, "Populationsgröße (N)" } });
+            var main = new frmMain(Made(TestStrings.English()));
+            dialogs.Shown.Clear();
+            dialogs.Answers["DialogForm"] = f =>
+            {
+                AllControls(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.Visible).Text = deutsch;
+                AllControls(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+            };
+            Call(new EditPMxStrings(project, main), "btnLoadStrings_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { "MessageBoxForm: New functionality settings will take effect the next time that PMx is opened." }, dialogs.Shown);
+            var next = new frmMain(project);
+            Assert.Contains("Deutsch", ((ToolStripMenuItem)Get(next, "LanguageMenuItem")).DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+            main.Dispose();
+            next.Dispose();
+        }
+
         private static IEnumerable<Control> AllControls(Control c)
         {
             foreach (Control x in c.Controls)
