@@ -204,7 +204,9 @@ namespace PMx
             string url = m_Project.StringLibrary.GetValueFromKey(key);
             try
             {
-                System.Diagnostics.Process.Start(url);
+                // Mono (6.6 on) starts no web address itself, so there xdg-open hands it to the browser.
+                if (Environment.OSVersion.Platform == PlatformID.Unix) System.Diagnostics.Process.Start("xdg-open", url);
+                else System.Diagnostics.Process.Start(url);
             }
             catch
             {
