@@ -249,6 +249,7 @@ namespace Overview
 
             if (ImportCriteria(m_DefaultCriteriaFilename))       // if default file exists
             {
+                m_defaultCriteriaList = tempCriteriaList;           // the imported criteria are the defaults
                 if (VersionDateDQDefaultFile < m_DateDQFileUpdated)
                 {
                     PMxWarning defaulFileWarning = new PMxWarning("Data Quality Indicators",

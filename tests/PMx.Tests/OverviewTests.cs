@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Demography;
 using Genetics;
 using Overview;
@@ -20,6 +21,7 @@ namespace PMx.Tests
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "pmxov" + Guid.NewGuid().ToString("N"));
         private readonly DialogResponder dialogs;
+        private PMxProject project;
 
         public OverviewTests()
         {
@@ -32,9 +34,10 @@ namespace PMx.Tests
         {
             dialogs.Dispose();
             Directory.Delete(dir, true);
+            if (project != null && Directory.Exists(project.WorkingFolder)) Directory.Delete(project.WorkingFolder, true);
         }
 
-        private QualityCollection Overview()
+        private string Studbook()
         {
             var lines = new List<string> { "STUD_ID;SIRE;DAM;SEX;BIRTHDATE;DEATHDATE;REGION;LOCATION",
                 "S1;WILD;WILD;M;1995-01-01;2012-01-01;EU;ZOO1", "D1;WILD;WILD;F;1995-01-01;2013-01-01;EU;ZOO1",
@@ -48,6 +51,12 @@ namespace PMx.Tests
             }
             string path = Path.Combine(dir, "ov.csv");
             File.WriteAllLines(path, lines);
+            return path;
+        }
+
+        private QualityCollection Overview()
+        {
+            string path = Studbook();
             Population pop = new Population(path, dir, new DateTime(1990, 1, 1), new DateTime(2020, 1, 1), false);
             pop.resetGeneticAssumptions(ProbAssumptions.ProbParents, 1.0, false, false, 1.0);
             pop.ResetIterDates(100, new DateTime(2020, 1, 1), new DateTime(1990, 1, 1));
@@ -91,6 +100,40 @@ namespace PMx.Tests
             qc.UpdateAll();
             Assert.Equal(Rate.RatingType.Yellow, Get(qc, Quality.QualityName.NLiving).Rating.Rating);
             Assert.False(qc.ImportCriteria(Path.Combine(dir, "ov.csv")));                        // not a criteria file
+        }
+
+        /// <summary>A project of the studbook: its overview, made as it opens, writes the default criteria file.</summary>
+        private PMxProject Project()
+        {
+            project = new PMxProject("ov", "", Studbook(), TestStrings.English());
+            project.GenAnalysisDate = new DateTime(2020, 1, 1);
+            project.GenIterations = 100;
+            project.Initialize();
+            return project;
+        }
+
+        [Fact]
+        public void DefaultPutsBackTheDefaultCriteriaOnAnOverviewBuiltFromTheDefaultFile()
+        {
+            PMxProject p = Project();
+            QualityCollection qc = new QualityCollection(p.Demog, p.GenPopulation);   // rebuilt from the file, as on each update
+            Quality gd = Get(qc, Quality.QualityName.GD);
+            using (frmDataQualityEdit f = new frmDataQualityEdit(p.Demog, qc, gd))
+            {
+                f.Show();
+                List<TextBox> boxes = f.Controls.OfType<TextBox>().ToList();  // points, break, points, ..., points
+                boxes[1].Text = "0.86";
+                boxes[3].Text = "0.85";
+                boxes[5].Text = "0.8";
+                f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+            }
+            Assert.Equal(new[] { 0.86, 0.85, 0.8 }, gd.Criteria.Breaks);
+            using (frmDataQualityEdit f = new frmDataQualityEdit(p.Demog, qc, gd))
+            {
+                f.Show();
+                f.Controls.OfType<Button>().First(b => b.Text == "Default").PerformClick();
+            }
+            Assert.Equal(new[] { 0.95, 0.9, 0.85 }, gd.Criteria.Breaks);
         }
 
         [Fact]
