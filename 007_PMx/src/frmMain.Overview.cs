@@ -186,11 +186,21 @@ namespace PMx
             return n;   
         }
 
+        // The list index of the indicator shown in grid row row (the row's place among the shown
+        // indicators, after the header row), or -1 where no shown indicator is in that row.
+        private int qualityIndexOfRow(int row)
+        {
+            List<Overview.Quality> dq = m_Project.Overview.Qualities;
+            for (int d = 0, r = 0; d < dq.Count; d++)
+                if (dq[d].Criteria.Show && ++r == row)
+                    return d;
+            return -1;
+        }
+
         private void fgDataQuality_AfterSelChange_1(object sender, RangeEventArgs e)
         {
-            // The selected grid row minus the header is used as the list index, so this matches
-            // the right indicator only while every indicator is shown.
-            int p = fgDataQuality.RowSel - 1;
+            // The selected grid row is mapped to its indicator among the shown ones.
+            int p = qualityIndexOfRow(fgDataQuality.RowSel);
             if (p < 0) 
                 return;
             
@@ -282,20 +292,23 @@ namespace PMx
                 fgDataQuality.Focus();
                 return;
             } 
-            // i is the list index of the selected row. Reversing the range starting at i-1 with
-            // length 2 swaps the entry with the one above it, and an out-of-range swap is ignored.
-            int i = row - 1;
+            // i and j are the list indices of the selected row and the shown row above it.
+            // Swapping them moves the entry above the one shown before it; an out-of-range swap
+            // is ignored.
+            int i = qualityIndexOfRow(row), j = qualityIndexOfRow(row - 1);
             Overview.QualityCollection qualities = m_Project.Overview;
             try
             {
-                qualities.Qualities.Reverse(i - 1, 2);
+                Overview.Quality q = qualities.Qualities[i];
+                qualities.Qualities[i] = qualities.Qualities[j];
+                qualities.Qualities[j] = q;
             }
             catch
             {
                 return;
             }
-            // After the swap the moved entry sits at grid row i, which is the old row minus one.
-            WriteQualitytoFlexGrid(fgDataQuality, i);
+            // After the swap the moved entry sits one grid row higher.
+            WriteQualitytoFlexGrid(fgDataQuality, row - 1);
         }
 
         private void btnMoveDown_Click(object sender, EventArgs e)
@@ -310,19 +323,21 @@ namespace PMx
                 fgDataQuality.Focus();
                 return;      
             }
-            int i = row - 1;
+            int i = qualityIndexOfRow(row), j = qualityIndexOfRow(row + 1);
             Overview.QualityCollection qualities = m_Project.Overview;
             try
             {
-                // This swaps the entry at i with the one below it. The moved entry lands at list
-                // index i+1, which is grid row i+2.
-                qualities.Qualities.Reverse(i, 2);
+                // This swaps the entry at i with the shown one below it. The moved entry lands at
+                // grid row row+1.
+                Overview.Quality q = qualities.Qualities[i];
+                qualities.Qualities[i] = qualities.Qualities[j];
+                qualities.Qualities[j] = q;
             }
             catch
             {
                 return;
             }
-            WriteQualitytoFlexGrid(fgDataQuality,i+2);
+            WriteQualitytoFlexGrid(fgDataQuality,row+1);
         }
 
         private void btnAddRemove_Click(object sender, EventArgs e)
@@ -344,9 +359,8 @@ namespace PMx
                 if (m_Project.editPMxBtn(this.Name, (Button)sender))
                     return;
 
-            // This converts the grid row to a list index, in the same way as the selection
-            // handler.
-            int i = fgDataQuality.RowSel - 1;
+            // This maps the grid row to its indicator, in the same way as the selection handler.
+            int i = qualityIndexOfRow(fgDataQuality.RowSel);
             if (!m_Project.Overview.Qualities[i].CanEdit || !m_Project.Overview.Qualities[i].HasRatings)
             {
                 new PMxWarning("This Indicator can not be edited manually").DisplayMessage();

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
 using Demography;
 using Genetics;
 using Overview;
@@ -15,7 +17,7 @@ namespace PMx.Tests
     /// Data-quality overview of a small studbook: two unrelated wild pairs, S1 x D1 in region EU
     /// (even years) and S2 x D2 in NA (odd years), each year 2000-2017 a son and a daughter. Alive
     /// at 2020: the young of 2008, 2012, 2014 (EU, 6) and of 2009, 2011, 2015, 2017 (NA, 8), all
-    /// full sibs within a region. Warning dialogs are closed as they open.
+    /// full sibs within a region. Warning and message dialogs are closed as they open.
     /// </summary>
     public class OverviewTests : IDisposable
     {
@@ -27,7 +29,7 @@ namespace PMx.Tests
         {
             Directory.CreateDirectory(dir);
             TestStrings.English();
-            dialogs = new DialogResponder(f => f is frmWarning && !f.InvokeRequired, ok: true);
+            dialogs = new DialogResponder(f => (f is frmWarning || f.GetType().Name == "MessageBoxForm") && !f.InvokeRequired, ok: true);
         }
 
         public void Dispose()
@@ -134,6 +136,32 @@ namespace PMx.Tests
                 f.Controls.OfType<Button>().First(b => b.Text == "Default").PerformClick();
             }
             Assert.Equal(new[] { 0.95, 0.9, 0.85 }, gd.Criteria.Breaks);
+        }
+
+        [Fact]
+        public void WithAnIndicatorHiddenEditOpensTheIndicatorOfTheSelectedRow()
+        {
+            PMxProject p = Project();
+            var main = new frmMain(p);
+            main.SetTabOverview();
+            List<Quality> qualities = p.Overview.Qualities;
+            int hidden = qualities.FindIndex(q => q.Criteria.Name == Quality.QualityName.AgeOutlier);
+            Quality next = qualities[hidden + 1];
+            Assert.True(next.CanEdit && next.HasRatings);
+            dialogs.Answers[nameof(frmOverviewAddRemove)] = f =>
+            {
+                f.Controls.OfType<CheckedListBox>().Single().SetItemChecked(hidden, false);
+                ((Button)f.AcceptButton).PerformClick();
+            };
+            string edited = null;
+            dialogs.Answers[nameof(frmDataQualityEdit)] = f => { edited = f.Controls.OfType<Label>().First().Text; f.Close(); };
+            BindingFlags priv = BindingFlags.NonPublic | BindingFlags.Instance;
+            typeof(frmMain).GetMethod("btnAddRemove_Click", priv).Invoke(main, new object[] { null, EventArgs.Empty });
+            Assert.False(qualities[hidden].Criteria.Show);
+
+            ((C1FlexGrid)typeof(frmMain).GetField("fgDataQuality", priv).GetValue(main)).Select(hidden + 1, 0);   // the row of the next shown one
+            typeof(frmMain).GetMethod("btnEdit_Click", priv).Invoke(main, new object[] { null, EventArgs.Empty });
+            Assert.StartsWith(next.Name + ":", edited);
         }
 
         [Fact]
