@@ -142,7 +142,8 @@ namespace PMxCoreData
 
 		public int DosesOfSample()
 		{
-			return 1;
+			int doses;
+			return int.TryParse(this.Doses, out doses) ? doses : 0;
 		}
 
 		public double ExpectedOffspring()

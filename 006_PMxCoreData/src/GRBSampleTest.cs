@@ -130,11 +130,12 @@ namespace PMxCoreData
 		#endregion
 
 		/// <summary>
-		/// Always 1, matching GRBSample.DosesOfSample.
+		/// The doses from Doses (0 where blank or not a whole number), matching GRBSample.DosesOfSample.
 		/// </summary>
 		public int DosesOfSample()
 		{
-			return 1;
+			int doses;
+			return int.TryParse(this.Doses, out doses) ? doses : 0;
 		}
 	}
 }

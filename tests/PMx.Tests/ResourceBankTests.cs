@@ -183,6 +183,30 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void SufficientlyBankedCountsTheIndividualsByTheDosesOfTheirSamples()
+        {
+            PMxProject p = new PMxProject("dated", "", Dated(), TestStrings.English());
+            try
+            {
+                p.GenAnalysisDate = new DateTime(2020, 1, 1);
+                p.GenIterations = 100;
+                p.Initialize();
+                File.WriteAllLines(Path.Combine(p.WorkingFolder, "Bank.grb.csv"), new[] { "ID,SampleID,Doses", "M2017,a,12", "F2016,b,8", "M2014,c,3" });
+                var main = new frmMain(p);
+                BindingFlags priv = BindingFlags.NonPublic | BindingFlags.Instance;
+                typeof(frmMain).GetMethod("enableGRBTabToolStripMenuItem_Click", priv).Invoke(main, new object[] { null, EventArgs.Empty });
+                ((CheckedListBox)typeof(frmMain).GetField("checkedLByourGRBs", priv).GetValue(main)).SetItemChecked(0, true);
+                ((TextBox)typeof(frmMain).GetField("txtSuffBanked", priv).GetValue(main)).Text = "5";
+                typeof(frmMain).GetMethod("btnSuffBankedCalc_Click", priv).Invoke(main, new object[] { null, EventArgs.Empty });
+                Assert.Contains("2 of 3 individuals are sufficiently banked.", dialogs.Shown.Last());
+            }
+            finally
+            {
+                Directory.Delete(p.WorkingFolder, true);
+            }
+        }
+
+        [Fact]
         public void VortexExportWritesTheProjectAndItsStudbook()
         {
             PMxProject p = new PMxProject("dated", "", Dated(), TestStrings.English());
