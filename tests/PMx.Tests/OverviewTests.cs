@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
 using Demography;
 using Genetics;
 using Overview;
@@ -14,27 +17,29 @@ namespace PMx.Tests
     /// Data-quality overview of a small studbook: two unrelated wild pairs, S1 x D1 in region EU
     /// (even years) and S2 x D2 in NA (odd years), each year 2000-2017 a son and a daughter. Alive
     /// at 2020: the young of 2008, 2012, 2014 (EU, 6) and of 2009, 2011, 2015, 2017 (NA, 8), all
-    /// full sibs within a region. Warning dialogs are closed as they open.
+    /// full sibs within a region. Warning and message dialogs are closed as they open.
     /// </summary>
     public class OverviewTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "pmxov" + Guid.NewGuid().ToString("N"));
         private readonly DialogResponder dialogs;
+        private PMxProject project;
 
         public OverviewTests()
         {
             Directory.CreateDirectory(dir);
             TestStrings.English();
-            dialogs = new DialogResponder(f => f is frmWarning && !f.InvokeRequired, ok: true);
+            dialogs = new DialogResponder(f => (f is frmWarning || f.GetType().Name == "MessageBoxForm") && !f.InvokeRequired, ok: true);
         }
 
         public void Dispose()
         {
             dialogs.Dispose();
             Directory.Delete(dir, true);
+            if (project != null && Directory.Exists(project.WorkingFolder)) Directory.Delete(project.WorkingFolder, true);
         }
 
-        private QualityCollection Overview()
+        private string Studbook()
         {
             var lines = new List<string> { "STUD_ID;SIRE;DAM;SEX;BIRTHDATE;DEATHDATE;REGION;LOCATION",
                 "S1;WILD;WILD;M;1995-01-01;2012-01-01;EU;ZOO1", "D1;WILD;WILD;F;1995-01-01;2013-01-01;EU;ZOO1",
@@ -48,6 +53,12 @@ namespace PMx.Tests
             }
             string path = Path.Combine(dir, "ov.csv");
             File.WriteAllLines(path, lines);
+            return path;
+        }
+
+        private QualityCollection Overview()
+        {
+            string path = Studbook();
             Population pop = new Population(path, dir, new DateTime(1990, 1, 1), new DateTime(2020, 1, 1), false);
             pop.resetGeneticAssumptions(ProbAssumptions.ProbParents, 1.0, false, false, 1.0);
             pop.ResetIterDates(100, new DateTime(2020, 1, 1), new DateTime(1990, 1, 1));
@@ -91,6 +102,66 @@ namespace PMx.Tests
             qc.UpdateAll();
             Assert.Equal(Rate.RatingType.Yellow, Get(qc, Quality.QualityName.NLiving).Rating.Rating);
             Assert.False(qc.ImportCriteria(Path.Combine(dir, "ov.csv")));                        // not a criteria file
+        }
+
+        /// <summary>A project of the studbook: its overview, made as it opens, writes the default criteria file.</summary>
+        private PMxProject Project()
+        {
+            project = new PMxProject("ov", "", Studbook(), TestStrings.English());
+            project.GenAnalysisDate = new DateTime(2020, 1, 1);
+            project.GenIterations = 100;
+            project.Initialize();
+            return project;
+        }
+
+        [Fact]
+        public void DefaultPutsBackTheDefaultCriteriaOnAnOverviewBuiltFromTheDefaultFile()
+        {
+            PMxProject p = Project();
+            QualityCollection qc = new QualityCollection(p.Demog, p.GenPopulation);   // rebuilt from the file, as on each update
+            Quality gd = Get(qc, Quality.QualityName.GD);
+            using (frmDataQualityEdit f = new frmDataQualityEdit(p.Demog, qc, gd))
+            {
+                f.Show();
+                List<TextBox> boxes = f.Controls.OfType<TextBox>().ToList();  // points, break, points, ..., points
+                boxes[1].Text = "0.86";
+                boxes[3].Text = "0.85";
+                boxes[5].Text = "0.8";
+                f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+            }
+            Assert.Equal(new[] { 0.86, 0.85, 0.8 }, gd.Criteria.Breaks);
+            using (frmDataQualityEdit f = new frmDataQualityEdit(p.Demog, qc, gd))
+            {
+                f.Show();
+                f.Controls.OfType<Button>().First(b => b.Text == "Default").PerformClick();
+            }
+            Assert.Equal(new[] { 0.95, 0.9, 0.85 }, gd.Criteria.Breaks);
+        }
+
+        [Fact]
+        public void WithAnIndicatorHiddenEditOpensTheIndicatorOfTheSelectedRow()
+        {
+            PMxProject p = Project();
+            var main = new frmMain(p);
+            main.SetTabOverview();
+            List<Quality> qualities = p.Overview.Qualities;
+            int hidden = qualities.FindIndex(q => q.Criteria.Name == Quality.QualityName.AgeOutlier);
+            Quality next = qualities[hidden + 1];
+            Assert.True(next.CanEdit && next.HasRatings);
+            dialogs.Answers[nameof(frmOverviewAddRemove)] = f =>
+            {
+                f.Controls.OfType<CheckedListBox>().Single().SetItemChecked(hidden, false);
+                ((Button)f.AcceptButton).PerformClick();
+            };
+            string edited = null;
+            dialogs.Answers[nameof(frmDataQualityEdit)] = f => { edited = f.Controls.OfType<Label>().First().Text; f.Close(); };
+            BindingFlags priv = BindingFlags.NonPublic | BindingFlags.Instance;
+            typeof(frmMain).GetMethod("btnAddRemove_Click", priv).Invoke(main, new object[] { null, EventArgs.Empty });
+            Assert.False(qualities[hidden].Criteria.Show);
+
+            ((C1FlexGrid)typeof(frmMain).GetField("fgDataQuality", priv).GetValue(main)).Select(hidden + 1, 0);   // the row of the next shown one
+            typeof(frmMain).GetMethod("btnEdit_Click", priv).Invoke(main, new object[] { null, EventArgs.Empty });
+            Assert.StartsWith(next.Name + ":", edited);
         }
 
         [Fact]
