@@ -1875,10 +1875,10 @@ namespace Demography
             actual.NoMx = actual.Mx.TrueForAll(x => x == 0);
 
             // Mid values and Px are derived from the mapped Lx here, so Lx must be complete before
-            // these calls.
+            // these calls; Px comes first, as the last class's mid Lx reads it.
+            actual.CalculatePxFromLx();
             actual.CalculateMidLxFromLx();
             actual.CalculateMidPxFromMidLx();
-            actual.CalculatePxFromLx();
 
 
             // LastEventAge in actual tables is held in UDAC units, rounded to a whole number, not

@@ -108,6 +108,21 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void OldestLivingAnimalsSurviveTheFirstStochasticYear()
+        {
+            // Founders die at 12, their young (born 2005) live on in the class of the last event age.
+            string ped = Path.Combine(dir, "nine.csv");
+            File.WriteAllLines(ped, new[] { "STUD_ID;SIRE;DAM;SEX;BIRTHDATE;DEATHDATE",
+                "S;WILD;WILD;M;2000-01-01;2012-01-01", "D;WILD;WILD;F;2000-01-01;2012-01-01", "T;WILD;WILD;M;2000-01-01;2012-01-01",
+                "E;WILD;WILD;F;2000-01-01;2012-01-01", "A;S;D;M;2005-01-01;", "B;S;D;F;2005-01-01;", "C;T;E;M;2005-01-01;",
+                "G;T;E;F;2005-01-01;", "K;A;G;F;2010-01-01;" });
+            PMxProject p = new PMxProject("nine", "", ped, TestStrings.English());
+            workFolders.Add(p.WorkingFolder);
+            p.Initialize();
+            Assert.Equal(5.0, p.Demog.StochasticProjections.MeanNTotal[1]);
+        }
+
+        [Fact]
         public void GenericStagesAreReadFromTheStageFilesTheProjectNames()
         {
             string ped = Path.Combine(dir, "staged.csv");
