@@ -457,7 +457,10 @@ namespace PMx
                 else
                     Demog = new DemographyType(pop, assumptions, DemoEnums.MoveSource.Primary,
                         Path.Combine(WorkingFolder, PedigreeFile), Path.Combine(WorkingFolder, PedigreeFile), CensusName(), true, IsDateFormatEU);
-                if (Demog.IsMaleLifeTable && Demog.IsFemaleLifeTable && !GenericStages && !AgeBasedStages)
+                // Data that gives no life table (no birth dates) leaves a demography that says the
+                // project will not include it: the project goes on without demography.
+                if (!Demog.DemogOK) { Demog = null; UsingDemog = false; }
+                else if (Demog.IsMaleLifeTable && Demog.IsFemaleLifeTable && !GenericStages && !AgeBasedStages)
                     Overview = new global::Overview.QualityCollection(Demog, pop);
             }
             SetIndVars();

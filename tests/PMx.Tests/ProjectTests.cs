@@ -108,6 +108,14 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void UndatedStudbookOpensInTheMainWindowWithoutDemography()
+        {
+            PMxProject p = Made();
+            new frmMain(p);
+            Assert.Null(p.Demog);
+        }
+
+        [Fact]
         public void GenericStagesAreReadFromTheStageFilesTheProjectNames()
         {
             string ped = Path.Combine(dir, "staged.csv");
