@@ -425,6 +425,8 @@ namespace PMx
 						ind.Recs.disp = Disposition.SeeNotes;
 					else if (dispStr == "ToBeDetermined" || dispStr == m_Project.StringLibrary.LookupValueFromKey("ToBeDetermined"))
 						ind.Recs.disp = Disposition.ToBeDetermined;
+					else if (dispStr == "Culled" || dispStr == m_Project.StringLibrary.LookupValueFromKey("Culled"))
+						ind.Recs.disp = Disposition.Culled;
 					else
 						ind.Recs.disp = Disposition.Unknown;
 

@@ -186,6 +186,23 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void CulledRecommendationComesBackCulledFromTheSavedProject()
+        {
+            PMxProject p = Made(true);
+            p.GenPopulation.DoCull(p.GenPopulation.GetIndividual("A"));
+            p.Culls.AddRange(p.GenPopulation.IndividualListCulls);
+            frmMain main = new frmMain(p);
+            PMxProject.ProjectFolder = dir;
+            p.ProjectFile = "family.pmxproj";
+            // File > Save core project: the recommendations grid is stored and written to RecFile.txt
+            typeof(frmMain).GetMethod("menuSaveProjectCore_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
+
+            PMxProject q = Opened(Path.Combine(dir, "family.pmxproj"));
+
+            Assert.Equal(Disposition.Culled, q.GenPopulation.GetIndividual("A").Recs.disp);
+        }
+
+        [Fact]
         public void ApplyingASmallerSelectionGivesTheGeneDiversityOfTheAnimalsLeft()
         {
             PMxProject p = Made(true);
