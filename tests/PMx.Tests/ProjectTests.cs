@@ -123,6 +123,14 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void UndatedStudbookOpensInTheMainWindowWithoutDemography()
+        {
+            PMxProject p = Made();
+            new frmMain(p);
+            Assert.Null(p.Demog);
+        }
+
+        [Fact]
         public void GenericStagesAreReadFromTheStageFilesTheProjectNames()
         {
             string ped = Path.Combine(dir, "staged.csv");
@@ -190,6 +198,23 @@ namespace PMx.Tests
             Assert.Equal(new[] { "A", "E" }, b.Recs.mates.Select(m => m.ID));
             Assert.Equal(new[] { 1.0, 2.0 }, b.Recs.offspring);
             Assert.Equal("move her", b.Recs.notes);
+        }
+
+        [Fact]
+        public void CulledRecommendationComesBackCulledFromTheSavedProject()
+        {
+            PMxProject p = Made(true);
+            p.GenPopulation.DoCull(p.GenPopulation.GetIndividual("A"));
+            p.Culls.AddRange(p.GenPopulation.IndividualListCulls);
+            frmMain main = new frmMain(p);
+            PMxProject.ProjectFolder = dir;
+            p.ProjectFile = "family.pmxproj";
+            // File > Save core project: the recommendations grid is stored and written to RecFile.txt
+            typeof(frmMain).GetMethod("menuSaveProjectCore_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
+
+            PMxProject q = Opened(Path.Combine(dir, "family.pmxproj"));
+
+            Assert.Equal(Disposition.Culled, q.GenPopulation.GetIndividual("A").Recs.disp);
         }
 
         [Fact]
