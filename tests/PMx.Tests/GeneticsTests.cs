@@ -138,5 +138,16 @@ namespace PMx.Tests
             Assert.Equal(43.0 / 72, meta.MetapopGDtotal, 6);
             Assert.Equal(0.5, meta.MetaMatrix[0, 0], 6);
         }
+
+        [Fact]
+        public void RegionReadFromAPathIsNamedByItsBareFileName()
+        {
+            Population pop = Read("zoos.csv", "STUD_ID;SIRE;DAM;SEX;LOCATION", "A;WILD;WILD;M;ZOO1", "B;WILD;WILD;F;ZOO2");
+            string east = Path.Combine(dir, "east.txt");   // this host's separator
+            File.WriteAllLines(east, new[] { "ZOO1" });
+            Assert.True(pop.ReadRegion(east));
+            Assert.Equal("east", pop.GetIndividual("A").Region);
+            Assert.Equal("", pop.GetIndividual("B").Region);
+        }
     }
 }
