@@ -777,15 +777,15 @@ namespace PMx
             Cursor.Current = Cursors.WaitCursor;
             int icol = fgCullSelected.Cols.Count - 1; Individual anind;
             // Each removal is undone in the model first. Only when UnCull succeeds is the row
-            // shown again in the population grid and the animal put back into the demographic age
-            // structure.
+            // shown again in the population grid (whose Individual sits in its own last column)
+            // and the animal put back into the demographic age structure.
             for (int ir = 1; ir < fgCullSelected.Rows.Count; ir++)
             {
                 anind = (Individual)fgCullSelected[ir, icol];
                 if (m_Pop.UnCull(anind))
                 {
                     for (int ip = 1; ip < fgCullPop.Rows.Count; ip++)
-                        if (anind == (Individual)fgCullPop[ip, icol])
+                        if (anind == (Individual)fgCullPop[ip, fgCullPop.Cols.Count - 1])
                         {
                             fgCullPop.Rows[ip].Visible = true;
                             break;

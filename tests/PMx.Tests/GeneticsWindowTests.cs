@@ -145,5 +145,25 @@ namespace PMx.Tests
                 .Select(r => ((Individual)males[r, males.Cols.Count - 1]).ID.Trim()).OrderBy(id => id);
             Assert.Equal(new[] { "A", "C" }, shown);   // B, G and K are living females
         }
+
+        [Fact]
+        public void RemoveAllAfterTwoCullsLeavesNoneCulledAndShowsBothRowsAgain()
+        {
+            frmGenetics w = Opened();
+            var pop = w.fgCullPop;
+            Func<string, int> row = id => Enumerable.Range(1, pop.Rows.Count - 1).First(r => ((Individual)pop[r, pop.Cols.Count - 1]).ID.Trim() == id);
+            foreach (string id in new[] { "A", "B" })
+            {
+                pop.Row = row(id);
+                Call(w, "btCullAccept_Click", null, EventArgs.Empty);
+            }
+            Assert.Equal(2, project.GenPopulation.IndividualListCulls.Count);
+            Assert.False(pop.Rows[row("A")].Visible);
+
+            Call(w, "btnCullRemoveAll_Click", null, EventArgs.Empty);
+            Assert.Empty(project.GenPopulation.IndividualListCulls);
+            Assert.Equal(1, ((C1FlexGrid)Get(w, "fgCullSelected")).Rows.Count);
+            Assert.True(pop.Rows[row("A")].Visible && pop.Rows[row("B")].Visible);
+        }
     }
 }
