@@ -791,6 +791,7 @@ namespace PMx
                 }
 
                 m_Project.GenStartDate = m_Pop.StartDate;
+                m_Project.GenIterations = m_Pop.NumIterations;
                 m_Project.FixedKinshipWt = m_Pop.FixedKinshipWt;
                 m_Project.KinshipWt = m_Pop.KinshipWt;
                 m_Project.InclFounders = m_Pop.InclFounders;

@@ -165,5 +165,21 @@ namespace PMx.Tests
             Assert.Equal(1, ((C1FlexGrid)Get(w, "fgCullSelected")).Rows.Count);
             Assert.True(pop.Rows[row("A")].Visible && pop.Rows[row("B")].Visible);
         }
+
+        [Fact]
+        public void ProjectSavedAfterTheSettingsTabChangedTheIterationsReopensWithThem()
+        {
+            frmGenetics w = Opened();
+            ((TextBox)Get(w, "txtSettingsGenedropIter")).Text = "20";
+            Call(w, "btnOK_Click", null, EventArgs.Empty);
+            Assert.Equal(20, project.GenPopulation.NumIterations);
+            PMxProject.ProjectFolder = dir;
+            project.ProjectFile = "studbook.pmxproj";
+            Assert.True(project.SaveSmall());
+
+            PMxProject q = new PMxProject(Path.Combine(dir, "studbook.pmxproj"), Path.Combine(dir, "reopened"), TestStrings.English());
+            Assert.Equal(20, q.GenIterations);
+            Assert.Equal(20, q.GenPopulation.NumIterations);
+        }
     }
 }
