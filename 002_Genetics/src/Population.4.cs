@@ -117,12 +117,12 @@ namespace Genetics
 						
                         if (m.dateout.Date <= m_AnalysisDate.Date)
                         {
-                            if (m.typeout == MoveType.Death)
+                            if (m.typeout == MoveType.Lost)
                             {
                                 indiv.Lost = true;
                             }
                             // Death, euthanasia, missing and unknown all count as lost to
-                            // follow-up, while only an actual death sets Lost.
+                            // follow-up, while only a lost (missing) exit sets Lost.
                             if (m.typeout == MoveType.Death || m.typeout == MoveType.Death || m.typeout == MoveType.Lost || m.typeout == MoveType.Unknown)
                             {
                                 indiv.ltf = true;

@@ -131,6 +131,26 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void DeadAnimalsKeepTheirDeathDatesThroughTwoFullSaves()
+        {
+            string ped = Path.Combine(dir, "dead.csv");
+            File.WriteAllLines(ped, new[] { "STUD_ID;SIRE;DAM;SEX;BIRTHDATE;DEATHDATE", "S;WILD;WILD;M;2000-01-01;2012-01-01",
+                "D;WILD;WILD;F;2000-01-01;", "A;S;D;M;2005-01-01;", "B;S;D;F;2005-01-01;" });
+            PMxProject p = new PMxProject("dead", "", ped, TestStrings.English());
+            workFolders.Add(p.WorkingFolder);
+            p.Initialize();
+            PMxProject.ProjectFolder = dir;
+            p.ProjectFile = "dead.pmxproj";
+            Assert.True(p.Save());
+            Assert.True(Opened(Path.Combine(dir, "dead.pmxproj")).Save());
+
+            Individual s = Opened(Path.Combine(dir, "dead.pmxproj")).GenPopulation.GetIndividual("S");
+
+            Assert.Equal("2012-01-01", s._GetDeathDate());
+            Assert.Equal("False", s._GetAlive());
+        }
+
+        [Fact]
         public void GenericStagesAreReadFromTheStageFilesTheProjectNames()
         {
             string ped = Path.Combine(dir, "staged.csv");
