@@ -460,7 +460,7 @@ namespace PMx
                 // Data that gives no life table (no birth dates) leaves a demography that says the
                 // project will not include it: the project goes on without demography.
                 if (!Demog.DemogOK) { Demog = null; UsingDemog = false; }
-                else if (Demog.IsMaleLifeTable && Demog.IsFemaleLifeTable && !GenericStages && !AgeBasedStages)
+                else if (!Demog.IsGenericStages && !Demog.IsAgeBasedStages)
                     Overview = new global::Overview.QualityCollection(Demog, pop);
             }
             SetIndVars();

@@ -151,6 +151,18 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void FemaleOnlyStudbookOpensInTheMainWindow()
+        {
+            string ped = Path.Combine(dir, "females.csv");
+            File.WriteAllLines(ped, new[] { "STUD_ID;SIRE;DAM;SEX;BIRTHDATE", "D;WILD;WILD;F;2000-01-01", "G;WILD;WILD;F;2003-01-01", "H;WILD;WILD;F;2006-01-01" });
+            PMxProject p = new PMxProject("females", "", ped, TestStrings.English());
+            workFolders.Add(p.WorkingFolder);
+            p.Initialize();
+            new frmMain(p);
+            Assert.False(p.Demog.IsMaleLifeTable);
+        }
+
+        [Fact]
         public void GenericStagesAreReadFromTheStageFilesTheProjectNames()
         {
             string ped = Path.Combine(dir, "staged.csv");
