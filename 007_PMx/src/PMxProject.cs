@@ -769,8 +769,8 @@ namespace PMx
                 if (key == "PMxCustoms") PMxCustoms = val;
                 else if (key == "TableFontName") TableFontName = val;
                 else if (key == "TableFontSize") TableFontSize = Convert.ToSingle(val, CultureInfo.InvariantCulture);
-                else if (key == "LabelFontName") LabelFontName = val;
-                else if (key == "LabelFontSize") LabelFontSize = Convert.ToSingle(val, CultureInfo.InvariantCulture);
+                else if (key == "LabelFontName") { LabelFontName = val; StringLibrary.LoadFont(LabelFontName, LabelFontSize); }
+                else if (key == "LabelFontSize") { LabelFontSize = Convert.ToSingle(val, CultureInfo.InvariantCulture); StringLibrary.LoadFont(LabelFontName, LabelFontSize); }
                 else if (key == "Enabled") PMxStrings.Enabled = Convert.ToBoolean(val);
                 else if (key == "ShowAll") PMxStrings.ShowAll = Convert.ToBoolean(val);
             }

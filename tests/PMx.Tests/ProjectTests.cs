@@ -163,6 +163,30 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void LabelFontSavedInTheSettingsFileIsTheStringsFontOfTheNextProjectOpened()
+        {
+            PMxProject p = Made();
+            PMxProject.ProjectFolder = dir;
+            p.ProjectFile = "family.pmxproj";
+            Assert.True(p.SaveSmall());
+            p.LabelFontSize = 11;
+            // Options > Save PMx settings
+            Assert.True(p.SavePMxSettings());
+            try
+            {
+                PMxProject q = new PMxProject(Path.Combine(dir, "family.pmxproj"), "",
+                    TestStrings.Load("English", new[] { new[] { "Key", "English" }, new[] { "Font", "Tahoma" }, new[] { "Size", "8.25" } }));
+                workFolders.Add(q.WorkingFolder);
+                Assert.Equal(11f, q.StringLibrary.myFont.Size);
+            }
+            finally
+            {
+                File.Delete(Path.Combine(Path.GetDirectoryName(TestStrings.UserWorkbookPath), "PMxSettings.txt"));
+                PMxStrings.myFontSize = 8.25f;
+            }
+        }
+
+        [Fact]
         public void GenericStagesAreReadFromTheStageFilesTheProjectNames()
         {
             string ped = Path.Combine(dir, "staged.csv");
