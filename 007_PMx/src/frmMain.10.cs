@@ -179,7 +179,7 @@ namespace PMx
                 new PMxWarning("Vortex", "No demographic data available.").DisplayMessage();
                 return;
             }
-            bool newVProj = VProj == null;
+            bool newVProj = VProj == null || VProj.m_Project != m_Project;
             if (newVProj)
                 VProj = new VortexProject(m_Project);
             frmVortexParams frm = new frmVortexParams(VProj, newVProj);
