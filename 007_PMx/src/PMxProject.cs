@@ -460,7 +460,7 @@ namespace PMx
                 // Data that gives no life table (no birth dates) leaves a demography that says the
                 // project will not include it: the project goes on without demography.
                 if (!Demog.DemogOK) { Demog = null; UsingDemog = false; }
-                else if (Demog.IsMaleLifeTable && Demog.IsFemaleLifeTable && !GenericStages && !AgeBasedStages)
+                else if (!Demog.IsGenericStages && !Demog.IsAgeBasedStages)
                     Overview = new global::Overview.QualityCollection(Demog, pop);
             }
             SetIndVars();
@@ -769,8 +769,8 @@ namespace PMx
                 if (key == "PMxCustoms") PMxCustoms = val;
                 else if (key == "TableFontName") TableFontName = val;
                 else if (key == "TableFontSize") TableFontSize = Convert.ToSingle(val, CultureInfo.InvariantCulture);
-                else if (key == "LabelFontName") LabelFontName = val;
-                else if (key == "LabelFontSize") LabelFontSize = Convert.ToSingle(val, CultureInfo.InvariantCulture);
+                else if (key == "LabelFontName") { LabelFontName = val; StringLibrary.LoadFont(LabelFontName, LabelFontSize); }
+                else if (key == "LabelFontSize") { LabelFontSize = Convert.ToSingle(val, CultureInfo.InvariantCulture); StringLibrary.LoadFont(LabelFontName, LabelFontSize); }
                 else if (key == "Enabled") PMxStrings.Enabled = Convert.ToBoolean(val);
                 else if (key == "ShowAll") PMxStrings.ShowAll = Convert.ToBoolean(val);
             }

@@ -131,6 +131,62 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void DeadAnimalsKeepTheirDeathDatesThroughTwoFullSaves()
+        {
+            string ped = Path.Combine(dir, "dead.csv");
+            File.WriteAllLines(ped, new[] { "STUD_ID;SIRE;DAM;SEX;BIRTHDATE;DEATHDATE", "S;WILD;WILD;M;2000-01-01;2012-01-01",
+                "D;WILD;WILD;F;2000-01-01;", "A;S;D;M;2005-01-01;", "B;S;D;F;2005-01-01;" });
+            PMxProject p = new PMxProject("dead", "", ped, TestStrings.English());
+            workFolders.Add(p.WorkingFolder);
+            p.Initialize();
+            PMxProject.ProjectFolder = dir;
+            p.ProjectFile = "dead.pmxproj";
+            Assert.True(p.Save());
+            Assert.True(Opened(Path.Combine(dir, "dead.pmxproj")).Save());
+
+            Individual s = Opened(Path.Combine(dir, "dead.pmxproj")).GenPopulation.GetIndividual("S");
+
+            Assert.Equal("2012-01-01", s._GetDeathDate());
+            Assert.Equal("False", s._GetAlive());
+        }
+
+        [Fact]
+        public void FemaleOnlyStudbookOpensInTheMainWindow()
+        {
+            string ped = Path.Combine(dir, "females.csv");
+            File.WriteAllLines(ped, new[] { "STUD_ID;SIRE;DAM;SEX;BIRTHDATE", "D;WILD;WILD;F;2000-01-01", "G;WILD;WILD;F;2003-01-01", "H;WILD;WILD;F;2006-01-01" });
+            PMxProject p = new PMxProject("females", "", ped, TestStrings.English());
+            workFolders.Add(p.WorkingFolder);
+            p.Initialize();
+            new frmMain(p);
+            Assert.False(p.Demog.IsMaleLifeTable);
+        }
+
+        [Fact]
+        public void LabelFontSavedInTheSettingsFileIsTheStringsFontOfTheNextProjectOpened()
+        {
+            PMxProject p = Made();
+            PMxProject.ProjectFolder = dir;
+            p.ProjectFile = "family.pmxproj";
+            Assert.True(p.SaveSmall());
+            p.LabelFontSize = 11;
+            // Options > Save PMx settings
+            Assert.True(p.SavePMxSettings());
+            try
+            {
+                PMxProject q = new PMxProject(Path.Combine(dir, "family.pmxproj"), "",
+                    TestStrings.Load("English", new[] { new[] { "Key", "English" }, new[] { "Font", "Tahoma" }, new[] { "Size", "8.25" } }));
+                workFolders.Add(q.WorkingFolder);
+                Assert.Equal(11f, q.StringLibrary.myFont.Size);
+            }
+            finally
+            {
+                File.Delete(Path.Combine(Path.GetDirectoryName(TestStrings.UserWorkbookPath), "PMxSettings.txt"));
+                PMxStrings.myFontSize = 8.25f;
+            }
+        }
+
+        [Fact]
         public void GenericStagesAreReadFromTheStageFilesTheProjectNames()
         {
             string ped = Path.Combine(dir, "staged.csv");
