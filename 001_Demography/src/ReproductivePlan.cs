@@ -1326,8 +1326,11 @@ namespace Demography
             }
             else
             {
-                // CopyTo needs the target to be at least as long as the saved array. If the saved
-                // run had more steps than the current projection, this throws.
+                // The saved arrays are first cut or zero-padded to the current projection length,
+                // so only the years both have are copied and the plan's years follow the projection.
+                Array.Resize(ref m_UseTheseTotalBirths, m_BirthsNeeded.Length);
+                Array.Resize(ref m_UseTheseMaleBirths, m_maleBirths.Length);
+                Array.Resize(ref m_UseTheseFemaleBirths, m_femaleBirths.Length);
                 m_UseTheseTotalBirths.CopyTo(m_BirthsNeeded, 0);
                 m_UseTheseMaleBirths.CopyTo(m_maleBirths, 0);
                 m_UseTheseFemaleBirths.CopyTo(m_femaleBirths, 0);

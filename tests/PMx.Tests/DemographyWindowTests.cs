@@ -104,6 +104,20 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void EditedReproPlanFollowsAShorterProjection()
+        {
+            frmDemography w = Opened();
+            ((TextBox)Get(w, "txtReproNTarget")).Text = "20";
+            Call(w, "txtReproNTarget_Leave", null, EventArgs.Empty);
+            ((TextBox)Get(w, "txtYearsProject")).Text = "10";
+            Call(w, "btnSettingsOK_Click", null, EventArgs.Empty);
+            ReproductivePlan plan = project.Demog.ReproPlan;
+            Assert.Equal(20, plan.NTarget);
+            Assert.Equal(11, plan.UseTheseTotalBirths.Length);
+            Assert.Equal(12, ((C1FlexGrid)Get(w, "fgReproPlanBirths")).Rows.Count);
+        }
+
+        [Fact]
         public void CensusChosenInTheNewProjectWizardIsRead()
         {
             string census = CensusFile("census.txt");
