@@ -521,6 +521,7 @@ namespace C1.Win.C1FlexGrid
             Controls.Add(ed);
             ed.Focus();
             if (ed is TextBox tb) { if (typed != null) tb.SelectionStart = tb.Text.Length; else tb.SelectAll(); }
+            else if (ed is ComboBox cbt && typed != null && cbt.DropDownStyle == ComboBoxStyle.DropDown) cbt.SelectionStart = cbt.Text.Length;
         }
 
         private void EditorKeyDown(object sender, KeyEventArgs e)
