@@ -20,7 +20,7 @@ namespace PMxCoreData
         /// <summary>
         /// The manual is expected beside the executable.
         /// </summary>
-        static string m_HelpFile = Application.StartupPath + @"\PMxManual.pdf";
+        static string m_HelpFile = Path.Combine(Application.StartupPath, "PMxManual.pdf");
 
         static string m_AcrobatReader = null;
 
@@ -48,7 +48,9 @@ namespace PMxCoreData
 
         public static void LaunchHelp()
         {
-            System.Diagnostics.Process.Start( m_HelpFile );
+            // Mono starts no document itself, so there xdg-open hands the manual to the PDF viewer.
+            if (Environment.OSVersion.Platform == PlatformID.Unix) System.Diagnostics.Process.Start("xdg-open", "\"" + m_HelpFile + "\"");
+            else System.Diagnostics.Process.Start( m_HelpFile );
         }
 
         public static void LaunchHelp(string sectionName)

@@ -102,6 +102,21 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void HelpManualHandsTheShippedManualByItsFullPathToTheOpener()
+        {
+            string opener = Path.Combine(dir, "xdg-open"), record = Path.Combine(dir, "opened"), path = Environment.GetEnvironmentVariable("PATH");
+            File.WriteAllText(opener, "#!/bin/sh\necho \"$1\" > \"$0.tmp\" && mv \"$0.tmp\" " + record + "\n");
+            Process.Start("chmod", "+x " + opener).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", dir + Path.PathSeparator + path);
+            try { Call(new frmMain(Made(TestStrings.English())), "menuHelpManual_Click", null, EventArgs.Empty); }
+            finally { Environment.SetEnvironmentVariable("PATH", path); }
+            for (int i = 0; i < 100 && !File.Exists(record); i++) Thread.Sleep(50);
+            string opened = File.ReadAllText(record).Trim();
+            Assert.Equal(Path.Combine(Application.StartupPath, "PMxManual.pdf"), opened); // beside the runner, which starts the tests
+            Assert.True(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.GetFileName(opened)))); // and it ships
+        }
+
+        [Fact]
         public void FunctionSwitchedOffWhileCustomizingIsSavedAndOffAtNextStart()
         {
             string[][] sheet = { new[] { "Key", "English", "Tooltip", "Enable" }, new[] { "Font", "Tahoma" }, new[] { "Size", "8.25" } };
