@@ -923,10 +923,10 @@ namespace Genetics
                                     indiv.gMoves.Clear();
                                 }
                                 indiv.gMoves.Add(m);
-                                // alive indicator...
+                                // alive indicator... only a lost (missing) exit sets Lost
                                 if (m.dateout.Date <= m_AnalysisDate.Date)
                                 {
-                                    if (m.typeout == MoveType.Death && m.dateout.Date <= m_AnalysisDate.Date)
+                                    if (m.typeout == MoveType.Lost && m.dateout.Date <= m_AnalysisDate.Date)
                                     {
                                         indiv.Lost = true;
                                     }

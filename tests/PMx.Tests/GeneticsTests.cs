@@ -149,5 +149,16 @@ namespace PMx.Tests
             Assert.Equal("east", pop.GetIndividual("A").Region);
             Assert.Equal("", pop.GetIndividual("B").Region);
         }
+
+        [Fact]
+        public void DeathReadFromAMovesFileKeepsTheAnimalDeadWithItsDeathDate()
+        {
+            Population pop = Read("zoo.csv", "STUD_ID;SIRE;DAM;SEX;BIRTHDATE;DEATHDATE", "A;WILD;WILD;M;2001-01-01;2001-07-02");
+            File.WriteAllLines(Path.Combine(dir, "moves.csv"), new[] { "A;2001-01-01;;Capture;2001-07-02;;Death" });
+            Assert.True(pop.ReadMoves(Path.Combine(dir, "moves.csv"), 'g', false));
+            Individual a = pop.GetIndividual("A");
+            Assert.Equal("False", a._GetAlive());
+            Assert.Equal("2001-07-02", a._GetDeathDate());
+        }
     }
 }
