@@ -34,6 +34,7 @@ namespace PMx
 			m_Project.GenPopulation.resetGeneticAssumptions((ProbAssumptions)cboSettingsGA.SelectedIndex, Math.Round(Convert.ToDouble(txtSettingsKinshipWt.Text), 2), chkSettingsIncludeFounders.Checked, chkSettingsWtGroups.Checked, Math.Round(Convert.ToDouble(txtSettingsFixedKinshipWt.Text), 2));
             m_Project.GenPopulation.ResetIterDates(Convert.ToInt32(txtSettingsGenedropIter.Text), dtpSettingsAnalysisDate.Value, dtpSettingsStartDate.Value);
             m_Project.GenStartDate = m_Project.GenPopulation.StartDate;
+            m_Project.GenIterations = m_Project.GenPopulation.NumIterations;
 			m_Project.FixedKinshipWt = m_Project.GenPopulation.FixedKinshipWt;
 			m_Project.KinshipWt = m_Project.GenPopulation.KinshipWt;
 			m_Project.InclFounders = m_Project.GenPopulation.InclFounders;

@@ -181,5 +181,15 @@ namespace PMx.Tests
             Assert.Equal(20, q.GenIterations);
             Assert.Equal(20, q.GenPopulation.NumIterations);
         }
+
+        [Fact]
+        public void MainWindowGeneticsSettingsKeepTheIterationsInTheProject()
+        {
+            Opened();
+            var main = new frmMain(project);
+            ((TextBox)Get(main, "txtSettingsGenedropIter")).Text = "20";
+            using (new DialogResponder(f => f.Visible && f is frmGenetics)) Call(main, "btnAllGenetics_Click", null, EventArgs.Empty);
+            Assert.Equal(20, project.GenIterations);
+        }
     }
 }
