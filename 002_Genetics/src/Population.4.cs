@@ -575,9 +575,9 @@ namespace Genetics
                 {
                     libname = libname.Substring(0, fileName.LastIndexOf('.'));
                 }
-                if (libname.Contains("\\"))
+                if (libname.Contains("\\") || libname.Contains("/"))
                 {
-                    libname = libname.Substring(1 + libname.LastIndexOf('\\'));
+                    libname = libname.Substring(1 + libname.LastIndexOfAny(new char[] { '\\', '/' }));
                 }
                 libname = libname.ToUpper();
                 string s = "";

@@ -140,7 +140,7 @@ namespace PMx.Tests
         }
 
         [Fact]
-        public void RegionReadFromAPathIsNamedByItsBareFileName()
+        public void RegionAndAssociationReadFromAPathAreNamedByTheirBareFileNames()
         {
             Population pop = Read("zoos.csv", "STUD_ID;SIRE;DAM;SEX;LOCATION", "A;WILD;WILD;M;ZOO1", "B;WILD;WILD;F;ZOO2");
             string east = Path.Combine(dir, "east.txt");   // this host's separator
@@ -148,6 +148,9 @@ namespace PMx.Tests
             Assert.True(pop.ReadRegion(east));
             Assert.Equal("east", pop.GetIndividual("A").Region);
             Assert.Equal("", pop.GetIndividual("B").Region);
+            File.WriteAllLines(Path.Combine(dir, "west.txt"), new[] { "ZOO2" });
+            Assert.True(pop.ReadAssoc(Path.Combine(dir, "west.txt")));
+            Assert.Equal(new[] { "WEST" }, pop.GetIndividual("B").Associations);
         }
 
         [Fact]
