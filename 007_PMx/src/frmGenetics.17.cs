@@ -40,14 +40,14 @@ namespace PMx
             {
                 
                 m_Pop.ReadAssoc(thisFile); 
-                // The substring keeps the leading backslash, so the working folder path must not
+                // The substring keeps the leading \ or /, so the working folder path must not
                 // end in one. For C:\data\a.txt the suffix is \a.txt.
-                string newPath = m_Project.WorkingFolder + thisFile.Substring(thisFile.LastIndexOf(@"\"));
+                string newPath = m_Project.WorkingFolder + thisFile.Substring(thisFile.LastIndexOfAny(new char[] { '\\', '/' }));
                 File.Copy(thisFile, newPath, true);
-                // Only the name after the last backslash is stored, e.g. a.txt. A path with no
-                // backslash gives LastIndexOf -1 and the whole string is kept here, but the
+                // Only the name after the last \ or / is stored, e.g. a.txt. A path with neither
+                // gives LastIndexOfAny -1 and the whole string is kept here, but the
                 // Substring used above would throw first.
-                thisFile = thisFile.Substring(thisFile.LastIndexOf(@"\") + 1);      
+                thisFile = thisFile.Substring(thisFile.LastIndexOfAny(new char[] { '\\', '/' }) + 1);      
                 m_Project.AssocFiles.Add(thisFile);
                 // The menu items of ctxIndividuals are assumed to line up one to one with
                 // EnglishVarNames, so the same index picks the matching column toggle.
@@ -80,9 +80,9 @@ namespace PMx
             if (thisFile != "")
             {
                 m_Pop.ReadRegion(thisFile);
-                string newPath = m_Project.WorkingFolder + thisFile.Substring(thisFile.LastIndexOf(@"\"));
+                string newPath = m_Project.WorkingFolder + thisFile.Substring(thisFile.LastIndexOfAny(new char[] { '\\', '/' }));
                 File.Copy(thisFile, newPath, true);
-                thisFile = thisFile.Substring(thisFile.LastIndexOf(@"\") + 1);
+                thisFile = thisFile.Substring(thisFile.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                 m_Project.RegionFiles.Add(thisFile);
                 int idx = m_Project.EnglishVarNames.IndexOf("Region");
                 if (idx >= 0)
@@ -110,21 +110,21 @@ namespace PMx
             {
                 // Here the copy happens before the read, the reverse of the association and region
                 // steps.
-                File.Copy(thisFile, m_Project.WorkingFolder + thisFile.Substring(thisFile.LastIndexOf(@"\")), true);
+                File.Copy(thisFile, m_Project.WorkingFolder + thisFile.Substring(thisFile.LastIndexOfAny(new char[] { '\\', '/' })), true);
                 // The 'g' flag and the add-or-replace choice from radioAddMovesToGenes are passed
                 // to the reader. GHistory then recomputes from the moves just read, so it must
                 // follow the read.
                 m_Pop.ReadMoves(thisFile, 'g', radioAddMovesToGenes.Checked);
-                thisFile = thisFile.Substring(thisFile.LastIndexOf(@"\") + 1);
+                thisFile = thisFile.Substring(thisFile.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                 m_Project.GMovesFile = thisFile;
                 m_Pop.GHistory();
             }
             thisFile = txtGeneCSVFile.Text.Trim();
             if (thisFile != "")
             {
-                File.Copy(thisFile, m_Project.WorkingFolder + thisFile.Substring(thisFile.LastIndexOf(@"\")), true);
+                File.Copy(thisFile, m_Project.WorkingFolder + thisFile.Substring(thisFile.LastIndexOfAny(new char[] { '\\', '/' })), true);
                 m_Pop.ReadMovesCSV(thisFile, 'g', radioAddMovesToGenes.Checked);
-                thisFile = thisFile.Substring(thisFile.LastIndexOf(@"\") + 1);
+                thisFile = thisFile.Substring(thisFile.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                 m_Project.GCSVFile = thisFile;
                 // Kinships are recalculated before GHistory, because the CSV may change the
                 // genetic data that the history depends on.
@@ -134,10 +134,10 @@ namespace PMx
             thisFile = txtGenesUDFFile.Text.Trim();
             if (thisFile != "")
             {
-                File.Copy(thisFile, m_Project.WorkingFolder + thisFile.Substring(thisFile.LastIndexOf(@"\")), true);
+                File.Copy(thisFile, m_Project.WorkingFolder + thisFile.Substring(thisFile.LastIndexOfAny(new char[] { '\\', '/' })), true);
                 // The name is stored before ReadUDFs runs, so it is recorded even if the read
                 // fails.
-                m_Project.UDFFile = thisFile.Substring(thisFile.LastIndexOf(@"\") + 1);
+                m_Project.UDFFile = thisFile.Substring(thisFile.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                 m_Pop.ReadUDFs(thisFile, radioAddUDFs.Checked);
 
                 // Each UDF slot key, UDF1, UDF2 and so on, is renamed to the translated variable

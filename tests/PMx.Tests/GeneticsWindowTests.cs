@@ -167,6 +167,18 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void ReadFilesCopiesAMovesFileGivenByAPathAndRecordsItsName()
+        {
+            frmGenetics w = Opened();
+            string moves = Path.Combine(dir, "moves.csv");
+            File.WriteAllLines(moves, new[] { "S;2000-01-01;;Capture;2012-01-01;;Death" });
+            ((TextBox)Get(w, "txtGeneMovesFile")).Text = moves;
+            Call(w, "btnAddFiles_Click", null, EventArgs.Empty);
+            Assert.Equal("moves.csv", project.GMovesFile);
+            Assert.True(File.Exists(Path.Combine(project.WorkingFolder, "moves.csv")));
+        }
+
+        [Fact]
         public void ProjectSavedAfterTheSettingsTabChangedTheIterationsReopensWithThem()
         {
             frmGenetics w = Opened();
