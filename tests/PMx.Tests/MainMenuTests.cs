@@ -91,7 +91,7 @@ namespace PMx.Tests
                 {
                     Call(main, "menuHelpUpdate_Click", null, EventArgs.Empty);
                     server.Kill();
-                    server.WaitForExit(5000);
+                    server.WaitForExit();
                 }
             }
             Call(main, "menuHelpUpdate_Click", null, EventArgs.Empty);
@@ -106,7 +106,7 @@ namespace PMx.Tests
         {
             string opener = Path.Combine(dir, "xdg-open"), record = Path.Combine(dir, "opened"), path = Environment.GetEnvironmentVariable("PATH");
             File.WriteAllText(opener, "#!/bin/sh\necho \"$1\" > \"$0.tmp\" && mv \"$0.tmp\" " + record + "\n");
-            Process.Start("chmod", "+x " + opener).WaitForExit(5000); // bounded: Mono may miss a quick child's exit
+            Process.Start("chmod", "+x " + opener).WaitForExit();
             Environment.SetEnvironmentVariable("PATH", dir + Path.PathSeparator + path);
             try { Call(new frmMain(Made(TestStrings.English())), "menuHelpManual_Click", null, EventArgs.Empty); }
             finally { Environment.SetEnvironmentVariable("PATH", path); }
