@@ -393,7 +393,14 @@ namespace PMx
             pop.AddDemogData = AddData;
             pop.usingGHistory = UsingGHistory;
 
-            if (UDFFile != "") pop.ReadUDFs(Path.Combine(WorkingFolder, UDFFile));
+            if (UDFFile != "")
+            {
+                pop.ReadUDFs(Path.Combine(WorkingFolder, UDFFile));
+                // As after Read Files, each UDF slot key, UDF1, UDF2 and so on, is renamed to the
+                // variable name read from the file.
+                for (int iuv = 0; iuv < pop.UDFvars.Count; iuv++)
+                    StringLibrary.replaceString("UDF" + (iuv + 1).ToString(), StringLibrary.LookupValueFromKey(pop.UDFvars[iuv]));
+            }
             if (AssocFiles.Count > 0) pop.ReadAssocs(FullNames(AssocFiles));
             if (RegionFiles.Count > 0) pop.ReadRegions(FullNames(RegionFiles));
             if (GMovesFile != "") pop.ReadMoves(Path.Combine(WorkingFolder, GMovesFile), 'g', GenMovesAdd);

@@ -163,6 +163,22 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void SavedProjectWithAUDFFileReopensWithTheFilesColumnNames()
+        {
+            PMxProject p = Made();
+            File.WriteAllLines(Path.Combine(p.WorkingFolder, "udf.csv"), new[] { "STUD_ID;WEIGHT;COLOUR", "A;12;red", "B;9;grey" });
+            p.UDFFile = "udf.csv";
+            PMxProject.ProjectFolder = dir;
+            p.ProjectFile = "family.pmxproj";
+            Assert.True(p.SaveSmall());
+
+            PMxProject q = Opened(Path.Combine(dir, "family.pmxproj"));
+
+            Assert.Equal(new[] { "12", "red" }, q.GenPopulation.GetIndividual("A").UDF);
+            Assert.Equal(new[] { "WEIGHT", "COLOUR" }, new[] { "UDF1", "UDF2" }.Select(u => q.IndividualVarNames[q.EnglishVarNames.IndexOf(u)]));
+        }
+
+        [Fact]
         public void LabelFontSavedInTheSettingsFileIsTheStringsFontOfTheNextProjectOpened()
         {
             PMxProject p = Made();
