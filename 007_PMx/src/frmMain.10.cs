@@ -174,7 +174,9 @@ namespace PMx
 
         private void exportToVortexToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (m_Project.Demog == null)
+            // The Vortex model reads both the male and the female life table.
+            if (m_Project.Demog == null || m_Project.Demog.IsMaleLifeTable == false ||
+                m_Project.Demog.IsFemaleLifeTable == false)
             {
                 new PMxWarning("Vortex", "No demographic data available.").DisplayMessage();
                 return;

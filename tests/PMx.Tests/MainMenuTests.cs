@@ -79,6 +79,18 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void ExportToVortexOfAOneSexProjectIsRefusedWithTheWarning()
+        {
+            string ped = Path.Combine(dir, "females.csv");
+            File.WriteAllLines(ped, new[] { "STUD_ID;SIRE;DAM;SEX;BIRTHDATE", "1;WILD;WILD;F;2000-01-01", "2;WILD;WILD;F;2003-01-01", "3;UNK;1;F;2006-01-01" });
+            project = new PMxProject("females", "", ped, TestStrings.English());
+            project.Initialize();
+            // File > Export to Vortex
+            Call(new frmMain(project), "exportToVortexToolStripMenuItem_Click", null, EventArgs.Empty);
+            Assert.Equal("frmWarning: No demographic data available.", dialogs.Shown.Last());
+        }
+
+        [Fact]
         public void UpdateCheckShowsOnlyANewerVersionAndReportsNoServer()
         {
             var main = new frmMain(Made(TestStrings.English()));
