@@ -684,7 +684,8 @@ namespace Demography
                     }
                 }
 
-                //Calculate the user-entered births for generic stage or age-based stage demographies
+                //Calculate the user-entered births for generic stage or age-based stage demographies;
+                //for life tables the entered births are the births and fill class 0, as calculated ones do
                 if (m_PlanType == ReproPlanType.EnteredBirths)
                 {
                     if (demo.IsGenericStages || demo.IsAgeBasedStages)
@@ -711,6 +712,14 @@ namespace Demography
                                 m_BirthsNeeded[t2] = m_maleBirths[t2] + m_femaleBirths[t2];
                             }
                         }
+                    }
+                    else
+                    {
+                        m_maleBirths[t2] = m_UseTheseMaleBirths[t2];
+                        m_femaleBirths[t2] = m_UseTheseFemaleBirths[t2];
+                        m_BirthsNeeded[t2] = m_UseTheseTotalBirths[t2];
+                        pMales.Alive[0] = m_maleBirths[t2] * maleParams.MidL0;
+                        pFemales.Alive[0] = m_femaleBirths[t2] * femaleParams.MidL0;
                     }
                 }
 

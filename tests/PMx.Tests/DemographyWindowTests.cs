@@ -118,6 +118,23 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void EnteredBirthsAreThePlansBirthsAndDriveTheProjection()
+        {
+            frmDemography w = Opened();
+            ((CheckBox)Get(w, "cbReproPlanningApplyToProjections")).Checked = true;
+            ((RadioButton)Get(w, "rbReproPlanEnterBirths")).Checked = true;
+            ((TextBox)Get(w, "txtReproPlanningBirthPerYear")).Text = "4";
+            Call(w, "btnReproPlanningManualGo_Click", null, EventArgs.Empty);
+            ReproductivePlan plan = project.Demog.ReproPlan;
+            var grid = (C1FlexGrid)Get(w, "fgReproPlanBirths");
+            Assert.Equal("4.0", grid[1, 1]);
+            Assert.Equal((4 / (plan.LitterSize * plan.LittersPerYear * plan.ProbSuccess)).ToString("0.0"), grid[1, 2]);
+            // each year's births enter the next year's class 0
+            Assert.Equal(4.0, project.Demog.TotalProjection[1].Births, 6);
+            Assert.Equal(4.0, project.Demog.TotalProjection[20].Births, 6);
+        }
+
+        [Fact]
         public void CensusChosenInTheNewProjectWizardIsRead()
         {
             string census = CensusFile("census.txt");
