@@ -65,7 +65,7 @@ namespace PMx
                 if (!Demog.IsMonoeciousDemography)
                 {
                     Demog.ReproPlan.UseTheseMaleStageBirths[e.Row - 1][myOffSpringTypes[e.Col - 3]] = Demog.ReproPlan.PropBirthsMale * Convert.ToDouble(fgReproPlanBirths[e.Row, e.Col]);
-                    Demog.ReproPlan.UseTheseFemaleStageBirths[e.Row - 1][myOffSpringTypes[e.Col - 3]] = Demog.ReproPlan.PropBirthsMale * Convert.ToDouble(fgReproPlanBirths[e.Row, e.Col]);
+                    Demog.ReproPlan.UseTheseFemaleStageBirths[e.Row - 1][myOffSpringTypes[e.Col - 3]] = (1 - Demog.ReproPlan.PropBirthsMale) * Convert.ToDouble(fgReproPlanBirths[e.Row, e.Col]);
                 }
                 
             }
@@ -73,7 +73,7 @@ namespace PMx
             {
                 Demog.ReproPlan.UseTheseTotalBirths[e.Row - 1] = Convert.ToDouble(fgReproPlanBirths[e.Row, e.Col]);
                 Demog.ReproPlan.UseTheseMaleBirths[e.Row - 1] = Demog.ReproPlan.PropBirthsMale * Convert.ToDouble(fgReproPlanBirths[e.Row, e.Col]);
-                Demog.ReproPlan.UseTheseFemaleBirths[e.Row - 1] = Demog.ReproPlan.PropBirthsMale * Convert.ToDouble(fgReproPlanBirths[e.Row, e.Col]);
+                Demog.ReproPlan.UseTheseFemaleBirths[e.Row - 1] = (1 - Demog.ReproPlan.PropBirthsMale) * Convert.ToDouble(fgReproPlanBirths[e.Row, e.Col]);
             }
 
             // The plan is recomputed before restyling, because the bold test below reads
