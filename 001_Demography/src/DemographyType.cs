@@ -938,6 +938,10 @@ namespace Demography
             try
             {
                 m_ReproPlan = new ReproductivePlan(this);
+                // The plan's own projection update ran before the plan was set here, so an applied
+                // plan is projected again now that the projections can read it.
+                if (m_Assumptions.IsReproPlanApplyToProjections)
+                    UpdateProjections();
             }
             catch
             {

@@ -135,6 +135,20 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void RebuiltDemographyProjectsWithTheAppliedPlan()
+        {
+            frmDemography w = Opened();
+            ((TextBox)Get(w, "txtReproNTarget")).Text = "20";
+            Call(w, "txtReproNTarget_Leave", null, EventArgs.Empty);
+            ((CheckBox)Get(w, "cbReproPlanningApplyToProjections")).Checked = true;
+            ((TextBox)Get(w, "txtYearsProject")).Text = "10";
+            Call(w, "btnSettingsOK_Click", null, EventArgs.Empty);
+            ReproductivePlan plan = project.Demog.ReproPlan;
+            Assert.Equal(plan.UseTheseTotalBirths[0], project.Demog.TotalProjection[1].Births, 6);
+            Assert.Equal(plan.NProjected[10], project.Demog.TotalProjection[10].NTotal, 6);
+        }
+
+        [Fact]
         public void CensusChosenInTheNewProjectWizardIsRead()
         {
             string census = CensusFile("census.txt");
