@@ -136,8 +136,9 @@ namespace PMx
                     {
                         this.fgAgeDist[rowstart, 2] = m_Demog.StageStructure.StableStructure.MalesTotal[res].ToString("0.0");
                     }
-                    else
+                    else if (m_Demog.IsMaleLifeTable)
                     {
+                        // The stable males exist only with a male life table; one sex leaves the cell empty.
                         this.fgAgeDist[rowstart, 2] = m_Demog.AgeStructure.MalesStable[res].ToString("0.0");
                     }
                     this.fgAgeDist[rowstart, 3] = this.AS_ShowFemales[res].Count.ToString("0.0");

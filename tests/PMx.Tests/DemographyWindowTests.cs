@@ -71,9 +71,9 @@ namespace PMx.Tests
         }
 
         /// <summary>The window as the main window opens it, with the main window knowing it.</summary>
-        private frmDemography Opened()
+        private frmDemography Opened(string studbook = null)
         {
-            project = new PMxProject("studbook", "", Studbook(), TestStrings.English());
+            project = new PMxProject("studbook", "", studbook ?? Studbook(), TestStrings.English());
             project.GenAnalysisDate = new DateTime(2011, 1, 1);
             project.GenIterations = 100;
             project.ReadPedFileCreatePop();
@@ -146,6 +146,20 @@ namespace PMx.Tests
             ReproductivePlan plan = project.Demog.ReproPlan;
             Assert.Equal(plan.UseTheseTotalBirths[0], project.Demog.TotalProjection[1].Births, 6);
             Assert.Equal(plan.NProjected[10], project.Demog.TotalProjection[10].NTotal, 6);
+        }
+
+        [Fact]
+        public void FemalesOnlyProjectOpensTheWindowWithTheFemaleAgeStructure()
+        {
+            string ped = Path.Combine(dir, "females.csv");
+            File.WriteAllLines(ped, new[] { "STUD_ID;SIRE;DAM;SEX;BIRTHDATE;DEATHDATE", "1;WILD;WILD;F;2001-01-01;", "2;WILD;WILD;F;2001-01-01;2007-06-01",
+                "3;UNK;1;F;2004-04-01;", "4;UNK;1;F;2006-04-01;2008-09-01", "5;UNK;2;F;2005-04-01;", "6;UNK;3;F;2008-04-01;", "7;UNK;5;F;2009-04-01;", "8;UNK;1;F;2010-04-01;" });
+            frmDemography w = Opened(ped);
+            Assert.False(project.Demog.IsMaleLifeTable);
+            var grid = (C1FlexGrid)Get(w, "fgAgeDist");
+            // six females living in the actual column; the stable column ends with class 0 in the last row
+            Assert.Equal(6.0, Enumerable.Range(2, grid.Rows.Count - 2).Sum(r => Convert.ToDouble(grid[r, 3])));
+            Assert.Equal(project.Demog.AgeStructure.FemalesStable[0].ToString("0.0"), grid[grid.Rows.Count - 1, 4]);
         }
 
         [Fact]
