@@ -969,8 +969,9 @@ namespace Demography
 			int from_t = -1; int to_t = -1;
 
 			// For single-sex and monoecious data, reproduction figures need births to parents of
-			// known age, except for generic stages, which come from the model.
-			if (m_demog.IsGenericStages || m_demog.FrequencyDataTable.NBirthstoKnownAgeParents > 0)
+			// known age, except for generic stages, which come from the model. PRN input builds
+			// no frequency table, so it has no such births.
+			if (m_demog.IsGenericStages || m_demog.FrequencyDataTable != null && m_demog.FrequencyDataTable.NBirthstoKnownAgeParents > 0)
 			{
 				switch (sex)
 				{
@@ -1768,7 +1769,7 @@ namespace Demography
 
 			// Mortality by breeding span needs a breeding window, which is known only when births
 			// to known-age parents exist.
-			if (m_demog.FrequencyDataTable.NBirthstoKnownAgeParents > 0)
+			if (m_demog.FrequencyDataTable != null && m_demog.FrequencyDataTable.NBirthstoKnownAgeParents > 0)
 			{
 				if (sex == SexCode.Female)
 				{
@@ -2365,7 +2366,7 @@ namespace Demography
 			}
 			if (i.Sex == SexCode.Male)
 			{
-				if (i.AgeClass > m_demog.MaleModelLT.BreedingAges.to)
+				if (m_demog.IsMaleLifeTable && i.AgeClass > m_demog.MaleModelLT.BreedingAges.to)
 				{
 					return true;
 				}
@@ -2421,7 +2422,7 @@ namespace Demography
 			bool result = false;
 			if (i.Sex == SexCode.Male)
 			{
-				if (i.AgeClass < m_demog.MaleModelLT.BreedingAges.from)
+				if (m_demog.IsMaleLifeTable && i.AgeClass < m_demog.MaleModelLT.BreedingAges.from)
 				{
 					result = true;
 				}
@@ -2501,7 +2502,7 @@ namespace Demography
 
 			if (i.Sex == SexCode.Male)
 			{
-				if (i.AgeClass >= m_demog.MaleModelLT.BreedingAges.from && i.AgeClass <= m_demog.MaleModelLT.BreedingAges.to)
+				if (m_demog.IsMaleLifeTable && i.AgeClass >= m_demog.MaleModelLT.BreedingAges.from && i.AgeClass <= m_demog.MaleModelLT.BreedingAges.to)
 				{
 					return true;
 				}

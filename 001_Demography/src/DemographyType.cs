@@ -502,14 +502,15 @@ namespace Demography
             try
             {
                 // Frequency data gives the population-wide last event age. SPARKS input has no
-                // frequency table, so the male raw table's value is used instead.
+                // frequency table, so the male raw table's value is used instead, or the female
+                // one's when only the female PRN file was read.
                 if (FrequencyDataTable != null)
                 {
                     m_UDAC = m_UDAC.CreateAgeClass(m_Assumptions, m_LastEventAge);
                 }
                 else
                 {
-                    m_UDAC = m_UDAC.CreateAgeClass(m_Assumptions, m_MaleRaw.LastEventAge);
+                    m_UDAC = m_UDAC.CreateAgeClass(m_Assumptions, (IsMaleLifeTable ? m_MaleRaw : m_FemaleRaw).LastEventAge);
                 }
                 m_DemogNumberAgeClasses = m_UDAC.NumberAgeClasses; //defaulting to Age Class for all individuals in the pop
             }

@@ -676,8 +676,8 @@ namespace PMx
                // move sources add nothing here.
                if (proj.Demog.MovesSource == DemoEnums.MoveSource.Sparks) {
                   // Filter text may be null or empty; both are skipped so no empty heading is
-                  // written.
-                  if (proj.Demog.MaleActualLT.FilterInfo.text != null && proj.Demog.MaleActualLT.FilterInfo.text.Count > 0)
+                  // written. A male PRN file that could not be read leaves no male table.
+                  if (proj.Demog.IsMaleLifeTable && proj.Demog.MaleActualLT.FilterInfo.text != null && proj.Demog.MaleActualLT.FilterInfo.text.Count > 0)
                   {
                      rtfReport.Text += newl + newl + m_Project.StringLibrary.LookupValueFromKey("Male LifeTable filter") + colon;
                      foreach (String s in proj.Demog.MaleActualLT.FilterInfo.text)

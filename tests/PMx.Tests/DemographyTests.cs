@@ -109,6 +109,33 @@ namespace PMx.Tests
             Assert.Equal(2.0 / 3, rp.MaleBirths[0], 6);
         }
 
+        [Fact]
+        public void BadMalePrnLeavesTheProjectWithTheFemaleLifeTable()
+        {
+            string ped = Path.Combine(f.Dir, "undated.csv");
+            File.WriteAllLines(ped, new[] { "STUD_ID;SIRE;DAM;SEX", "S;WILD;WILD;M", "D;WILD;WILD;F", "A;S;D;M", "B;S;D;F" });
+            var project = new PMxProject("prn", "", ped, TestStrings.English());
+            // SPARKS PRN tables (lx qx mx age-to riskM riskF); one male qx is not a number
+            string[] rows = { "1.000 0.200 0.000 0-1 10 10", "0.800 0.250 0.500 1-2 8 8", "0.600 1.000 0.500 2-3 6 6" };
+            File.WriteAllLines(Path.Combine(project.WorkingFolder, "female.prn"), new[] { "Check after data", "Test", "Testus", "Female", "" }.Concat(rows));
+            File.WriteAllLines(Path.Combine(project.WorkingFolder, "male.prn"), new[] { "Check after data", "Test", "Testus", "Male", "" }.Concat(rows.Select(r => r.Replace("0.250", "x.25"))));
+            project.FPrnFile = "female.prn";
+            project.MPrnFile = "male.prn";
+            try
+            {
+                // the warning about the male file, and the main window's language notice
+                using (new DialogResponder(w => w.Visible && (w is frmWarning || w.GetType().Name == "MessageBoxForm")))
+                {
+                    project.Initialize();
+                    new frmMain(project);
+                }
+                Assert.True(project.Demog.IsFemaleLifeTable);
+                Assert.False(project.Demog.IsMaleLifeTable);
+                Assert.Equal(0.25, project.Demog.FemaleModelLT.Qx[1], 6);
+            }
+            finally { Directory.Delete(project.WorkingFolder, true); }
+        }
+
         /// <summary>A model life table of three one-year classes, px 0.5, 0.8, 0 and Mx 0, 1, 3.</summary>
         private LifeTableType LeslieTable()
         {
