@@ -460,11 +460,30 @@ namespace PMx
                 // Data that gives no life table (no birth dates) leaves a demography that says the
                 // project will not include it: the project goes on without demography.
                 if (!Demog.DemogOK) { Demog = null; UsingDemog = false; }
-                else if (!Demog.IsGenericStages && !Demog.IsAgeBasedStages)
+                else { SetVxFromDemog(); pop.SetVx(); }
+                if (Demog != null && !Demog.IsGenericStages && !Demog.IsAgeBasedStages)
                     Overview = new global::Overview.QualityCollection(Demog, pop);
             }
             SetIndVars();
             IsDemogInitializing = false;
+        }
+
+        /// <summary>
+        /// Hands each sex's reproductive value (Vx) from the model life tables, the ones the
+        /// projections use, to the population by age in whole years: age y takes the value of the
+        /// age class holding day y * 365.25 (AgeDays gives each class's start). The population's
+        /// SetVx then gives each animal its age's value.
+        /// </summary>
+        public void SetVxFromDemog()
+        {
+            if (Demog == null) return;
+            LifeTableType[] lts = { Demog.IsFemaleLifeTable ? Demog.FemaleModelLT : null, Demog.IsMaleLifeTable ? Demog.MaleModelLT : null };
+            for (int s = 0; s < 2; s++)
+                for (int y = 0; lts[s] != null && y * 365.25 <= lts[s].AgeDays[lts[s].AgeDays.Count - 1]; y++)
+                {
+                    double vx = lts[s].Vx[lts[s].AgeDays.FindLastIndex(d => d <= y * 365.25)];
+                    if (s == 0) GenPopulation.SetVxFemale(y, vx); else GenPopulation.SetVxMale(y, vx);
+                }
         }
 
         private string CensusName()

@@ -532,6 +532,9 @@ namespace PMx
                 { m_frmGenetics.savePairsCulls(); }
                 // SetVx must run before the genetics window and tab are refreshed, because both
                 // display the recalculated values.
+                // The demography's Vx by age is handed to the population first, so a rebuilt
+                // demography or an edited model life table reaches the animals.
+                m_Project.SetVxFromDemog();
                 m_Project.GenPopulation.SetVx(); // recalcs any indiv with different GenHistory
                 if (m_frmGenetics != null)
                 { m_frmGenetics.readPairsCulls();

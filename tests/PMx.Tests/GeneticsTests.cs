@@ -163,5 +163,40 @@ namespace PMx.Tests
             Assert.Equal("False", a._GetAlive());
             Assert.Equal("2001-07-02", a._GetDeathDate());
         }
+
+        [Fact]
+        public void ProjectGivesEachAnimalItsAgesVxSoKinshipValueAndGeneValueAreComputed()
+        {
+            // Dead founders S x D and T x E have A, B and C, G; A x G have K and N, C x B have L.
+            Func<double, string> ago = y => DateTime.Today.AddDays(-(int)(y * 365.25)).ToString("yyyy-MM-dd");
+            string ped = Path.Combine(dir, "vx.csv");
+            File.WriteAllLines(ped, new[] { "STUD_ID;SIRE;DAM;SEX;BIRTHDATE;DEATHDATE",
+                "S;WILD;WILD;M;" + ago(14.5) + ";" + ago(4.5), "D;WILD;WILD;F;" + ago(14.5) + ";" + ago(4.5),
+                "T;WILD;WILD;M;" + ago(14.5) + ";" + ago(4.5), "E;WILD;WILD;F;" + ago(14.5) + ";" + ago(4.5),
+                "A;S;D;M;" + ago(11.5), "B;S;D;F;" + ago(11.5), "C;T;E;M;" + ago(9.5), "G;T;E;F;" + ago(9.5),
+                "K;A;G;F;" + ago(4.5), "L;C;B;M;" + ago(3.5), "N;A;G;M;" + ago(2.5) });
+            PMxProject p = new PMxProject("vx", "", ped, TestStrings.English());
+            try
+            {
+                p.Initialize();
+                Population pop = p.GenPopulation;
+                Assert.True(pop.usingVx);
+                Individual[] living = "A B C G K L N".Split(' ').Select(pop.GetIndividual).ToArray();
+                double[] v = living.Select(i => (i.Sex == SexCode.Male ? p.Demog.MaleModelLT : p.Demog.FemaleModelLT).Vx[i.GetAgeYears()]).ToArray();
+                Assert.Equal(v, living.Select(i => i.Vx));
+                // Kinships of the living by hand: self 1/2; parent, child or full sib 1/4; aunt,
+                // uncle or first cousin 1/8 (x8 below). KV is the Vx-weighted mean kinship to the
+                // living; Gene Value is 1 - the Vx-weighted mean of KV.
+                int[,] k8 = { { 4, 2, 0, 0, 2, 1, 2 }, { 2, 4, 0, 0, 1, 2, 1 }, { 0, 0, 4, 2, 1, 2, 1 }, { 0, 0, 2, 4, 2, 1, 2 },
+                              { 2, 1, 1, 2, 4, 1, 2 }, { 1, 2, 2, 1, 1, 4, 1 }, { 2, 1, 1, 2, 2, 1, 4 } };
+                double[] kv = Enumerable.Range(0, 7).Select(i => Enumerable.Range(0, 7).Sum(j => k8[i, j] / 8.0 * v[j]) / v.Sum()).ToArray();
+                Assert.Equal(kv[6], living[6].KVCurrent, 6);
+                Assert.Equal(1 - Enumerable.Range(0, 7).Sum(i => kv[i] * v[i]) / v.Sum(), pop.GeneValueCurrent, 6);
+            }
+            finally
+            {
+                Directory.Delete(p.WorkingFolder, true);
+            }
+        }
     }
 }
