@@ -264,9 +264,9 @@ namespace Genetics
             // Pair each female with the first available male whose kinship to her
             // does not exceed the limit.
             c = 0;
-            // c only advances in schemes without the inbreeding check; with the check the current
-            // female is removed or the list resorted, so index c keeps pointing at the top-ranked
-            // female.
+            // c only advances in schemes without the inbreeding check, past a female with no
+            // match or at her mate limit; with the check the current female is removed or the
+            // list resorted, so index c keeps pointing at the top-ranked female.
             while (c < getfemales.Count)
             {
                 p = getfemales[c];
@@ -312,7 +312,8 @@ namespace Genetics
                 }
                 else
                 {
-                    // -1 marks the female as unmatched so the inbreeding check below removes her.
+                    // -1 marks the female as unmatched so the inbreeding check below removes her,
+                    // or a scheme without the check moves past her.
                     d = -1;   // no match found for this indiv
                 }
                 if (doInbCheck)
@@ -356,7 +357,7 @@ namespace Genetics
                         getmales.Sort(CompareBreedValDynamic);
                     }
                 }
-                else if (p.nPairs >= t)
+                else if (d < 0 || p.nPairs >= t)
                 {
                     c++;
                 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Genetics;
 using PMxCoreData;
 using Xunit;
@@ -18,6 +19,7 @@ namespace PMx.Tests
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "pmxgen" + Guid.NewGuid().ToString("N"));
         private readonly DialogResponder dialogs;
+        private PMxProject project;
 
         public GeneticsTests()
         {
@@ -30,6 +32,7 @@ namespace PMx.Tests
         {
             dialogs.Dispose();
             Directory.Delete(dir, true);
+            if (project != null) Directory.Delete(project.WorkingFolder, true);
         }
 
         private Population Read(string name, params string[] lines)
@@ -164,10 +167,12 @@ namespace PMx.Tests
             Assert.Equal("2001-07-02", a._GetDeathDate());
         }
 
-        [Fact]
-        public void ProjectGivesEachAnimalItsAgesVxSoKinshipValueAndGeneValueAreComputed()
+        /// <summary>
+        /// A dated two-sex studbook made into a project, whose demography computes: dead founders
+        /// S x D and T x E have A, B and C, G; A x G have K and N, C x B have L.
+        /// </summary>
+        private PMxProject VxProject()
         {
-            // Dead founders S x D and T x E have A, B and C, G; A x G have K and N, C x B have L.
             Func<double, string> ago = y => DateTime.Today.AddDays(-(int)(y * 365.25)).ToString("yyyy-MM-dd");
             string ped = Path.Combine(dir, "vx.csv");
             File.WriteAllLines(ped, new[] { "STUD_ID;SIRE;DAM;SEX;BIRTHDATE;DEATHDATE",
@@ -175,28 +180,41 @@ namespace PMx.Tests
                 "T;WILD;WILD;M;" + ago(14.5) + ";" + ago(4.5), "E;WILD;WILD;F;" + ago(14.5) + ";" + ago(4.5),
                 "A;S;D;M;" + ago(11.5), "B;S;D;F;" + ago(11.5), "C;T;E;M;" + ago(9.5), "G;T;E;F;" + ago(9.5),
                 "K;A;G;F;" + ago(4.5), "L;C;B;M;" + ago(3.5), "N;A;G;M;" + ago(2.5) });
-            PMxProject p = new PMxProject("vx", "", ped, TestStrings.English());
-            try
-            {
-                p.Initialize();
-                Population pop = p.GenPopulation;
-                Assert.True(pop.usingVx);
-                Individual[] living = "A B C G K L N".Split(' ').Select(pop.GetIndividual).ToArray();
-                double[] v = living.Select(i => (i.Sex == SexCode.Male ? p.Demog.MaleModelLT : p.Demog.FemaleModelLT).Vx[i.GetAgeYears()]).ToArray();
-                Assert.Equal(v, living.Select(i => i.Vx));
-                // Kinships of the living by hand: self 1/2; parent, child or full sib 1/4; aunt,
-                // uncle or first cousin 1/8 (x8 below). KV is the Vx-weighted mean kinship to the
-                // living; Gene Value is 1 - the Vx-weighted mean of KV.
-                int[,] k8 = { { 4, 2, 0, 0, 2, 1, 2 }, { 2, 4, 0, 0, 1, 2, 1 }, { 0, 0, 4, 2, 1, 2, 1 }, { 0, 0, 2, 4, 2, 1, 2 },
-                              { 2, 1, 1, 2, 4, 1, 2 }, { 1, 2, 2, 1, 1, 4, 1 }, { 2, 1, 1, 2, 2, 1, 4 } };
-                double[] kv = Enumerable.Range(0, 7).Select(i => Enumerable.Range(0, 7).Sum(j => k8[i, j] / 8.0 * v[j]) / v.Sum()).ToArray();
-                Assert.Equal(kv[6], living[6].KVCurrent, 6);
-                Assert.Equal(1 - Enumerable.Range(0, 7).Sum(i => kv[i] * v[i]) / v.Sum(), pop.GeneValueCurrent, 6);
-            }
-            finally
-            {
-                Directory.Delete(p.WorkingFolder, true);
-            }
+            project = new PMxProject("vx", "", ped, TestStrings.English());
+            project.Initialize();
+            return project;
+        }
+
+        [Fact]
+        public void ProjectGivesEachAnimalItsAgesVxSoKinshipValueAndGeneValueAreComputed()
+        {
+            PMxProject p = VxProject();
+            Population pop = p.GenPopulation;
+            Assert.True(pop.usingVx);
+            Individual[] living = "A B C G K L N".Split(' ').Select(pop.GetIndividual).ToArray();
+            double[] v = living.Select(i => (i.Sex == SexCode.Male ? p.Demog.MaleModelLT : p.Demog.FemaleModelLT).Vx[i.GetAgeYears()]).ToArray();
+            Assert.Equal(v, living.Select(i => i.Vx));
+            // Kinships of the living by hand: self 1/2; parent, child or full sib 1/4; aunt, uncle
+            // or first cousin 1/8 (x8 below). KV is the Vx-weighted mean kinship to the living;
+            // Gene Value is 1 - the Vx-weighted mean of KV.
+            int[,] k8 = { { 4, 2, 0, 0, 2, 1, 2 }, { 2, 4, 0, 0, 1, 2, 1 }, { 0, 0, 4, 2, 1, 2, 1 }, { 0, 0, 2, 4, 2, 1, 2 },
+                          { 2, 1, 1, 2, 4, 1, 2 }, { 1, 2, 2, 1, 1, 4, 1 }, { 2, 1, 1, 2, 2, 1, 4 } };
+            double[] kv = Enumerable.Range(0, 7).Select(i => Enumerable.Range(0, 7).Sum(j => k8[i, j] / 8.0 * v[j]) / v.Sum()).ToArray();
+            Assert.Equal(kv[6], living[6].KVCurrent, 6);
+            Assert.Equal(1 - Enumerable.Range(0, 7).Sum(i => kv[i] * v[i]) / v.Sum(), pop.GeneValueCurrent, 6);
+        }
+
+        [Fact]
+        public void StaticKVAutoPairMovesPastAFemaleWithNoMaleUnderTheKinshipLimit()
+        {
+            Population pop = VxProject().GenPopulation;
+            // Lowest KV first: females B, G, K; males C, A, L, N. K is kin of 1/8 or more to every male.
+            var males = "A C L N".Split(' ').Select(pop.GetIndividual).ToList();
+            var females = "B G K".Split(' ').Select(pop.GetIndividual).ToList();
+            int n = 0;
+            Assert.True(Task.Run(() => n = pop.AutoPair(AutoPairScheme.StaticKV, males, females, 0.1, 3.0, 1.0, 1.0, 1.0, 1.0, false)).Wait(20000));
+            Assert.Equal(2, n);
+            Assert.Equal("C B;A G", string.Join(";", pop.PairList.Select(x => x.Sire.ID + " " + x.Dam.ID)));
         }
     }
 }
