@@ -162,10 +162,12 @@ namespace PMx
         }
 
         /// <summary>
-        /// plot the distribution of MK values
+        /// plot the distribution of MK values, or of KV values when the genetic value type is
+        /// Kinship Value
         /// </summary>
         private void plotMK()
         {
+            bool kv = m_MateRx.MateRx_Assumptions.GeneticValueType == MateRxEnums.GeneticValueType.Kinship_Value;
             System.Random seed = new Random();
             double temp;
             double maxJitter = 20;
@@ -182,7 +184,7 @@ namespace PMx
                 // don't stack.
                 temp = seed.NextDouble() / maxJitter;
                 curData_Avg.Add(1 + temp);
-                curData.Add(indiv.MKDynamic);
+                curData.Add(kv ? indiv.KVDynamic : indiv.MKDynamic);
             }
             xyData_Avg.Add(curData_Avg);
             xyData.Add(curData);
@@ -196,7 +198,7 @@ namespace PMx
                 // Females land at X in [2, 2.05). The fixed axis range of 0.5–2.5 leaves a margin
                 // around both groups.
                 curData_Avg.Add(2 + temp);
-                curData.Add(indiv.MKDynamic);
+                curData.Add(kv ? indiv.KVDynamic : indiv.MKDynamic);
             }
             xyData_Avg.Add(curData_Avg);
             xyData.Add(curData);
