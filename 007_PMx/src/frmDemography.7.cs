@@ -146,8 +146,9 @@ namespace PMx
                     {
                         this.fgAgeDist[rowstart, 4] = m_Demog.StageStructure.StableStructure.FemalesTotal[res].ToString("0.0");
                     }
-                    else
+                    else if (m_Demog.IsFemaleLifeTable)
                     {
+                        // As for males: without a female life table the stable cell stays empty.
                         this.fgAgeDist[rowstart, 4] =
                             m_Demog.AgeStructure.FemalesStable[res].ToString("0.0");
                     }

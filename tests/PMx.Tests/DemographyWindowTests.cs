@@ -148,18 +148,25 @@ namespace PMx.Tests
             Assert.Equal(plan.NProjected[10], project.Demog.TotalProjection[10].NTotal, 6);
         }
 
-        [Fact]
-        public void FemalesOnlyProjectOpensTheWindowWithTheFemaleAgeStructure()
+        [Theory]
+        [InlineData("F")]
+        [InlineData("M")]
+        public void OneSexProjectOpensTheWindowWithThatSexsAgeStructure(string sex)
         {
-            string ped = Path.Combine(dir, "females.csv");
-            File.WriteAllLines(ped, new[] { "STUD_ID;SIRE;DAM;SEX;BIRTHDATE;DEATHDATE", "1;WILD;WILD;F;2001-01-01;", "2;WILD;WILD;F;2001-01-01;2007-06-01",
-                "3;UNK;1;F;2004-04-01;", "4;UNK;1;F;2006-04-01;2008-09-01", "5;UNK;2;F;2005-04-01;", "6;UNK;3;F;2008-04-01;", "7;UNK;5;F;2009-04-01;", "8;UNK;1;F;2010-04-01;" });
+            // eight animals of one sex, the other parent unknown: six living
+            string ped = Path.Combine(dir, "onesex.csv");
+            File.WriteAllLines(ped, new[] { "STUD_ID;SIRE;DAM;SEX;BIRTHDATE;DEATHDATE" }.Concat(new[] { "1;WILD;2001-01-01;", "2;WILD;2001-01-01;2007-06-01",
+                "3;1;2004-04-01;", "4;1;2006-04-01;2008-09-01", "5;2;2005-04-01;", "6;3;2008-04-01;", "7;5;2009-04-01;", "8;1;2010-04-01;" }
+                .Select(r => r.Split(';'))
+                .Select(f => f[0] + ";" + (f[1] == "WILD" ? "WILD;WILD" : sex == "F" ? "UNK;" + f[1] : f[1] + ";UNK") + ";" + sex + ";" + f[2] + ";" + f[3])));
             frmDemography w = Opened(ped);
-            Assert.False(project.Demog.IsMaleLifeTable);
+            Assert.False(sex == "F" ? project.Demog.IsMaleLifeTable : project.Demog.IsFemaleLifeTable);
             var grid = (C1FlexGrid)Get(w, "fgAgeDist");
-            // six females living in the actual column; the stable column ends with class 0 in the last row
-            Assert.Equal(6.0, Enumerable.Range(2, grid.Rows.Count - 2).Sum(r => Convert.ToDouble(grid[r, 3])));
-            Assert.Equal(project.Demog.AgeStructure.FemalesStable[0].ToString("0.0"), grid[grid.Rows.Count - 1, 4]);
+            int actual = sex == "F" ? 3 : 1;
+            List<double> stable = sex == "F" ? project.Demog.AgeStructure.FemalesStable : project.Demog.AgeStructure.MalesStable;
+            // six living in the actual column; the stable column ends with class 0 in the last row
+            Assert.Equal(6.0, Enumerable.Range(2, grid.Rows.Count - 2).Sum(r => Convert.ToDouble(grid[r, actual])));
+            Assert.Equal(stable[0].ToString("0.0"), grid[grid.Rows.Count - 1, actual + 1]);
         }
 
         [Fact]
