@@ -821,6 +821,7 @@ namespace PMx
             reproPlanTabLabelToggle();
             Demog.UpdateProjections();
             this.UpdateProjectionsTab();
+            UpdateOverallStats();
             // Could update individual graphs, but wanted Users to be able to see that the projections had changed.
             RunAndPlotStochasticProjections(false);
 

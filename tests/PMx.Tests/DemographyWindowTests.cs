@@ -122,6 +122,9 @@ namespace PMx.Tests
         {
             frmDemography w = Opened();
             ((CheckBox)Get(w, "cbReproPlanningApplyToProjections")).Checked = true;
+            // the overall statistics end with the applied plan's last projected N
+            Assert.EndsWith("; N20 = " + project.Demog.Total_NMaxTimeSteps.ToString("0"), ((Label)Get(w, "lblOverallStats")).Text);
+            Assert.Equal(project.Demog.ReproPlan.NProjected[20], project.Demog.TotalProjection[20].NTotal, 6);
             ((RadioButton)Get(w, "rbReproPlanEnterBirths")).Checked = true;
             ((TextBox)Get(w, "txtReproPlanningBirthPerYear")).Text = "4";
             Call(w, "btnReproPlanningManualGo_Click", null, EventArgs.Empty);
