@@ -150,6 +150,15 @@ namespace PMx
             SetTabGoals();
             SetTabRecs(m_Project.recList);
             SetTabSelection();
+            // Each project loaded gets the overview tab by the constructors' condition (both life
+            // tables, no stages); a tab switched off under disabled functions is not put back.
+            bool overview = m_Project.Demog != null && m_Project.Demog.IsMaleLifeTable && m_Project.Demog.IsFemaleLifeTable &&
+                !m_Project.GenericStages && !m_Project.AgeBasedStages;
+            if (!overview)
+                tabMain.TabPages.Remove(tabOverview);
+            else if (!tabMain.TabPages.Contains(tabOverview) && (PMxStrings.Enabled || !"disable".Equals(tabOverview.Tag)))
+                tabMain.TabPages.Insert(1, tabOverview);
+            EnableTab(tabOverview, overview);
             SetTabOverview();
 
             string title = "PMx";

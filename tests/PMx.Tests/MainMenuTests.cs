@@ -91,6 +91,38 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void FileOpenGivesTheOverviewTabOnlyToAProjectWithBothLifeTables()
+        {
+            PMxProject.ProjectFolder = dir;
+            var main = new frmMain(Made(TestStrings.English()));
+            project.ProjectFile = "studbook.pmxproj";
+            Assert.True(project.Save());
+            string ped = Path.Combine(dir, "females.csv");
+            File.WriteAllLines(ped, new[] { "STUD_ID;SIRE;DAM;SEX;BIRTHDATE", "1;WILD;WILD;F;2000-01-01", "2;WILD;WILD;F;2003-01-01", "3;UNK;1;F;2006-01-01" });
+            var females = new PMxProject("females", "", ped, TestStrings.English()) { ProjectFile = "females.pmxproj" };
+            females.Initialize();
+            Assert.True(females.Save());
+            Directory.Delete(females.WorkingFolder, true);
+            var tabs = (TabControl)Get(main, "tabMain");
+            var overview = (TabPage)Get(main, "tabOverview");
+            Assert.Contains(overview, tabs.TabPages.Cast<TabPage>());
+            foreach (string file in new[] { "females.pmxproj", "studbook.pmxproj" })
+            {
+                // File > Open: the save question is cancelled, the file named in the open dialog
+                dialogs.Answers["DialogForm"] = f =>
+                {
+                    AllControls(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.Visible).Text = Path.Combine(dir, file);
+                    AllControls(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+                };
+                Call(main, "menuFileOpenProject_Click", null, EventArgs.Empty);
+                Assert.Equal(file == "studbook.pmxproj", tabs.TabPages.Contains(overview));
+                Assert.Equal(file == "studbook.pmxproj", ((Button)Get(main, "btnExportDQ")).Enabled);
+            }
+            main.ClearCurrentProject();
+            main.Dispose();
+        }
+
+        [Fact]
         public void UpdateCheckShowsOnlyANewerVersionAndReportsNoServer()
         {
             var main = new frmMain(Made(TestStrings.English()));
