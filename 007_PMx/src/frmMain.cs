@@ -150,8 +150,10 @@ namespace PMx
             SetTabGoals();
             SetTabRecs(m_Project.recList);
             SetTabSelection();
-            // Each project loaded gets the overview tab by the constructors' condition (both life
-            // tables, no stages); a tab switched off under disabled functions is not put back.
+            // The overview tab needs both male and female life tables and is dropped for
+            // stage-based demography, because that data only exists for age-based life tables.
+            // Each project loaded is checked; a tab switched off under disabled functions is not
+            // put back.
             bool overview = m_Project.Demog != null && m_Project.Demog.IsMaleLifeTable && m_Project.Demog.IsFemaleLifeTable &&
                 !m_Project.GenericStages && !m_Project.AgeBasedStages;
             if (!overview)

@@ -398,15 +398,6 @@ namespace PMx
               chkMateRx.Enabled = false;
             }
 
-            // The overview tab needs both male and female life tables and is dropped for
-            // stage-based demography, because that data only exists for age-based life tables.
-            if (m_Project.Demog == null || m_Project.Demog.IsMaleLifeTable == false || m_Project.Demog.IsFemaleLifeTable == false ||
-                m_Project.GenericStages || m_Project.AgeBasedStages)
-            {
-              tabMain.TabPages.Remove(tabOverview);
-              frmMain.EnableTab(tabOverview, false);
-            }
-
             // Stage-based projects lose the GRB, customisation, enable-functions and Vortex export
             // menu items.
             if(m_Project.GenericStages || m_Project.AgeBasedStages)
