@@ -76,9 +76,8 @@ namespace Demography
                     this.StageIndex = Convert.ToInt32(sr.ReadLine());
                     this.StageLabel = sr.ReadLine();
 
-                    // AgeDays is read as an integer even though it is a double, so a saved value
-                    // with a fraction fails to parse.
-                    this.AgeDays = Convert.ToInt32(sr.ReadLine());
+                    // AgeDays is read as a double, so a saved value may have a fraction.
+                    this.AgeDays = Convert.ToDouble(sr.ReadLine());
                     this.AgeBasedStageModelStartIndex = Convert.ToInt32(sr.ReadLine());
                     this.AgeBasedStageDuration = Convert.ToInt32(sr.ReadLine());
 
