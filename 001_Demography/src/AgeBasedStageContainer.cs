@@ -65,8 +65,8 @@ namespace Demography
             {
                 // When nAgeClasses is null, AgeBasedStages, ProjectionMatrix and modelMx remain
                 // null until another assignment or import fills them.
-                AssignAgeBasedStageTableAsDeepCopyOfLT(ltToCopyFrom, (int)nAgeClasses);
                 this.BirthFlowType = ltToCopyFrom.Assumptions.BirthFlowType;
+                AssignAgeBasedStageTableAsDeepCopyOfLT(ltToCopyFrom, (int)nAgeClasses);
             }
         }
 
@@ -414,6 +414,7 @@ namespace Demography
                             {
                                 if (BirthFlowType == DemoEnums.BirthFlowType.Pulse)
                                 {
+                                    survivalRateAtoT = ProjectionMatrix[i, i];
                                     productTermPreviousMxAndCurrentSurvival = (survivalRateAtoT) * MxPerProjectionIntervalList[i];
                                 }
                                 else
