@@ -108,8 +108,8 @@ namespace Demography
 				ac.AgeDays.Add( i );
 				ac.AgeClassUnit.Add( assumptions.UDACUnit );
                 // The step is truncated to whole days, e.g. a duration of 1.5 weeks gives 10 days.
-                // A duration under one day gives a step of 0 and the loop never ends.
-                i += (int)(assumptions.UDACDuration * DemographyType.ConvertUnitToDays(assumptions.UDACUnit));
+                // A duration under one day gives a step of one day.
+                i += Math.Max( 1, (int)(assumptions.UDACDuration * DemographyType.ConvertUnitToDays(assumptions.UDACUnit)) );
             }
             ac.NumberAgeClasses = ac.AgeDays.Count;
 			CalculateAgeClassDisplay ( ac );
