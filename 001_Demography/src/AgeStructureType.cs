@@ -464,9 +464,12 @@ namespace Demography
         public void AddAgeClassesToAgeStructure(int nToAdd)
         {
             // Every per-sex list grows together so they keep the same length. NumberAgeClasses
-            // follows the female list, and the Which* lists are not extended.
+            // follows the female list, and the Which* lists are extended too.
             for (var i = 0; i < nToAdd; i++)
             {
+                WhichMales.Add(new List<Individual>());
+                WhichFemales.Add(new List<Individual>());
+                WhichOtherSex.Add(new List<Individual>());
                 m_FemalesAlive.Add(0);
                 m_FemalesStable.Add(0);
                 m_MalesAlive.Add(0);
@@ -614,9 +617,9 @@ namespace Demography
             }
 
             if (pparms.type == DemoEnums.BirthFlowType.Continuous)
-                next.Alive[0] = next.Births * pparms.MidL0;
+                next.Alive[0] = Math.Max(0, next.Births) * pparms.MidL0;
             else
-                next.Alive[0] = next.Births;
+                next.Alive[0] = Math.Max(0, next.Births);
 
             // Unlike NewGetNextProjection, the cull here starts at index mx.Count - 1, so mx must
             // not be longer than Alive.
@@ -701,8 +704,9 @@ namespace Demography
             Ntotal = Tools.SumOf(next.Alive);
 
             // distribute all the individuals with unknown ages throughout the population in proportion to the numbers in each age class
-            for (var i = 0; i < demo.NumberAgeClasses; i++)
-                next.Alive[i] = next.Alive[i] + NU * (next.Alive[i] / Ntotal);
+            if (Ntotal > 0)
+                for (var i = 0; i < demo.NumberAgeClasses; i++)
+                    next.Alive[i] = next.Alive[i] + NU * (next.Alive[i] / Ntotal);
 
             for (var i = 0; i < demo.NumberAgeClasses; i++)
             {
@@ -720,8 +724,9 @@ namespace Demography
             var savedOthers = PM * AS.NOthersUnknownAge;
             var NUOthers = savedOthers;
 
-            for (var i = 0; i < demo.NumberAgeClasses; i++)
-                next.Alive[i] = next.Alive[i] + NUOthers * (next.Alive[i] / Ntotal);
+            if (Ntotal > 0)
+                for (var i = 0; i < demo.NumberAgeClasses; i++)
+                    next.Alive[i] = next.Alive[i] + NUOthers * (next.Alive[i] / Ntotal);
 
             next.t = 0;
             next.Births = 0;
@@ -1571,6 +1576,7 @@ namespace Demography
                 f.t = i * demo.DemoAssumptions.UDACDuration;
                 m.t = i * demo.DemoAssumptions.UDACDuration;
 
+                if (demo.AddRemovePlans != null)
                 foreach (var plan in demo.AddRemovePlans.Plans)
                 {
                     if (!plan.Active)
@@ -1674,9 +1680,9 @@ namespace Demography
             }
 
             if (pparms.type == DemoEnums.BirthFlowType.Continuous)
-                next.Alive[0] = next.Births * pparms.MidL0;
+                next.Alive[0] = Math.Max(0, next.Births) * pparms.MidL0;
             else
-                next.Alive[0] = next.Births;
+                next.Alive[0] = Math.Max(0, next.Births);
 
             // A negative births value means a cull, taken from the oldest age class downward until
             // the amount is used up. Example: births -5 with Alive [4, 3, 2] removes 2 from the
