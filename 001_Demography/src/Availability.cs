@@ -138,9 +138,9 @@ namespace Demography
                 m_MalesPropRemove[i] = 0;
             }
 
-            // Uses < so the last row, index ProjectNUnits, keeps its values; with ProjectNUnits
-            // 10, rows 0 to 9 are cleared.
-            for (var t = 0; t < m_demog.DemoAssumptions.ProjectNUnits; t++)  
+            // Uses <= so every row, index 0 to ProjectNUnits, is cleared; with ProjectNUnits
+            // 10, rows 0 to 10 are cleared.
+            for (var t = 0; t <= m_demog.DemoAssumptions.ProjectNUnits; t++)  
             {
                 var m = m_MalesRemoved[t];
                 var f = m_FemalesRemoved[t];
