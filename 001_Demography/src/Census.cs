@@ -1046,13 +1046,14 @@ namespace Demography
             lambdaAverage.Clear();
             lambdaAvgAsOf.Clear();
             double product = 1;
+            int nValid = 0;
             for (int i = Year.Count - 1; i >= 0; i--)
             {
                 double nYears = Year.Count - i;
                 // The running product reuses the previous iteration's value, so each step only
-                // multiplies in one more year.
-                product *= lambda[i];
-                lambdaAverage.Add(Math.Pow(product, 1 / nYears));
+                // multiplies in one more year; -9999 years have no defined lambda and are skipped.
+                if (lambda[i] != -9999) { product *= lambda[i]; nValid++; }
+                lambdaAverage.Add(nValid > 0 ? Math.Pow(product, 1.0 / nValid) : -9999);
                 lambdaAvgAsOf.Add("Last " + nYears.ToString() + " years");
             }
         }
