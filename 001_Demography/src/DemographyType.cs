@@ -2032,14 +2032,17 @@ namespace Demography
             if (IsGenericStages==false && IsAgeBasedStages==false)
             {
                 updateOverallStats();
-                double AveMaleMx = m_MaleModel.GetAverageMx(m_MaleModel.BreedingAges.from, m_MaleModel.BreedingAges.to);
-                double AveFemaleMx = m_FemaleModel.GetAverageMx(m_FemaleModel.BreedingAges.from, m_FemaleModel.BreedingAges.to);
-                m_MxRatio = AveMaleMx / AveFemaleMx;
-                // The male/female average-mx ratio is stored with a floor of 1.0 and rounded to
-                // one decimal. For example, 0.8 gives 1.0 and 2.34 gives 2.3.
-                DemoAssumptions.AverageMalePerFemaleMx = Math.Round(Math.Max(1.0, m_MxRatio), 1);
-                m_Assumptions.AverageMalePerFemaleMx = DemoAssumptions.AverageMalePerFemaleMx;
-                m_DefaultAssumptions.AverageMalePerFemaleMx = DemoAssumptions.AverageMalePerFemaleMx;
+                if (IsMonoeciousDemography == false)
+                {
+                    double AveMaleMx = m_MaleModel.GetAverageMx(m_MaleModel.BreedingAges.from, m_MaleModel.BreedingAges.to);
+                    double AveFemaleMx = m_FemaleModel.GetAverageMx(m_FemaleModel.BreedingAges.from, m_FemaleModel.BreedingAges.to);
+                    m_MxRatio = AveMaleMx / AveFemaleMx;
+                    // The male/female average-mx ratio is stored with a floor of 1.0 and rounded to
+                    // one decimal. For example, 0.8 gives 1.0 and 2.34 gives 2.3.
+                    DemoAssumptions.AverageMalePerFemaleMx = Math.Round(Math.Max(1.0, m_MxRatio), 1);
+                    m_Assumptions.AverageMalePerFemaleMx = DemoAssumptions.AverageMalePerFemaleMx;
+                    m_DefaultAssumptions.AverageMalePerFemaleMx = DemoAssumptions.AverageMalePerFemaleMx;
+                }
 
                 AgeStructure.UpdateStableAgeStructure(this);
                 UpdateProjections();
@@ -3030,7 +3033,8 @@ namespace Demography
             // original raw life tables. If the life table assumptions do not
             // match, then the assumption attached to the imported model life
             // table do not match.
-            if (lt.Assumptions.UDACDuration != m_MaleModel.Assumptions.UDACDuration || lt.Assumptions.UDACUnit != m_MaleModel.Assumptions.UDACUnit)
+            LifeTableType currentModel = IsMonoeciousDemography ? m_MonoeciousModel : m_MaleModel;
+            if (lt.Assumptions.UDACDuration != currentModel.Assumptions.UDACDuration || lt.Assumptions.UDACUnit != currentModel.Assumptions.UDACUnit)
             {
                 PMxWarning warning = new PMxWarning();
                 warning.Title = PMxWarning.StringLibrary.LookupValueFromKey("Warning - Importing Life Table");
@@ -3043,7 +3047,7 @@ namespace Demography
             //Compiling warnings
             if (IsAgeBasedStages)
             {
-                lt.Assumptions.BirthFlowType = m_MaleModel.Assumptions.BirthFlowType;
+                lt.Assumptions.BirthFlowType = currentModel.Assumptions.BirthFlowType;
             }
             warnings = new List<string>();
             if (IsAgeBasedStages==false)
