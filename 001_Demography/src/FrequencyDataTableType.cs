@@ -774,6 +774,11 @@ namespace Demography
                 case ProbAssumptions.ProbParents:
                     // Every candidate parent is credited with its own probability, so the shares
                     // add up to cum. Props must run parallel to parents.
+                    if (code == ParentCode.UNK || parents.Count == 0)
+                    {
+                        AddUnknown(m, "Unk", sex, offspringProb);
+                        return;
+                    }
                     for (int i = 0; i < parents.Count; i++)
                     {
                         processParent(sex, parents[i], props[i], m);
@@ -801,7 +806,7 @@ namespace Demography
                 parent.DOBEst.Type == DateEstTypes.Approximate ||
                 parent.DOBEst.Type == DateEstTypes.Between)
             {
-                AddUnknown(me, parent.ID, sex, prop);
+                AddUnknown(me, parent.ID, sex, prop * (demog.IsMonoeciousDemography ? 1.0 : (sex == SexCode.Male ? probMale : probFemale)));
                 return;
             }
 
