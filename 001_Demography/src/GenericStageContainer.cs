@@ -245,13 +245,14 @@ namespace Demography
             this.R0 = maxR0;
                       
             // Ex
+            var vmultiplierInverse = vmultiplier.Inverse();
             for (int i = 0; i < StagesList.Count; i++)
             {
                 double sumcolumn = 0;
                 for (int j = 0; j < StagesList.Count; j++)
                 {
-                    // Sums the entries of I − U, not of its inverse.
-                    sumcolumn = sumcolumn + vmultiplier[i, j];
+                    // Sums the entries of the inverse of I − U.
+                    sumcolumn = sumcolumn + vmultiplierInverse[i, j];
                 }
                 StagesList[i].UpdateField("Ex", sumcolumn);
             }
