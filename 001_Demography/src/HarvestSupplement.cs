@@ -457,6 +457,10 @@ namespace Demography
                 }
                 else
                 {
+                    if (m_HS_Interval <= 0)
+                    {
+                        break;
+                    }
                     iCountTime = iCountTime + m_HS_Interval;
                 }
             }
