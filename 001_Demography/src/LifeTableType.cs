@@ -223,11 +223,11 @@ public class LifeTableType : AgeClassType {
     }
     public void AddSPARKSAgeClassData(string[] sdata)
     {
-        int n = 0;
+        int n = DisplayAgeClassAs.Count;
         try
         {
             // SPARKS age fields are whole years and are stored as 365 days each. DisplayAgeClassAs
-            // gets 0 for every row, because n is local and starts at 0 on every call.
+            // gets the row's position, counted from the classes already held.
             AgeDays.Add((Convert.ToInt32(sdata[3]))*365);
             AgeClassUnit.Add(AgeClassUnitType.years);
             DisplayAgeClassAs.Add(n++);
@@ -588,6 +588,7 @@ public class LifeTableType : AgeClassType {
             lt.m_Vx.Add(0);
             lt.m_Births.Add(0);
             lt.m_BirthsToUnkAgeParents.Add(0);
+            lt.m_SE_Lx.Add(0);
             lt.Alive.Add(0);
         }
 
@@ -884,8 +885,8 @@ public class LifeTableType : AgeClassType {
              l = demog.FemaleModelLT;
         }
         else { return -1; }
-        double lx1 = GetLxForDay(age1);
-        double lx2 = GetLxForDay(age2);
+        double lx1 = l.GetLxForDay(age1);
+        double lx2 = l.GetLxForDay(age2);
 
         return (lx2 / lx1);
     }
