@@ -136,10 +136,10 @@ namespace Demography
         {
             Individual baby = this.littermates[0];
             DateTime birthdate = baby.BirthDate;
-            // Takes the first move, in list order, whose entry date is on or before the birth
+            // Takes the last move, in list order, whose entry date is on or before the birth
             // date, so the result depends on the order of DemMoves. Location stays null when no
             // move qualifies.
-            for(int i = 0; i < this.Dam.DemMoves.Count; i++)
+            for(int i = this.Dam.DemMoves.Count - 1; i >= 0; i--)
             {
                 DateTime dateIn = this.Dam.DemMoves[i].datein;
                 int compareDates = DateTime.Compare(birthdate, dateIn);
