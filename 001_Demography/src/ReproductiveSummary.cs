@@ -436,8 +436,8 @@ namespace Demography
                 }
                 else
                 {
-                    // A litter is only written out when the next offspring starts a new one, so
-                    // the group still open after the last offspring is never added.
+                    // A litter is written out when the next offspring starts a new one; the
+                    // group still open after the last offspring is added after the loop.
                     Litter li = new Litter();
                     li.ID = "L" + lnum.ToString();
                     li.DOLB = LBDOB;
@@ -466,6 +466,20 @@ namespace Demography
                     ltups.Add(i);
                 }
             }
+
+            Litter ll = new Litter();
+            ll.ID = "L" + lnum.ToString();
+            ll.DOLB = LBDOB;
+            ll.DOLBEst = mom.DOBEst;
+            ll.Mother = mom.Dam[0];
+            ll.key = mKey;
+
+            foreach (int imemb in ltups)
+            {
+                ll.Members.Add(lc[imemb].i);
+            }
+
+            Litters.Add(ll);
         }
 
         private bool anyMultMoms()
@@ -552,8 +566,8 @@ namespace Demography
             string id = sortedList[0].Parent.ID;
             AgeOfRepro aor = sortedList[0];
 
-            // A parent's record is only added when the next parent starts, so the final parent in
-            // the sorted order is left out. An empty input list throws at index 0.
+            // A parent's record is added when the next parent starts, and the final parent in
+            // the sorted order after the loop. An empty input list throws at index 0.
             foreach (AgeOfRepro ao in sortedList)
             {
                 if (ao.Parent.ID != id)
@@ -563,6 +577,8 @@ namespace Demography
                     aor = ao;
                 }
             }
+
+            fAOR.Add(aor);
         }
 
         private void getLASTAgeOfReproData(PMxCoreData.SexCode sex)
@@ -598,6 +614,8 @@ namespace Demography
                     aor = ao;
                 }
             }
+
+            lAOR.Add(aor);
         }
 
         private double getMedianAOR(SexCode sex, List<AgeOfRepro> laor)
@@ -704,7 +722,7 @@ namespace Demography
 
             // Starting one bin below the minimum and running past the maximum gives an empty bin
             // at each end. Each bin covers [Points[i], Points[i+1]).
-            for (int i = mins - c; i < maxs + c; i = i + c)
+            for (int i = mins - c; i <= maxs + c; i = i + c)
             { Points.Add(i); }
 
             for (int i = 0; i < Points.Count - 1; i++)
