@@ -19,9 +19,9 @@ namespace Demography
         enum reproError { NoDam, NonRealDam, UnkBirthdate }
         Population myPopulation;
 
-        Dictionary<string, Individual> eligibleOffspring;
-        List<Litter2> myLitters;
-        Dictionary<string, Parent> myParents;
+        Dictionary<string, Individual> eligibleOffspring = new Dictionary<string, Individual>();
+        List<Litter2> myLitters = new List<Litter2>();
+        Dictionary<string, Parent> myParents = new Dictionary<string, Parent>();
         #endregion
 
         #region Results/outputs
@@ -52,6 +52,7 @@ namespace Demography
         public ReproSummaryVM(Population pop)
         {
             this.myPopulation = pop;
+            this.BadDataCounts = new List<int>(new int[Enum.GetValues(typeof(reproError)).Length]);
             this.FindEligibleIndividuals();
             this.FindLitters();
         }
@@ -96,11 +97,11 @@ namespace Demography
                         BadDataCounts[(int)reproError.UnkBirthdate]++;
                     else
                     {
-                        // Key is dam ID followed by the birth date as MMddyyyy, so sorting groups
-                        // offspring by dam but orders dates within a dam by month, then day, then
-                        // year, not by true date order. A second offspring of the same dam born on
-                        // the same day gives a duplicate key and Add throws.
-                        string StrOrder = indiv.Dam[0].ID + indiv.BirthDate.ToString("MMddyyyy");
+                        // Key is dam ID followed by the birth date as yyyyMMdd, so sorting groups
+                        // offspring by dam and orders dates within a dam by true date order. A
+                        // running count is appended so offspring of the same dam born on the same
+                        // day still get distinct keys.
+                        string StrOrder = indiv.Dam[0].ID + indiv.BirthDate.ToString("yyyyMMdd") + eligibleOffspring.Count.ToString("D10");
                         // BadDataCounts, eligibleOffspring and myParents are read and written
                         // here, so they must already hold collections before the constructor calls
                         // this method.
@@ -116,7 +117,7 @@ namespace Demography
                         }
 
                         //dito
-                        if (!myParents.ContainsKey(indiv.Sire[0].ID))
+                        if (indiv.Sire.Count > 0 && !myParents.ContainsKey(indiv.Sire[0].ID))
                         {
                             Parent p = new Parent(indiv.Sire[0], GestationLen);
                             this.myParents.Add(indiv.Sire[0].ID, p);
@@ -127,13 +128,15 @@ namespace Demography
         }
         /// <summary>
         /// Walks the sorted keys and starts a new litter whenever the dam changes or the gap from
-        /// the previous offspring exceeds LitterDaySpan. Throws when there are no eligible
-        /// offspring, because key_list[0] is read up front.
+        /// the previous offspring exceeds LitterDaySpan. Returns without litters when there are no
+        /// eligible offspring.
         /// </summary>
         private void FindLitters()
         {
             List<string> key_list = eligibleOffspring.Keys.ToList();
             key_list.Sort();
+            if (key_list.Count == 0)
+                return;
 
            string prevDamID = eligibleOffspring[key_list[0]].Dam[0].ID;
            DateTime DOB = eligibleOffspring[key_list[0]].BirthDate;
@@ -165,10 +168,10 @@ namespace Demography
                     // Litter2 sees those changes unless its constructor copies the list.
                     Litter2 NewLitter = new Litter2(litter);
                     this.myLitters.Add(NewLitter);
-                    // The closed litter is credited to the parents of the offspring at i, which is
-                    // the first of the next litter and can belong to a different dam.
-                    this.myParents[eligibleOffspring[key_list[i]].Dam[0].ID].AddLitter(NewLitter);
-                    this.myParents[eligibleOffspring[key_list[i]].Sire[0].ID].AddLitter(NewLitter);
+                    // The closed litter is credited to the parents of its own first offspring.
+                    this.myParents[litter[0].Dam[0].ID].AddLitter(NewLitter);
+                    if (litter[0].Sire.Count > 0)
+                        this.myParents[litter[0].Sire[0].ID].AddLitter(NewLitter);
 
                     // Create space for a new litter
                      litter.Clear();
@@ -180,6 +183,12 @@ namespace Demography
                     DOB = eligibleOffspring[key_list[i]].BirthDate;
                 }
             }
+
+            Litter2 LastLitter = new Litter2(litter);
+            this.myLitters.Add(LastLitter);
+            this.myParents[litter[0].Dam[0].ID].AddLitter(LastLitter);
+            if (litter[0].Sire.Count > 0)
+                this.myParents[litter[0].Sire[0].ID].AddLitter(LastLitter);
         }
 
         /// <summary>
@@ -278,8 +287,8 @@ namespace Demography
 
             // Only offspring of known sex count here, e.g. 3 males and 1 female give 0.75.
             LitterStats.ExactPropMale = males / (males + females);
-            // With the example above this yields 0.75 - 1 = -0.25.
-            LitterStats.ExactPropFemale = LitterStats.ExactPropMale - 1;
+            // With the example above this yields 1 - 0.75 = 0.25.
+            LitterStats.ExactPropFemale = 1 - LitterStats.ExactPropMale;
         }
 
         /// <summary>
