@@ -461,11 +461,14 @@ namespace Demography
                     CopyNowToLast();
 
                 }
-                // If extinction happens at the first step, nroutines is zero and these averages
-                // become NaN.
-                m_RMales.Add(rmales / nroutines);
-                m_RFemales.Add(rfemales / nroutines);
-                m_StochasticROverall.Add(rtotal / nroutines);
+                // If extinction happens at the first step, nroutines is zero and the simulation
+                // adds no growth rates.
+                if (nroutines > 0)
+                {
+                    m_RMales.Add(rmales / nroutines);
+                    m_RFemales.Add(rfemales / nroutines);
+                    m_StochasticROverall.Add(rtotal / nroutines);
+                }
                 yData.Add(yd);
             }
             for (int t = 0; t <= demog.DemoAssumptions.ProjectNUnits; t++)
@@ -585,32 +588,44 @@ namespace Demography
             // Sorting here reorders the public per-simulation rate lists too. Their elements no
             // longer line up with simulation numbers.
             m_StochasticROverall.Sort();
-            m_LowerCIStochROverall = ScaledR(m_StochasticROverall[lower3]);
-            m_UpperCIStocchROverall = ScaledR(m_StochasticROverall[index2]);
+            if (m_StochasticROverall.Count > 0)
+            {
+                m_LowerCIStochROverall = ScaledR(m_StochasticROverall[lower3]);
+                m_UpperCIStocchROverall = ScaledR(m_StochasticROverall[index2]);
+            }
 
             d = m_StochasticRNextYear.Count * (1 - cip);
             lower2 = m_StochasticRNextYear.Count * cip;
             index2 = Math.Min(m_StochasticRNextYear.Count - 1, Convert.ToInt32(d));
             lower3 = Convert.ToInt32(lower2);
             m_StochasticRNextYear.Sort();
-            m_LowerStochRNextYear = ScaledR(m_StochasticRNextYear[lower3]);
-            m_UpperStochRNextYear = ScaledR(m_StochasticRNextYear[index2]);
+            if (m_StochasticRNextYear.Count > 0)
+            {
+                m_LowerStochRNextYear = ScaledR(m_StochasticRNextYear[lower3]);
+                m_UpperStochRNextYear = ScaledR(m_StochasticRNextYear[index2]);
+            }
 
             d = m_RMales.Count * (1 - cip);
             lower2 = m_RMales.Count * cip;
             index2 = Math.Min(m_RMales.Count - 1, Convert.ToInt32(d));
             lower3 = Convert.ToInt32(lower2);
             m_RMales.Sort();
-            m_LowerCIRMales = ScaledR(m_RMales[lower3]);
-            m_UpperCIRMales = ScaledR(m_RMales[index2]);
+            if (m_RMales.Count > 0)
+            {
+                m_LowerCIRMales = ScaledR(m_RMales[lower3]);
+                m_UpperCIRMales = ScaledR(m_RMales[index2]);
+            }
 
             d = m_RFemales.Count * (1 - cip);
             lower2 = m_RFemales.Count * cip;
             index2 = Math.Min(m_RFemales.Count - 1, Convert.ToInt32(d));
             lower3 = Convert.ToInt32(lower2);
             m_RFemales.Sort();
-            m_LowerCIRFemales = ScaledR(m_RFemales[lower3]);
-            m_UpperCIRFemales = ScaledR(m_RFemales[index2]);
+            if (m_RFemales.Count > 0)
+            {
+                m_LowerCIRFemales = ScaledR(m_RFemales[lower3]);
+                m_UpperCIRFemales = ScaledR(m_RFemales[index2]);
+            }
 
 
             int last = demog.DemoAssumptions.ProjectNUnits;
@@ -936,7 +951,7 @@ namespace Demography
                 if (Nmales * m_AverageFemalesPerMale < Nfemales)
                 {
                     Nfemales = (int)(Nmales * m_AverageFemalesPerMale);
-                    BreedWithLimitedFemales(Nfemales, fab, lab, t);
+                    BreedWithLimitedFemales(Nfemales, getFirstAgeBreeding(Mx), getLastAgeBreeding(Mx), t);
                 }
                 else
                 {
