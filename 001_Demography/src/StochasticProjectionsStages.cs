@@ -327,10 +327,11 @@ namespace Demography
                     }
                 }
                 // overall stochasticR
-                StochasticROverall.Add(rSum / rCounter);
+                if (rCounter > 0)
+                    StochasticROverall.Add(rSum / rCounter);
             }
             // average each timestep across simulations
-            for (int i = 0; i <= demographyProject.DefaultAssumptions.ProjectNUnits; i++)
+            for (int i = 0; i <= demographyProject.DemoAssumptions.ProjectNUnits; i++)
             {
                 MeanNMales.Add(Tools.AverageList(NMales[i]));
                 MeanNFemales.Add(Tools.AverageList(NFemales[i]));
@@ -411,7 +412,7 @@ namespace Demography
                 {
                     if (j == i)
                         transitionMatrix[j, i] = ageBasedStages[i].SxMatrix;
-                    else if ((j < nStages - 1) && (j == i + 1))
+                    else if ((j <= nStages - 1) && (j == i + 1))
                         transitionMatrix[j, i] = ageBasedStages[i].GxMatrix;
                     else
                         transitionMatrix[j, i] = 0.00;
@@ -463,7 +464,7 @@ namespace Demography
             // offspring of the parent. A share of 1 leaves Mx unchanged. Example: Mx 0.5 with a
             // female share of 0.5 gives mean 1, so P(0)=0.368, P(<=1)=0.736, P(<=2)=0.920.
             double mean = Mx / propThisSexOffspring; // set mean = Mx if single-sex reproduction
-            int fact = 1;
+            double fact = 1;
             for (int j = 0; j < 100; j++)
             {
                 if (j <= 1)
