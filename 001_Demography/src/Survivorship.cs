@@ -164,6 +164,8 @@ namespace Demography
 
             // sort in order of age and assign risks set.  Baby step- 
             m_Data.Sort();
+            if (m_Data.Count == 0)
+                return;
 
             // Assign the first number of in's as the risk set
             m_Data[0].NRisk = m_Data[0].In;
