@@ -246,7 +246,7 @@ namespace Demography
             {
                 // Character 26 is the end-of-file marker (Ctrl+Z) that may trail text read from
                 // files.
-                if (s[s.Length - 1] == 26)
+                if (s.Length > 0 && s[s.Length - 1] == 26)
                 {
                     s = s.Substring(0, s.Length - 1);
                     try
