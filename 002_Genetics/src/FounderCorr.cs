@@ -100,6 +100,8 @@ namespace Genetics
                             // sumX2=sumY2=1, so r=(0-1)/sqrt(1*1)=-1.
                             r = ((n * sumXY) - (sumX * sumY)) /
                                 (Math.Sqrt((n * sumX2 - sumX * sumX) * (n * sumY2 - sumY * sumY)));
+                            if (double.IsNaN(r) || double.IsInfinity(r))
+                                r = -1;
                         }
                         catch
                         {
