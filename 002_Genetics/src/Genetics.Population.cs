@@ -66,8 +66,8 @@ namespace Genetics
 						pseudofounder = true;
 
 					// Possible sires can come from a MULT definition matched by its ID, and then
-					// also from one matched by this offspring's ID. Both loops can append, so the
-					// same sire list can end up added twice.
+					// also from one matched by this offspring's ID. A definition already taken by
+					// its ID is not added again.
 					if (sire.StartsWith("MULT") || sire.StartsWith("GROUP") || sire.StartsWith("MLT") )
 					{
 						if (anim.possSires.Count == 0)
@@ -94,7 +94,7 @@ namespace Genetics
 						}
 						foreach (MultDef md in mults)
 						{
-							if (md.offspringID == anim.ID)
+							if ((md.offspringID == anim.ID) && (md.MultID != sire))
 							{
 								foreach (string sid in md.SireID)
 								{
@@ -142,7 +142,7 @@ namespace Genetics
 						}
 						foreach (MultDef md in mults)
 						{
-							if (md.offspringID == anim.ID)
+							if ((md.offspringID == anim.ID) && (md.MultID != dam))
 							{
 								foreach (string did in md.DamID)
 								{
@@ -479,7 +479,7 @@ namespace Genetics
 						basemove.datein = ind.BirthDate;
 						basemove.dateinEst = ind.DOBEst;
 						basemove.typein = MoveType.Birth;
-						basemove.location = ind.Location;
+						basemove.location = anim.location;
 						if (ind.Alive)
 						{
 							basemove.typeout = MoveType.AliveOut;
@@ -603,7 +603,7 @@ namespace Genetics
 				{
 					// A lone UNK or WILD dam only sets the code and creates no link. WILD or UNK
 					// appearing among several possible dams still gets a placeholder.
-					if ((ind.DamID[j] == "UNK") && (ind.DamID.Count == 1))
+					if (((ind.DamID[j] == "UNK") || (ind.DamID[j] == "UNKNOWN")) && (ind.DamID.Count == 1))
 					{
 						ind.DamCode = ParentCode.UNK;
 						break;
