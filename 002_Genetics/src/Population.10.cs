@@ -717,7 +717,7 @@ namespace Genetics
                         // FOKE is stored before normalizing and is scaled by ploidy squared. For
                         // example, ploidy 2 and a raw sum of 0.05 give 0.2.
                         aI.SetFOKE(pA, popPloidy * popPloidy * testMK);   // Set Propotion of Known Estimate for report.
-                        testMK /= totalWt;
+                        if (totalWt > 0.0) testMK /= totalWt;
                     }
                     else
                     {
@@ -735,7 +735,7 @@ namespace Genetics
                         // With knowns in use, MK is the kinship sum divided by this individual's
                         // own summed pair weights. Without knowns, the divisor is the shared
                         // totalWt.
-                        testMK /= sumKinMK;       // Recalculate testMK now on kinship adjusted known
+                        if (sumKinMK > 0.0) testMK /= sumKinMK;       // Recalculate testMK now on kinship adjusted known
                         aI.SetSumKinKnown(pA, sumKinMK);
                     }
                     aI.SetMK(pA, testMK);
@@ -745,7 +745,7 @@ namespace Genetics
                         // Calculate founder wt gain
                         if (!useKnowns)
                         {
-                            testKV /= totalKV;
+                            if (totalKV > 0.0) testKV /= totalKV;
                         }
                         else
                         {
@@ -758,7 +758,7 @@ namespace Genetics
                                     popKV += normkKnown * testKV * aI.Vx;
                                 }
                             }
-                            testKV /= sumKV;       // Recalculate testKV now on kinship adjusted known
+                            if (sumKV > 0.0) testKV /= sumKV;       // Recalculate testKV now on kinship adjusted known
                             aI.SetSumKVKnown(pA, sumKV);
                         }
                         aI.SetKV(pA, testKV);
