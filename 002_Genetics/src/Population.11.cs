@@ -749,7 +749,7 @@ namespace Genetics {
 				return kinship;
 			// m_KnownTest is set before the zero-known return, so KWDynamicCalcs reads a value
 			// even for unknown parents.
-			m_KnownTest = (m_AnalKnownDynamic * m_NtotalDynamic + kijval * pedid) / (m_NtotalDynamic + psuccess * pedid);
+			m_KnownTest = (m_AnalKnownDynamic * m_NtotalDynamic + kijval * pedid) / (m_NtotalDynamic + pedid);
 			double num, denom2, denom3, denomkv;
 			if (kijval == 0) {
 				return kinship;
