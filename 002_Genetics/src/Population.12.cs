@@ -360,11 +360,11 @@ namespace Genetics
             }
 
             // Known is stored pre-scaled by success probability, so dividing restores the
-            // per-offspring known fraction. A ProbSuccess of zero gives infinity or NaN here, but
-            // that case leaves early at the no-impact check below, before these values feed the
+            // per-offspring known fraction. A ProbSuccess of zero skips the division, and that
+            // case leaves early at the no-impact check below, before these values feed the
             // kinship totals.
             mKnown = tpair.Known;
-            mKnown /= tpair.ProbSuccess;
+            if (tpair.ProbSuccess > 0d) mKnown /= tpair.ProbSuccess;
             // nkids is the expected offspring count. For example, 3 kids at probability 0.5 counts
             // as 1.5 animals.
             nkids = tpair.ProbSuccess * tpair.NKids;
