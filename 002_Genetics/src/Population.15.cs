@@ -296,11 +296,11 @@ namespace Genetics
 			string getStr = sr.ReadLine();
 			// An optional "PopLink" line and then an optional "ZIMS" line may precede the data;
 			// only the ZIMS marker changes the note written on each imported move.
-			if (getStr.StartsWith("PopLink"))
+			if (getStr != null && getStr.StartsWith("PopLink"))
 			{
 				getStr = sr.ReadLine();
 			}
-			if (getStr.StartsWith("ZIMS"))
+			if (getStr != null && getStr.StartsWith("ZIMS"))
 			{
 				isZIMS = true;
 				getStr = sr.ReadLine();
