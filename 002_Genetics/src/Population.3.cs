@@ -564,9 +564,9 @@ namespace Genetics
 					fieldplace.ReproStatus = 99;
 			}
 
-			// This check is also reached when no header row matched, because every field place
+			// This check also fails when no header row matched, because every field place
 			// then keeps its earlier value.
-			if (fieldplace.Dam < 0 || fieldplace.UniqueID < 0)
+			if (FieldRow < 0 || fieldplace.Dam < 0 || fieldplace.UniqueID < 0)
 			{
 				GenAbort("Pedigree File header is missing or incomplete.");		// or there is no pop link heading
 				return false;
