@@ -416,10 +416,9 @@ namespace Genetics
 			{
 				//write the binary file
 				BinaryWriter bw = new BinaryWriter(fs);
-				// The count written here is always the full list size, even when managed filtering
-				// writes fewer rows. A reader therefore cannot use this header to size a filtered
-				// file.
-				bw.Write(m_ilMatrix.Count);
+				// The count written here is the number of rows that follow, so a reader can use
+				// this header to size a filtered file.
+				bw.Write(countRows(managed));
 				for (i = 0; i < m_ilMatrix.Count; i++)
 				{
 					if (managed == false || ((Individual)m_ilMatrix[i]).GenManaged)
@@ -505,9 +504,8 @@ namespace Genetics
 			{
 				//write the binary file
 				BinaryWriter bw = new BinaryWriter(fs);
-				// As with the kinship export, the header holds the full count even when the rows
-				// are filtered.
-				bw.Write(m_ilMatrix.Count);
+				// As with the kinship export, the header holds the number of rows written.
+				bw.Write(countRows(managed));
 				for (i = 0; i < m_ilMatrix.Count; i++)
 				{
 					if (managed == false || ((Individual)m_ilMatrix[i]).GenManaged)
@@ -554,6 +552,15 @@ namespace Genetics
 		public bool WriteKnownMatrix(string fileName)
 		{
 			return WriteKnownMatrix(fileName, true);
+		}
+
+		private int countRows(bool managed)
+		{
+			int n = 0;
+			for (int i = 0; i < m_ilMatrix.Count; i++)
+				if (managed == false || ((Individual)m_ilMatrix[i]).GenManaged)
+					n++;
+			return n;
 		}
 
 
@@ -923,6 +930,8 @@ namespace Genetics
 				lines.Add(line);
 			}
 			sr.Close();
+			if (lines.Count == 0)
+				return false;
 
 			char[] delims = { ';', ':', ' ', '\t' };
 			// These flags are set before parsing, so they stay set even when an ID lookup fails
@@ -936,8 +945,8 @@ namespace Genetics
 			if (krCode == false)
 				kFactor = 0.5f;
 
-			// The format is chosen from the first data line alone, and an empty file makes
-			// lines[0] throw. More than two fields means the pairwise listing format, while one or
+			// The format is chosen from the first data line alone, and an empty file is
+			// rejected above. More than two fields means the pairwise listing format, while one or
 			// two fields means the old matrix layout.
 			string[] parts = lines[0].Split(delims, StringSplitOptions.RemoveEmptyEntries);
 			float val;
@@ -993,9 +1002,9 @@ namespace Genetics
 				}
 				for (int i = 0; i < n; i++)
 				{
-					// Splitting without RemoveEmptyEntries means repeated delimiters create empty
-					// fields, so the values must be separated by a single delimiter.
-					parts = lines[i + n].Split(delims);
+					// Repeated delimiters create no empty fields, so values may be aligned with
+					// several delimiters.
+					parts = lines[i + n].Split(delims, StringSplitOptions.RemoveEmptyEntries);
 					for (int j = 0; j <= i; j++)
 					{
 						val = Convert.ToSingle(parts[j]);
