@@ -212,8 +212,8 @@ namespace Genetics
 
                     sw.Write(indiv.ID.PadLeft(10) + "; " + indiv.PID.PadLeft(10) + "; " + indiv.OtherID.PadLeft(10) + "; ");
                     sw.Write(indiv.Entity.ToString() + "; " + (indiv.Size).ToString("0.00") + "; " + indiv.MatingType.ToString() + "; " + indiv.Sex.ToString() + "; " + indiv.Alive.ToString() + "; " + indiv.Selected.ToString() + "; " + indiv.Flag.ToArgb().ToString() + "; ");
-                    // The header lists UDFs before Notes, but each row writes Notes before UDFs.
-                    sw.Write(indiv._GetBirthDate() + "; " + indiv._GetDeathDate() + "; " + indiv.GetAgeYears().ToString() + "; " + indiv.Location + "; " + indiv.Assocs + "; " + indiv.Region + "; " + indiv.ReproductiveStatus.ToString() + "; " + indiv.Notes + "; " + indiv.UDFs + "; ");
+                    // The header lists UDFs before Notes, and each row writes them in that order.
+                    sw.Write(indiv._GetBirthDate() + "; " + indiv._GetDeathDate() + "; " + indiv.GetAgeYears().ToString() + "; " + indiv.Location + "; " + indiv.Assocs + "; " + indiv.Region + "; " + indiv.ReproductiveStatus.ToString() + "; " + indiv.UDFs + "; " + indiv.Notes + "; ");
                     sw.Write(indiv._GetPedigreeKnown() + "; " + indiv._GetGen() + "; " + indiv._GetVx() + "; " + indiv._GetNOffspring() + "; " + indiv._GetNLivingOffspring() + "; " + indiv._GetF() + "; " + indiv._GetMK() + "; " + indiv._GetFOKE() + "; " + indiv._GetKV() + "; " + indiv._GetGUAll() + "; " + indiv._GetGUDescend() + "; " + indiv._GetProbLoss() + "; " + indiv.LifetimeReproGoal.ToString() + "; ");
                     sw.WriteLine(indiv._GetSire() + "; " + indiv._GetSireProb() + "; " + indiv._GetDam() + "; " + indiv._GetDamProb());
                 }
