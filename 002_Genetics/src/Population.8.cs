@@ -1462,6 +1462,12 @@ namespace Genetics {
                             if (useKnowns) {
                                 animal_kinship = 1;
                             }
+
+                            ProbAnimal.SetFk(pro, animal_kinship);
+
+                            if (DamIdx >= 0) {
+                                ProbAnimal.SetGen(ga, 1 + RowAnimalDam.GetGen(ga));
+                            }
                         } else {
                             fixedKin = m_KinshipMatrix[j][j];
                             if ((m_KinshipMatrix[j][j] < -.999) || (m_FixedKinshipWt < .999)) {
