@@ -182,7 +182,7 @@ namespace Genetics
             if (info.StartsWith("common")) f.CommonName = s;
             else if (info.StartsWith("scientific")) f.ScientificName = s;
             else if (info.StartsWith("studbook") || info.StartsWith("project") || info.StartsWith("source project")) f.SourceProject = s;
-            else if (info.StartsWith("data") || info.StartsWith("source")) f.Source = s;
+            else if ((info.StartsWith("data") && !info.StartsWith("data current to")) || info.StartsWith("source")) f.Source = s;
             else if (info.StartsWith("software") || info.StartsWith("version"))
             {
                 f.SoftwareVersion = s;
