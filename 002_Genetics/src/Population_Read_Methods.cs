@@ -388,9 +388,8 @@ namespace Genetics
                     if (hasVx)
                     {
                         // Vx is read only for indexed files or versions dated 20170717 or later.
-                        // An empty pmxversion makes Convert.ToInt32 throw here when Vx is present
-                        // in a non-indexed file.
-                        if (indiv.iMatrix > -1 || Convert.ToInt32(pmxversion) >= 20170717)
+                        // A file without a version line counts as older.
+                        if (indiv.iMatrix > -1 || (pmxversion != "" && Convert.ToInt32(pmxversion) >= 20170717))
                             indiv.Vx = Convert.ToDouble(sortcol[q++]);
                     }
                     if (hasprOffspring)
@@ -457,7 +456,7 @@ namespace Genetics
                         indiv.DemManaged = !PedFileBoolParse(sortcol[q++]);
                         indiv.GoneDate = PMxDates.ParseDate(sortcol[q++]);
                     }
-                    else if (Convert.ToInt32(pmxversion) >= 20180310)
+                    else if (pmxversion != "" && Convert.ToInt32(pmxversion) >= 20180310)
                     {
                         indiv.GenManaged = PedFileBoolParse(sortcol[q++]);
                         indiv.DemManaged = PedFileBoolParse(sortcol[q++]);
