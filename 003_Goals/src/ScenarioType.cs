@@ -384,8 +384,8 @@ namespace Goals
         }
 
 
-        // When the goal is missed, the value moves upward (or downward when reversed). Otherwise
-        // it moves the other way. An exact hit ends the loop.
+        // When the goal is missed, the value moves upward (or downward when reversed). Otherwise,
+        // an exact hit included, it moves the other way, toward the value that just meets it.
         if ((x1 * 100 < m_Goals.GD) || (x1 == -1))
         {
           if (reverse == false)
@@ -408,7 +408,7 @@ namespace Goals
           }
           if (type == "i") var = (int)var;
         }
-        else if ((x1 * 100 > m_Goals.GD))
+        else if ((x1 * 100 >= m_Goals.GD))
         {
           if (reverse == false)
           {
@@ -489,9 +489,10 @@ namespace Goals
             { //this adds just enough founders to meet goals during, but less than MaxFndAdd
               // When solving for founders per event, only the shortfall in founder genome
               // equivalents is added, capped at FndrsPerEvent * FGEperFndr. With no shortfall,
-              // fndrsAdded keeps its value from an earlier year.
-              if (fge_existing_after > fge_required)
-                fndrsAdded = Math.Min((fge_existing_after - fge_required), m_Settings.FndrsPerEvent * m_Settings.FGEperFndr);
+              // none are added.
+              if (fge_required > fge_existing_after)
+                fndrsAdded = Math.Min((fge_required - fge_existing_after), m_Settings.FndrsPerEvent * m_Settings.FGEperFndr);
+              else fndrsAdded = 0;
             }
           }
           else fndrsAdded = 0;
@@ -584,6 +585,7 @@ namespace Goals
       if (m_Settings.solvefor == SolveFor.Lambda && answer == -1)
       {
         answer = solver(SolveFor.K, ref m_Settings.K, 1, 5000, "i", false, true);
+        if (answer < 0) answer = m_Settings.K;
         m_Settings.Lambda = answer / m_Settings.N;
       }
 
@@ -633,6 +635,7 @@ namespace Goals
         // 10000 to find how long the goal can be held. Years is restored afterwards, because the
         // search changes it through ref.
         answer = solver(SolveFor.K, ref m_Goals.Years, m_Goals.Years, 10000, "i", true, true);
+        if (answer < 0) answer = m_Goals.Years;
         double temmppp = m_Goals.GD;
         m_Goals.Years = orig_years;
         m_solution.MessageTwo = StringLibrary.LookupValueFromKey("You can maintain over") + " " + temmppp.ToString("0.0") + StringLibrary.LookupValueFromKey("% for up to") + " " + answer.ToString("0") + " " + StringLibrary.LookupValueFromKey("years");
@@ -866,11 +869,11 @@ namespace Goals
 
       try
       {
-        // This reads from the current directory, not m_pop.WorkingFolder. Any exception on the
+        // This reads from m_pop.WorkingFolder, where the settings are written. Any exception on the
         // outer level is ignored.
-        fileavailable = new System.IO.StreamReader("Goals.Settings");
+        fileavailable = new System.IO.StreamReader(m_pop.WorkingFolder + "Goals.Settings");
 
-        string[] variableList = System.IO.File.ReadAllLines("Goals.Settings");   //makes an array of each line
+        string[] variableList = System.IO.File.ReadAllLines(m_pop.WorkingFolder + "Goals.Settings");   //makes an array of each line
 
         foreach (string eachvariableItem in variableList)   //for each line
         {
@@ -879,7 +882,7 @@ namespace Goals
             string[] StringArray = eachvariableItem.Split(new char[] { token });  //15 lines
             FieldName = StringArray[0];
             FieldValue = StringArray[1];
-            FieldInfo myInfo = typeof(DemographicAssumptions).GetField(FieldName);  //demography.demographicassumptions  
+            FieldInfo myInfo = typeof(Settings).GetField(FieldName);  //settings
             if (myInfo != null)
             {
               // The switch uses the field's type name. The cases named after fields never match a
