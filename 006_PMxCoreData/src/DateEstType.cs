@@ -307,7 +307,7 @@ namespace PMxCoreData
 			else
 			{
 				// Expects at least three space-separated parts, such as "+/- 3 Months"; fewer
-				// parts throw IndexOutOfRangeException, which is not caught here.
+				// parts reject the code.
 				string[] components = m_code.Split(new char[]{' '});
 				int n = 0;
 
@@ -318,6 +318,11 @@ namespace PMxCoreData
 					n = System.Convert.ToInt16(components[1]);
 				}
 				catch
+				{
+					return false;
+				}
+
+				if (components.Length < 3)
 				{
 					return false;
 				}
@@ -387,8 +392,7 @@ namespace PMxCoreData
 			}
 			else if (s.StartsWith("+/-"))
 			{
-				// The same three-part layout as in PopLink applies, so a short code throws past
-				// the catch around the number.
+				// The same three-part layout as in PopLink applies, so a short code is rejected.
 				string[] components = s.Split(new char[]{' '});
 				int n = 0;
 
@@ -397,6 +401,11 @@ namespace PMxCoreData
 					n = System.Convert.ToInt16(components[1]);
 				}
 				catch
+				{
+					return false;
+				}
+
+				if (components.Length < 3)
 				{
 					return false;
 				}
