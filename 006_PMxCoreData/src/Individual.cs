@@ -1937,7 +1937,7 @@ namespace PMxCoreData
             {
                 s += "|" + GMove(i);
             }
-            for (int i = 1; i < dMoves.Count; i++)
+            for (int i = gMoves.Count > 0 ? 0 : 1; i < dMoves.Count; i++)
             {
                 s += "|" + DMove(i);
             }
@@ -3051,10 +3051,10 @@ namespace PMxCoreData
             else if (parent == SexCode.Female) parenta = Dam;
             else return "";
             if (parenta.Count == 0) return "";
-            string s = "[" + parenta[0].GetAgeOn(BirthDate).ToString();
+            string s = "[" + (BirthDate.Year == 1 || parenta[0].BirthDate.Year == 1 ? "---" : parenta[0].GetAgeOn(BirthDate).ToString());
             for (int i = 1; i < parenta.Count; i++)
             {
-                s += "|" + parenta[i].GetAgeOn(BirthDate).ToString();
+                s += "|" + (BirthDate.Year == 1 || parenta[i].BirthDate.Year == 1 ? "---" : parenta[i].GetAgeOn(BirthDate).ToString());
             }
             s += "]";
             return s;
