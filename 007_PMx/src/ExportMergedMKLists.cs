@@ -131,7 +131,7 @@ namespace PMx
 					{
 						try
 						{
-							double ud = Convert.ToDouble(fg[r, u + 4]);
+							object ud = fg[r, u + 4] == null ? null : (object)Convert.ToDouble(fg[r, u + 4]);
 							fgMKList[rg, rr++] = ud;
 						}
 						catch (Exception)
