@@ -271,8 +271,8 @@ namespace PMx
         private void lblMateRxAdvancedSettings_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             frmMateRxViewAdvancedSettings frmST = new frmMateRxViewAdvancedSettings(m_Project, m_MateRx);
-            frmST.ShowDialog();
-            if (this.DialogResult == DialogResult.Ignore)
+            DialogResult advResult = frmST.ShowDialog();
+            if (advResult == DialogResult.Ignore)
             {
                 this.btnMateRxExportSettings_Click(null, null);
             }
