@@ -93,6 +93,7 @@ namespace PMx{
 				chart.Visible = false;
 				return;
 			}
+			chart.Visible = true;
 			chart.ChartGroups.Group0.ChartType = Chart2DTypeEnum.Bar;
 			chart.ChartGroups.Group0.Bar.ClusterWidth = 100;
 			chart.ChartGroups.Group0.ChartData.SeriesList.Clear();
@@ -336,10 +337,10 @@ namespace PMx{
 			chart.ChartArea.AxisY.Text = yTitle;
 			chart.ChartArea.AxisY.Min = yMin;
 			chart.ChartArea.AxisY.Max = yMax;
-			var ds = new ChartDataSeries();
-			// A single series object is added once for each input list. All the points are
-			// appended to it, and its symbol colour ends up as the colour of the last list.
+			// A new series object is added for each input list, and each gets its own symbol
+			// colour from colorList.
 			for (int j = 0; j < yData.Count; j++) {
+				var ds = new ChartDataSeries();
 				chart.ChartGroups.Group0.ChartData.SeriesList.Add(ds);
 				ds.SymbolStyle.Shape = SymbolShapeEnum.Diamond;
 				ds.SymbolStyle.Color = colorList[j % colorList.Length];
@@ -360,7 +361,7 @@ namespace PMx{
 		/// </summary>
 		public static C1Chart DoPlotScatterLine(C1.Win.C1Chart.C1Chart chart, string title, string xTitle, string yTitle, List<string> yLegend, double yMin, double yMax, List<double> xData, List<List<double>> yData) {
 			// A single series also returns early, since the second series reads yData[1].
-			if ((xData.Count == 0) || (yData.Count == 0) || (yData.Count > 2)) {
+			if ((xData.Count == 0) || (yData.Count == 0) || (yData.Count != 2)) {
 				return chart;
 			}
 			chart.Visible = true;
