@@ -659,7 +659,7 @@ namespace PMx
 				udfpart = "" ;
 				for (int j=0; j < ind.UDF.Count; j++) 
 				{
-					udfpart = udfpart+"; "+ind.UDF[j];   // by definition all are strings?
+					udfpart = udfpart+ind.UDF[j]+"; ";   // by definition all are strings?
 				}
 				// Animals with fewer UDF values get empty fields, so every row has as many columns
 				// as the header.
@@ -704,9 +704,9 @@ namespace PMx
 				model = vmodels[i];
 				lookup = "LOOKUP(A;";  //for Vortex Lookup command
 				evlookup = "LOOKUP(A;";  //for Vortex Lookup command
-				// LOOKUP entries start at age 1. Age 0 is set separately through BirthState and
-				// the IF(BIRTHYEAR...) rows.
-				for (a=1; a <= model.MaxAge; a++)
+				// LOOKUP entries start at age 0, as in the fecundity LOOKUP. Age 0 is also set
+				// separately through BirthState and the IF(BIRTHYEAR...) rows.
+				for (a=0; a <= model.MaxAge; a++)
 				{
 					lookup += model.FMortality[a].ToString("0.0000")+";";
 					evlookup += model.EVFMortality[a].ToString("0.0000")+";";
@@ -718,7 +718,7 @@ namespace PMx
 
 				lookup2 = "LOOKUP(A;";  //for Vortex Lookup command
 				evlookup2 = "LOOKUP(A;";  //for Vortex Lookup command
-				for (a=1; a <= model.MaxAge; a++)
+				for (a=0; a <= model.MaxAge; a++)
 				{
 					lookup2 += model.MMortality[a].ToString("0.0000")+";";
 					evlookup2 += model.EVMMortality[a].ToString("0.0000")+";";
@@ -1078,8 +1078,7 @@ namespace PMx
 					n.InnerText = "=(S='F')*"+fmorts[mod]+"+(S='M')*"+mmorts[mod]; 
 					nvar.AppendChild(n);
 					n = doc.CreateElement("BirthState");
-					// Newborns get the age-0 rate directly, since the LOOKUP strings start at age
-					// 1.
+					// Newborns get the age-0 rate directly.
 					n.InnerText = "=(S='F')*"+model.FMortality[0].ToString("0.0000")+"+(S='M')*"+model.MMortality[0].ToString("0.0000"); 
 					nvar.AppendChild(n);
 					n = doc.CreateElement("TransState");
@@ -1465,8 +1464,8 @@ namespace PMx
 				x = (1.0-(1.0-model.FMortality[0])/(1.0-model.Day30mortFemales));
 				// The age-0 EV is scaled by the same ratio as the mean, so EV stays the same
 				// fraction of the rate. For example, EV0 = 0.06 with q0 = 0.30 and x = 0.2222
-				// gives y = 0.0444. A zero FMortality[0] makes this a division by zero.
-				y = model.EVFMortality[0]*x/model.FMortality[0];
+				// gives y = 0.0444. A zero FMortality[0] gives y = 0.
+				y = (model.FMortality[0] != 0) ? model.EVFMortality[0]*x/model.FMortality[0] : 0.0;
 				n = doc.CreateElement("FemaleMort");
 				n.SetAttribute("age", "0");
 				pmort = (100.0*model.FMortality[0]).ToString("0.0000");
@@ -1508,7 +1507,7 @@ namespace PMx
 				nmortrates.AppendChild(n);
 
 				x = (1.0-(1.0-model.MMortality[0])/(1.0-model.Day30mortMales));
-				y = model.EVMMortality[0]*x/model.MMortality[0];
+				y = (model.MMortality[0] != 0) ? model.EVMMortality[0]*x/model.MMortality[0] : 0.0;
 				n = doc.CreateElement("MaleMort");
 				n.SetAttribute("age", "0");
 				pmort = (100.0*model.MMortality[0]).ToString("0.0000");
@@ -1755,7 +1754,7 @@ namespace PMx
 			// Excluded animals die at the same age-specific rates as managed ones, using the same
 			// age-0 adjustment.
 			x = (1.0-(1.0-model.FMortality[0])/(1.0-model.Day30mortFemales));
-			y = model.EVFMortality[0] * x/ model.FMortality[0];
+			y = (model.FMortality[0] != 0) ? model.EVFMortality[0] * x/ model.FMortality[0] : 0.0;
 			n = doc.CreateElement("FemaleMort");
 			n.SetAttribute("age", "0");
 			pmort = (100.0*model.FMortality[0]).ToString("0.0000");
@@ -1790,7 +1789,7 @@ namespace PMx
 			namortrates.AppendChild(n);
 
 			x = (1.0-(1.0-model.MMortality[0])/(1.0-model.Day30mortMales));
-			y = model.EVMMortality[0] * x/ model.MMortality[0];
+			y = (model.MMortality[0] != 0) ? model.EVMMortality[0] * x/ model.MMortality[0] : 0.0;
 			n = doc.CreateElement("MaleMort");
 			n.SetAttribute("age", "0");
 			pmort = (100.0*model.MMortality[0]).ToString("0.0000");
