@@ -101,7 +101,7 @@ namespace PMx
 					// ':' splits off the "ID" prefix that btnAccept_Click writes, so values[0]
 					// holds "ID" and every field sits one column later than in the grid. Values
 					// keep the space that follows each separator.
-					values = line.Split(delimiters);
+					values = line.Split(delimiters, fgInds.Cols.Count + 1);
 					for (colNum = 1; colNum < values.Length; colNum++)
 					{
 						fgInds[rowNum, colNum-1] = values[colNum];
@@ -211,7 +211,7 @@ namespace PMx
 			{
 				if (line.Trim() != "")
 				{
-					string[] values = line.Split(delimiters);
+					string[] values = line.Split(delimiters, fgInds.Cols.Count);
 					// Lines with an empty first field would have no ID, so they are skipped.
 					if (values[0].Trim() != "")
 					{
