@@ -486,15 +486,14 @@ namespace PMx
 
                     if(m_Demog.IsMonoeciousDemography)
                     {
-                        // Bars are indexed by x from the top, but breeding status is checked with
-                        // class_label, the reversed index. The two differ except for the middle
-                        // stage.
-                        if (m_Demog.TotalProjection[unit].Alive[x] > 0.0)
+                        // Bars and breeding status are both indexed by class_label, the reversed
+                        // index, so each bar sits beside its own stage label.
+                        if (m_Demog.TotalProjection[unit].Alive[class_label] > 0.0)
                         {
                             float left = (float)(graphLeft);
-                            // The monoecious length subtracts a whole individual's width (dx)
-                            // rather than one pixel, so a count of 1 gives a zero-length bar.
-                            float length = (float)((dx * (m_Demog.TotalProjection[unit].Alive[x] - 1.0)));
+                            // The monoecious length is shortened by one pixel, as in the two-sex
+                            // bars.
+                            float length = (float)((dx * m_Demog.TotalProjection[unit].Alive[class_label]) - 1);
 
                             // A stage counts as non-breeding when its fecundity per interval is
                             // effectively zero, for age-based stages, or when it is flagged as
@@ -515,11 +514,11 @@ namespace PMx
                     }
                     else
                     {
-                        if (m_Demog.FemaleProjection[unit].Alive[x] > 0.0)
+                        if (m_Demog.FemaleProjection[unit].Alive[class_label] > 0.0)
                         {
                             // to the right of middle
                             float left = (float)(justify_left + 1);
-                            float length = (float)((dx * m_Demog.FemaleProjection[unit].Alive[x]) - 1);
+                            float length = (float)((dx * m_Demog.FemaleProjection[unit].Alive[class_label]) - 1);
 
                             if ((m_Demog.IsAgeBasedStages && (Demog.FemaleAgeBasedStages.AgeBasedStages[class_label].MxPerProjectionInterval < 0.0000000001)) ||
                                 (m_Demog.IsGenericStages && (Demog.FemaleGenericStages.StageIsReproductive(class_label) == false)))
@@ -535,11 +534,11 @@ namespace PMx
                             g.FillRectangle(othercolorBrush, left, ht, length, breed_wd);
                             g.DrawRectangle(clearBorder, left, ht, length, breed_wd);
                         }
-                        if (m_Demog.MaleProjection[unit].Alive[x] > 0.0)
+                        if (m_Demog.MaleProjection[unit].Alive[class_label] > 0.0)
                         {
                             // to the left of middle
-                            float left = (float)(justify_left - (dx * m_Demog.MaleProjection[unit].Alive[x]) - 1);
-                            float length = (float)((dx * m_Demog.MaleProjection[unit].Alive[x]) - 1);
+                            float left = (float)(justify_left - (dx * m_Demog.MaleProjection[unit].Alive[class_label]) - 1);
+                            float length = (float)((dx * m_Demog.MaleProjection[unit].Alive[class_label]) - 1);
 
                             if ((m_Demog.IsAgeBasedStages && (Demog.MaleAgeBasedStages.AgeBasedStages[class_label].MxPerProjectionInterval < 0.0000000001)) ||
                                 (m_Demog.IsGenericStages && (Demog.MaleGenericStages.StageIsReproductive(class_label) == false)))
