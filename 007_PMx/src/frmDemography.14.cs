@@ -484,7 +484,7 @@ namespace PMx
                 {
                     // The bar-and-line view is offered only when exactly counts and institutions
                     // are selected among boxes 0 to 16. That view plots series 0 as bars and
-                    // series 1 as a line.
+                    // the institution series as a line.
                     bool isBar = false;
                     if (cbCensusGraphSPARKS16[0].Checked && cbCensusGraphSPARKS16[1].Checked)
                         isBar = true;
@@ -499,7 +499,11 @@ namespace PMx
                     if(isBar)
                         rbGraphsBarAndLine.Visible = true;
                     else
+                    {
                         rbGraphsBarAndLine.Visible = false;
+                        if (rbGraphsBarAndLine.Checked)
+                            rbGraphLineGraph.Checked = true;
+                    }
 
                     // Within a variable, series are added in category order: Total, Male, Female,
                     // Unknown. Legend text is the category caption followed by the variable
@@ -1333,6 +1337,7 @@ namespace PMx
                 {
                     new PMxWarning("Maximum of three variables").DisplayMessage();
                     customGraphClear();
+                    return;
                 }
                 // Bars are placed on category labels, so the year values are converted to strings
                 // first. Both life-table and census data go through this conversion.
@@ -1341,16 +1346,15 @@ namespace PMx
             }
             else
             {
-                // The bar-and-line view draws yValues[0] as bars on an N axis and yValues[1] as a
-                // line on an institution axis scaled from 0 to the largest NInst value. It needs
-                // at least two series, which holds when Total counts and institutions are
-                // selected.
+                // The bar-and-line view draws yValues[0] as bars on an N axis and the last series
+                // (institutions, added after the counts) as a line on an institution axis scaled
+                // from 0 to the largest NInst value.
                 yearStrYvalues = yearsToStrings(xValues);
                 yLbl = "N";
                 string year = m_Project.StringLibrary.LookupValueFromKey("Year");
                 string instituion = "# " + m_Project.StringLibrary.LookupValueFromKey("Institutions");
 
-                PMxChart.DoPlotXYBar(chartGraphs, graphTitle, year, yLbl, instituion, 0, PMxChart.ListMax(yValues), 0, PMxChart.ListMax(m_Demog.CensusData.NInst), yearStrYvalues, yValues[0], yValues[1], 2);
+                PMxChart.DoPlotXYBar(chartGraphs, graphTitle, year, yLbl, instituion, 0, PMxChart.ListMax(yValues), 0, PMxChart.ListMax(m_Demog.CensusData.NInst), yearStrYvalues, yValues[0], yValues[yValues.Count - 1], 2);
             }
         }
 
