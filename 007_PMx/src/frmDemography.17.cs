@@ -130,7 +130,7 @@ namespace PMx
 
             PMxWarning warning = new PMxWarning();
 
-            if (fg[1, e.Col].ToString() == "Px")
+            if (fg[1, e.Col].ToString() == "Px" && IsNumeric(fg.Editor.Text) && System.Convert.ToDouble(fg.Editor.Text) >= 0 && System.Convert.ToDouble(fg.Editor.Text) <= 1 && !(e.Row == 2 && System.Convert.ToDouble(fg.Editor.Text) <= 0))
             {
                 // Values at or below 1e-10 count as zero, so tiny rounding residue such as 1e-12
                 // is treated as no survival.
@@ -167,7 +167,7 @@ namespace PMx
                     }
                 }
             }
-            else if (fg[1, e.Col].ToString() == "Mx" && System.Convert.ToDouble(fg.Editor.Text) > 0.0000000001)
+            else if (fg[1, e.Col].ToString() == "Mx" && IsNumeric(fg.Editor.Text) && e.Row != 2 && System.Convert.ToDouble(fg.Editor.Text) > 0.0000000001)
             {
                 // The Lx column is found by its row-1 header. Only the first match is checked,
                 // because of the break.
@@ -378,7 +378,7 @@ namespace PMx
         {
             PMxWarning warning = new PMxWarning();
 
-            if (fg[0, e.Col].ToString() == "Px")
+            if (fg[0, e.Col].ToString() == "Px" && !stages.IsImported && IsNumeric(fg.Editor.Text) && System.Convert.ToDouble(fg.Editor.Text) >= 0 && System.Convert.ToDouble(fg.Editor.Text) <= 1 && !(e.Row == 1 && System.Convert.ToDouble(fg.Editor.Text) <= 0))
             {
                 if (System.Convert.ToDouble(fg.Editor.Text) > 0.0000000001 )
                 {
@@ -410,7 +410,7 @@ namespace PMx
                     }
                 }
             }
-            else if (fg[0, e.Col].ToString() == "Qx")
+            else if (fg[0, e.Col].ToString() == "Qx" && !stages.IsImported && IsNumeric(fg.Editor.Text) && System.Convert.ToDouble(fg.Editor.Text) >= 0 && System.Convert.ToDouble(fg.Editor.Text) <= 1)
             {
                 // Qx mirrors Px. Values at or above 0.9999999999 count as 1.0, meaning total
                 // mortality. A Qx below 1 is refused after an earlier class with Qx of 1.
@@ -445,16 +445,16 @@ namespace PMx
             }
             else
             {
-                // Columns other than Px and Qx get only this range check. Px and Qx must lie in
-                // [0,1], with Px above 0 and Qx below 1 in the first class. Mx must be at least 0,
-                // and 0 in the first class.
+                // Other columns, and Px or Qx values not handled above, get this range check. Px
+                // and Qx must lie in [0,1], with Px above 0 and Qx below 1 in the first class. Mx
+                // must be at least 0, and 0 in the first class.
                 if (!(IsNumeric(fg.Editor.Text)) || ((((fg[0, e.Col].ToString() == "Px") && (System.Convert.ToDouble(fg.Editor.Text) < 0))) || ((fg[0, e.Col].ToString() == "Px") && (System.Convert.ToDouble(fg.Editor.Text) > 1))) || ((fg[0, e.Col].ToString() == "Px") && (e.Row == 1) && (System.Convert.ToDouble(fg.Editor.Text) <= 0)) || (((fg[0, e.Col].ToString() == "Mx") && (System.Convert.ToDouble(fg.Editor.Text) < 0))) || ((fg[0, e.Col].ToString() == "Mx") && (e.Row == 1) && (System.Convert.ToDouble(fg.Editor.Text) > 0)) || ((fg[0, e.Col].ToString() == "Qx") && (System.Convert.ToDouble(fg.Editor.Text) < 0)) || ((fg[0, e.Col].ToString() == "Qx") && (System.Convert.ToDouble(fg.Editor.Text) > 1)))
                 {
-                    if (fg[0, e.Col].ToString() == "Px" && e.Row == 1 && System.Convert.ToDouble(fg.Editor.Text) <= 0)
+                    if (fg[0, e.Col].ToString() == "Px" && e.Row == 1 && IsNumeric(fg.Editor.Text) && System.Convert.ToDouble(fg.Editor.Text) <= 0)
                     {
                         warning.Message = "Please enter a valid number between 0.0 and 1.0.  Px of first age class must be > 0.0.";
                     }
-                    else if (fg[0, e.Col].ToString() == "Qx" && e.Row == 1 && System.Convert.ToDouble(fg.Editor.Text) >= 1)
+                    else if (fg[0, e.Col].ToString() == "Qx" && e.Row == 1 && IsNumeric(fg.Editor.Text) && System.Convert.ToDouble(fg.Editor.Text) >= 1)
                     {
                         warning.Message = "Please enter a valid number between 0.0 and 1.0.  Qx of first age class must be < 1.0.";
                     }
