@@ -42,6 +42,11 @@ namespace PMx
             fgFecundityMatrix.Cols.Count = stageContainer.StagesList.Count + 1;
             fgFertilityMatrix.Cols.Count = stageContainer.StagesList.Count + 1;
 
+            fgProjectionMatrix.Rows.Count = stageContainer.StagesList.Count + 1;
+            fgTransitionMatrix.Rows.Count = stageContainer.StagesList.Count + 1;
+            fgFecundityMatrix.Rows.Count = stageContainer.StagesList.Count + 1;
+            fgFertilityMatrix.Rows.Count = stageContainer.StagesList.Count + 1;
+
             for (int i = 0; i < stageContainer.StagesList.Count; i++)
             {
                 fgProjectionMatrix[0, i + 1] = stageContainer.StagesList[i].StageLabel;
@@ -56,11 +61,6 @@ namespace PMx
                 fgFertilityMatrix[0, i + 1] = stageContainer.StagesList[i].StageLabel;
                 fgFertilityMatrix[i + 1, 0] = stageContainer.StagesList[i].StageLabel;
             }
-
-            fgProjectionMatrix.Rows.Count = stageContainer.StagesList.Count + 1;
-            fgTransitionMatrix.Rows.Count = stageContainer.StagesList.Count + 1;
-            fgFecundityMatrix.Rows.Count = stageContainer.StagesList.Count + 1;
-            fgFertilityMatrix.Rows.Count = stageContainer.StagesList.Count + 1;
 
             for (int i = 0; i < stageContainer.StagesList.Count; i++)
                 for (int j = 0; j < stageContainer.StagesList.Count; j++)
