@@ -18,7 +18,7 @@ namespace PMx
             Demography.DemoEnums.AgeStruFilter ageStruFilter = Demography.DemoEnums.AgeStruFilter.Alive;
             
             int subpopIndex = 0;
-            string thisitem = cboAgeStruFilter.SelectedItem.ToString();
+            string thisitem = cboAgeStruFilter.SelectedItem == null ? "" : cboAgeStruFilter.SelectedItem.ToString();
             // Index 0 or nothing selected means All Living. Each entry is matched against both its
             // English key and its translation from StringLibrary, so the lookup works whichever
             // language filled the combo.
