@@ -112,6 +112,14 @@ namespace PMx
 				val3 = Math.Max(val3, (double)current2.Count);
 			}
 			val4 = Math.Max(Math.Max(Math.Max(val, val2), val3), val4);
+			// With only one life table, that side carries every unknown-sex animal.
+			if (this.m_Demog.IsFemaleLifeTable != this.m_Demog.IsMaleLifeTable)
+			{
+				for (int c = 0; c < numberAgeClasses; c++)
+				{
+					val4 = Math.Max(val4, (double)((this.m_Demog.IsFemaleLifeTable ? this.AS_ShowFemales[c] : this.AS_ShowMales[c]).Count + this.AS_ShowUnks[c].Count));
+				}
+			}
 			// Pixels per animal, using half the plot width. If every count is zero, val4 is zero
 			// and this becomes infinite.
 			double num11 = ((double)x - (double)num10) / val4;
@@ -370,10 +378,10 @@ namespace PMx
 				}
 				if (this.m_Demog.IsFemaleLifeTable && this.AS_ShowFemales[numberAgeClasses - j - 1].Count > 0)
 				{
-					// The female bar starts after the half-share of unknowns so the two do not
-					// overlap. For example, with 4 unknowns and 10 pixels per animal it starts 20
-					// pixels right of the axis.
-					num25 = (float)((double)num10 + 1.0) + (float)((double)num11 * (double)this.AS_ShowUnks[numberAgeClasses - j - 1].Count / 2.0);
+					// The female bar starts after the unknowns drawn on this side (half of them when
+					// both life tables exist) so the two do not overlap. For example, with 4 unknowns
+					// split and 10 pixels per animal it starts 20 pixels right of the axis.
+					num25 = (float)((double)num10 + 1.0) + (float)((double)num11 * (double)this.AS_ShowUnks[numberAgeClasses - j - 1].Count / (this.m_Demog.IsMaleLifeTable ? 2.0 : 1.0));
 					width2 = (float)((double)num11 * (double)this.AS_ShowFemales[numberAgeClasses - j - 1].Count - 1.0);
 					int from5 = this.m_Demog.FemaleModelLT.BreedingAges.from;
 					int to5 = this.m_Demog.FemaleModelLT.BreedingAges.to;
@@ -390,9 +398,9 @@ namespace PMx
 				}
 				if (this.m_Demog.IsMaleLifeTable && this.AS_ShowMales[numberAgeClasses - j - 1].Count > 0)
 				{
-					// The male bar ends where the half-share of unknowns begins, mirroring the
-					// female offset.
-					num25 = (float)((double)num10 - (double)num11 * (double)this.AS_ShowMales[numberAgeClasses - j - 1].Count - 1.0) - (float)((double)num11 / 2.0 * (double)this.AS_ShowUnks[numberAgeClasses - j - 1].Count);
+					// The male bar ends where the unknowns drawn on this side begin (half of them
+					// when both life tables exist), mirroring the female offset.
+					num25 = (float)((double)num10 - (double)num11 * (double)this.AS_ShowMales[numberAgeClasses - j - 1].Count - 1.0) - (float)((double)num11 / (this.m_Demog.IsFemaleLifeTable ? 2.0 : 1.0) * (double)this.AS_ShowUnks[numberAgeClasses - j - 1].Count);
 					width2 = (float)((double)num11 * (double)this.AS_ShowMales[numberAgeClasses - j - 1].Count - 1.0);
 					int from6 = this.m_Demog.MaleModelLT.BreedingAges.from;
 					int to6 = this.m_Demog.MaleModelLT.BreedingAges.to;
