@@ -96,9 +96,9 @@ namespace PMx
             // same order.
             int col = 5;
             if (m_Demog.IsMonoeciousDemography) col=2;
-            if (m_Demog.Overview.IsAbnormal) this.fgOverview[0, col++] = m_Project.StringLibrary.LookupValueFromKey("Abnormal");
-            if (m_Demog.Overview.IsAsexual) this.fgOverview[0, col++] = m_Project.StringLibrary.LookupValueFromKey("Asexual");
-            if (m_Demog.Overview.IsHermaphroditic) this.fgOverview[0, col++] = m_Project.StringLibrary.LookupValueFromKey("Hermaphroditic");
+            if (!m_Demog.IsMonoeciousDemography && m_Demog.Overview.IsAbnormal) this.fgOverview[0, col++] = m_Project.StringLibrary.LookupValueFromKey("Abnormal");
+            if (!m_Demog.IsMonoeciousDemography && m_Demog.Overview.IsAsexual) this.fgOverview[0, col++] = m_Project.StringLibrary.LookupValueFromKey("Asexual");
+            if (!m_Demog.IsMonoeciousDemography && m_Demog.Overview.IsHermaphroditic) this.fgOverview[0, col++] = m_Project.StringLibrary.LookupValueFromKey("Hermaphroditic");
 
             string projectNUnitsLabel = m_Demog.DemoAssumptions.GetUDACUnitSingular();
             // Capitalises the first letter for use inside labels such as "Mortality per Year". The
@@ -434,36 +434,51 @@ namespace PMx
             }
             else
             {
-                // This life-table branch writes the Males and Females columns without checking for
-                // monoecious data. It relies on being reached only when columns 2 and 3 exist.
+                // This life-table branch writes the Males and Females columns only for two-sex
+                // data, because a monoecious grid has no columns 2 and 3.
                 this.fgOverview[rowIndex, 0] = indent + m_Demog.DemoAssumptions.EarlyMortDays.ToString() + " " + m_Project.StringLibrary.LookupValueFromKey("Day Mortality");
                 this.fgOverview[rowIndex, 1] = pO.Mort30Day.total;
-                this.fgOverview[rowIndex, 2] = pO.Mort30Day.males;
-                this.fgOverview[rowIndex, 3] = pO.Mort30Day.females;
+                if (!m_Demog.IsMonoeciousDemography)
+                {
+                    this.fgOverview[rowIndex, 2] = pO.Mort30Day.males;
+                    this.fgOverview[rowIndex, 3] = pO.Mort30Day.females;
+                }
                 rowIndex++;
 
                 this.fgOverview[rowIndex, 0] = indent + m_Project.StringLibrary.LookupValueFromKey("0 Age Class Mortality");
                 this.fgOverview[rowIndex, 1] = pO.Mort0AgeClass.total;
-                this.fgOverview[rowIndex, 2] = pO.Mort0AgeClass.males;
-                this.fgOverview[rowIndex, 3] = pO.Mort0AgeClass.females;
+                if (!m_Demog.IsMonoeciousDemography)
+                {
+                    this.fgOverview[rowIndex, 2] = pO.Mort0AgeClass.males;
+                    this.fgOverview[rowIndex, 3] = pO.Mort0AgeClass.females;
+                }
                 rowIndex++;
 
                 this.fgOverview[rowIndex, 0] = indent + m_Project.StringLibrary.LookupValueFromKey("Avg. Pre-Repro Mortality");
                 this.fgOverview[rowIndex, 1] = pO.MortPreRepro.total;
-                this.fgOverview[rowIndex, 2] = pO.MortPreRepro.males;
-                this.fgOverview[rowIndex, 3] = pO.MortPreRepro.females;
+                if (!m_Demog.IsMonoeciousDemography)
+                {
+                    this.fgOverview[rowIndex, 2] = pO.MortPreRepro.males;
+                    this.fgOverview[rowIndex, 3] = pO.MortPreRepro.females;
+                }
                 rowIndex++;
 
                 this.fgOverview[rowIndex, 0] = indent + m_Project.StringLibrary.LookupValueFromKey("Avg. Repro Mortality");
                 this.fgOverview[rowIndex, 1] = pO.MortRepro.total;
-                this.fgOverview[rowIndex, 2] = pO.MortRepro.males;
-                this.fgOverview[rowIndex, 3] = pO.MortRepro.females;
+                if (!m_Demog.IsMonoeciousDemography)
+                {
+                    this.fgOverview[rowIndex, 2] = pO.MortRepro.males;
+                    this.fgOverview[rowIndex, 3] = pO.MortRepro.females;
+                }
                 rowIndex++;
 
                 this.fgOverview[rowIndex, 0] = indent + m_Project.StringLibrary.LookupValueFromKey("Avg. Post-Repro Mortality");
                 this.fgOverview[rowIndex, 1] = pO.MortPostrepro.total;
-                this.fgOverview[rowIndex, 2] = pO.MortPostrepro.males;
-                this.fgOverview[rowIndex, 3] = pO.MortPostrepro.females;
+                if (!m_Demog.IsMonoeciousDemography)
+                {
+                    this.fgOverview[rowIndex, 2] = pO.MortPostrepro.males;
+                    this.fgOverview[rowIndex, 3] = pO.MortPostrepro.females;
+                }
             }
             // Each step is the section's row count plus one blank row. Generic: title plus 3 rows,
             // then 1 blank, gives 5. Age-based: title plus 6, then 1 blank, gives 8. Life table:
