@@ -579,11 +579,12 @@ namespace PMx
         
         private void txtReproDuration_Leave(object sender, System.EventArgs e)
         {
-            if (IsNumeric(txtReproDuration.Text))
+            int duration;
+            if (IsNumeric(txtReproDuration.Text) && int.TryParse(txtReproDuration.Text, out duration))
             {
-                // Duration is parsed as an integer, so a numeric but fractional entry can throw
-                // here.
-                m_Demog.ReproPlan.DurationOfChange = System.Convert.ToInt32(txtReproDuration.Text);
+                // Duration is parsed as an integer; a numeric but fractional entry is reported
+                // as bad data.
+                m_Demog.ReproPlan.DurationOfChange = duration;
                 UpdateReproPlan();
             } // end of txtReproDuration.Leave
             else
