@@ -450,6 +450,7 @@ namespace PMx
         private void frmGRBAuto_buttonAccept_Clicked(object sender, EventArgs e)
         {
             this.currentSelections.Clear();
+            this.currentRemovals.Clear();
             this.RefreshAllData();
         }
         private void FrmGRBAuto_FormClosing(object sender, FormClosingEventArgs e)
@@ -471,6 +472,7 @@ namespace PMx
             {
                 grbVmodel.AcceptSelections(currentSelections);
                 this.currentSelections.Clear();
+                this.currentRemovals.Clear();
                 RefreshAllData();
                 // Revert is offered only when editing an existing GRB.
                 if (labelNewEdit.Text == "Editing an existing GRB")
@@ -544,6 +546,8 @@ namespace PMx
             }
             // Runs even when the count did not parse, so the grids are rebuilt from the unchanged
             // settings.
+            this.currentSelections.Clear();
+            this.currentRemovals.Clear();
             this.RefreshAllData();
         }
         private void dataGridViewCandidates_CellContentClick(object sender, DataGridViewCellEventArgs e)
@@ -616,6 +620,7 @@ namespace PMx
             // exist to be unchecked.
             grbVmodel.RemoveSelected(currentRemovals);
             this.currentRemovals.Clear();
+            this.currentSelections.Clear();
             this.RefreshAllData();
             buttonRemoveSelected.Enabled = false;
         }
@@ -623,6 +628,8 @@ namespace PMx
         {
             // Revert is disabled again until another accept while editing an existing GRB.
             grbVmodel.RevertToOriginal();
+            this.currentSelections.Clear();
+            this.currentRemovals.Clear();
             this.RefreshAllData();
             buttonGRBrevert.Enabled = false;
         }
