@@ -198,12 +198,10 @@ namespace PMx
                     }
                     else
                     {
-                        // PairMK and PairFst take the loop position i, while the name and figures
-                        // in this row come from sp[i]; the two agree only while sp holds the
-                        // subpopulations in index order, which holds when every row already
-                        // carried its own index.
-                        fgMetaPopList[i + 2, 4] = m_Project.GenMetaPopulation.PairMK(i, cboMetaPopSelect.SelectedIndex - 1).ToString("0.0000");
-                        fgMetaPopList[i + 2, 5] = m_Project.GenMetaPopulation.PairFst(i, cboMetaPopSelect.SelectedIndex - 1).ToString("0.0000");
+                        // PairMK and PairFst take sp[i], the same subpopulation whose name and
+                        // figures are shown in this row, whatever the row order.
+                        fgMetaPopList[i + 2, 4] = m_Project.GenMetaPopulation.PairMK(sp[i], cboMetaPopSelect.SelectedIndex - 1).ToString("0.0000");
+                        fgMetaPopList[i + 2, 5] = m_Project.GenMetaPopulation.PairFst(sp[i], cboMetaPopSelect.SelectedIndex - 1).ToString("0.0000");
                     }
                 }
             }
