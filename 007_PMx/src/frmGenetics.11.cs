@@ -447,21 +447,11 @@ namespace PMx
 		{
 			if ((this.fgPairMales.Row > 0) && (this.fgPairFemales.Row > 0))
 			{
-				// A row is added to fgPairSelected before DoPair runs. SetPairSelectedTable,
-				// called from resetPairs, fills it afterwards.
-				this.fgPairSelected.Rows.Add();
-
-				// An accepted animal is either hidden or restyled with "FCol". Hidden rows are
-				// skipped by every later test and fill loop.
-				if (this.chkPairVisible.Checked)
+				double nOffspring;
+				double expSuccess;
+				if (!double.TryParse(this.txtPairsNOffspring.Text, out nOffspring) || !double.TryParse(this.txtPairsExpSuccess.Text, out expSuccess))
 				{
-					this.fgPairMales.Rows[this.fgPairMales.Row].Visible = false;
-					this.fgPairFemales.Rows[this.fgPairFemales.Row].Visible = false;
-				}
-				else
-				{
-					this.fgPairMales.Rows[this.fgPairMales.Row].Style = this.fgPairMales.Styles["FCol"];
-					this.fgPairFemales.Rows[this.fgPairFemales.Row].Style = this.fgPairFemales.Styles["FCol"];
+					return;
 				}
 
 				PMxCoreData.Individual male = (PMxCoreData.Individual)this.fgPairMales[this.fgPairMales.Row, this.fgPairMales.Cols.Count - 1];
@@ -478,10 +468,29 @@ namespace PMx
 					}
 				}
 
-				if ((m_Pop.DoPair(male, female, Convert.ToDouble(this.txtPairsNOffspring.Text), Convert.ToDouble(this.txtPairsExpSuccess.Text), f_MSI) != null))
+				if ((m_Pop.DoPair(male, female, nOffspring, expSuccess, f_MSI) == null))
 				{
-					resetPairs();
+					return;
 				}
+
+				// A row is added to fgPairSelected after DoPair succeeds. SetPairSelectedTable,
+				// called from resetPairs, fills it afterwards.
+				this.fgPairSelected.Rows.Add();
+
+				// An accepted animal is either hidden or restyled with "FCol". Hidden rows are
+				// skipped by every later test and fill loop.
+				if (this.chkPairVisible.Checked)
+				{
+					this.fgPairMales.Rows[this.fgPairMales.Row].Visible = false;
+					this.fgPairFemales.Rows[this.fgPairFemales.Row].Visible = false;
+				}
+				else
+				{
+					this.fgPairMales.Rows[this.fgPairMales.Row].Style = this.fgPairMales.Styles["FCol"];
+					this.fgPairFemales.Rows[this.fgPairFemales.Row].Style = this.fgPairFemales.Styles["FCol"];
+				}
+
+				resetPairs();
 			}
 		}
 
