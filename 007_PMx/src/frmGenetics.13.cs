@@ -392,7 +392,9 @@ namespace PMx
             {
                 if (fgPairFemales.Rows[i].Visible) females.Add((Individual)fgPairFemales[i, fgPairFemales.Cols.Count - 1]);
             }
-            frmAutoPair auto = new frmAutoPair(this.m_Pop, males, females, Convert.ToDouble(txtPairsExpSuccess.Text), m_Project);
+            double expSuccess;
+            if (!double.TryParse(txtPairsExpSuccess.Text, out expSuccess)) expSuccess = 1;
+            frmAutoPair auto = new frmAutoPair(this.m_Pop, males, females, expSuccess, m_Project);
             if (auto.ShowDialog() == DialogResult.OK)
             {
                 // IsLoading is raised while the tables rebuild so that edit and row-change
