@@ -282,7 +282,7 @@ namespace PMx
                         TableDisplayColor(fgFounders, t + 1, idx + 9, m_Pop.FounderList[t].Flag);
                     else if (tableVarsFounders[idx] == "Stage")
                     {
-                        int stage = this.InvokeIndFunInt(m_Pop.FounderList[t], tableVarsIndividuals[idx]);
+                        int stage = this.InvokeIndFunInt(m_Pop.FounderList[t], tableVarsFounders[idx]);
                         // A negative stage index has no description and shows as "---".
                         if (stage >= 0)
                             fgFounders[t + 1, idx + 9] = m_Project.Demog.StageStructure.StageDescriptions[stage];
