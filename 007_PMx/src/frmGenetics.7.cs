@@ -85,23 +85,23 @@ namespace PMx
                     {
                         if (tableVarsPairMales[j] == "dGDbreedDynamic")
                         {
-                            fgPairMales[row, nextcol] = Male.GetdGDbreedDynamic();
+                            fgPairMales[row, nextcol + j] = Male.GetdGDbreedDynamic();
                         }
                         if (tableVarsPairMales[j] == "dGDcullDynamic")
                         {
-                            fgPairMales[row, nextcol] = Male.GetdGDcullDynamic();
+                            fgPairMales[row, nextcol + j] = Male.GetdGDcullDynamic();
                         }
                         if (tableVarsPairMales[j] == "BreedValueDynamic")
                         {
-                            fgPairMales[row, nextcol] = Male.GetBreedValueDynamic();
+                            fgPairMales[row, nextcol + j] = Male.GetBreedValueDynamic();
                         }
                         if (tableVarsPairMales[j] == "CullValueDynamic")
                         {
-                            fgPairMales[row, nextcol] = Male.GetCullValueDynamic();
+                            fgPairMales[row, nextcol + j] = Male.GetCullValueDynamic();
                         }
                         if (tableVarsPairMales[j] == "NPairs")
                         {
-                            fgPairMales[row, nextcol] = Male._GetNPairs();
+                            fgPairMales[row, nextcol + j] = Male._GetNPairs();
                         }
                         // The dGV figures are filled only when usingVx is on, because nextcol is 4
                         // only in that case.
@@ -109,11 +109,11 @@ namespace PMx
                         {
                             if (tableVarsPairMales[j] == "dGVbreedDynamic")
                             {
-                                fgPairMales[row, nextcol] = Male.GetdGVbreedDynamic();
+                                fgPairMales[row, nextcol + j] = Male.GetdGVbreedDynamic();
                             }
                             if (tableVarsPairMales[j] == "dGVcullDynamic")
                             {
-                                fgPairMales[row, nextcol] = Male.GetdGVcullDynamic();
+                                fgPairMales[row, nextcol + j] = Male.GetdGVcullDynamic();
                             }
                         }
                     }
@@ -175,34 +175,34 @@ namespace PMx
                     {
                         if (tableVarsPairFemales[j] == "dGDbreedDynamic")
                         {
-                            fgPairFemales[row, nextcol] = Female.GetdGDbreedDynamic();
+                            fgPairFemales[row, nextcol + j] = Female.GetdGDbreedDynamic();
                         }
                         if (tableVarsPairFemales[j] == "dGDcullDynamic")
                         {
-                            fgPairFemales[row, nextcol] = Female.GetdGDcullDynamic();
+                            fgPairFemales[row, nextcol + j] = Female.GetdGDcullDynamic();
                         }
                         if (tableVarsPairFemales[j] == "BreedValueDynamic")
                         {
-                            fgPairFemales[row, nextcol] = Female.GetBreedValueDynamic();
+                            fgPairFemales[row, nextcol + j] = Female.GetBreedValueDynamic();
                         }
                         if (tableVarsPairFemales[j] == "CullValueDynamic")
                         {
-                            fgPairFemales[row, nextcol] = Female.GetCullValueDynamic();
+                            fgPairFemales[row, nextcol + j] = Female.GetCullValueDynamic();
                         }
                         if (tableVarsPairFemales[j] == "NPairs")
                         {
-                            fgPairFemales[row, nextcol] = Female._GetNPairs();
+                            fgPairFemales[row, nextcol + j] = Female._GetNPairs();
                         }
                         // The dGV figures are filled only when usingVx is on.
                         if (nextcol != 3)
                         {
                             if (tableVarsPairFemales[j] == "dGVbreedDynamic")
                             {
-                                fgPairFemales[row, nextcol] = Female.GetdGVbreedDynamic();
+                                fgPairFemales[row, nextcol + j] = Female.GetdGVbreedDynamic();
                             }
                             if (tableVarsPairFemales[j] == "dGVcullDynamic")
                             {
-                                fgPairFemales[row, nextcol] = Female.GetdGVcullDynamic();
+                                fgPairFemales[row, nextcol + j] = Female.GetdGVcullDynamic();
                             }
                         }
                     }
