@@ -14,7 +14,8 @@ namespace PMx
         #region Demography
         public void SetTabDemog()
         {
-			tbpDemog.Text = m_Project.StringLibrary.LookupValueFromKey("Demography");
+			if (m_Project != null)
+				tbpDemog.Text = m_Project.StringLibrary.LookupValueFromKey("Demography");
 			if (m_Project == null || m_Project.Demog == null || m_Project.Demog.Overview == null)
             {
 				pnlDemog.Visible = chartDemography.Visible = pnlDemogSummary.Visible = false;
