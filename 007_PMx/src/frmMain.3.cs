@@ -272,7 +272,12 @@ namespace PMx
 		{
 			if (m_Project != null)
 			{
-                if (MessageBox.Show(m_Project.StringLibrary.LookupValueFromKey("Would you like to save the open project first?"), m_Project.StringLibrary.LookupValueFromKey("Save Project"), MessageBoxButtons.YesNoCancel) == DialogResult.Yes)
+                DialogResult saveFirst = MessageBox.Show(m_Project.StringLibrary.LookupValueFromKey("Would you like to save the open project first?"), m_Project.StringLibrary.LookupValueFromKey("Save Project"), MessageBoxButtons.YesNoCancel);
+                if (saveFirst == DialogResult.Cancel)
+                {
+                    return;
+                }
+                if (saveFirst == DialogResult.Yes)
 				{
 					menuFileSaveProject_Click(sender, null);
 				}
@@ -297,13 +302,18 @@ namespace PMx
 		{ 
 			if (m_Project != null)
 			{
-                if (MessageBox.Show(m_Project.StringLibrary.LookupValueFromKey("Would you like to save the prior open project?"), m_Project.StringLibrary.LookupValueFromKey("Save Project"), MessageBoxButtons.YesNoCancel) == DialogResult.Yes)
+                DialogResult savePrior = MessageBox.Show(m_Project.StringLibrary.LookupValueFromKey("Would you like to save the prior open project?"), m_Project.StringLibrary.LookupValueFromKey("Save Project"), MessageBoxButtons.YesNoCancel);
+                if (savePrior == DialogResult.Cancel)
+                {
+                    return;
+                }
+                if (savePrior == DialogResult.Yes)
 				{
 					menuFileSaveProject_Click(sender, null);
 				}
 			}
 			OpenFileDialog ofd = new OpenFileDialog();
-			ofd.Filter = m_Project.StringLibrary.LookupValueFromKey("PMx Project Files") + " (*.pmxproj)|*.pmxproj";
+			ofd.Filter = (m_Project != null ? m_Project.StringLibrary.LookupValueFromKey("PMx Project Files") : "PMx Project Files") + " (*.pmxproj)|*.pmxproj";
 			PMxStrings sLib = null;
 			if (m_Project != null)
 			{
