@@ -79,6 +79,10 @@ namespace PMx
             {
                 PMxWarning wngLife = new PMxWarning("Goals", "Error Loading Goals", true);
                 wngLife.DisplayMessage();
+                m_scenario = null;
+                this.pnlGoals.Visible = false;
+                this.chartGoals.Visible = false;
+                return;
             }
 
             // Every edit handler on this tab writes into m_scenario and then recalculates through
