@@ -174,34 +174,37 @@ namespace PMx
             {
                 return;
             }
-            // The move list rebuilt is that of the individual stored in row 1's hidden column.
+            // Each row's move goes to the individual stored in that row's hidden column. A row
+            // without one goes to the individual of the row before it.
             PMxCoreData.Individual Ind = (PMxCoreData.Individual)this.fgMoves[1, 9];
+            System.Collections.Generic.List<PMxCoreData.Individual> Inds = Enumerable.Range(1, this.fgMoves.Rows.Count - 1).Select(r => this.fgMoves[r, 9]).OfType<PMxCoreData.Individual>().Distinct().ToList();
             if (GM)
             {
-                // The list is emptied and rebuilt from the grid rows, so any row left out below is
+                // The lists are emptied and rebuilt from the grid rows, so any row left out below is
                 // deleted from the data.
-                Ind.gMoves.Clear();
+                foreach (PMxCoreData.Individual I in Inds) I.gMoves.Clear();
             }
             else
             {
-                Ind.dMoves.Clear();
+                foreach (PMxCoreData.Individual I in Inds) I.dMoves.Clear();
             }
             for (int m = 1; m < this.fgMoves.Rows.Count; m++) // Don't do this if datein is empty
             {
                 if (this.fgMoves[m, 1] != null && this.fgMoves[m, 1].ToString().Trim() != "")
                 {
+                    Ind = (PMxCoreData.Individual)this.fgMoves[m, 9] ?? Ind;
                     PMxCoreData.move M = new PMxCoreData.move();
                     M.dataGood = true;
                     M.datein = PMxCoreData.PMxDates.ParseDate(this.fgMoves[m, 1].ToString());
-                    M.dateinEst.fromString(M.datein, this.fgMoves[m, 2].ToString());
-                    M.setTypeIn(this.fgMoves[m, 3].ToString());
-                    M.dateout = PMxCoreData.PMxDates.ParseDate(this.fgMoves[m, 4].ToString());
-                    M.dateoutEst.fromString(M.datein, this.fgMoves[m, 5].ToString());
-                    M.setTypeOut(this.fgMoves[m, 6].ToString());
-                    M.location = this.fgMoves[m, 7].ToString();
+                    M.dateinEst.fromString(M.datein, Convert.ToString(this.fgMoves[m, 2]));
+                    M.setTypeIn(Convert.ToString(this.fgMoves[m, 3]));
+                    M.dateout = PMxCoreData.PMxDates.ParseDate(Convert.ToString(this.fgMoves[m, 4]));
+                    M.dateoutEst.fromString(M.dateout, Convert.ToString(this.fgMoves[m, 5]));
+                    M.setTypeOut(Convert.ToString(this.fgMoves[m, 6]));
+                    M.location = Convert.ToString(this.fgMoves[m, 7]);
                     // TrimStart drops the leading space when notes are empty. For example, ""
                     // gives "(Edited in PMx)" and "Sold" gives "Sold (Edited in PMx)".
-                    M.notes = (this.fgMoves[m, 8].ToString() + " (Edited in PMx)").TrimStart();
+                    M.notes = (Convert.ToString(this.fgMoves[m, 8]) + " (Edited in PMx)").TrimStart();
 
                     // Death details are taken only while the individual is alive.
                     if (Ind.Alive)
@@ -233,8 +236,9 @@ namespace PMx
 
             // Managed, lost and lost-to-follow-up status is recomputed only after genetic edits.
             // Demographic edits leave it as it was.
-            if (GM)
+            for (int k = 0; GM && k < Inds.Count; k++)
             {
+                Ind = Inds[k];
                 // "Last" means the last row in grid order, not the latest date.
                 if (Ind.gMoves.Count > 0) // Set ind moved to to last move
                 {
