@@ -218,6 +218,14 @@ namespace PMx
                 Project.GenericStageProIntUnit = (PMxCoreData.AgeClassUnitType)cboProIntUnit.SelectedIndex;
             }
 
+            if (!InputFilesCanBeCopied())
+            {
+                PMxWarning warn = new PMxWarning(PMxWarning.StringLibrary.LookupValueFromKey("Input File Warning"), "");
+                warn.Message = PMxWarning.StringLibrary.LookupValueFromKey("The input files could not be validated.") + " ";
+                warn.DisplayMessage();
+                return;
+            }
+
             //Clear filenames
             Project.MPrnFile = "";
             Project.FPrnFile = "";
@@ -368,6 +376,26 @@ namespace PMx
         }
 
         /// <summary>
+        /// Returns false when any path to be copied is missing, has no backslash or slash, or
+        /// already names its own copy target in the working folder.
+        /// </summary>
+        private bool InputFilesCanBeCopied()
+        {
+            foreach (TextBox txt in new TextBox[] { txtMalePRN, txtFemalePRN, txtDCSV, txtGCSV, txtStageLabels, txtFemaleTransitions, txtFemaleFecundities, txtMaleTransitions, txtMaleFecundities, txtUDFFile, txtAssocFile, txtRegionFile, txtCensus1 })
+            {
+                string fileName = txt.Text.Trim();
+                if (fileName == "")
+                    continue;
+                if (fileName.LastIndexOfAny(new char[] { '\\', '/' }) < 0 || !File.Exists(fileName))
+                    return false;
+                string target = Project.WorkingFolder + fileName.Substring(fileName.LastIndexOfAny(new char[] { '\\', '/' }));
+                if (string.Equals(Path.GetFullPath(fileName), Path.GetFullPath(target), StringComparison.OrdinalIgnoreCase))
+                    return false;
+            }
+            return true;
+        }
+
+        /// <summary>
         /// Shows a warning and returns false on the first problem. Returns true only when every
         /// matrix in use is n×n, holds only numbers, and each transition matrix T gives a
         /// non-singular I−T. The 01 arguments come from the female boxes, which also hold the
@@ -384,12 +412,17 @@ namespace PMx
             try
             {
                 sr = new StreamReader(stageLabelsFile);
+                sr.Close();
                 sr = new StreamReader(transitionsFile01);
+                sr.Close();
                 sr = new StreamReader(fecunditiesFile01);
+                sr.Close();
                 if (!checkBoxMonoecious.Checked)
                 {
                     sr = new StreamReader(transitionsFile02);
+                    sr.Close();
                     sr = new StreamReader(fecunditiesFile02);
+                    sr.Close();
                 }
             }
             catch
@@ -426,6 +459,7 @@ namespace PMx
                             stageLabels.Add(aLine);
                     }
                 }
+                sr.Close();
                 // The stage count is n, the required row and column count for every matrix read
                 // below.
                 int nStageLabels = stageLabels.Count;
@@ -452,6 +486,7 @@ namespace PMx
                         transitionsMatrix01.Add(arrIn);
                     }
                 }
+                sr.Close();
 
                 //Load Fecundities Matrix 
                 sr = new StreamReader(fecunditiesFile01);
@@ -473,6 +508,7 @@ namespace PMx
                         fecunditiesMatrix01.Add(arrIn);
                     }
                 }
+                sr.Close();
 
                 //Load additional matrices if the input is for demography of sexes
                 List<string[]> transitionsMatrix02 = new List<string[]>();
@@ -497,6 +533,7 @@ namespace PMx
                             transitionsMatrix02.Add(arrIn);
                         }
                     }
+                    sr.Close();
 
                     sr = new StreamReader(fecunditiesFile02);
                     while (!sr.EndOfStream)
@@ -607,6 +644,10 @@ namespace PMx
                 warn.DisplayMessage();
 
                 return false;
+            }
+            finally
+            {
+                sr.Close();
             }
 
             return true;
