@@ -251,13 +251,13 @@ namespace PMx
                     lblSimNumber.Text = (y + 1).ToString();
                     List<int> tempY = new List<int>();
                     yDataToPlot.Add(tempY);
-                    // The empty lists just added are discarded, since plotAllData rebuilds both
-                    // lists from scratch.
+                    // The empty lists just added are never drawn, since whatToPlot redraws the
+                    // chart from the full data.
                     if (y == yData.Count)
                     {
                         timer1.Stop();
                         enableControls(true);
-                        plotAllData();
+                        whatToPlot();
                         writeResultsToForm();
                         return;
                     }
@@ -281,7 +281,7 @@ namespace PMx
                 {
                     timer1.Stop();
                     enableControls(true);
-                    plotAllData();
+                    whatToPlot();
                     writeResultsToForm();
                     return;
                 }
