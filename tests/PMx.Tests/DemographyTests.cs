@@ -162,6 +162,24 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void MergedOldestStageBreedsFromItsSurvivors()
+        {
+            // Classes px 0.5, 0.8, 0.25, 0 and Mx 0, 1, 3, 3; merging the last two gives an oldest
+            // stage keeping (0.1 / 0.4)^(1/2) = 0.5 a year, so its fecundity is 0.5 x 3 and
+            // R0 = 0.5 x 2.4 + 0.4 / (1 - 0.5) x 1.5 = 2.4.
+            var lt = new LifeTableType(f.Demog, SexCode.Female, DemoEnums.LifeTableType.Model, 4, false);
+            double[] px = { 0.5, 0.8, 0.25, 0 }, lx = { 1, 0.5, 0.4, 0.1 }, mx = { 0, 1, 3, 3 };
+            for (int i = 0; i < 4; i++)
+            {
+                lt.AgeDays[i] = 365 * i; lt.Px[i] = px[i]; lt.Lx[i] = lx[i]; lt.LMidx[i] = lx[i]; lt.Mx[i] = mx[i];
+            }
+            var stages = new AgeBasedStageContainer(SexCode.Female, lt, 4);
+            stages.GenerateAgeBasedStage(2, 3);
+            Assert.Equal(1.5, stages.ProjectionMatrix[0, 2], 6);
+            Assert.Equal(2.4, stages.R0, 6);
+        }
+
+        [Fact]
         public void StageProjectionStartsFromTheLivingStageStructure()
         {
             // Stages of the living: 6 in 0, 3 and 4 in 1, 5 in 2, 7 unknown (spread 1:2:1).
