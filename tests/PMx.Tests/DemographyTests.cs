@@ -162,6 +162,18 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void BirthFlowLeslieTableIsSolvedWithBirthFlowFecundity()
+        {
+            // Fecundity of stage i is sqrt(P00 + P10) x ((1 + Sx) x Mx(i) + Gx x Mx(i+1)) / 2:
+            // sqrt(0.5) x 1.7 for stage 1 and sqrt(0.5) x 1.5 for stage 2.
+            var lt = LeslieTable();
+            lt.Assumptions = DemographyType.GetDefaultDemographicAssumptions();   // birth flow
+            var stages = new AgeBasedStageContainer(SexCode.Female, lt, 3);
+            Assert.Equal(Math.Sqrt(0.5) * 1.7, stages.ProjectionMatrix[0, 1], 6);
+            Assert.Equal(Math.Sqrt(0.5) * (0.5 * 1.7 + 0.4 * 1.5), stages.R0, 6);
+        }
+
+        [Fact]
         public void MergedOldestStageBreedsFromItsSurvivors()
         {
             // Classes px 0.5, 0.8, 0.25, 0 and Mx 0, 1, 3, 3; merging the last two gives an oldest
