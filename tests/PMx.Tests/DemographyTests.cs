@@ -98,6 +98,30 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void StochasticGrowthRatesLeaveOutRunsExtinctAtTheFirstStep()
+        {
+            // The fixture's studbook, but both males die in 2005: every run has no male after
+            // step 1, so it ends there and adds no growth rate.
+            string ped = Path.Combine(f.Dir, "ped-nomales.csv"), moves = Path.Combine(f.Dir, "moves-nomales.csv");
+            Func<string, bool> male = l => l.StartsWith("5;") || l.StartsWith("7;");
+            File.WriteAllLines(ped, File.ReadAllLines(Path.Combine(f.Dir, "ped.csv")).Select(l => male(l) ? l.Replace(";;ZOO", ";2005-01-01;ZOO") : l));
+            File.WriteAllLines(moves, File.ReadAllLines(Path.Combine(f.Dir, "moves.csv")).Select(l => male(l) ? l.Replace("2011-01-01;;Alive", "2005-01-01;;Death") : l));
+            var pop = new Population(ped, f.Dir, new DateTime(2001, 1, 1), new DateTime(2011, 1, 1), false);
+            pop.ReadMoves(moves, 'B', false);
+            pop.ActiveProbAssumption = ProbAssumptions.ProbParents;
+            var assume = DemographyType.GetDefaultDemographicAssumptions();
+            assume.BirthFlowType = DemoEnums.BirthFlowType.Pulse;
+            assume.NSimulations = 10;
+            StochasticProjections s;
+            using (new DialogResponder(w => w.Visible && w is frmWarning))  // "No Living Males"
+                s = new DemographyType(pop, assume, DemoEnums.MoveSource.Exchange, moves, moves, "", false, false).StochasticProjections;
+            Assert.Equal(1.0, s.PExtinction);
+            Assert.Empty(s.StochasticROverall);
+            Assert.Equal(0.0, s.MeanRFemales);
+            Assert.Equal(0.0, s.MeanStoROverall);
+        }
+
+        [Fact]
         public void ReproductivePlanGivesBirthsNeededForTargetGrowth()
         {
             var rp = f.Demog.ReproPlan;
