@@ -83,6 +83,14 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void ADamWrittenUnknownIsTreatedAsUNK()
+        {
+            Population pop = Read("unk.csv", "STUD_ID;SIRE;DAM;SEX", "S;WILD;WILD;M", "A;S;UNK;F", "B;S;UNKNOWN;M");
+            // Both half-sibs get the sire's one pseudo-founder mate, not a placeholder of their own.
+            Assert.Same(pop.GetIndividual("A").Dam.Single(), pop.GetIndividual("B").Dam.Single());
+        }
+
+        [Fact]
         public void KinshipInbreedingMeanKinshipAndFounderGenomeEquivalents()
         {
             Population pop = Analysed();
@@ -97,6 +105,20 @@ namespace PMx.Tests
             Assert.Equal(11.0 / 24, pop.GetIndividual("C").MKCurrent, 6);
             Assert.Equal(43.0 / 72, pop.GetMKGeneDiversity(ProbAssumptions.ProbParents), 6);
             Assert.Equal(36.0 / 29, pop.GetMKFounderGenomeEquivalents(ProbAssumptions.ProbParents), 6);
+        }
+
+        [Fact]
+        public void FixedKinshipMatrixWithValuesSeparatedBySemicolonAndSpaceIsRead()
+        {
+            Population pop = Read("family.csv", "STUD_ID;SIRE;DAM;SEX", "S;WILD;WILD;M", "D;WILD;WILD;F", "A;S;D;M");
+            // The old matrix layout: the IDs, then the lower triangle row by row.
+            string kin = Path.Combine(dir, "kin.txt");
+            File.WriteAllLines(kin, new[] { "S", "D", "0.5", "0.25; 0.5" });
+            Assert.True(pop.ReadFixedMatrix(kin, true));
+            pop.resetGeneticAssumptions(ProbAssumptions.ProbParents, 1.0, false, false, 1.0);
+            pop.ResetIterDates(100, new DateTime(2020, 1, 1), new DateTime(1990, 1, 1));
+            Assert.True(pop.CalcKinshipMatrices());
+            Assert.Equal(0.25, pop.GetKinship("S", "D"), 6);
         }
 
         [Fact]
