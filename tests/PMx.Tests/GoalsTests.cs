@@ -52,6 +52,21 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void DuringGoalAddsFoundersOnlyForTheShortfall()
+        {
+            // Held at 90%, a year's drift is made up by FGE(0.9 / r^(1/5)) - FGE(0.9) founder
+            // genome equivalents, 0.4 per founder; none are added while GD is above that, as in
+            // year 1 from 92%.
+            ScenarioType s = Scenario(1000, 0.92, ScenarioType.SolveFor.Nothing);
+            s.GetSet_GoalType = ScenarioType.GoalType.DURING;
+            s.GetSet_SolveFor = ScenarioType.SolveFor.FndrsPerEvent;
+            s.UpdateScenario();
+            Assert.Equal(0, s.Solution.Projection[1].fndrsAdded);
+            double need = 1 / (2 * (1 - 0.9 / Math.Pow(1 - 1 / 600.0, 0.2))) - 5;
+            Assert.Equal(need / 0.4, s.GetSet_FndrsPerEvent, 3);
+        }
+
+        [Fact]
         public void ProjectsYearsAndFoundersNeeded()
         {
             // Nothing solved: 0.95 r^20 = 91.9% exceeds the goal, which then holds for
