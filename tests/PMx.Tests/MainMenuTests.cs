@@ -284,5 +284,18 @@ namespace PMx.Tests
             Assert.Equal(" N7", again[1, 0]);
             Assert.Equal(" 5", again[1, 1]);
         }
+
+        [Fact]
+        public void AddAnimalsOpensAgainAfterANoteWithASemicolon()
+        {
+            Made(TestStrings.English());
+            var add = new frmAddAnimals(project);
+            var grid = (C1FlexGrid)Get(add, "fgInds");
+            grid[1, 0] = "n7";
+            grid[1, 10] = "ill; treated";
+            Call(add, "btnAccept_Click", null, EventArgs.Empty);
+            var again = (C1FlexGrid)Get(new frmAddAnimals(project), "fgInds");
+            Assert.Equal(" ill; treated", again[1, 10]);
+        }
     }
 }
