@@ -146,6 +146,47 @@ namespace PMx.Tests
             Assert.Equal(new[] { "A", "C" }, shown);   // B, G and K are living females
         }
 
+        private static int RowOf(C1FlexGrid g, string id) => Enumerable.Range(1, g.Rows.Count - 1).First(r => ((Individual)g[r, g.Cols.Count - 1]).ID.Trim() == id);
+
+        [Fact]
+        public void AcceptingAPairWithTheOffspringBoxEmptyMakesNoPairAndHidesNoAnimal()
+        {
+            frmGenetics w = Opened();
+            var males = (C1FlexGrid)Get(w, "fgPairMales");
+            var females = (C1FlexGrid)Get(w, "fgPairFemales");
+            males.Row = RowOf(males, "A");
+            females.Row = RowOf(females, "G");
+            ((TextBox)Get(w, "txtPairsNOffspring")).Text = "";
+            Call(w, "btnPairAccept_Click", null, EventArgs.Empty);
+            Assert.Empty(project.GenPopulation.PairList);
+            Assert.Equal(1, ((C1FlexGrid)Get(w, "fgPairSelected")).Rows.Count);
+            Assert.True(males.Rows[RowOf(males, "A")].Visible && females.Rows[RowOf(females, "G")].Visible);
+        }
+
+        [Fact]
+        public void AfterAPairIsAcceptedEachChosenMaleColumnShowsItsOwnFigure()
+        {
+            frmGenetics w = Opened();
+            var vars = (List<string>)Get(w, "tableVarsPairMales");
+            vars.Clear();
+            vars.AddRange(new[] { "NPairs", "dGDbreedDynamic" });
+            Call(w, "SetTabPairingMales");
+            var males = (C1FlexGrid)Get(w, "fgPairMales");
+            var females = (C1FlexGrid)Get(w, "fgPairFemales");
+            males.Row = RowOf(males, "A");
+            females.Row = RowOf(females, "G");
+            Call(w, "btnPairAccept_Click", null, EventArgs.Empty);
+            Assert.Single(project.GenPopulation.PairList);
+            int col = project.GenPopulation.usingVx ? 4 : 3;
+            foreach (string id in new[] { "A", "C" })
+            {
+                var ind = (Individual)males[RowOf(males, id), males.Cols.Count - 1];
+                Assert.Equal(ind._GetNPairs(), males[RowOf(males, id), col]);
+                Assert.Equal(ind.GetdGDbreedDynamic(), males[RowOf(males, id), col + 1]);
+            }
+            Assert.Equal(" 1", males[RowOf(males, "A"), col]);
+        }
+
         [Fact]
         public void RemoveAllAfterTwoCullsLeavesNoneCulledAndShowsBothRowsAgain()
         {
