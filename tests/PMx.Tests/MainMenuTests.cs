@@ -108,7 +108,8 @@ namespace PMx.Tests
             Assert.Contains(overview, tabs.TabPages.Cast<TabPage>());
             foreach (string file in new[] { "females.pmxproj", "studbook.pmxproj" })
             {
-                // File > Open: the save question is cancelled, the file named in the open dialog
+                // File > Open: the save question is answered No, the file named in the open dialog
+                dialogs.Answers["MessageBoxForm"] = f => f.DialogResult = DialogResult.No;
                 dialogs.Answers["DialogForm"] = f =>
                 {
                     AllControls(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.Visible).Text = Path.Combine(dir, file);
