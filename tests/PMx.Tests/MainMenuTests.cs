@@ -124,6 +124,17 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void FileNewCancelledAtTheSaveQuestionKeepsTheOpenProject()
+        {
+            var main = new frmMain(Made(TestStrings.English()));
+            // File > New project: the save question is cancelled
+            Call(main, "menuFileNewProject_Click", null, EventArgs.Empty);
+            Assert.True(Directory.Exists(project.WorkingFolder));
+            main.ClearCurrentProject();
+            main.Dispose();
+        }
+
+        [Fact]
         public void UpdateCheckShowsOnlyANewerVersionAndReportsNoServer()
         {
             var main = new frmMain(Made(TestStrings.English()));
@@ -253,6 +264,20 @@ namespace PMx.Tests
             Assert.True(ind.Lost);
             Assert.True(ind.ltf);
             Assert.True(project.IndGDataChanged);
+        }
+
+        [Fact]
+        public void MoveAddedInTheMovesWindowWithOnlyADateInIsSavedBesideTheOldOne()
+        {
+            Made(TestStrings.English());
+            Individual ind = project.GenPopulation.GetIndividual("5");
+            var moves = new frmMoves(project);
+            moves.fillIndMoves(ind, true);
+            var grid = (C1FlexGrid)Get(moves, "fgMoves");
+            grid.Rows.Count = 3;
+            grid[2, 1] = "2015-06-01";
+            Call(moves, "btnApplyMoveEdits_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { new DateTime(2008, 3, 1), new DateTime(2015, 6, 1) }, ind.gMoves.Select(m => m.datein));
         }
 
         [Fact]
