@@ -382,10 +382,10 @@ namespace PMx
 
         private void SetTabGenetics()
         {
-            tbpGenetics.Text = m_Project.StringLibrary.LookupValueFromKey("Genetics");
-            // This reads GenPopulation before the null checks on the next statement, so a null
-            // project or population throws here instead of hiding the panel.
-            label45.Text = "Analysis Date (mm/dd/yyyy): " + m_Project.GenPopulation.AnalysisDate.ToShortDateString();
+            if (m_Project != null)
+                tbpGenetics.Text = m_Project.StringLibrary.LookupValueFromKey("Genetics");
+            if (m_Project != null && m_Project.GenPopulation != null)
+                label45.Text = "Analysis Date (mm/dd/yyyy): " + m_Project.GenPopulation.AnalysisDate.ToShortDateString();
 
             if (m_Project == null || m_Project.GenPopulation == null || m_Project.GenPopulation.NCurrent == 0 || m_Project.GenPopulation.Kinships == null)
             {
