@@ -139,7 +139,7 @@ namespace Genetics
 					// Files carrying gone dates, or written at format stamp 20180310 or later,
 					// store the managed flags directly; older files have them derived from moves
 					// and the alive flag below.
-					if (hasGone || Convert.ToInt32(pmxversion) >= 20180310)
+					if (hasGone || (pmxversion != "" && Convert.ToInt32(pmxversion) >= 20180310))
 					{
 						indiv.GenManaged = a.GenManaged;
 						indiv.DemManaged = a.DemManaged;
