@@ -984,11 +984,13 @@ namespace Demography
             HarvestSupplement plan = demo.HarvestOrSupplement;
             bool applyToYear = false;
             // This scans the schedule from start to end at the given interval to see whether step
-            // t is a harvest step. If HS_Interval is zero or less, this loop does not end.
+            // t is a harvest step. If HS_Interval is zero or less, only the start step is.
             for (int t2 = plan.HS_StartTime; t2 <= plan.HS_EndTime; t2 += plan.HS_Interval)
             {
                 if (t2 == t)
                     applyToYear = true;
+                if (plan.HS_Interval <= 0)
+                    break;
             }
             if (!applyToYear)
                 return;
