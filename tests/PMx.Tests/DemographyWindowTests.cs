@@ -118,6 +118,16 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void FractionalReproDurationIsRefusedAsBadData()
+        {
+            frmDemography w = Opened();
+            int before = project.Demog.ReproPlan.DurationOfChange;
+            ((TextBox)Get(w, "txtReproDuration")).Text = "2.5";
+            Call(w, "txtReproDuration_Leave", null, EventArgs.Empty);
+            Assert.Equal(before, project.Demog.ReproPlan.DurationOfChange);
+        }
+
+        [Fact]
         public void EnteredBirthsAreThePlansBirthsAndDriveTheProjection()
         {
             frmDemography w = Opened();
@@ -243,6 +253,19 @@ namespace PMx.Tests
             Call(w, "btnTotalRunDeterministic_Click", null, EventArgs.Empty);
             Assert.Equal("Not run (click to run)", status.Text);
             Assert.Equal("Total Deterministic Projections", chart.Header.Text);
+        }
+
+        [Fact]
+        public void StochasticPlotEndsWithTheRunsAndTheMeanAndCIs()
+        {
+            frmDemography w = Opened();
+            Call(w, "RunAndPlotStochasticProjections", true);
+            var plot = Application.OpenForms.OfType<frmPlotStochasticProjections>().Single();
+            // the animation, one run a tick, until it ends and enables the rerun button
+            while (!((Button)Get(plot, "btnReRunStochSim")).Enabled) Call(plot, "writeData");
+            var chart = (C1.Win.C1Chart.C1Chart)Get(plot, "chartStochasticProjections");
+            Assert.Equal(project.Demog.ProjectionsSummary.yData.Count + 3, chart.ChartGroups.Group0.ChartData.SeriesList.Count);
+            plot.Close();
         }
 
         [Fact]
