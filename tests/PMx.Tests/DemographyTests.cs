@@ -98,6 +98,30 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void StochasticGrowthRatesLeaveOutRunsExtinctAtTheFirstStep()
+        {
+            // The fixture's studbook, but both males die in 2005: every run has no male after
+            // step 1, so it ends there and adds no growth rate.
+            string ped = Path.Combine(f.Dir, "ped-nomales.csv"), moves = Path.Combine(f.Dir, "moves-nomales.csv");
+            Func<string, bool> male = l => l.StartsWith("5;") || l.StartsWith("7;");
+            File.WriteAllLines(ped, File.ReadAllLines(Path.Combine(f.Dir, "ped.csv")).Select(l => male(l) ? l.Replace(";;ZOO", ";2005-01-01;ZOO") : l));
+            File.WriteAllLines(moves, File.ReadAllLines(Path.Combine(f.Dir, "moves.csv")).Select(l => male(l) ? l.Replace("2011-01-01;;Alive", "2005-01-01;;Death") : l));
+            var pop = new Population(ped, f.Dir, new DateTime(2001, 1, 1), new DateTime(2011, 1, 1), false);
+            pop.ReadMoves(moves, 'B', false);
+            pop.ActiveProbAssumption = ProbAssumptions.ProbParents;
+            var assume = DemographyType.GetDefaultDemographicAssumptions();
+            assume.BirthFlowType = DemoEnums.BirthFlowType.Pulse;
+            assume.NSimulations = 10;
+            StochasticProjections s;
+            using (new DialogResponder(w => w.Visible && w is frmWarning))  // "No Living Males"
+                s = new DemographyType(pop, assume, DemoEnums.MoveSource.Exchange, moves, moves, "", false, false).StochasticProjections;
+            Assert.Equal(1.0, s.PExtinction);
+            Assert.Empty(s.StochasticROverall);
+            Assert.Equal(0.0, s.MeanRFemales);
+            Assert.Equal(0.0, s.MeanStoROverall);
+        }
+
+        [Fact]
         public void ReproductivePlanGivesBirthsNeededForTargetGrowth()
         {
             var rp = f.Demog.ReproPlan;
@@ -159,6 +183,36 @@ namespace PMx.Tests
             Assert.Equal(Math.Sqrt(1.2), stages.Lambda, 6);
             Assert.Equal(1.2, stages.R0, 6);
             Assert.Equal(2.0, stages.T, 6);
+        }
+
+        [Fact]
+        public void BirthFlowLeslieTableIsSolvedWithBirthFlowFecundity()
+        {
+            // Fecundity of stage i is sqrt(P00 + P10) x ((1 + Sx) x Mx(i) + Gx x Mx(i+1)) / 2:
+            // sqrt(0.5) x 1.7 for stage 1 and sqrt(0.5) x 1.5 for stage 2.
+            var lt = LeslieTable();
+            lt.Assumptions = DemographyType.GetDefaultDemographicAssumptions();   // birth flow
+            var stages = new AgeBasedStageContainer(SexCode.Female, lt, 3);
+            Assert.Equal(Math.Sqrt(0.5) * 1.7, stages.ProjectionMatrix[0, 1], 6);
+            Assert.Equal(Math.Sqrt(0.5) * (0.5 * 1.7 + 0.4 * 1.5), stages.R0, 6);
+        }
+
+        [Fact]
+        public void MergedOldestStageBreedsFromItsSurvivors()
+        {
+            // Classes px 0.5, 0.8, 0.25, 0 and Mx 0, 1, 3, 3; merging the last two gives an oldest
+            // stage keeping (0.1 / 0.4)^(1/2) = 0.5 a year, so its fecundity is 0.5 x 3 and
+            // R0 = 0.5 x 2.4 + 0.4 / (1 - 0.5) x 1.5 = 2.4.
+            var lt = new LifeTableType(f.Demog, SexCode.Female, DemoEnums.LifeTableType.Model, 4, false);
+            double[] px = { 0.5, 0.8, 0.25, 0 }, lx = { 1, 0.5, 0.4, 0.1 }, mx = { 0, 1, 3, 3 };
+            for (int i = 0; i < 4; i++)
+            {
+                lt.AgeDays[i] = 365 * i; lt.Px[i] = px[i]; lt.Lx[i] = lx[i]; lt.LMidx[i] = lx[i]; lt.Mx[i] = mx[i];
+            }
+            var stages = new AgeBasedStageContainer(SexCode.Female, lt, 4);
+            stages.GenerateAgeBasedStage(2, 3);
+            Assert.Equal(1.5, stages.ProjectionMatrix[0, 2], 6);
+            Assert.Equal(2.4, stages.R0, 6);
         }
 
         [Fact]

@@ -108,7 +108,8 @@ namespace PMx.Tests
             Assert.Contains(overview, tabs.TabPages.Cast<TabPage>());
             foreach (string file in new[] { "females.pmxproj", "studbook.pmxproj" })
             {
-                // File > Open: the save question is cancelled, the file named in the open dialog
+                // File > Open: the save question is answered No, the file named in the open dialog
+                dialogs.Answers["MessageBoxForm"] = f => f.DialogResult = DialogResult.No;
                 dialogs.Answers["DialogForm"] = f =>
                 {
                     AllControls(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.Visible).Text = Path.Combine(dir, file);
@@ -118,6 +119,17 @@ namespace PMx.Tests
                 Assert.Equal(file == "studbook.pmxproj", tabs.TabPages.Contains(overview));
                 Assert.Equal(file == "studbook.pmxproj", ((Button)Get(main, "btnExportDQ")).Enabled);
             }
+            main.ClearCurrentProject();
+            main.Dispose();
+        }
+
+        [Fact]
+        public void FileNewCancelledAtTheSaveQuestionKeepsTheOpenProject()
+        {
+            var main = new frmMain(Made(TestStrings.English()));
+            // File > New project: the save question is cancelled
+            Call(main, "menuFileNewProject_Click", null, EventArgs.Empty);
+            Assert.True(Directory.Exists(project.WorkingFolder));
             main.ClearCurrentProject();
             main.Dispose();
         }
@@ -255,6 +267,20 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void MoveAddedInTheMovesWindowWithOnlyADateInIsSavedBesideTheOldOne()
+        {
+            Made(TestStrings.English());
+            Individual ind = project.GenPopulation.GetIndividual("5");
+            var moves = new frmMoves(project);
+            moves.fillIndMoves(ind, true);
+            var grid = (C1FlexGrid)Get(moves, "fgMoves");
+            grid.Rows.Count = 3;
+            grid[2, 1] = "2015-06-01";
+            Call(moves, "btnApplyMoveEdits_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { new DateTime(2008, 3, 1), new DateTime(2015, 6, 1) }, ind.gMoves.Select(m => m.datein));
+        }
+
+        [Fact]
         public void IndividualWindowShowsTheRecordAndOpensTheParents()
         {
             Made(TestStrings.English());
@@ -283,6 +309,19 @@ namespace PMx.Tests
             var again = (C1FlexGrid)Get(new frmAddAnimals(project), "fgInds");
             Assert.Equal(" N7", again[1, 0]);
             Assert.Equal(" 5", again[1, 1]);
+        }
+
+        [Fact]
+        public void AddAnimalsOpensAgainAfterANoteWithASemicolon()
+        {
+            Made(TestStrings.English());
+            var add = new frmAddAnimals(project);
+            var grid = (C1FlexGrid)Get(add, "fgInds");
+            grid[1, 0] = "n7";
+            grid[1, 10] = "ill; treated";
+            Call(add, "btnAccept_Click", null, EventArgs.Empty);
+            var again = (C1FlexGrid)Get(new frmAddAnimals(project), "fgInds");
+            Assert.Equal(" ill; treated", again[1, 10]);
         }
     }
 }
