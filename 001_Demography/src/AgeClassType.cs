@@ -178,7 +178,7 @@ namespace Demography
 		{
 			// These stay at 100 when a sex never has a positive Mx, so that sex does not pull the
 			// minimum below its starting value.
-			double minfemeasredrish = 100.0;
+			double minfemaleageatrisk = 100.0;
 			double minmaleageatrisk = 100.0;
 			// Stays at 10000, giving years, when no monoecious age has a positive Mx.
 			double minReproAge = 10000;
@@ -209,12 +209,12 @@ namespace Demography
 				{
 					if ( demog.FemaleLTRaw.Mx[i] > 0)
 					{
-						minfemeasredrish = demog.FemaleLTRaw.AgeDays[ i ];
+						minfemaleageatrisk = demog.FemaleLTRaw.AgeDays[ i ];
 						break;
 					}
 				}
 				// The earlier breeding age of the two sexes decides the unit.
-				minReproAge = Math.Min( minfemeasredrish, minmaleageatrisk );
+				minReproAge = Math.Min( minfemaleageatrisk, minmaleageatrisk );
 			}
 
 			return minReproAge;

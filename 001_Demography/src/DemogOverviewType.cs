@@ -272,13 +272,13 @@ namespace Demography
 
 			// Stage-based schedules count the living animals held by the stage structure; life
 			// tables count the animals in the age structure.
-			List<Individual> lctsc = new List<Individual>();
+			List<Individual> livingIndividuals = new List<Individual>();
 			if (m_demog.IsGenericStages || m_demog.IsAgeBasedStages)
-				lctsc = m_demog.StageStructure.ReturnLivingIndividuals();
+				livingIndividuals = m_demog.StageStructure.ReturnLivingIndividuals();
 			else
-				lctsc = m_demog.AgeStructure.IndividualsInDemog;
+				livingIndividuals = m_demog.AgeStructure.IndividualsInDemog;
 
-			foreach (Individual i in lctsc)
+			foreach (Individual i in livingIndividuals)
 			{
 				// Sex 
 				total++;
@@ -1206,15 +1206,15 @@ namespace Demography
 			int totalHerm, totalAbnormal, totalAsexual;
 			totalHerm = totalAbnormal = totalAsexual = 0;
 
-			List<Individual> lctsc = new List<Individual>();
+			List<Individual> livingIndividuals = new List<Individual>();
 
 			if (m_demog.IsGenericStages || m_demog.IsAgeBasedStages)
-				lctsc = m_demog.StageStructure.ReturnLivingIndividuals();
+				livingIndividuals = m_demog.StageStructure.ReturnLivingIndividuals();
 			else
-				lctsc = m_demog.AgeStructure.IndividualsInDemog;
+				livingIndividuals = m_demog.AgeStructure.IndividualsInDemog;
 
 			SexCode x;
-			foreach (Individual i in lctsc)
+			foreach (Individual i in livingIndividuals)
 			{
 				// Sex 
 				x = i.Sex;

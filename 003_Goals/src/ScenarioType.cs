@@ -620,11 +620,11 @@ namespace Goals
             count_of_exceed_years++;
           }
         }
-        double temppp = m_Goals.GD;
+        double goalGDPercent = m_Goals.GD;
         if (ExceedsAtBeginning == true) //goal can be achieved only for a few years
-          m_solution.MessageTwo = StringLibrary.LookupValueFromKey("Can maintain") + " " + temppp.ToString("00.0") + StringLibrary.LookupValueFromKey("% for only") + " " + m_solution.MaintainGoalForThisLong.ToString("0") + " " + StringLibrary.LookupValueFromKey("years");
+          m_solution.MessageTwo = StringLibrary.LookupValueFromKey("Can maintain") + " " + goalGDPercent.ToString("00.0") + StringLibrary.LookupValueFromKey("% for only") + " " + m_solution.MaintainGoalForThisLong.ToString("0") + " " + StringLibrary.LookupValueFromKey("years");
         if (ExceedsDuringProjection == true)
-          m_solution.MessageTwo = StringLibrary.LookupValueFromKey("Can reach") + " " + temppp.ToString("00.0") + StringLibrary.LookupValueFromKey("% for only") + " " + (count_of_exceed_years).ToString() + " " + StringLibrary.LookupValueFromKey("years total");
+          m_solution.MessageTwo = StringLibrary.LookupValueFromKey("Can reach") + " " + goalGDPercent.ToString("00.0") + StringLibrary.LookupValueFromKey("% for only") + " " + (count_of_exceed_years).ToString() + " " + StringLibrary.LookupValueFromKey("years total");
       
       }
       else if (d2 > m_Goals.GD + (GDtolerance * 100))
@@ -636,9 +636,9 @@ namespace Goals
         // search changes it through ref.
         answer = solver(SolveFor.K, ref m_Goals.Years, m_Goals.Years, 10000, "i", true, true);
         if (answer < 0) answer = m_Goals.Years;
-        double temmppp = m_Goals.GD;
+        double goalGDPercent = m_Goals.GD;
         m_Goals.Years = orig_years;
-        m_solution.MessageTwo = StringLibrary.LookupValueFromKey("You can maintain over") + " " + temmppp.ToString("0.0") + StringLibrary.LookupValueFromKey("% for up to") + " " + answer.ToString("0") + " " + StringLibrary.LookupValueFromKey("years");
+        m_solution.MessageTwo = StringLibrary.LookupValueFromKey("You can maintain over") + " " + goalGDPercent.ToString("0.0") + StringLibrary.LookupValueFromKey("% for up to") + " " + answer.ToString("0") + " " + StringLibrary.LookupValueFromKey("years");
       }
       else //solution found
       {
@@ -646,11 +646,11 @@ namespace Goals
         switch (m_Settings.solvefor)
         {
           case (SolveFor.CurrentGD):
-            double tempp = var * 100.0;
+            double initialGDPercent = var * 100.0;
             if (var < m_Settings.GD)
-              temp1 = temp1 +StringLibrary.LookupValueFromKey("Initial GD needs only be") + " " + tempp.ToString("00.00") + "%";
+              temp1 = temp1 +StringLibrary.LookupValueFromKey("Initial GD needs only be") + " " + initialGDPercent.ToString("00.00") + "%";
             else
-              temp1 = tempp.ToString("00.00");
+              temp1 = initialGDPercent.ToString("00.00");
             break;
           case (SolveFor.FGEperFndr):
             temp1 = m_Settings.FGEperFndr.ToString("0.00");
@@ -758,8 +758,8 @@ namespace Goals
         }
         m_solution.MessageOne = var.ToString(temp);
         
-        double temppp = minH * 100;
-        m_solution.MessageTwo = StringLibrary.LookupValueFromKey("Minimum gene diversity reached was") + " " + temppp.ToString("00.0") + "%";
+        double minGDPercent = minH * 100;
+        m_solution.MessageTwo = StringLibrary.LookupValueFromKey("Minimum gene diversity reached was") + " " + minGDPercent.ToString("00.0") + "%";
       }      
     }
 

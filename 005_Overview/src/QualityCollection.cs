@@ -2399,16 +2399,16 @@ namespace Overview
 
         private bool monotonic(List<double> dlist)
         {
-            bool mononic = true;
+            bool isMonotonic = true;
             for (int i = 1; i < dlist.Count; i++)
             {
                 if (dlist[i] > dlist[i - 1])
                 {
-                    mononic = false;
+                    isMonotonic = false;
                     break;
                 }
             }
-            return mononic;
+            return isMonotonic;
         }
 
         private static Rate[] standardBins()

@@ -668,10 +668,10 @@ namespace PMx
 
             Pen Pen_black = new System.Drawing.Pen(System.Drawing.Color.Black);
             Pen_black.Width = 1;
-            Brush Brush_bred = new System.Drawing.SolidBrush(System.Drawing.Color.LightBlue);
-            Brush Brush_fXrnot = new System.Drawing.SolidBrush(System.Drawing.Color.Yellow);
-            Brush Brush_mXfbrd = new System.Drawing.SolidBrush(System.Drawing.Color.Blue);
-            Brush Brush_mXfnot = new System.Drawing.SolidBrush(System.Drawing.Color.LightGreen);
+            Brush femaleBreedingBrush = new System.Drawing.SolidBrush(System.Drawing.Color.LightBlue);
+            Brush femaleNonbreedingBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Yellow);
+            Brush maleBreedingBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Blue);
+            Brush maleNonbreedingBrush = new System.Drawing.SolidBrush(System.Drawing.Color.LightGreen);
             Brush Brush_text = new System.Drawing.SolidBrush(System.Drawing.Color.Black);
 
             List<string> legendStrings = new List<string>();
@@ -732,21 +732,21 @@ namespace PMx
             female_nonbreeding = new Rectangle(minMGap, minMGap * 7, minMGap, minMGap);
 
             g.DrawRectangle(Pen_black, male_breeding);
-            g.FillRectangle(Brush_mXfbrd, male_breeding);
+            g.FillRectangle(maleBreedingBrush, male_breeding);
             g.DrawString(legendStrings[0], fntLegend, Brush_text, minMGap * 3, upperY0Text);
 
             g.DrawRectangle(Pen_black, female_breeding);
-            g.FillRectangle(Brush_bred, female_breeding);
+            g.FillRectangle(femaleBreedingBrush, female_breeding);
             g.DrawString(legendStrings[1], fntLegend, Brush_text, minMGap * 3,  upperY0Text + minMGap * 2);
 
             if (!m_Demog.IsMonoeciousDemography)
             {
                 g.DrawRectangle(Pen_black, male_nonbreeding);
-                g.FillRectangle(Brush_mXfnot, male_nonbreeding);
+                g.FillRectangle(maleNonbreedingBrush, male_nonbreeding);
                 g.DrawString(legendStrings[2], fntLegend, Brush_text, minMGap * 3, upperY0Text + minMGap * 4);
 
                 g.DrawRectangle(Pen_black, female_nonbreeding);
-                g.FillRectangle(Brush_fXrnot, female_nonbreeding);
+                g.FillRectangle(femaleNonbreedingBrush, female_nonbreeding);
                 g.DrawString(legendStrings[3], fntLegend, Brush_text, minMGap * 3, upperY0Text + minMGap * 6);
             }
             g.Dispose();

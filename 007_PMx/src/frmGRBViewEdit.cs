@@ -164,13 +164,13 @@ namespace PMx
             };
             dataGridViewCandidates.Columns.Add(location);
             
-            DataGridViewTextBoxColumn mromX = new DataGridViewTextBoxColumn()
+            DataGridViewTextBoxColumn mk = new DataGridViewTextBoxColumn()
             {
                 DataPropertyName = "MKCurrentDisp",
                 HeaderText = "MK",
                 
             };
-            dataGridViewCandidates.Columns.Add(mromX);
+            dataGridViewCandidates.Columns.Add(mk);
 
             DataGridViewTextBoxColumn gdContribution = new DataGridViewTextBoxColumn()
             {
@@ -250,12 +250,12 @@ namespace PMx
             };
             dataGridViewGRB.Columns.Add(location);
 
-            DataGridViewTextBoxColumn mromX = new DataGridViewTextBoxColumn()
+            DataGridViewTextBoxColumn mk = new DataGridViewTextBoxColumn()
             {
                 DataPropertyName = "GetMKProp",
                 HeaderText = "MK",
             };
-            dataGridViewGRB.Columns.Add(mromX);
+            dataGridViewGRB.Columns.Add(mk);
 
             DataGridViewTextBoxColumn age = new DataGridViewTextBoxColumn()
             {

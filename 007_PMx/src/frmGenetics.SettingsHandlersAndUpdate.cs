@@ -220,16 +220,16 @@ namespace PMx
                 return;
             // The last column of each pair grid holds the Individual object for its row. Row 0 is
             // the header.
-            int timapcol = fgPairMales.Cols.Count  - 1;
+            int individualCol = fgPairMales.Cols.Count  - 1;
             for (int i = 1; i < fgPairMales.Rows.Count; i++)
             {
-                if (((Individual)fgPairMales[i, timapcol]).Recs.breedRec == BreedRecommend.Breed)
+                if (((Individual)fgPairMales[i, individualCol]).Recs.breedRec == BreedRecommend.Breed)
                     ((Row)fgPairMales.Rows[i]).Visible = false;
             }
-            timapcol = fgPairFemales.Cols.Count - 1;
+            individualCol = fgPairFemales.Cols.Count - 1;
             for (int i = 1; i < fgPairFemales.Rows.Count; i++)
             {
-                if (((Individual)fgPairFemales[i, timapcol]).Recs.breedRec == BreedRecommend.Breed)
+                if (((Individual)fgPairFemales[i, individualCol]).Recs.breedRec == BreedRecommend.Breed)
                     ((Row)fgPairFemales.Rows[i]).Visible = false;
             }
         }
