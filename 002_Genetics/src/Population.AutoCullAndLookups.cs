@@ -164,7 +164,7 @@ namespace Genetics
 			// In the same pass, its own mean kinship gains the returned animal.
 			for (j = 0; j < m_ilActive.Count; j++) // Active animals.
 				{
-				ind = (PMxCoreData.Individual)m_ilActive[j];
+				ind = m_ilActive[j];
 				if (!ind.Culled)
 					{
 					if (!SkipUnknownPairs || ind.AnalyticKnown != 0)

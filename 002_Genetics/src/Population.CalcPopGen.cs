@@ -840,7 +840,7 @@ namespace Genetics
             {
                 iF = m_ilFounder[jj];
                 // Founders with no matrix position are dropped before contributions are computed.
-                if ((tPos = ((Individual)iF).iMatrix) < 0)
+                if ((tPos = iF.iMatrix) < 0)
                 {
                     if (!m_ilFounder.Remove(iF))
                     {
@@ -858,7 +858,7 @@ namespace Genetics
                 iF = m_ilFounder[jj];
                 // In the pure pedigree model without knowns, non-wild founders get zero
                 // contribution and are skipped.
-                if (m_KinshipWt == 0.0 && !((Individual)iF).isWild && !useKnowns)  // No wild animals in wild model?
+                if (m_KinshipWt == 0.0 && !iF.isWild && !useKnowns)  // No wild animals in wild model?
                 {
                     iF.SetKContribution(pA, 0.0);
                     iF.SetDescendants(pA, 0.0);
@@ -866,12 +866,12 @@ namespace Genetics
                     continue;
                 }
                 sumWtTestSoFar = sumKinTestSoFar = 0.0;
-                if ((tPos = ((Individual)iF).iMatrix) < 0)
+                if ((tPos = iF.iMatrix) < 0)
                 {
                     GenAbort("FounderUnknown");
                     return false;
                 }
-                if (m_WtGroups) wt = ((Individual)iF).Size; else wt = 1.0;
+                if (m_WtGroups) wt = iF.Size; else wt = 1.0;
                 for (kk = 0; kk < m_ilActive.Count; kk++)
                 {
                     iJ = m_ilActive[kk];
@@ -906,7 +906,7 @@ namespace Genetics
                         if (tPhi > 0.0)    // MK -> 0 for decendant which can't be managed.
                         {
                             sumWtTestSoFar += ijPlWt * popPlWt;
-                            sumKinTestSoFar += ((Individual)iF).Ploidy * cWt * tPhi;
+                            sumKinTestSoFar += iF.Ploidy * cWt * tPhi;
 
                         }
                     } // test only for qualified descendants
@@ -922,7 +922,7 @@ namespace Genetics
                     iHold += (int)wt;
                 }
                 else
-                    if (((Individual)iF).GenManaged) iNegHold += (int)wt;
+                    if (iF.GenManaged) iNegHold += (int)wt;
                 iF.SetKContribution(pA, sumKinTestSoFar);
                 iF.SetDescendants(pA, sumWtTestSoFar);
                 if (!useKnowns)

@@ -36,7 +36,7 @@ namespace Genetics
 			m_NGroups = 0;
 			for (int i = 0; i < m_ilMaster.Count; i++)
 			{
-				Individual ind = ((Individual)m_ilMaster[i]);
+				Individual ind = m_ilMaster[i];
 				ind.Culled = false;
 				ind.nPairs = 0;
 				ind.LifetimeReproGoal = -1;
@@ -369,17 +369,17 @@ namespace Genetics
 			StreamWriter sw = new StreamWriter(fs);
 			sw.Write("          ");
 			for (int i = 0; i < m_ilMatrix.Count; i++)
-				if (((Individual)m_ilMatrix[i]).GenManaged)
-					sw.Write(((Individual)m_ilMatrix[i]).ID.PadLeft(10));
+				if (m_ilMatrix[i].GenManaged)
+					sw.Write(m_ilMatrix[i].ID.PadLeft(10));
 			sw.WriteLine();
 			for (int i = 0; i < m_ilMatrix.Count; i++)
 			{
-				if (((Individual)m_ilMatrix[i]).GenManaged)
+				if (m_ilMatrix[i].GenManaged)
 				{
-					sw.Write(((Individual)m_ilMatrix[i]).ID.PadLeft(10));
+					sw.Write(m_ilMatrix[i].ID.PadLeft(10));
 					for (int j = 0; j < m_ilMatrix.Count; j++)
 					{
-						if (((Individual)m_ilMatrix[j]).GenManaged)
+						if (m_ilMatrix[j].GenManaged)
 						{
 							// The correlation form is r = k(i,j) / sqrt(k(i,i) * k(j,j)). Example:
 							// with k(i,j) = 0.25 and both diagonals 0.5, r = 0.25 / 0.5 = 0.5. The
@@ -421,14 +421,14 @@ namespace Genetics
 				bw.Write(countRows(managed));
 				for (i = 0; i < m_ilMatrix.Count; i++)
 				{
-					if (managed == false || ((Individual)m_ilMatrix[i]).GenManaged)
+					if (managed == false || m_ilMatrix[i].GenManaged)
 					{
 						// With full set to false, only the lower triangle up to the diagonal is
 						// written. The upper half is served by reading the mirrored lower entry.
 						int nCols = full ? m_ilMatrix.Count : i + 1;
 						for (j = 0; j < nCols; j++)
 						{
-							if (managed == false || ((Individual)m_ilMatrix[j]).GenManaged)
+							if (managed == false || m_ilMatrix[j].GenManaged)
 							{
 								if (j <= i)
 									bw.Write(m_KinshipMatrix[i][j]);
@@ -447,18 +447,18 @@ namespace Genetics
 				sw.Write("          ");
 
 				for (i = 0; i < m_ilMatrix.Count; i++)
-					if (managed == false || ((Individual)m_ilMatrix[i]).GenManaged)
-						sw.Write(((Individual)m_ilMatrix[i]).ID.PadLeft(10));
+					if (managed == false || m_ilMatrix[i].GenManaged)
+						sw.Write(m_ilMatrix[i].ID.PadLeft(10));
 				sw.WriteLine();
 				for (i = 0; i < m_ilMatrix.Count; i++)
 				{
-					if (managed == false || ((Individual)m_ilMatrix[i]).GenManaged)
+					if (managed == false || m_ilMatrix[i].GenManaged)
 					{
-						sw.Write(((Individual)m_ilMatrix[i]).ID.PadLeft(10));
+						sw.Write(m_ilMatrix[i].ID.PadLeft(10));
 						if (full)
 							for (j = 0; j < m_ilMatrix.Count; j++)
 							{
-								if (managed == false || ((Individual)m_ilMatrix[j]).GenManaged)
+								if (managed == false || m_ilMatrix[j].GenManaged)
 								{
 									if (j <= i)
 										sw.Write("  {0:N6}", m_KinshipMatrix[i][j]);
@@ -469,7 +469,7 @@ namespace Genetics
 						else
 							for (j = 0; j <= i; j++)
 							{
-								if (managed == false || ((Individual)m_ilMatrix[j]).GenManaged)
+								if (managed == false || m_ilMatrix[j].GenManaged)
 									sw.Write("  {0:N6}", m_KinshipMatrix[i][j]);
 							}
 
@@ -508,11 +508,11 @@ namespace Genetics
 				bw.Write(countRows(managed));
 				for (i = 0; i < m_ilMatrix.Count; i++)
 				{
-					if (managed == false || ((Individual)m_ilMatrix[i]).GenManaged)
+					if (managed == false || m_ilMatrix[i].GenManaged)
 					{
 						for (j = 0; j < m_ilMatrix.Count; j++)
 						{
-							if (managed == false || ((Individual)m_ilMatrix[j]).GenManaged)
+							if (managed == false || m_ilMatrix[j].GenManaged)
 								bw.Write(m_KnownMatrix[i][j]);
 						}
 					}
@@ -525,17 +525,17 @@ namespace Genetics
 				StreamWriter sw = new StreamWriter(fs);
 				sw.Write("          ");
 				for (i = 0; i < m_ilMatrix.Count; i++)
-					if (managed == false || ((Individual)m_ilMatrix[i]).GenManaged)
-						sw.Write(((Individual)m_ilMatrix[i]).ID.PadLeft(10));
+					if (managed == false || m_ilMatrix[i].GenManaged)
+						sw.Write(m_ilMatrix[i].ID.PadLeft(10));
 				sw.WriteLine();
 				for (i = 0; i < m_ilMatrix.Count; i++)
 				{
-					if (managed == false || ((Individual)m_ilMatrix[i]).GenManaged)
+					if (managed == false || m_ilMatrix[i].GenManaged)
 					{
-						sw.Write(((Individual)m_ilMatrix[i]).ID.PadLeft(10));
+						sw.Write(m_ilMatrix[i].ID.PadLeft(10));
 						for (j = 0; j < m_ilMatrix.Count; j++)
 						{
-							if (managed == false || ((Individual)m_ilMatrix[j]).GenManaged)
+							if (managed == false || m_ilMatrix[j].GenManaged)
 								sw.Write("  {0:N6}", m_KnownMatrix[i][j]);
 						}
 						sw.WriteLine();
@@ -558,7 +558,7 @@ namespace Genetics
 		{
 			int n = 0;
 			for (int i = 0; i < m_ilMatrix.Count; i++)
-				if (managed == false || ((Individual)m_ilMatrix[i]).GenManaged)
+				if (managed == false || m_ilMatrix[i].GenManaged)
 					n++;
 			return n;
 		}
@@ -577,18 +577,18 @@ namespace Genetics
 			sw.WriteLine("Founder representations in descendant population. Founders across the top; Descendants down the side.");
 			sw.Write("          ");
 			for (j = 0; j < m_ilMatrix.Count; j++)
-				if (((Individual)m_ilMatrix[j]).Founder && ((Founder)m_ilMatrix[j]).GetPotentialRetention(probAssumptions) > 0)
-					sw.Write(((Individual)m_ilMatrix[j]).ID.PadLeft(10));
+				if (m_ilMatrix[j].Founder && ((Founder)m_ilMatrix[j]).GetPotentialRetention(probAssumptions) > 0)
+					sw.Write(m_ilMatrix[j].ID.PadLeft(10));
 			sw.WriteLine();
 			for (i = 0; i < m_ilMatrix.Count; i++)
 			{
-				if (!managed || ((Individual)m_ilMatrix[i]).GenManaged)
+				if (!managed || m_ilMatrix[i].GenManaged)
 				{
-					if (!((Individual)m_ilMatrix[i]).Founder)
+					if (!m_ilMatrix[i].Founder)
 					{
-						sw.Write(((Individual)m_ilMatrix[i]).ID.PadLeft(10));
+						sw.Write(m_ilMatrix[i].ID.PadLeft(10));
 						for (j = 0; j < m_ilMatrix.Count; j++)
-							if (((Individual)m_ilMatrix[j]).Founder && ((Founder)m_ilMatrix[j]).GetPotentialRetention(probAssumptions) > 0)
+							if (m_ilMatrix[j].Founder && ((Founder)m_ilMatrix[j]).GetPotentialRetention(probAssumptions) > 0)
 							{
 								if (j <= i)
 									sw.Write("  {0:N6}", 2f * m_KinshipMatrix[i][j]);

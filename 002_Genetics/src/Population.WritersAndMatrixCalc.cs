@@ -205,7 +205,7 @@ namespace Genetics
 
             for (i1 = 0; i1 < m_ilMatrix.Count; i1++)
             {
-                Individual indiv = (Individual)m_ilMatrix[i1];
+                Individual indiv = m_ilMatrix[i1];
                 if (!managed || indiv.GenManaged)
                 {
                     // Don't output unmanaged individuals for MatrixX only for Poptool, but always for Country Reports...
@@ -249,7 +249,7 @@ namespace Genetics
 
             for (i1 = 0; i1 < m_ilMatrix.Count; i1++)
             {
-                Individual indiv = (Individual)m_ilMatrix[i1];
+                Individual indiv = m_ilMatrix[i1];
 
                 string strLine = indiv.ID.PadLeft(10) + ", " + indiv.GetLineageDam() + ", " + indiv.GetLineageSire() + ", " + indiv.Sex.ToString() + ", " + indiv._GetHouseName() + ", " + indiv.Selected.ToString() + ", " + indiv.Alive.ToString() + ", " + indiv.GetAgeYears().ToString() + ", " + indiv._GetVx() + ", " + indiv.Location+", ";
                 strLine += indiv._GetGen() + ", " + indiv._GetPedigreeKnown() + ", " + indiv._GetNOffspring() + ", " + indiv._GetF() + ", " + indiv._GetMK() + ", " + indiv._GetKV() + ", " + indiv._GetGUAll() + ", " + indiv._GetGUDescend() + ", " + indiv._GetProbLoss();

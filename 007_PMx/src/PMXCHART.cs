@@ -16,24 +16,23 @@ namespace PMx{
 		/// as a dashed black line. The series passed in is changed in place and also returned.
 		/// </summary>
 		private static ChartDataSeries stochasticChartSettings(int i, ChartDataSeries ds){
-			ChartDataSeries offset = ds;
-			offset.SymbolStyle.Shape = SymbolShapeEnum.None;
+			ds.SymbolStyle.Shape = SymbolShapeEnum.None;
 			if ((i == 0) || (i == 2)) {
-				offset.LineStyle.Thickness = 2;
-				offset.LineStyle.Color = Color.Blue;
-				offset.LineStyle.Pattern = LinePatternEnum.Dot;
+				ds.LineStyle.Thickness = 2;
+				ds.LineStyle.Color = Color.Blue;
+				ds.LineStyle.Pattern = LinePatternEnum.Dot;
 		} else {
 				if ((i == 1)) {
-					offset.LineStyle.Thickness = 3;
-					offset.LineStyle.Color = Color.Red;
-					offset.LineStyle.Pattern = LinePatternEnum.Solid;
+					ds.LineStyle.Thickness = 3;
+					ds.LineStyle.Color = Color.Red;
+					ds.LineStyle.Pattern = LinePatternEnum.Solid;
 			} else {
-					offset.LineStyle.Thickness = 2;
-					offset.LineStyle.Color = Color.Black;
-					offset.LineStyle.Pattern = LinePatternEnum.Dash;
+					ds.LineStyle.Thickness = 2;
+					ds.LineStyle.Color = Color.Black;
+					ds.LineStyle.Pattern = LinePatternEnum.Dash;
 				}
 			}
-			return offset;
+			return ds;
 		}
 
 		private static Color[] colorList = new [] { Color.Blue, Color.Red, Color.LimeGreen, Color.DarkViolet, Color.Black, Color.DeepSkyBlue, Color.LightSeaGreen };

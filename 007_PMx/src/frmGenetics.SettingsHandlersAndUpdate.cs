@@ -224,13 +224,13 @@ namespace PMx
             for (int i = 1; i < fgPairMales.Rows.Count; i++)
             {
                 if (((Individual)fgPairMales[i, individualCol]).Recs.breedRec == BreedRecommend.Breed)
-                    ((Row)fgPairMales.Rows[i]).Visible = false;
+                    fgPairMales.Rows[i].Visible = false;
             }
             individualCol = fgPairFemales.Cols.Count - 1;
             for (int i = 1; i < fgPairFemales.Rows.Count; i++)
             {
                 if (((Individual)fgPairFemales[i, individualCol]).Recs.breedRec == BreedRecommend.Breed)
-                    ((Row)fgPairFemales.Rows[i]).Visible = false;
+                    fgPairFemales.Rows[i].Visible = false;
             }
         }
 
