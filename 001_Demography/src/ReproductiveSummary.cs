@@ -438,23 +438,7 @@ namespace Demography
                 {
                     // A litter is written out when the next offspring starts a new one; the
                     // group still open after the last offspring is added after the loop.
-                    Litter li = new Litter();
-                    li.ID = "L" + lnum.ToString();
-                    li.DOLB = LBDOB;
-                    // This takes the first offspring's own birth-date estimate flag as the flag
-                    // for the litter date.
-                    li.DOLBEst = mom.DOBEst;
-                    // With several dams recorded, only the first becomes Mother, while grouping
-                    // used the full list of dam IDs.
-                    li.Mother = mom.Dam[0];
-                    li.key = mKey;
-
-                    foreach (int imemb in ltups)
-                    {
-                        li.Members.Add(lc[imemb].i);
-                    }
-
-                    Litters.Add(li);
+                    Litters.Add(makeLitter(lnum, LBDOB, mom, mKey, ltups, lc));
                     lnum++;
                     ltups.Clear();
 
@@ -467,19 +451,32 @@ namespace Demography
                 }
             }
 
-            Litter ll = new Litter();
-            ll.ID = "L" + lnum.ToString();
-            ll.DOLB = LBDOB;
-            ll.DOLBEst = mom.DOBEst;
-            ll.Mother = mom.Dam[0];
-            ll.key = mKey;
+            Litters.Add(makeLitter(lnum, LBDOB, mom, mKey, ltups, lc));
+        }
+
+        /// <summary>
+        /// The litter numbered lnum, born on LBDOB to mom's dam, holding the offspring of lc at
+        /// the positions in ltups.
+        /// </summary>
+        private Litter makeLitter(int lnum, DateTime LBDOB, Individual mom, string mKey, List<int> ltups, List<indivData> lc)
+        {
+            Litter li = new Litter();
+            li.ID = "L" + lnum.ToString();
+            li.DOLB = LBDOB;
+            // This takes the first offspring's own birth-date estimate flag as the flag
+            // for the litter date.
+            li.DOLBEst = mom.DOBEst;
+            // With several dams recorded, only the first becomes Mother, while grouping
+            // used the full list of dam IDs.
+            li.Mother = mom.Dam[0];
+            li.key = mKey;
 
             foreach (int imemb in ltups)
             {
-                ll.Members.Add(lc[imemb].i);
+                li.Members.Add(lc[imemb].i);
             }
 
-            Litters.Add(ll);
+            return li;
         }
 
         private bool anyMultMoms()

@@ -166,12 +166,7 @@ namespace Demography
                 {
                     // This litter is handed on and then the same list is cleared below, so the
                     // Litter2 sees those changes unless its constructor copies the list.
-                    Litter2 NewLitter = new Litter2(litter);
-                    this.myLitters.Add(NewLitter);
-                    // The closed litter is credited to the parents of its own first offspring.
-                    this.myParents[litter[0].Dam[0].ID].AddLitter(NewLitter);
-                    if (litter[0].Sire.Count > 0)
-                        this.myParents[litter[0].Sire[0].ID].AddLitter(NewLitter);
+                    this.addLitter(litter);
 
                     // Create space for a new litter
                      litter.Clear();
@@ -184,11 +179,19 @@ namespace Demography
                 }
             }
 
-            Litter2 LastLitter = new Litter2(litter);
-            this.myLitters.Add(LastLitter);
-            this.myParents[litter[0].Dam[0].ID].AddLitter(LastLitter);
+            this.addLitter(litter);
+        }
+
+        /// <summary>
+        /// Adds the litter and credits it to the parents of its own first offspring.
+        /// </summary>
+        private void addLitter(List<Individual> litter)
+        {
+            Litter2 NewLitter = new Litter2(litter);
+            this.myLitters.Add(NewLitter);
+            this.myParents[litter[0].Dam[0].ID].AddLitter(NewLitter);
             if (litter[0].Sire.Count > 0)
-                this.myParents[litter[0].Sire[0].ID].AddLitter(LastLitter);
+                this.myParents[litter[0].Sire[0].ID].AddLitter(NewLitter);
         }
 
         /// <summary>
