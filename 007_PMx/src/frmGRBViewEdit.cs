@@ -335,10 +335,13 @@ namespace PMx
         #region "Utility functions"
         /// <summary>
         /// Rebuilds all three grids from the view model after any change to selections, removals or
-        /// settings. A message box is shown on every call.
+        /// settings. A message box is shown on every call. The rebuilt grids' check boxes start
+        /// unchecked, so the pending selections and removals are cleared with them.
         /// </summary>
         private void RefreshAllData ()
         {
+            this.currentSelections.Clear();
+            this.currentRemovals.Clear();
             // for any stats recalculations - e.g. mkCurrents dropping or new selections and removals
             
             BindingSource bs = candidatesBindingSource.DataSource as BindingSource;
@@ -449,8 +452,6 @@ namespace PMx
         /// </summary>
         private void frmGRBAuto_buttonAccept_Clicked(object sender, EventArgs e)
         {
-            this.currentSelections.Clear();
-            this.currentRemovals.Clear();
             this.RefreshAllData();
         }
         private void FrmGRBAuto_FormClosing(object sender, FormClosingEventArgs e)
@@ -471,8 +472,6 @@ namespace PMx
             if (currentSelections.Count > 0)
             {
                 grbVmodel.AcceptSelections(currentSelections);
-                this.currentSelections.Clear();
-                this.currentRemovals.Clear();
                 RefreshAllData();
                 // Revert is offered only when editing an existing GRB.
                 if (labelNewEdit.Text == "Editing an existing GRB")
@@ -546,8 +545,6 @@ namespace PMx
             }
             // Runs even when the count did not parse, so the grids are rebuilt from the unchanged
             // settings.
-            this.currentSelections.Clear();
-            this.currentRemovals.Clear();
             this.RefreshAllData();
         }
         private void dataGridViewCandidates_CellContentClick(object sender, DataGridViewCellEventArgs e)
@@ -616,11 +613,9 @@ namespace PMx
 
         private void buttonRemoveSelected_Click(object sender, EventArgs e)
         {
-            // The pending list is cleared before the rebuild, because the removed rows no longer
-            // exist to be unchecked.
+            // The rebuild clears the pending lists, and the removed rows no longer exist to be
+            // unchecked.
             grbVmodel.RemoveSelected(currentRemovals);
-            this.currentRemovals.Clear();
-            this.currentSelections.Clear();
             this.RefreshAllData();
             buttonRemoveSelected.Enabled = false;
         }
@@ -628,8 +623,6 @@ namespace PMx
         {
             // Revert is disabled again until another accept while editing an existing GRB.
             grbVmodel.RevertToOriginal();
-            this.currentSelections.Clear();
-            this.currentRemovals.Clear();
             this.RefreshAllData();
             buttonGRBrevert.Enabled = false;
         }
