@@ -235,7 +235,8 @@ namespace Demography
             }
 
 
-            var eigenValuesR0 = (fx*vmultiplier.Inverse()).Evd().EigenValues.Map(x => x.Real);
+            var vmultiplierInverse = vmultiplier.Inverse();
+            var eigenValuesR0 = (fx*vmultiplierInverse).Evd().EigenValues.Map(x => x.Real);
             double maxR0 = 0;
             for (int i = 0; i < eigenValuesR0.Count; i++)
             {
@@ -245,7 +246,6 @@ namespace Demography
             this.R0 = maxR0;
                       
             // Ex
-            var vmultiplierInverse = vmultiplier.Inverse();
             for (int i = 0; i < StagesList.Count; i++)
             {
                 double sumcolumn = 0;
