@@ -412,7 +412,7 @@ namespace Demography
                 {
                     if (j == i)
                         transitionMatrix[j, i] = ageBasedStages[i].SxMatrix;
-                    else if ((j <= nStages - 1) && (j == i + 1))
+                    else if (j == i + 1)
                         transitionMatrix[j, i] = ageBasedStages[i].GxMatrix;
                     else
                         transitionMatrix[j, i] = 0.00;
