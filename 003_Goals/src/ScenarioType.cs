@@ -620,11 +620,10 @@ namespace Goals
             count_of_exceed_years++;
           }
         }
-        double goalGDPercent = m_Goals.GD;
         if (ExceedsAtBeginning == true) //goal can be achieved only for a few years
-          m_solution.MessageTwo = StringLibrary.LookupValueFromKey("Can maintain") + " " + goalGDPercent.ToString("00.0") + StringLibrary.LookupValueFromKey("% for only") + " " + m_solution.MaintainGoalForThisLong.ToString("0") + " " + StringLibrary.LookupValueFromKey("years");
+          m_solution.MessageTwo = StringLibrary.LookupValueFromKey("Can maintain") + " " + m_Goals.GD.ToString("00.0") + StringLibrary.LookupValueFromKey("% for only") + " " + m_solution.MaintainGoalForThisLong.ToString("0") + " " + StringLibrary.LookupValueFromKey("years");
         if (ExceedsDuringProjection == true)
-          m_solution.MessageTwo = StringLibrary.LookupValueFromKey("Can reach") + " " + goalGDPercent.ToString("00.0") + StringLibrary.LookupValueFromKey("% for only") + " " + (count_of_exceed_years).ToString() + " " + StringLibrary.LookupValueFromKey("years total");
+          m_solution.MessageTwo = StringLibrary.LookupValueFromKey("Can reach") + " " + m_Goals.GD.ToString("00.0") + StringLibrary.LookupValueFromKey("% for only") + " " + (count_of_exceed_years).ToString() + " " + StringLibrary.LookupValueFromKey("years total");
       
       }
       else if (d2 > m_Goals.GD + (GDtolerance * 100))
@@ -636,9 +635,8 @@ namespace Goals
         // search changes it through ref.
         answer = solver(SolveFor.K, ref m_Goals.Years, m_Goals.Years, 10000, "i", true, true);
         if (answer < 0) answer = m_Goals.Years;
-        double goalGDPercent = m_Goals.GD;
         m_Goals.Years = orig_years;
-        m_solution.MessageTwo = StringLibrary.LookupValueFromKey("You can maintain over") + " " + goalGDPercent.ToString("0.0") + StringLibrary.LookupValueFromKey("% for up to") + " " + answer.ToString("0") + " " + StringLibrary.LookupValueFromKey("years");
+        m_solution.MessageTwo = StringLibrary.LookupValueFromKey("You can maintain over") + " " + m_Goals.GD.ToString("0.0") + StringLibrary.LookupValueFromKey("% for up to") + " " + answer.ToString("0") + " " + StringLibrary.LookupValueFromKey("years");
       }
       else //solution found
       {
