@@ -2326,7 +2326,7 @@ namespace Overview
             switch (m_demog.DemoAssumptions.UDACUnit)
             {
                 case AgeClassUnitType.days:
-                    numbreeding = 1;
+                    numbreeding = m_demog.OverallStats.TDays;
                     break;
                 case AgeClassUnitType.weeks:
                     numbreeding = m_demog.OverallStats.TWeeks;
@@ -2335,10 +2335,10 @@ namespace Overview
                     numbreeding = m_demog.OverallStats.TMonths;
                     break;
                 case AgeClassUnitType.years:
-                    numbreeding = m_demog.OverallStats.Scaled_T;
+                    numbreeding = m_demog.OverallStats.TDays / PMxDates.ConvertUnitToDays(AgeClassUnitType.years);
                     break;
                 case AgeClassUnitType.decades:
-                    numbreeding = m_demog.OverallStats.Scaled_T;
+                    numbreeding = m_demog.OverallStats.TDays / PMxDates.ConvertUnitToDays(AgeClassUnitType.decades);
                     break;
                 default:
                     numbreeding = 1;

@@ -56,14 +56,17 @@ namespace PMx.Tests
             return path;
         }
 
-        private QualityCollection Overview()
+        private QualityCollection Overview(AgeClassUnitType unit = AgeClassUnitType.years, AgeClassUnitType report = AgeClassUnitType.years)
         {
             string path = Studbook();
             Population pop = new Population(path, dir, new DateTime(1990, 1, 1), new DateTime(2020, 1, 1), false);
             pop.resetGeneticAssumptions(ProbAssumptions.ProbParents, 1.0, false, false, 1.0);
             pop.ResetIterDates(100, new DateTime(2020, 1, 1), new DateTime(1990, 1, 1));
             Assert.True(pop.CalcKinshipMatrices());
-            var demog = new DemographyType(pop, DemographyType.GetDefaultDemographicAssumptions(), DemoEnums.MoveSource.Primary, path, path, "", true, false);
+            DemographicAssumptions assumptions = DemographyType.GetDefaultDemographicAssumptions();
+            assumptions.UDACUnit = unit;
+            assumptions.AgeReportingUnit = report;
+            var demog = new DemographyType(pop, assumptions, DemoEnums.MoveSource.Primary, path, path, "", true, false);
             return new QualityCollection(demog, pop);
         }
 
@@ -102,6 +105,21 @@ namespace PMx.Tests
             qc.UpdateAll();
             Assert.Equal(Rate.RatingType.Yellow, Get(qc, Quality.QualityName.NLiving).Rating.Rating);
             Assert.False(qc.ImportCriteria(Path.Combine(dir, "ov.csv")));                        // not a criteria file
+        }
+
+        [Theory]
+        [InlineData(AgeClassUnitType.days, AgeClassUnitType.years)]
+        [InlineData(AgeClassUnitType.years, AgeClassUnitType.months)]
+        [InlineData(AgeClassUnitType.decades, AgeClassUnitType.years)]
+        public void AgeOutliersAreRatedAgainstMultiplesOfTInTheAgeClassUnit(AgeClassUnitType unit, AgeClassUnitType report)
+        {
+            QualityCollection qc = Overview(unit, report);
+            Quality q = Get(qc, Quality.QualityName.AgeOutlier);
+            double tDays = Get(qc, Quality.QualityName.Generation).Value * PMxDates.ConvertUnitToDays(report);   // T is shown in the reporting unit
+            Assert.Equal(tDays / PMxDates.ConvertUnitToDays(unit), q.Criteria.Modifier, 6);
+            // The oldest (about 19 years) is well within 3.5 T, so nobody is listed past 4 T.
+            Assert.Equal(Rate.RatingType.Green, q.Rating.Rating);
+            Assert.DoesNotContain("' Age = ", q.Details);
         }
 
         /// <summary>A project of the studbook: its overview, made as it opens, writes the default criteria file.</summary>
