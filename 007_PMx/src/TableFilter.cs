@@ -48,8 +48,8 @@ namespace PMx
         {
             try
             {
-                // Fields are separated by ':' and list items by ';'. A column name, value or index
-                // that contains either character would shift every later field.
+                // Fields are separated by ':' and list items by ';'. ListToSCString writes either
+                // character inside an item as %3A or %3B (and '%' as %25), so no field shifts.
                 string[] stmp = s.Split(':');
                 ColName = ListFromSCString(stmp[0]);
                 enColName = ListFromSCString(stmp[1]);
@@ -94,10 +94,10 @@ namespace PMx
             // An empty list becomes "", which ListFromSCString reads back as an empty list. A list
             // holding one empty string also gives "", so it reads back empty.
             if (l.Count == 0) return "";
-            string s = l[0];
+            string s = l[0].Replace("%", "%25").Replace(":", "%3A").Replace(";", "%3B");
             for (int i = 1; i < l.Count; i++)
             {
-                s = s + ";" + l[i];
+                s = s + ";" + l[i].Replace("%", "%25").Replace(":", "%3A").Replace(";", "%3B");
             }
             return s;
         }
@@ -114,7 +114,7 @@ namespace PMx
             string[] stmp = s.Split(';');
             for (int i = 0; i < stmp.Length; i++)
             {
-                l.Add(stmp[i]);
+                l.Add(stmp[i].Replace("%3A", ":").Replace("%3B", ";").Replace("%25", "%"));
             }
             return l;
         }

@@ -273,6 +273,34 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void FilterValuesWithColonsAndSemicolonsComeBackWholeAndOldPlainFiltersStillRead()
+        {
+            PMxProject p = Made();
+            p.MainTableFilterRecs = new TableFilter { AllMustBeTrue = false, AnyTrue = true, CompoundConditions = true, FilterRules = "A OR B" };
+            p.MainTableFilterRecs.ColName.AddRange(new[] { "Time: in", "Notes" });
+            p.MainTableFilterRecs.Op.AddRange(new[] { ">=", "=" });
+            p.MainTableFilterRecs.Val.AddRange(new[] { "12:30", "fed; 50%3A" });
+            p.MainTableFilterRecs.IndsAdd.Add("E");
+            PMxProject.ProjectFolder = dir;
+            p.ProjectFile = "family.pmxproj";
+            Assert.True(p.SaveSmall());
+
+            TableFilter f = Opened(Path.Combine(dir, "family.pmxproj")).MainTableFilterRecs;
+
+            Assert.Equal(new[] { "Time: in", "Notes" }, f.ColName);
+            Assert.Equal(new[] { ">=", "=" }, f.Op);
+            Assert.Equal(new[] { "12:30", "fed; 50%3A" }, f.Val);
+            Assert.Equal(new[] { "E" }, f.IndsAdd);
+            Assert.True(!f.AllMustBeTrue && f.AnyTrue && f.CompoundConditions);
+            Assert.Equal("A OR B", f.FilterRules);
+
+            f.FilterFromString("Sex;Age:Sex;Age:=;>:Male;5%::A:True:False:False:");   // as saved before
+            Assert.Equal(new[] { "Male", "5%" }, f.Val);
+            Assert.Equal(new[] { "A" }, f.IndsDel);
+            Assert.True(f.AllMustBeTrue && !f.AnyTrue);
+        }
+
+        [Fact]
         public void CulledRecommendationComesBackCulledFromTheSavedProject()
         {
             PMxProject p = Made(true);
