@@ -408,9 +408,6 @@ namespace PMx
                 {
                     //load PMxStrings.xls into grdPMxStrings
                     string strFile = m_Project.LocalPMxStringsFile;
-                    // Set before the backup, so the "Lite" checks below see the chosen path. The
-                    // path without ".xls" must equal exactly "Lite" for PMxLite.xls to be used.
-                    PMxProject.PMxCustoms = dlg.FileName.Replace(".xls", "");
 
                     //save copy of current file
                     if (System.IO.File.Exists(strFile))
@@ -520,6 +517,9 @@ namespace PMx
 
                     //save away
                     grdOrigin.SaveExcel(strFile, FileFlags.KeepUserAttributes);
+                    // Set only after the sheet is saved, because the fallback choice above
+                    // depends on the old value.
+                    PMxProject.PMxCustoms = dlg.FileName.Replace(".xls", "");
                     System.Windows.Forms.MessageBox.Show("New functionality settings will take effect the next time that PMx is opened.");
                 }
                 catch

@@ -300,6 +300,40 @@ namespace PMx.Tests
             Assert.True(f.AllMustBeTrue && !f.AnyTrue);
         }
 
+        /// <summary>Customize PMx > Load settings from a file, answering the file dialog with the given file.</summary>
+        private void LoadSettings(PMxProject p, string file)
+        {
+            dialogs.Answers["DialogForm"] = f =>
+            {
+                List<System.Windows.Forms.Control> all = new List<System.Windows.Forms.Control> { f };
+                for (int i = 0; i < all.Count; i++) all.AddRange(all[i].Controls.Cast<System.Windows.Forms.Control>());
+                all.OfType<System.Windows.Forms.ComboBox>().First(c => c.DropDownStyle == System.Windows.Forms.ComboBoxStyle.DropDown && c.Visible).Text = file;
+                all.OfType<System.Windows.Forms.Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+            };
+            typeof(EditPMxStrings).GetMethod("btnLoadStrings_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new EditPMxStrings(p, new frmMain(p)), new object[] { null, EventArgs.Empty });
+        }
+
+        [Fact]
+        public void SettingsFileThatFailsToLoadLeavesTheBuildAsItWas()
+        {
+            PMxProject p = Made(true);
+            string customs = PMxProject.PMxCustoms, bad = Path.Combine(dir, "bad.xls");
+            File.WriteAllText(bad, "not a workbook");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PMxStrings.xls"), TestStrings.UserWorkbookPath, true);
+            PMxProject.PMxCustoms = "Lite";
+            try
+            {
+                LoadSettings(p, bad);
+                Assert.StartsWith("MessageBoxForm: Loading PMxStrings from your file failed.", dialogs.Shown.Last());
+                Assert.Equal("Lite", PMxProject.PMxCustoms);
+            }
+            finally
+            {
+                PMxProject.PMxCustoms = customs;
+                File.Delete(TestStrings.UserWorkbookPath);
+            }
+        }
+
         [Fact]
         public void CulledRecommendationComesBackCulledFromTheSavedProject()
         {
