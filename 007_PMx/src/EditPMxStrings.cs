@@ -485,7 +485,7 @@ namespace PMx
                     }
 
                     //add new translations in grdimport to grdOrigin
-                    for (int ii = 4; ii < grdimport.Rows.Count; ii++)
+                    for (int ii = 3; ii < grdimport.Rows.Count; ii++)
                     {
                         if (grdimport[ii, 0] != null && grdimport[ii, 0].ToString() != "")
                         {

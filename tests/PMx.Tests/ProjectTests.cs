@@ -335,6 +335,29 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void SettingsFileSwitchesOffItsFirstKeyToo()
+        {
+            PMxProject p = Made(true);
+            string customs = PMxProject.PMxCustoms, sheet = Path.Combine(dir, "mine.xls");
+            TestStrings.WriteWorkbook(sheet, new[] { new[] { "Key", "English", "Tooltip", "Enable" }, new[] { "Font", "Tahoma" }, new[] { "Size", "8.25" },
+                new[] { "frmMain.tbpReport", "Report", null, "disable" }, new[] { "frmMain.tabOverview", "Overview", null, "disable" } });
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PMxStrings.xls"), TestStrings.UserWorkbookPath, true);   // its first key is frmMain.tbpReport
+            try
+            {
+                LoadSettings(p, sheet);
+                PMxStrings next = new PMxStrings("English");
+                Assert.Equal("disable", next.GetValueFromKey("Enable.frmMain.tabOverview"));
+                Assert.Equal("disable", next.GetValueFromKey("Enable.frmMain.tbpReport"));
+                Assert.Equal(Path.Combine(dir, "mine"), PMxProject.PMxCustoms);
+            }
+            finally
+            {
+                PMxProject.PMxCustoms = customs;
+                File.Delete(TestStrings.UserWorkbookPath);
+            }
+        }
+
+        [Fact]
         public void CulledRecommendationComesBackCulledFromTheSavedProject()
         {
             PMxProject p = Made(true);
