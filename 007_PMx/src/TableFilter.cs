@@ -92,8 +92,10 @@ namespace PMx
         private string ListToSCString(List<string> l)
         {
             // An empty list becomes "", which ListFromSCString reads back as an empty list. A list
-            // holding one empty string also gives "", so it reads back empty.
+            // holding one empty string, such as a blank condition value, becomes "%", which no
+            // escaped item gives on its own.
             if (l.Count == 0) return "";
+            if (l.Count == 1 && l[0] == "") return "%";
             string s = l[0].Replace("%", "%25").Replace(":", "%3A").Replace(";", "%3B");
             for (int i = 1; i < l.Count; i++)
             {
@@ -110,6 +112,7 @@ namespace PMx
             // Splitting "" would give a list with one empty item. Blank text must instead give an
             // empty list, so that it round-trips with ListToSCString.
             if (s.Trim() == "") return new List<string>();
+            if (s == "%") return new List<string> { "" };
             List<string> l = new List<string>();
             string[] stmp = s.Split(';');
             for (int i = 0; i < stmp.Length; i++)

@@ -281,11 +281,13 @@ namespace PMx.Tests
             p.MainTableFilterRecs.Op.AddRange(new[] { ">=", "=" });
             p.MainTableFilterRecs.Val.AddRange(new[] { "12:30", "fed; 50%3A" });
             p.MainTableFilterRecs.IndsAdd.Add("E");
+            p.MainTableFilterSelection = new TableFilter { ColName = { "Location" }, Op = { "=" }, Val = { "" } };   // animals with no location
             PMxProject.ProjectFolder = dir;
             p.ProjectFile = "family.pmxproj";
             Assert.True(p.SaveSmall());
 
-            TableFilter f = Opened(Path.Combine(dir, "family.pmxproj")).MainTableFilterRecs;
+            PMxProject q = Opened(Path.Combine(dir, "family.pmxproj"));
+            TableFilter f = q.MainTableFilterRecs;
 
             Assert.Equal(new[] { "Time: in", "Notes" }, f.ColName);
             Assert.Equal(new[] { ">=", "=" }, f.Op);
@@ -293,6 +295,7 @@ namespace PMx.Tests
             Assert.Equal(new[] { "E" }, f.IndsAdd);
             Assert.True(!f.AllMustBeTrue && f.AnyTrue && f.CompoundConditions);
             Assert.Equal("A OR B", f.FilterRules);
+            Assert.Equal(new[] { "" }, q.MainTableFilterSelection.Val);
 
             f.FilterFromString("Sex;Age:Sex;Age:=;>:Male;5%::A:True:False:False:");   // as saved before
             Assert.Equal(new[] { "Male", "5%" }, f.Val);
