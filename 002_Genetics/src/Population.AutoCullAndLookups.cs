@@ -721,6 +721,11 @@ namespace Genetics
 		/// <returns>Kinship.</returns>
 		public double GetKinship(PMxCoreData.Individual ind1, PMxCoreData.Individual ind2)
 			{
+			if (ind1 == null || ind2 == null)
+				{
+				GenWarning("AnimalMissing");
+				return -1.0;
+				}
 			int row = ind1.iMatrix;
 			if (row < 0 || row >= this.m_ilMatrix.Count)
 				{
@@ -757,6 +762,11 @@ namespace Genetics
 		/// <returns>Kinship.</returns>
 		public double GetKinKnown(PMxCoreData.Individual ind1, PMxCoreData.Individual ind2)
 			{
+			if (ind1 == null || ind2 == null)
+				{
+				GenWarning("AnimalMissing");
+				return -1.0;
+				}
 			// Without known kinships, the value is the product of the two known fractions and
 			// needs no matrix index.
 			if (!useKnowns) return ind1.PedKnownUse * ind2.PedKnownUse;

@@ -148,6 +148,14 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void KinshipOfAnIdNotInThePopulationIsReportedMissing()
+        {
+            Population pop = Analysed();
+            Assert.Equal(-1.0, pop.GetKinship("A", "NOBODY"));
+            Assert.Equal(-1.0, pop.GetKinKnown("NOBODY", "A"));
+        }
+
+        [Fact]
         public void MetaPopulationTotalsCombineWithinAndBetween()
         {
             Population pop = Analysed();
