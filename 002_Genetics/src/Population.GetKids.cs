@@ -137,9 +137,9 @@ namespace Genetics
                             return false;
                         }
                     }
-                    // Sire shares are assigned only for natural mating. Artificially mated
-                    // individuals give their sires nothing.
-                    if (indiv.MatingType == MatingType.Sexual &&
+                    // Sire shares are assigned for natural and artificial mating, the latter
+                    // spread over every candidate as for dams.
+                    if ((indiv.MatingType == MatingType.Sexual || indiv.MatingType == MatingType.Unknown) &&
                         indiv.SireCode != ParentCode.None && indiv.SireCode != ParentCode.WILD && indiv.SireCode != ParentCode.UNK &&
                         indiv.Sire.Count > 0)
                     {

@@ -155,6 +155,20 @@ namespace PMx.Tests
             Assert.Equal(-1.0, pop.GetKinKnown("NOBODY", "A"));
         }
 
+        [Theory]
+        [InlineData(ProbAssumptions.ProbParents)]
+        [InlineData(ProbAssumptions.LikelyParents)]
+        [InlineData(ProbAssumptions.OmitUncertain)]
+        public void ArtificialMatingSpreadsTheOffspringOverEveryCandidateSireAsOverDams(ProbAssumptions rule)
+        {
+            Population pop = Read("artificial.csv", "STUD_ID;SIRE;DAM;SEX", "S1;WILD;WILD;M", "S2;WILD;WILD;M", "D;WILD;WILD;F", "X;S1|S2;D;F");
+            pop.GetIndividual("X").MatingType = MatingType.Unknown;
+            pop.resetGeneticAssumptions(rule, 1.0, false, false, 1.0);
+            pop.ResetIterDates(100, new DateTime(2020, 1, 1), new DateTime(1990, 1, 1));
+            Assert.True(pop.CalcKinshipMatrices());
+            Assert.Equal(new[] { 0.5, 0.5, 1.0 }, "S1 S2 D".Split(' ').Select(id => Math.Round(pop.GetIndividual(id).GetprOffspring(rule), 6)));
+        }
+
         [Fact]
         public void MetaPopulationTotalsCombineWithinAndBetween()
         {
