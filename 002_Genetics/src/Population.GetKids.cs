@@ -40,9 +40,9 @@ namespace Genetics
                 else if (inheritMode == InheritanceMode.Ychromosome)
                 {
                     indiv.Dam.Clear(); indiv.DamProb.Clear(); indiv.DamCode = ParentCode.None;
-                    // Under PATRILINEAL, males lose both parents and females keep only their
-                    // sires.
-                    if (indiv.Sex == SexCode.Male)
+                    // Under PATRILINEAL, males keep only their sires and females lose both
+                    // parents.
+                    if (indiv.Sex != SexCode.Male)
                     {
                         indiv.Sire.Clear(); indiv.SireProb.Clear(); indiv.SireCode = ParentCode.None;
                     }

@@ -169,6 +169,19 @@ namespace PMx.Tests
             Assert.Equal(new[] { 0.5, 0.5, 1.0 }, "S1 S2 D".Split(' ').Select(id => Math.Round(pop.GetIndividual(id).GetprOffspring(rule), 6)));
         }
 
+        /// <summary>S and D (founders) have son A and daughter B; the locus's line of descent follows the mode.</summary>
+        [Theory]
+        [InlineData(InheritanceMode.Ychromosome, 1.0, 0.0, 0.0, 0.0)]     // father to son only
+        public void SexLinkedModesPassTheLocusToTheRightSex(InheritanceMode mode, double kinSA, double kinSB, double kinDA, double kinDB)
+        {
+            Population pop = Read("sexlinked.csv", "STUD_ID;SIRE;DAM;SEX", "S;WILD;WILD;M", "D;WILD;WILD;F", "A;S;D;M", "B;S;D;F");
+            pop.inheritMode = mode;
+            pop.resetGeneticAssumptions(ProbAssumptions.ProbParents, 1.0, false, false, 1.0);
+            pop.ResetIterDates(100, new DateTime(2020, 1, 1), new DateTime(1990, 1, 1));
+            Assert.True(pop.CalcKinshipMatrices());
+            Assert.Equal(new[] { kinSA, kinSB, kinDA, kinDB }, new[] { "SA", "SB", "DA", "DB" }.Select(p => pop.GetKinship(p.Substring(0, 1), p.Substring(1))));
+        }
+
         [Fact]
         public void MetaPopulationTotalsCombineWithinAndBetween()
         {
