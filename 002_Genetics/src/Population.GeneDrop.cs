@@ -706,7 +706,7 @@ namespace Genetics
                             //Select randomly from a parent (alleles stay in one chromosome only)
                             double ploidyfactor = 1.0;
                             if (inheritMode == InheritanceMode.Autosomal || (inheritMode == InheritanceMode.Xchromosome
-                                && newRand.Next(1) == 1) || (inheritMode == InheritanceMode.Zchromosome && newRand.Next(1) == 1))
+                                && newRand.Next(2) == 1) || (inheritMode == InheritanceMode.Zchromosome && newRand.Next(2) == 1))
                             {
                                 ploidyfactor = 2.0;
                             }

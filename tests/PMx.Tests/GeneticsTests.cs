@@ -183,6 +183,21 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void ArtificiallyMatedFemaleUnderXLinkageSometimesCarriesTwoCopies()
+        {
+            Population pop = Read("xlinked.csv", "STUD_ID;SIRE;DAM;SEX", "S;WILD;WILD;M", "D;WILD;WILD;F", "A;S;D;F");
+            pop.inheritMode = InheritanceMode.Xchromosome;
+            Individual a = pop.GetIndividual("A");
+            a.MatingType = MatingType.Unknown;
+            pop.resetGeneticAssumptions(ProbAssumptions.ProbParents, 1.0, false, false, 1.0);
+            pop.ResetIterDates(100, new DateTime(2020, 1, 1), new DateTime(1990, 1, 1));
+            Assert.True(pop.CalcKinshipMatrices());
+            // One or two copies at even odds, drop by drop: forty drops give both.
+            var copies = Enumerable.Range(0, 40).Select(i => pop.GeneDrop(ProbAssumptions.ProbParents, 1) ? a.Alleles.Count : 0).Distinct();
+            Assert.Equal(new[] { 1, 2 }, copies.OrderBy(c => c));
+        }
+
+        [Fact]
         public void MetaPopulationTotalsCombineWithinAndBetween()
         {
             Population pop = Analysed();
