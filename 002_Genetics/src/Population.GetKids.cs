@@ -49,8 +49,8 @@ namespace Genetics
                 }
                 else if (inheritMode == InheritanceMode.Xchromosome)
                 {
-                    // Under GYNANDROMORPHIC, females lose their sires and males keep both parents.
-                    if (indiv.Sex == SexCode.Female)
+                    // Under GYNANDROMORPHIC, males lose their sires and females keep both parents.
+                    if (indiv.Sex == SexCode.Male)
                     {
                         indiv.Sire.Clear(); indiv.SireProb.Clear(); indiv.SireCode = ParentCode.None;
                     }
@@ -58,14 +58,14 @@ namespace Genetics
                 else if (inheritMode == InheritanceMode.Wchromosome)
                 {
                     indiv.Sire.Clear(); indiv.SireProb.Clear(); indiv.SireCode = ParentCode.None;
-                    // Under GYNANDROMORPHIC_MATRILINEAL, everyone loses sires and females also
-                    // lose dams, so only males keep a parent.
-                    if (indiv.Sex == SexCode.Female)
+                    // Under GYNANDROMORPHIC_MATRILINEAL, everyone loses sires and males also
+                    // lose dams, so only females keep a parent.
+                    if (indiv.Sex != SexCode.Female)
                     {
                         indiv.Dam.Clear(); indiv.DamProb.Clear(); indiv.DamCode = ParentCode.None;
                     }
                 }
-                else if (inheritMode == InheritanceMode.Zchromosome && indiv.Sex == SexCode.Male)
+                else if (inheritMode == InheritanceMode.Zchromosome && indiv.Sex == SexCode.Female)
                 {
                     indiv.Dam.Clear(); indiv.DamProb.Clear(); indiv.DamCode = ParentCode.None;
                 }

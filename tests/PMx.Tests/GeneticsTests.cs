@@ -171,7 +171,10 @@ namespace PMx.Tests
 
         /// <summary>S and D (founders) have son A and daughter B; the locus's line of descent follows the mode.</summary>
         [Theory]
+        [InlineData(InheritanceMode.Xchromosome, 0.0, 0.5, 0.5, 0.25)]    // a son's copy from his mother, a daughter's from each parent
         [InlineData(InheritanceMode.Ychromosome, 1.0, 0.0, 0.0, 0.0)]     // father to son only
+        [InlineData(InheritanceMode.Zchromosome, 0.25, 0.5, 0.5, 0.0)]    // a daughter's copy from her father, a son's from each parent
+        [InlineData(InheritanceMode.Wchromosome, 0.0, 0.0, 0.0, 1.0)]     // mother to daughter only
         public void SexLinkedModesPassTheLocusToTheRightSex(InheritanceMode mode, double kinSA, double kinSB, double kinDA, double kinDB)
         {
             Population pop = Read("sexlinked.csv", "STUD_ID;SIRE;DAM;SEX", "S;WILD;WILD;M", "D;WILD;WILD;F", "A;S;D;M", "B;S;D;F");
