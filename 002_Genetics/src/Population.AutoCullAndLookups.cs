@@ -422,7 +422,6 @@ namespace Genetics
 			{
 			// Goal is to get close to target in total number of progeny, or TBV or progeny with TBV, within limits.
 			// using two sexes.
-			IsInitializing = true;
 			// allowDead is overridden here, so the argument has no effect.
 			allowDead = false;  
 			// Returns -1 for nonpositive limits, a Target below 1, or a Limit below Target.
@@ -437,6 +436,7 @@ namespace Genetics
 				GenWarning("AutoPairSchemeInvalid");
 				return m_GeneDiversityDynamic;
 				}
+			IsInitializing = true;
 			double bestGD;
 			// The per-sex bounds are truncated to integers. For example, 2.9 becomes 2.
 			int Fbound = (int)maxFKids;
@@ -478,6 +478,7 @@ namespace Genetics
 								"Hit OK to exclude Hermaphrodites, or Cancel to exit.", "PMx Warning", MessageBoxButtons.OKCancel);
 							if (hdrs == DialogResult.Cancel)
 								{
+								IsInitializing = false;
 								return m_GeneDiversityDynamic;
 								}
 							else queried = true;
@@ -506,6 +507,7 @@ namespace Genetics
 					{
 					UnCull(m_ilCulls[i]);
 					}
+				IsInitializing = false;
 				return m_GeneDiversityDynamic;// Early exit!! Starting GD regardless of number of culls made.
 				}
 

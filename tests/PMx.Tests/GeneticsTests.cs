@@ -291,5 +291,32 @@ namespace PMx.Tests
             Assert.Equal(2, n);
             Assert.Equal("C B;A G", string.Join(";", pop.PairList.Select(x => x.Sire.ID + " " + x.Dam.ID)));
         }
+        /// <summary>
+        /// Living breeders read from CSV: unrelated wild-born M1, M2 and F1, and full sibs F4, F5
+        /// and M4 of the dead founders P x Q, with any further rows given.
+        /// </summary>
+        private Population Breeders(params string[] more)
+        {
+            var rows = new List<string> { "STUD_ID;SIRE;DAM;SEX;BIRTHDATE;DEATHDATE", "M1;WILD;WILD;M", "M2;WILD;WILD;M", "F1;WILD;WILD;F",
+                "P;WILD;WILD;M;2000-01-01;2001-01-01", "Q;WILD;WILD;F;2000-01-01;2001-01-01", "F4;P;Q;F", "F5;P;Q;F", "M4;P;Q;M" };
+            rows.AddRange(more);
+            Population pop = Read("breeders.csv", rows.ToArray());
+            pop.resetGeneticAssumptions(ProbAssumptions.ProbParents, 1.0, false, false, 1.0);
+            pop.ResetIterDates(100, new DateTime(2020, 1, 1), new DateTime(1990, 1, 1));
+            Assert.True(pop.CalcKinshipMatrices());
+            return pop;
+        }
+
+        [Theory]
+        [InlineData(AutoPairScheme.DynamicBreedValue, 0, false)]   // a target below 1
+        [InlineData(AutoPairScheme.DynamicMK, 3, false)]           // a scheme the goals do not use
+        [InlineData(AutoPairScheme.DynamicBreedValue, 3, true)]    // Vx asked for but never computed
+        public void LifetimeGoalsTurnedDownLeaveLaterRemovalsRecorded(AutoPairScheme scheme, int target, bool vx)
+        {
+            Population pop = Breeders();
+            pop.LifetimeReproGoals(scheme, pop.IndividualListActive, target, 2, 2, 6, vx, false);
+            Assert.True(pop.DoCull(pop.GetIndividual("M2")));
+            Assert.Equal(Disposition.Culled, pop.GetIndividual("M2").Recs.disp);
+        }
     }
 }
