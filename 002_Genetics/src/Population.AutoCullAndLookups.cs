@@ -478,6 +478,10 @@ namespace Genetics
 								"Hit OK to exclude Hermaphrodites, or Cancel to exit.", "PMx Warning", MessageBoxButtons.OKCancel);
 							if (hdrs == DialogResult.Cancel)
 								{
+								for (i = m_ilCulls.Count - 1; i >= startPList; i--)
+									{
+									UnCull(m_ilCulls[i]);
+									}
 								IsInitializing = false;
 								return m_GeneDiversityDynamic;
 								}

@@ -318,5 +318,16 @@ namespace PMx.Tests
             Assert.True(pop.DoCull(pop.GetIndividual("M2")));
             Assert.Equal(Disposition.Culled, pop.GetIndividual("M2").Recs.disp);
         }
+
+        [Fact]
+        public void LifetimeGoalsCancelledAtAHermaphroditePutBackTheAnimalsAlreadySetAside()
+        {
+            Population pop = Breeders("A1;WILD;WILD;AS", "H1;WILD;WILD;H");
+            dialogs.Answers["MessageBoxForm"] = f => f.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            pop.LifetimeReproGoals(3, 2, 2, 6, false, false);
+            Assert.DoesNotContain(pop.IndividualListMaster, a => a.Culled);
+            Assert.True(pop.DoCull(pop.GetIndividual("M2")));
+            Assert.Equal(Disposition.Culled, pop.GetIndividual("M2").Recs.disp);
+        }
     }
 }
