@@ -494,12 +494,12 @@ namespace Genetics
 			PListLim = startPairs = PairList.Count;  // This is the starting point for the first goal pass.
 			for (i = 0; i < startPairs; i++)
 				{
-				if (MList.Contains(PairList[i].Dam))
+				if (FList.Contains(PairList[i].Dam))
 					{
 					// Add assumed sucess to female goal, and male if this pair uses that specific male.
 					PairList[i].Dam.LifetimeReproGoal += (int)(PairList[i].NKids * PairList[i].ProbSuccess);
 					totDone += (int)(PairList[i].NKids * PairList[i].ProbSuccess);
-					if (FList.Contains(PairList[i].Sire))
+					if (MList.Contains(PairList[i].Sire))
 						PairList[i].Sire.LifetimeReproGoal  += (int)(PairList[i].NKids * PairList[i].ProbSuccess);
 					}
 				}

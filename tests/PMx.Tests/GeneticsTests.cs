@@ -307,6 +307,20 @@ namespace PMx.Tests
             return pop;
         }
 
+        [Fact]
+        public void LifetimeGoalsCountAPlannedPairAndStopWhenItMeetsTheTarget()
+        {
+            Population pop = Breeders();
+            pop.DoPair("M1", "F1", 4, 1.0);
+            pop.LifetimeReproGoals(3, 5, 5, 6, false, false);
+            Assert.Equal("M1 4;M2 0;F1 4;F4 0;F5 0;M4 0", string.Join(";", "M1 M2 F1 F4 F5 M4".Split(' ').Select(id => id + " " + pop.GetIndividual(id).LifetimeReproGoal)));
+            Assert.Single(pop.PairList);
+            Assert.DoesNotContain(pop.IndividualListMaster, a => a.Culled);
+            // Removals after the run are recorded again.
+            Assert.True(pop.DoCull(pop.GetIndividual("M2")));
+            Assert.Equal(Disposition.Culled, pop.GetIndividual("M2").Recs.disp);
+        }
+
         [Theory]
         [InlineData(AutoPairScheme.DynamicBreedValue, 0, false)]   // a target below 1
         [InlineData(AutoPairScheme.DynamicMK, 3, false)]           // a scheme the goals do not use
