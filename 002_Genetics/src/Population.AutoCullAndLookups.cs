@@ -545,7 +545,7 @@ namespace Genetics
 				// Target.
 				if (nPairsLoop + totDone > Target)
 					nPairsLoop = Target - totDone;
-				totDone += AutoPair(scheme, FList, MList, 1.1, nPairsLoop, maxMKids, 1.0, 1.0, maxFKids, VxMult);
+				totDone += AutoPair(scheme, MList, FList, 1.1, nPairsLoop, maxMKids, 1.0, 1.0, maxFKids, VxMult);
 				// This loop borrowed from AutoPair. Unlike AutoPair, 
 				// end of work is determined by totDone.
 				for (i = PListLim; i < PairList.Count; i++)
@@ -557,16 +557,16 @@ namespace Genetics
 						Fbound = (int)(0.5 + PairList[i].Dam.Vx * maxFKids);
 						Mbound = (int)(0.5 + PairList[i].Sire.Vx * maxMKids);
 						}
-					if (MSexc > 1 && ((PMxCoreData.Individual)PairList[i].Dam).nPairs >= Fbound && !((PMxCoreData.Individual)PairList[i].Dam).Culled)
+					if (FSexc > 1 && ((PMxCoreData.Individual)PairList[i].Dam).nPairs >= Fbound && !((PMxCoreData.Individual)PairList[i].Dam).Culled)
 						{
 						cullQ = DoCull((PMxCoreData.Individual)PairList[i].Dam);
-						MSexc--; // Need to correct if female dead.
+						FSexc--; // Need to correct if female dead.
 						}
-					if (FSexc > 1 && ((PMxCoreData.Individual)PairList[i].Sire).nPairs >= Mbound 
+					if (MSexc > 1 && ((PMxCoreData.Individual)PairList[i].Sire).nPairs >= Mbound 
 						&& !((PMxCoreData.Individual)PairList[i].Sire).Culled)
 						{
 						DoCull((PMxCoreData.Individual)PairList[i].Sire);
-						FSexc--;
+						MSexc--;
 						}
 					}
 				// Later passes look only at pairs added after this point.
@@ -589,7 +589,7 @@ namespace Genetics
 					}
 				}
 			if (FSexc > 0 && MSexc > 0)
-				totDone += AutoPair(scheme, FList, MList, 1.1, Target - totDone, maxMKids, 1.0, 1.0, maxFKids, VxMult);
+				totDone += AutoPair(scheme, MList, FList, 1.1, Target - totDone, maxMKids, 1.0, 1.0, maxFKids, VxMult);
 			if (FSexc > 0)
 				FSexc -= AutoCull(FList, FSexc, 0);
 			if (MSexc > 0)

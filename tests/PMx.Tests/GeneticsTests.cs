@@ -343,5 +343,17 @@ namespace PMx.Tests
             Assert.True(pop.DoCull(pop.GetIndividual("M2")));
             Assert.Equal(Disposition.Culled, pop.GetIndividual("M2").Recs.disp);
         }
+
+        [Theory]
+        [InlineData(3, 1)]
+        [InlineData(1, 3)]
+        public void LifetimeGoalsKeepEachSexWithinItsOwnLimit(int maxM, int maxF)
+        {
+            Population pop = Breeders();
+            pop.LifetimeReproGoals(6, maxM, maxF, 12, false, false);
+            Assert.All(pop.IndividualListActive, a => Assert.InRange(a.LifetimeReproGoal, 0, a.Sex == SexCode.Male ? maxM : maxF));
+            Assert.Contains(pop.IndividualListActive, a => a.LifetimeReproGoal > 1);
+            Assert.Empty(pop.PairList);
+        }
     }
 }
