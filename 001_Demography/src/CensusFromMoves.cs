@@ -92,7 +92,7 @@ namespace Demography
 
                     // add alive for the years they exist
 
-                    for (DateTime d = new DateTime(m.datein.Year, m_CensusOnDate.Month, m_CensusOnDate.Day); d <= m.dateout; d = d.AddYears(1))
+                    for (DateTime d = new DateTime(m.datein.Year, m_CensusOnDate.Month, m_CensusOnDate.Day); d <= (m.dateout.Year == 1 ? m_demog.AnalysisDate : m.dateout); d = d.AddYears(1))
                     {
                         AddEvent("alive", d, i);
                     }

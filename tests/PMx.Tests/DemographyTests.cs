@@ -78,6 +78,17 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void CensusFromMovesCountsAStayLeftOpenAsAliveUpToTheAnalysisDate()
+        {
+            // Female 3's stay with no date out, as the moves editor keeps a blank one.
+            move stay = f.Pop.IndividualListDemSelected.First(i => i.ID == "3").dMoves[0];
+            DateTime dateout = stay.dateout;
+            stay.dateout = default(DateTime);
+            try { Assert.Equal(f.Demog.CensusData.NTotal, new CensusFromMoves(f.Demog, f.Pop).GetAlive()); }
+            finally { stay.dateout = dateout; }
+        }
+
+        [Fact]
         public void DeterministicProjectionAgesTheLivingAnimals()
         {
             // Living: females in classes 10, 10, 9, males in 10, 9; px(9) = 2/3, the last class ends.
