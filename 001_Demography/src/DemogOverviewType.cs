@@ -1218,9 +1218,9 @@ namespace Demography
 			{
 				// Sex 
 				x = i.Sex;
-				// Every animal in a monoecious schedule is counted under the Monoecious code, so
-				// its numbers fall to the Unknown bucket copy below only through the overrides.
-				if (m_demog.IsMonoeciousDemography) x = SexCode.Hermaphrodite;
+				// Every animal in a monoecious schedule is counted in the Unknown bucket, which
+				// the overrides below copy to the totals.
+				if (m_demog.IsMonoeciousDemography) x = SexCode.Unknown;
 
 				total++;
 				switch (x)

@@ -88,6 +88,28 @@ namespace PMx.Tests
             finally { stay.dateout = dateout; }
         }
 
+        /// <summary>A fresh demography of the fixture's studbook under changed assumptions.</summary>
+        private DemographyType FixtureDemography(Action<DemographicAssumptions> set)
+        {
+            string moves = Path.Combine(f.Dir, "moves.csv");
+            var pop = new Population(Path.Combine(f.Dir, "ped.csv"), f.Dir, new DateTime(2001, 1, 1), new DateTime(2011, 1, 1), false);
+            pop.ReadMoves(moves, 'B', false);
+            pop.ActiveProbAssumption = ProbAssumptions.ProbParents;
+            var assume = DemographyType.GetDefaultDemographicAssumptions();
+            assume.BirthFlowType = DemoEnums.BirthFlowType.Pulse;
+            assume.NSimulations = 10;
+            set(assume);
+            return new DemographyType(pop, assume, DemoEnums.MoveSource.Exchange, moves, moves, "", false, false);
+        }
+
+        [Fact]
+        public void MonoeciousOverviewCountsTheLivingInItsTotals()
+        {
+            var o = FixtureDemography(a => a.MonoeciousDemo = a.AgeBasedStages = true).Overview;
+            Assert.Equal("5", o.NTotal.total);
+            Assert.Equal("5", o.NTotal.unknown);
+        }
+
         [Fact]
         public void DeterministicProjectionAgesTheLivingAnimals()
         {
