@@ -88,11 +88,6 @@ namespace Demography
         /// </summary>
         public void UpdatePlan()
         {
-            // With no plans the totals and projections are left as they are, so deleting the last
-            // plan does not zero them here.
-            if (m_Plans.Count == 0)
-                return;
-
             // Totals are zeroed before projections are rebuilt, so totals from earlier plans are
             // not counted a second time.
             Tools.Zero(MalesAddedRemoved);

@@ -155,6 +155,20 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void DeletingTheOnlyAddRemovePlanTakesItOutOfTheProjection()
+        {
+            var d = FixtureDemography(a => { });
+            double n1 = d.TotalProjection[1].NTotal;
+            var plan = new AddRemoveType(d) { StartTime = 1, StopTime = 1 };
+            plan.Females[1] = 2;
+            d.AddRemovePlans.AddPlan(plan);
+            Assert.Equal(n1 + 2, d.TotalProjection[1].NTotal, 6);
+            d.AddRemovePlans.DeletePlan(0);
+            Assert.Equal(n1, d.TotalProjection[1].NTotal, 6);
+            Assert.All(d.AddRemovePlans.TotalAddedRemoved(), n => Assert.Equal(0.0, n));
+        }
+
+        [Fact]
         public void ReproductivePlanGivesBirthsNeededForTargetGrowth()
         {
             var rp = f.Demog.ReproPlan;
