@@ -1158,9 +1158,7 @@ namespace Demography
 
                 tw.WriteLine(Convert.ToInt32(m_PlanType));
                 tw.WriteLine(Convert.ToInt32(m_StatusQuoIntervals));
-                // Entered births are cut to an integer when written, so fractional entered births
-                // do not survive a save.
-                tw.WriteLine(Convert.ToInt32(UserEnteredBirthsPerYear));
+                tw.WriteLine(UserEnteredBirthsPerYear.ToString());
 
                 tw.Close();
             }
@@ -1193,7 +1191,7 @@ namespace Demography
                 tr = File.OpenText(Filename);
 
                 //Convert and store the values
-                m_N0 = Convert.ToInt32(tr.ReadLine());
+                m_N0 = Convert.ToDouble(tr.ReadLine());
                 m_Lambda = Convert.ToDouble(tr.ReadLine());
                 m_DurationOfChange = Convert.ToInt32(tr.ReadLine());
                 m_NTarget = Convert.ToDouble(tr.ReadLine());
@@ -1269,7 +1267,7 @@ namespace Demography
 
                 m_PlanType = (ReproPlanType)Convert.ToInt32(tr.ReadLine());
                 m_StatusQuoIntervals = Convert.ToInt32(tr.ReadLine());
-                UserEnteredBirthsPerYear = Convert.ToInt32(tr.ReadLine());
+                UserEnteredBirthsPerYear = Convert.ToDouble(tr.ReadLine());
 
                 tr.Close();
             }

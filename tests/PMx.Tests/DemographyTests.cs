@@ -181,6 +181,23 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void ReproductivePlanSettingsKeepFractionalValuesThroughASave()
+        {
+            var d = FixtureDemography(a => { });
+            var rp = d.ReproPlan;
+            rp.No = 5.5; rp.UserEnteredBirthsPerYear = 2.5;
+            rp.WriteReproSettingsToProjectFile();
+            try
+            {
+                using (new DialogResponder(w => w.Visible && w is frmWarning))   // "not read - using default"
+                    Assert.True(rp.ReadReproPlanSettingsFromFile());
+                Assert.Equal(5.5, rp.No);
+                Assert.Equal(2.5, rp.UserEnteredBirthsPerYear);
+            }
+            finally { File.Delete(d.WorkingFolder + "ReproPlan.Settings"); }
+        }
+
+        [Fact]
         public void BadMalePrnLeavesTheProjectWithTheFemaleLifeTable()
         {
             string ped = Path.Combine(f.Dir, "undated.csv");
