@@ -1737,6 +1737,7 @@ namespace Demography
                 for (int i = n - 1; i >= 0 && Rem < 0; --i)
                 {
                     double perM = maleProjection.Alive[i] + femaleProjection.Alive[i];
+                    if (perM == 0) continue;
                     double remF = Math.Min(femaleProjection.Alive[i], Math.Abs(Rem) * (femaleProjection.Alive[i] / perM));
                     femaleProjection.Alive[i] -= remF;
                     femaleProjection.Births -= remF;

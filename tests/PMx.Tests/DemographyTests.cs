@@ -89,10 +89,10 @@ namespace PMx.Tests
         }
 
         /// <summary>A fresh demography of the fixture's studbook under changed assumptions.</summary>
-        private DemographyType FixtureDemography(Action<DemographicAssumptions> set)
+        private DemographyType FixtureDemography(Action<DemographicAssumptions> set, string movesFile = "moves.csv", string pedFile = "ped.csv")
         {
-            string moves = Path.Combine(f.Dir, "moves.csv");
-            var pop = new Population(Path.Combine(f.Dir, "ped.csv"), f.Dir, new DateTime(2001, 1, 1), new DateTime(2011, 1, 1), false);
+            string moves = Path.Combine(f.Dir, movesFile);
+            var pop = new Population(Path.Combine(f.Dir, pedFile), f.Dir, new DateTime(2001, 1, 1), new DateTime(2011, 1, 1), false);
             pop.ReadMoves(moves, 'B', false);
             pop.ActiveProbAssumption = ProbAssumptions.ProbParents;
             var assume = DemographyType.GetDefaultDemographicAssumptions();
@@ -195,6 +195,22 @@ namespace PMx.Tests
                 Assert.Equal(2.5, rp.UserEnteredBirthsPerYear);
             }
             finally { File.Delete(d.WorkingFolder + "ReproPlan.Settings"); }
+        }
+
+        [Fact]
+        public void CalculatedBirthsCullPassesOverEmptyAgeBasedStages()
+        {
+            // Animals 6 and 7 born in 2004: after one step the living sit in stages 8 and 11 with
+            // 9 and 10 empty. The "*" lines give the moves a filter the stage tables copy.
+            File.WriteAllLines(Path.Combine(f.Dir, "ped-gap.csv"), File.ReadAllLines(Path.Combine(f.Dir, "ped.csv")).Select(l => l.Replace("2002-01-01", "2004-01-01")));
+            File.WriteAllLines(Path.Combine(f.Dir, "moves-gap.csv"), new[] { "* Moves export", "* Other Filters: none" }.Concat(File.ReadAllLines(Path.Combine(f.Dir, "moves.csv")).Select(l => l.Replace("2002-01-01", "2004-01-01"))));
+            var rp = FixtureDemography(a => a.AgeBasedStages = true, "moves-gap.csv", "ped-gap.csv").ReproPlan;
+            rp.No = 5; rp.NTarget = 1; rp.DurationOfChange = 1;
+            rp.GetReproPlan();
+            // 4 culled: stage 11's 2 females and 1 male, then half of stage 8's pair.
+            Assert.Equal(-2.5, rp.FemaleBirths[0], 9);
+            Assert.Equal(-4.0, rp.BirthsNeeded[0], 9);
+            Assert.Equal(1.0, rp.NProjected[1], 9);
         }
 
         [Fact]
