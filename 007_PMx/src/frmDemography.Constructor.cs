@@ -112,9 +112,8 @@ namespace PMx
         void WriteMaleSummaryStatsToLabel(Label lbl, Demography.SummaryStatsType stats, Demography.DemoEnums.LifeTableDuration duration)
         {
             // The try branch adds the projected N after the stated number of time steps. If
-            // building that part throws, the catch rebuilds the line without N. Both branches read
-            // the female count, Female_NMaxTimeSteps.
-            try { lbl.Text = m_Project.StringLibrary.LookupValueFromKey("Growth in terms of") + " " + m_Project.StringLibrary.LookupValueFromKey(m_Demog.DemoAssumptions.AgeReportingUnit.ToString()) + ": r = " + stats.Scaled_r.ToString("0.000") + "; λ = " + stats.Scaled_lambda.ToString("0.000") + "; Ro = " + stats.Scaled_R0.ToString("0.000") + "; T = " + stats.Scaled_T.ToString("0.0") + "; N" + m_Demog.DemoAssumptions.ProjectNUnits.ToString() + " = " + m_Demog.Female_NMaxTimeSteps.ToString("0"); if (duration == Demography.DemoEnums.LifeTableDuration.infinite) lbl.Text += "; " + m_Project.StringLibrary.LookupValueFromKey("Infinite"); }
+            // building that part throws, the catch rebuilds the line without N.
+            try { lbl.Text = m_Project.StringLibrary.LookupValueFromKey("Growth in terms of") + " " + m_Project.StringLibrary.LookupValueFromKey(m_Demog.DemoAssumptions.AgeReportingUnit.ToString()) + ": r = " + stats.Scaled_r.ToString("0.000") + "; λ = " + stats.Scaled_lambda.ToString("0.000") + "; Ro = " + stats.Scaled_R0.ToString("0.000") + "; T = " + stats.Scaled_T.ToString("0.0") + "; N" + m_Demog.DemoAssumptions.ProjectNUnits.ToString() + " = " + m_Demog.Male_NMaxTimeSteps.ToString("0"); if (duration == Demography.DemoEnums.LifeTableDuration.infinite) lbl.Text += "; " + m_Project.StringLibrary.LookupValueFromKey("Infinite"); }
             catch { lbl.Text = m_Project.StringLibrary.LookupValueFromKey("Growth in terms of") + " " + m_Project.StringLibrary.LookupValueFromKey(m_Demog.DemoAssumptions.AgeReportingUnit.ToString()) + ": r = " + stats.Scaled_r.ToString("0.000") + "; λ = " + stats.Scaled_lambda.ToString("0.000") + "; Ro = " + stats.Scaled_R0.ToString("0.000") + "; T = " + stats.Scaled_T.ToString("0.0") + ";"; if (duration == Demography.DemoEnums.LifeTableDuration.infinite) lbl.Text += "; " + m_Project.StringLibrary.LookupValueFromKey("Infinite"); }
         }
 

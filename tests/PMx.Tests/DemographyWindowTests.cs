@@ -104,6 +104,15 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void EachSexsLifeTableStatsShowThatSexsProjectedN()
+        {
+            frmDemography w = Opened();
+            Assert.NotEqual(project.Demog.Male_NMaxTimeSteps.ToString("0"), project.Demog.Female_NMaxTimeSteps.ToString("0"));
+            Assert.Contains(" N20 = " + project.Demog.Male_NMaxTimeSteps.ToString("0"), ((Label)Get(w, "lblLTMaleStatsModel")).Text.Split(';'));
+            Assert.Contains(" N20 = " + project.Demog.Female_NMaxTimeSteps.ToString("0"), ((Label)Get(w, "lblLTFemaleStatsModel")).Text.Split(';'));
+        }
+
+        [Fact]
         public void EditedReproPlanFollowsAShorterProjection()
         {
             frmDemography w = Opened();
