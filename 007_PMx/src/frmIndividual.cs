@@ -113,7 +113,7 @@ namespace PMx {
       cbDemManaged.Text = PMxWarning.StringLibrary.LookupValueFromKey("DemManaged");
       cbDemManaged.Checked = i.DemManaged;
 
-      lblAge.Text = PMxWarning.StringLibrary.LookupValueFromKey("Age/Life Ex:") + " " + i._GetAgeYears() + "/" + (m_demog.MaleModelLT._GetIndividualsEx(i));
+      lblAge.Text = PMxWarning.StringLibrary.LookupValueFromKey("Age/Life Ex:") + " " + i._GetAgeYears() + "/" + ((i.Sex == SexCode.Female ? m_demog.FemaleModelLT : m_demog.MaleModelLT)._GetIndividualsEx(i));
       lblDOB.Text = PMxWarning.StringLibrary.LookupValueFromKey("DOB") + ": " + i._GetBirthDate();
       if (i.DOBEst.Type != DateEstTypes.Exact) {
         lblDOB.Text += " ~" + i._GetBirthDateEst();

@@ -295,6 +295,23 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void IndividualWindowOfAFemaleInAFemaleOnlyProjectShowsHerLifeExpectancy()
+        {
+            string ped = Path.Combine(dir, "females.csv");
+            File.WriteAllLines(ped, new[] { "STUD_ID;SIRE;DAM;SEX;BIRTHDATE;DEATHDATE", "1;WILD;WILD;F;2000-01-01;", "2;WILD;WILD;F;2000-01-01;2007-06-01",
+                "3;UNK;1;F;2004-04-01;", "4;UNK;1;F;2006-04-01;2008-09-01", "5;UNK;2;F;2005-04-01;", "6;UNK;3;F;2008-04-01;" });
+            project = new PMxProject("females", "", ped, TestStrings.English());
+            project.GenAnalysisDate = new DateTime(2011, 1, 1);
+            project.Initialize();
+            Assert.False(project.Demog.IsMaleLifeTable);
+            Individual ind = project.GenPopulation.GetIndividual("3");
+            frmIndividual.OpenIndividualFormsFromString("3", project);
+            var record = Application.OpenForms.OfType<frmIndividual>().Single();
+            Assert.Equal("Age/Life Ex: " + ind._GetAgeYears() + "/" + project.Demog.FemaleModelLT._GetIndividualsEx(ind), ((Label)Get(record, "lblAge")).Text);
+            record.Close();
+        }
+
+        [Fact]
         public void AnimalsEnteredInAddAnimalsAreWrittenAndShownAgain()
         {
             Made(TestStrings.English());
