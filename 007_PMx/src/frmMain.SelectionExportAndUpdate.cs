@@ -674,9 +674,11 @@ namespace PMx
             if (sender != null && sender != btnAddNew)
             {
                 reverting = true;
-                // On No, reverting has already been set to true and stays set.
+                // On No, reverting is lowered again, so a later Apply keeps pairs, culls and
+                // recommendations.
                 if (System.Windows.Forms.MessageBox.Show("Reverting to imported data will clear Pairs, Culls, and Recommendations, but will keep any Added new individuals. Do you want to proceed?", "PMx Selection", MessageBoxButtons.YesNo) == DialogResult.No)
                 {
+                    reverting = false;
                     return;
                 }
             }

@@ -312,6 +312,19 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void RevertAnsweredNoLeavesTheNextApplyKeepingThePairs()
+        {
+            var main = new frmMain(Made(TestStrings.English()));
+            project.Pairs.Add(project.GenPopulation.DoPair("1", "4", 1.0, 1.0));
+            dialogs.Answers["MessageBoxForm"] = f => f.DialogResult = DialogResult.No;
+            Call(main, "btnRevert_Click", Get(main, "btnRevert"), EventArgs.Empty);
+            Call(main, "btnSelection_Click", null, EventArgs.Empty);
+            Assert.Equal("1 x 4", string.Join(",", project.Pairs.Select(p => p.Sire.ID.Trim() + " x " + p.Dam.ID.Trim())));
+            main.ClearCurrentProject();
+            main.Dispose();
+        }
+
+        [Fact]
         public void AnimalsEnteredInAddAnimalsAreWrittenAndShownAgain()
         {
             Made(TestStrings.English());
