@@ -253,8 +253,8 @@ namespace PMx
                 addPlan.Active = false;
             m_Demog.AddRemovePlans.UpdatePlan();
             IsAddRemoveChanged = false;
-            SetAllTabs();
             m_Demog.AddRemovePlans.Plans.Clear();
+            SetAllTabs();
             // Row 0 is the header and keeps its style.
             for (int i = 1; i < fgAddRemovePlans.Rows.Count; i++)
                 fgAddRemovePlans.Rows[i].Clear(ClearFlags.Style);

@@ -301,6 +301,21 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void DeleteAllLeavesNoPlanShownInThePlansGrid()
+        {
+            frmDemography w = Opened();
+            var plan = new AddRemoveType(project.Demog) { Name = "plan", Active = true };
+            project.Demog.AddRemovePlans.AddPlan(plan);
+            w.SetAllTabs();
+            var grid = (C1FlexGrid)Get(w, "fgAddRemovePlans");
+            Assert.Equal("plan", grid[1, 0]);
+            Call(w, "btnAddRemoveDeleteAll_Click", null, EventArgs.Empty);
+            Assert.Empty(project.Demog.AddRemovePlans.Plans);
+            Assert.Null(grid[1, 7]);
+            Assert.False(grid.Rows[1].Visible);
+        }
+
+        [Fact]
         public void StageMatrixEditIsWrittenIntoTheStagesAndRecorded()
         {
             Opened();
