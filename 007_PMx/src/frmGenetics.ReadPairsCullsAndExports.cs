@@ -443,8 +443,8 @@
                         addColumn = 1;
                     }
                     // A header that names dGD or dFGEincr means four extra columns sit before the
-                    // days field, so days is read at index 3 + 4 = 7 and location and notes shift
-                    // by four as well.
+                    // days field, so days is read at index 3 + 4 = 7 (8 with the F column) and
+                    // location and notes shift by four as well.
                     if (line.Contains("dGD") || line.Contains("dFGEincr"))
                     {
                         addDGD = 4;
@@ -479,17 +479,17 @@
                                 }
                                 if (addDGD > 0)
                                 {
-                                    if (items.GetUpperBound(0) > 2 + addDGD)
+                                    if (items.GetUpperBound(0) > 2 + addColumn + addDGD)
                                     {
                                         // "--" in the days column stands for no value and is read
                                         // as 0.
-                                        if (items[3 + addDGD] != "--")
+                                        if (items[3 + addColumn + addDGD] != "--")
                                         {
                                             // days is set only inside this branch, so when the
                                             // header has no dGD columns it keeps its value from
                                             // the previous line. With the starting value of 0,
                                             // that value stays 0.
-                                            days = Convert.ToInt32(items[3 + addDGD]);
+                                            days = Convert.ToInt32(items[3 + addColumn + addDGD]);
                                         }
                                         else
                                         {

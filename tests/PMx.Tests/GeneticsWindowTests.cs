@@ -188,6 +188,17 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void PairFileWithTheFAndTheDGDColumnsGivesEachPairItsMSILocationAndNotes()
+        {
+            frmGenetics w = Opened();
+            string file = Path.Combine(dir, "pairs.txt");
+            File.WriteAllLines(file, new[] { "Sire;Dam;F;Success;Offspring;dGD;dFGEincr;dFGE;MSI;Location;Notes", "A;G;0.25;1;2;0.001;0.002;0.003;12;zoo1;first" });
+            Call(w, "readPairs", file);
+            Pair pair = project.GenPopulation.PairList.Single();
+            Assert.Equal(new object[] { "A", "G", 12, "ZOO1", "first" }, new object[] { pair.Sire.ID.Trim(), pair.Dam.ID.Trim(), pair.MSI, pair.Location, pair.Notes });
+        }
+
+        [Fact]
         public void RemoveAllAfterTwoCullsLeavesNoneCulledAndShowsBothRowsAgain()
         {
             frmGenetics w = Opened();
