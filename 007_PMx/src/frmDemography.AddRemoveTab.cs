@@ -77,9 +77,9 @@ namespace PMx
 
             fgAddRemovePlans.Clear();
             fgAddRemovePlans.Cols.Count = 8;
-            // Row 0 is the header and rows 1 to 6 hold plans. Rows past the plan count are hidden
-            // further down.
-            fgAddRemovePlans.Rows.Count = 7;
+            // Row 0 is the header and rows 1 to 6, or one row for each plan when there are more,
+            // hold plans. Rows past the plan count are hidden further down.
+            fgAddRemovePlans.Rows.Count = Math.Max(7, add.Plans.Count + 1);
             fgAddRemovePlans.Cols.Fixed = 0;
             fgAddRemovePlans.AllowEditing = true;
 

@@ -316,6 +316,17 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void SeventhPlanIsListedInThePlansGrid()
+        {
+            frmDemography w = Opened();
+            for (int k = 1; k <= 7; k++) project.Demog.AddRemovePlans.AddPlan(new AddRemoveType(project.Demog) { Name = "plan" + k });
+            Call(w, "btnAddRemoveEnableALL_Click", null, EventArgs.Empty);
+            var grid = (C1FlexGrid)Get(w, "fgAddRemovePlans");
+            Assert.Equal("plan7", grid[7, 0]);
+            Assert.True(grid.Rows[7].Visible);
+        }
+
+        [Fact]
         public void StageMatrixEditIsWrittenIntoTheStagesAndRecorded()
         {
             Opened();
