@@ -441,9 +441,9 @@ namespace PMx
             var lblSex = lblMaleGenericStagesStats;
             if (stageContainer.Sex == SexCode.Female) lblSex = lblFemaleGenericStagesStats;
             try{
-                // The N term uses the female time-step count for either sex; if building the full
+                // The N term uses the time-step count of the stages' sex; if building the full
                 // line throws, the fallback below shows the same statistics without it.
-                lblSex.Text = m_Project.StringLibrary.LookupValueFromKey("Growth in terms of") +" " + m_Project.StringLibrary.LookupValueFromKey(stageContainer.ProjectionUnit.ToString()) + ": r = " + stageContainer.r.ToString("0.000") + "; λ = " + stageContainer.Lambda.ToString("0.000") + "; Ro = " + stageContainer.R0.ToString("0.000") + "; T = " + stageContainer.T.ToString("0.0")+"; N"+m_Demog.DemoAssumptions.ProjectNUnits.ToString()+" = "+ m_Demog.Female_NMaxTimeSteps.ToString("0");
+                lblSex.Text = m_Project.StringLibrary.LookupValueFromKey("Growth in terms of") +" " + m_Project.StringLibrary.LookupValueFromKey(stageContainer.ProjectionUnit.ToString()) + ": r = " + stageContainer.r.ToString("0.000") + "; λ = " + stageContainer.Lambda.ToString("0.000") + "; Ro = " + stageContainer.R0.ToString("0.000") + "; T = " + stageContainer.T.ToString("0.0")+"; N"+m_Demog.DemoAssumptions.ProjectNUnits.ToString()+" = "+ (stageContainer.Sex == SexCode.Male ? m_Demog.Male_NMaxTimeSteps : m_Demog.Female_NMaxTimeSteps).ToString("0");
             }
             catch{
                 lblSex.Text = m_Project.StringLibrary.LookupValueFromKey("Growth in terms of") + " " + m_Project.StringLibrary.LookupValueFromKey(stageContainer.ProjectionUnit.ToString()) + ": r = " + stageContainer.r.ToString("0.000") + "; λ = " + stageContainer.Lambda.ToString("0.000") + "; Ro = " + stageContainer.R0.ToString("0.000") + "; T = " + stageContainer.T.ToString("0.0"); }

@@ -110,6 +110,14 @@ namespace PMx.Tests
             Assert.NotEqual(project.Demog.Male_NMaxTimeSteps.ToString("0"), project.Demog.Female_NMaxTimeSteps.ToString("0"));
             Assert.Contains(" N20 = " + project.Demog.Male_NMaxTimeSteps.ToString("0"), ((Label)Get(w, "lblLTMaleStatsModel")).Text.Split(';'));
             Assert.Contains(" N20 = " + project.Demog.Female_NMaxTimeSteps.ToString("0"), ((Label)Get(w, "lblLTFemaleStatsModel")).Text.Split(';'));
+            // and the male generic-stage line
+            var pop = project.GenPopulation;
+            File.WriteAllLines(Path.Combine(pop.WorkingFolder, "st.csv"), new[] { "Juvenile", "Adult" });
+            File.WriteAllLines(Path.Combine(pop.WorkingFolder, "tr.csv"), new[] { "0.2,0", "0.5,0.9" });
+            File.WriteAllLines(Path.Combine(pop.WorkingFolder, "mx.csv"), new[] { "0,0.4", "0,0" });
+            pop.StageFileNames = new List<string> { "st.csv", "tr.csv", "mx.csv", "tr.csv", "mx.csv" };
+            Call(w, "WriteGenericStageStatsToLabel", new GenericStageContainer(null, pop, SexCode.Male, 1, AgeClassUnitType.years, DemoEnums.BirthFlowType.Continuous));
+            Assert.Contains(" N20 = " + project.Demog.Male_NMaxTimeSteps.ToString("0"), ((Label)Get(w, "lblMaleGenericStagesStats")).Text.Split(';'));
         }
 
         [Fact]
