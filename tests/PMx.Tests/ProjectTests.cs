@@ -317,36 +317,21 @@ namespace PMx.Tests
         }
 
         [Fact]
-        public void SettingsFileThatFailsToLoadLeavesTheBuildAsItWas()
+        public void SettingsFileSwitchesOffItsFirstKeyTooAndOneThatFailsToLoadLeavesTheBuildAsItWas()
         {
             PMxProject p = Made(true);
-            string customs = PMxProject.PMxCustoms, bad = Path.Combine(dir, "bad.xls");
+            string customs = PMxProject.PMxCustoms, bad = Path.Combine(dir, "bad.xls"), sheet = Path.Combine(dir, "mine.xls");
             File.WriteAllText(bad, "not a workbook");
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PMxStrings.xls"), TestStrings.UserWorkbookPath, true);
+            TestStrings.WriteWorkbook(sheet, new[] { new[] { "Key", "English", "Tooltip", "Enable" }, new[] { "Font", "Tahoma" }, new[] { "Size", "8.25" },
+                new[] { "frmMain.tbpReport", "Report", null, "disable" }, new[] { "frmMain.tabOverview", "Overview", null, "disable" } });
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PMxStrings.xls"), TestStrings.UserWorkbookPath, true);   // its first key is frmMain.tbpReport
             PMxProject.PMxCustoms = "Lite";
             try
             {
                 LoadSettings(p, bad);
                 Assert.StartsWith("MessageBoxForm: Loading PMxStrings from your file failed.", dialogs.Shown.Last());
                 Assert.Equal("Lite", PMxProject.PMxCustoms);
-            }
-            finally
-            {
-                PMxProject.PMxCustoms = customs;
-                File.Delete(TestStrings.UserWorkbookPath);
-            }
-        }
 
-        [Fact]
-        public void SettingsFileSwitchesOffItsFirstKeyToo()
-        {
-            PMxProject p = Made(true);
-            string customs = PMxProject.PMxCustoms, sheet = Path.Combine(dir, "mine.xls");
-            TestStrings.WriteWorkbook(sheet, new[] { new[] { "Key", "English", "Tooltip", "Enable" }, new[] { "Font", "Tahoma" }, new[] { "Size", "8.25" },
-                new[] { "frmMain.tbpReport", "Report", null, "disable" }, new[] { "frmMain.tabOverview", "Overview", null, "disable" } });
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PMxStrings.xls"), TestStrings.UserWorkbookPath, true);   // its first key is frmMain.tbpReport
-            try
-            {
                 LoadSettings(p, sheet);
                 PMxStrings next = new PMxStrings("English");
                 Assert.Equal("disable", next.GetValueFromKey("Enable.frmMain.tabOverview"));
