@@ -716,7 +716,13 @@ namespace Genetics
 		/// <returns>Kinship.</returns>
 		public double GetKinship(string gan1, string gan2)
 			{
-			return GetKinship(GetIndividual(gan1.Trim()), GetIndividual(gan2.Trim()));
+			PMxCoreData.Individual ind1 = GetIndividual(gan1.Trim()), ind2 = GetIndividual(gan2.Trim());
+			if (ind1 == null || ind2 == null)
+				{
+				GenWarning("AnimalMissing", " ID=" + (ind1 == null ? gan1 : gan2));
+				return -1.0;
+				}
+			return GetKinship(ind1, ind2);
 			}
 		/// <summary>
 		/// Kinship of two individuals, restricted to pedigree content for currently selected individuals and 
@@ -727,11 +733,6 @@ namespace Genetics
 		/// <returns>Kinship.</returns>
 		public double GetKinship(PMxCoreData.Individual ind1, PMxCoreData.Individual ind2)
 			{
-			if (ind1 == null || ind2 == null)
-				{
-				GenWarning("AnimalMissing");
-				return -1.0;
-				}
 			int row = ind1.iMatrix;
 			if (row < 0 || row >= this.m_ilMatrix.Count)
 				{
@@ -757,7 +758,13 @@ namespace Genetics
 		/// <returns>Known Kinship.</returns>
 		public double GetKinKnown(string gan1, string gan2)
 			{
-			return GetKinKnown(GetIndividual(gan1.Trim()), GetIndividual(gan2.Trim()));
+			PMxCoreData.Individual ind1 = GetIndividual(gan1.Trim()), ind2 = GetIndividual(gan2.Trim());
+			if (ind1 == null || ind2 == null)
+				{
+				GenWarning("AnimalMissing", " ID=" + (ind1 == null ? gan1 : gan2));
+				return -1.0;
+				}
+			return GetKinKnown(ind1, ind2);
 			}
 		/// <summary>
 		/// Known kinship of two individuals, restricted to pedigree content for currently selected individuals and 
@@ -768,11 +775,6 @@ namespace Genetics
 		/// <returns>Kinship.</returns>
 		public double GetKinKnown(PMxCoreData.Individual ind1, PMxCoreData.Individual ind2)
 			{
-			if (ind1 == null || ind2 == null)
-				{
-				GenWarning("AnimalMissing");
-				return -1.0;
-				}
 			// Without known kinships, the value is the product of the two known fractions and
 			// needs no matrix index.
 			if (!useKnowns) return ind1.PedKnownUse * ind2.PedKnownUse;
