@@ -96,12 +96,20 @@ namespace PMx
             // escaped item gives on its own.
             if (l.Count == 0) return "";
             if (l.Count == 1 && l[0] == "") return "%";
-            string s = l[0].Replace("%", "%25").Replace(":", "%3A").Replace(";", "%3B");
+            string s = Escaped(l[0]);
             for (int i = 1; i < l.Count; i++)
             {
-                s = s + ";" + l[i].Replace("%", "%25").Replace(":", "%3A").Replace(";", "%3B");
+                s = s + ";" + Escaped(l[i]);
             }
             return s;
+        }
+
+        /// <summary>
+        /// One list item with '%', ':' and ';' written as %25, %3A and %3B, which ListFromSCString reads back
+        /// </summary>
+        private static string Escaped(string item)
+        {
+            return item.Replace("%", "%25").Replace(":", "%3A").Replace(";", "%3B");
         }
 
         /// <summary>
