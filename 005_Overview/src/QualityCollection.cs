@@ -2335,10 +2335,8 @@ namespace Overview
                     numbreeding = m_demog.OverallStats.TMonths;
                     break;
                 case AgeClassUnitType.years:
-                    numbreeding = m_demog.OverallStats.TDays / PMxDates.ConvertUnitToDays(AgeClassUnitType.years);
-                    break;
                 case AgeClassUnitType.decades:
-                    numbreeding = m_demog.OverallStats.TDays / PMxDates.ConvertUnitToDays(AgeClassUnitType.decades);
+                    numbreeding = m_demog.OverallStats.TDays / PMxDates.ConvertUnitToDays(m_demog.DemoAssumptions.UDACUnit);
                     break;
                 default:
                     numbreeding = 1;
