@@ -1597,7 +1597,7 @@ namespace Demography
                 if (demo.IsMonoeciousDemography)
                     MxAve = (TotalOffspring) / TotalFemales;
                 else
-                    MxAve = (PropBirthsMale * TotalOffspring) / TotalFemales;
+                    MxAve = ((1.0 - PropBirthsMale) * TotalOffspring) / TotalFemales;
             }
             else
             {

@@ -165,6 +165,20 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void StatusQuoFemaleMxTakesTheFemaleShareOfTheBirths()
+        {
+            frmDemography w = Opened();
+            ((RadioButton)Get(w, "rbReproPlanUseStatusQuo")).Checked = true;
+            ReproductivePlan plan = project.Demog.ReproPlan;
+            double half = plan.StatusQuoMx.Max();
+            Assert.True(half > 0);
+            ((TextBox)Get(w, "txtReproMales")).Text = "0.25";
+            Call(w, "txtReproMales_Leave", null, EventArgs.Empty);
+            Call(w, "btnReproPlanStatusQuoGo_Click", null, EventArgs.Empty);
+            Assert.Equal(1.5 * half, plan.StatusQuoMx.Max(), 6);
+        }
+
+        [Fact]
         public void RebuiltDemographyProjectsWithTheAppliedPlan()
         {
             frmDemography w = Opened();
