@@ -619,12 +619,12 @@ namespace Genetics
 			}
 			
 		/// <summary>
-		/// Only the first character after trimming decides the result. A null or empty string gives
-		/// false.
+		/// Only the first character after trimming decides the result. A null, empty or blank string
+		/// gives false.
 		/// </summary>
 		private bool PedFileBoolParse(string s)  // Allows for several locale dependent returns.
 			{
-			if (s == null || s == "") return false;
+			if (s == null || s.Trim() == "") return false;
 			s = s.Trim();
 			char c = s[0]; // Accept anything starting with T, t or y
 				
