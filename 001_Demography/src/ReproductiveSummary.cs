@@ -412,8 +412,8 @@ namespace Demography
             int lnum = 1;
             List<int> ltups = new List<int>();
 
-            // An empty lc throws here, so at least one offspring with a genotyped dam and a known
-            // birth date is required.
+            // Without an offspring that has a known dam and a known birth date there are no litters.
+            if (lc.Count == 0) return;
             Individual mom = lc[0].i;
             string key = lc[0].ma;
             DateTime LBDOB = lc[0].i.BirthDate;
@@ -559,12 +559,13 @@ namespace Demography
             // Sorting by parent and then ascending age puts each parent's earliest birth first in
             // their run.
             List<AgeOfRepro> sortedList = aAOR.OrderBy(x => x.Parent.ID).ThenBy(x => x.AgeAtBirthDays).ToList();
+            if (sortedList.Count == 0) return;
 
             string id = sortedList[0].Parent.ID;
             AgeOfRepro aor = sortedList[0];
 
             // A parent's record is added when the next parent starts, and the final parent in
-            // the sorted order after the loop. An empty input list throws at index 0.
+            // the sorted order after the loop.
             foreach (AgeOfRepro ao in sortedList)
             {
                 if (ao.Parent.ID != id)
@@ -598,6 +599,7 @@ namespace Demography
             // Sorting in descending order puts each parent's oldest age first in their run, so the
             // same first-of-run scan picks the last birth.
             List<AgeOfRepro> sortedList = aAOR.OrderBy(x => x.Parent.ID).ThenByDescending(x => x.AgeAtBirthDays).ToList();
+            if (sortedList.Count == 0) return;
 
             string id = sortedList[0].Parent.ID;
             AgeOfRepro aor = sortedList[0];
@@ -621,9 +623,10 @@ namespace Demography
             List<AgeOfRepro> tlaor = laor.OrderBy(x => x.AgeAtBirthDays).ToList();
 
             // Despite its name, this holds the count. For example, with ages 100, 200, 300, 400, m
-            // = 2 and the median is (300 + 200) / 2 = 250. An empty list throws.
+            // = 2 and the median is (300 + 200) / 2 = 250. With no records it is NaN, as the mean is.
             int odd = tlaor.Count();
             int m = tlaor.Count() / 2;
+            if (odd == 0) return double.NaN;
 
             if (odd % 2 == 0)
             {
@@ -659,6 +662,7 @@ namespace Demography
             // Ordering by mother and then by DOLB makes adjacent litters consecutive births of the
             // same dam.
             List<Litter> sorted = Litters.OrderBy(x => x.Mother.ID).ThenBy(x => x.DOLB).ToList();
+            if (sorted.Count == 0) return;
 
             string momID = sorted[0].Mother.ID;
 

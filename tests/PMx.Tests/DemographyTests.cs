@@ -111,6 +111,17 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void ReproductiveSummaryGroupsLittersAndMakesNoneWithoutKnownDams()
+        {
+            // 6 and 7: one litter of dam 3
+            Assert.Equal(2, new ReproductiveSummary(f.Demog, f.Pop, 2, 100).Litters.Single().Members.Count);
+            string ped = Path.Combine(f.Dir, "founders.csv");
+            File.WriteAllLines(ped, new[] { "ID;Dam;Sire;Sex;BirthDate;DeathDate;Location", "1;UNK;UNK;F;2001-01-01;;ZOO", "2;UNK;UNK;M;2001-01-01;;ZOO" });
+            var founders = new Population(ped, f.Dir, new DateTime(2001, 1, 1), new DateTime(2011, 1, 1), false);
+            Assert.Equal(0, new ReproductiveSummary(f.Demog, founders, 2, 100).NLitters);
+        }
+
+        [Fact]
         public void DeterministicProjectionAgesTheLivingAnimals()
         {
             // Living: females in classes 10, 10, 9, males in 10, 9; px(9) = 2/3, the last class ends.
