@@ -49,9 +49,11 @@ namespace Demography
 
         #region Constructor
 
-        public ReproSummaryVM(Population pop)
+        public ReproSummaryVM(Population pop, int gestationLen = 0, int litterDaySpan = 0)
         {
             this.myPopulation = pop;
+            this.GestationLen = gestationLen;
+            this.LitterDaySpan = litterDaySpan;
             this.BadDataCounts = new List<int>(new int[Enum.GetValues(typeof(reproError)).Length]);
             this.FindEligibleIndividuals();
             this.FindLitters();
@@ -110,8 +112,8 @@ namespace Demography
                         // If this individual's parent is not in the database, then make a new parent and into the database.
                         if (!myParents.ContainsKey(indiv.Dam[0].ID))
                         {
-                            // GestationLen is read while the constructor runs, before any caller
-                            // can set it, so every Parent made here gets the default of zero.
+                            // GestationLen is read while the constructor runs, so it comes in as
+                            // the constructor's argument.
                             Parent p = new Parent(indiv.Dam[0], GestationLen);
                             this.myParents.Add(indiv.Dam[0].ID, p);
                         }
