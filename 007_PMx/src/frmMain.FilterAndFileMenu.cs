@@ -511,9 +511,9 @@ namespace PMx
 						{
 							if (ks.Trim() != "")
 							{
-								// Each offspring entry must parse as a number. A non-numeric entry
-								// throws out of storeRecs, because nothing here catches it.
-								ind.Recs.offspring.Add(Convert.ToDouble(ks));
+								// A non-numeric offspring entry is dropped, as a mate ID not found is.
+								double n;
+								if (double.TryParse(ks.Trim(), out n)) ind.Recs.offspring.Add(n);
 							}
 						}
 					}

@@ -325,6 +325,22 @@ namespace PMx.Tests
         }
 
         [Fact]
+        public void SaveProjectDropsANonNumericOffspringEntryAndWritesTheRest()
+        {
+            PMxProject.ProjectFolder = dir;
+            var main = new frmMain(Made(TestStrings.English()));
+            project.ProjectFile = "studbook.pmxproj";
+            var recs = (C1FlexGrid)Get(main, "fgRecs");
+            int row = Enumerable.Range(1, recs.Rows.Count - 1).First(r => ((Individual)recs[r, recs.Cols.Count - 1]).ID.Trim() == "4");
+            recs[row, recs.Cols.Count - 4] = "[abc|2]";
+            // File > Save project
+            main.menuFileSaveProject_Click(null, EventArgs.Empty);
+            Assert.Contains(File.ReadAllLines(Path.Combine(project.WorkingFolder, "RecFile.txt")), l => l.Split(';')[0].Trim() == "4" && l.Split(';')[5] == "2");
+            main.ClearCurrentProject();
+            main.Dispose();
+        }
+
+        [Fact]
         public void AnimalsEnteredInAddAnimalsAreWrittenAndShownAgain()
         {
             Made(TestStrings.English());
