@@ -286,12 +286,13 @@ namespace PMx{
 			// when a larger yMin2 is passed in.
 			chart.ChartArea.AxisY2.Min = Math.Min(yMin2, ListMin(yData2));
 			chart.ChartArea.AxisY2.ForeColor = Color.DarkBlue;
-			// The literal "Year" is compared here, not a localized key, so numeric annotation is
-			// used only for that exact title.
-			if ((xTitle == "Year")) {
+			// The title is compared with the localized "Year", which takes numeric annotation; any
+			// other title gets a value label for each x value.
+			if ((xTitle == PMxWarning.StringLibrary.LookupValueFromKey("Year"))) {
 				chart.ChartArea.AxisX.AnnoMethod = AnnotationMethodEnum.Values;
 			} else {
 				chart.ChartArea.AxisX.AnnoMethod = AnnotationMethodEnum.ValueLabels;
+				foreach (double x in xData) chart.ChartArea.AxisX.ValueLabels.Add(x, x.ToString());
 			}
 		}
 

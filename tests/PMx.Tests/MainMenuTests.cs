@@ -237,6 +237,18 @@ namespace PMx.Tests
             next.Dispose();
         }
 
+        [Fact]
+        public void GoalsChartUnderATranslatedYearTitleAnnotatesItsYears()
+        {
+            PMxStrings deutsch = TestStrings.Load("Deutsch", new[] { new[] { "Key", "English", "Tooltip", "Enable", "Deutsch" },
+                new[] { "Font", "Tahoma", null, null, "Arial" }, new[] { "Size", "8.25", null, null, "9" }, new[] { "Year", "Year", null, null, "Jahr" } });
+            var main = new frmMain(Made(deutsch));
+            var axis = ((C1.Win.C1Chart.C1Chart)Get(main, "chartGoals")).ChartArea.AxisX;
+            Assert.Equal("Jahr", axis.Text);
+            Assert.Equal(C1.Win.C1Chart.AnnotationMethodEnum.Values, axis.AnnoMethod); // the year numbers, as under "Year"
+            main.Dispose();
+        }
+
         private static IEnumerable<Control> AllControls(Control c)
         {
             foreach (Control x in c.Controls)
