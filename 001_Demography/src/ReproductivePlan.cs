@@ -1320,12 +1320,18 @@ namespace Demography
             //Copy in the saved data 
             if (demo.IsGenericStages)
             {
-                int count2 = UseTheseTotalStageBirths.Count;
+                int count2 = m_BirthsNeeded.Length;
 
-                // For generic stages BirthsNeeded takes its length from the saved stage data. The
-                // male and female arrays keep the projection length, so more saved years than
-                // projection steps would index past their end.
-                m_BirthsNeeded = new double[count2];
+                // The saved stage lists and arrays are first cut to the current projection length,
+                // or padded with years of no births, so only the years both have are copied.
+                foreach (List<List<double>> saved in new[] { UseTheseTotalStageBirths, UseTheseMaleStageBirths, UseTheseFemaleStageBirths })
+                {
+                    if (saved.Count > count2) saved.RemoveRange(count2, saved.Count - count2);
+                    while (saved.Count < count2) saved.Add(new List<double>(new double[demo.StageStructure.LivingStructure.Count]));
+                }
+                Array.Resize(ref m_UseTheseTotalBirths, count2);
+                Array.Resize(ref m_UseTheseMaleBirths, count2);
+                Array.Resize(ref m_UseTheseFemaleBirths, count2);
                 for (int j = 0; j < count2; j++)
                 {
                     m_BirthsNeeded[j] = UseTheseTotalStageBirths[j].Sum();

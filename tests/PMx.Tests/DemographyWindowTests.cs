@@ -71,11 +71,12 @@ namespace PMx.Tests
         }
 
         /// <summary>The window as the main window opens it, with the main window knowing it.</summary>
-        private frmDemography Opened(string studbook = null)
+        private frmDemography Opened(string studbook = null, Action<PMxProject> setUp = null)
         {
             project = new PMxProject("studbook", "", studbook ?? Studbook(), TestStrings.English());
             project.GenAnalysisDate = new DateTime(2011, 1, 1);
             project.GenIterations = 100;
+            setUp?.Invoke(project);
             project.ReadPedFileCreatePop();
             project.Initialize();
             var main = new frmMain(project);
@@ -132,6 +133,37 @@ namespace PMx.Tests
             Assert.Equal(20, plan.NTarget);
             Assert.Equal(11, plan.UseTheseTotalBirths.Length);
             Assert.Equal(12, ((C1FlexGrid)Get(w, "fgReproPlanBirths")).Rows.Count);
+        }
+
+        [Fact]
+        public void GenericStageReproPlanFollowsAChangedProjection()
+        {
+            string ped = Path.Combine(dir, "staged.csv");
+            File.WriteAllLines(ped, new[] { "STUD_ID;SIRE;DAM;SEX;STAGE", "S;WILD;WILD;M;Adult", "D;WILD;WILD;F;Adult", "A;S;D;M;Juvenile" });
+            using (new DialogResponder(f => f.Visible && f is frmRichTextBox))   // "Projection Matrix has been modified"
+            {
+                frmDemography w = Opened(ped, p =>
+                {
+                    File.WriteAllLines(Path.Combine(p.WorkingFolder, "st.csv"), new[] { "Juvenile", "Adult" });
+                    File.WriteAllLines(Path.Combine(p.WorkingFolder, "tr.csv"), new[] { "0.2,0", "0.5,0.9" });
+                    File.WriteAllLines(Path.Combine(p.WorkingFolder, "mx.csv"), new[] { "0,0.4", "0,0" });
+                    p.GenericStages = true;
+                    p.StageDescriptionFile = "st.csv";
+                    p.MStageTransitionsFile = p.FStageTransitionsFile = "tr.csv";
+                    p.MStageFecundityFile = p.FStageFecundityFile = "mx.csv";
+                });
+                // saved with 20 years, read under 10, then saved with 10 and read under 30
+                foreach (string years in new[] { "10", "30" })
+                {
+                    ((TextBox)Get(w, "txtReproNTarget")).Text = "20";
+                    Call(w, "txtReproNTarget_Leave", null, EventArgs.Empty);
+                    ((TextBox)Get(w, "txtYearsProject")).Text = years;
+                    Call(w, "btnSettingsOK_Click", null, EventArgs.Empty);
+                    ReproductivePlan plan = project.Demog.ReproPlan;
+                    Assert.Equal(20, plan.NTarget);
+                    Assert.Equal(int.Parse(years) + 1, plan.UseTheseTotalStageBirths.Count);
+                }
+            }
         }
 
         [Fact]
