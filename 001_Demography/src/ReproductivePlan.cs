@@ -1317,21 +1317,23 @@ namespace Demography
             m_lastLittersPerYear = m_LittersPerYear;
             m_lastProbSuccess = m_ProbSuccess;
 
+            // The saved arrays are first cut or zero-padded to the current projection length,
+            // so only the years both have are copied and the plan's years follow the projection.
+            Array.Resize(ref m_UseTheseTotalBirths, m_BirthsNeeded.Length);
+            Array.Resize(ref m_UseTheseMaleBirths, m_maleBirths.Length);
+            Array.Resize(ref m_UseTheseFemaleBirths, m_femaleBirths.Length);
+
             //Copy in the saved data 
             if (demo.IsGenericStages)
             {
                 int count2 = m_BirthsNeeded.Length;
 
-                // The saved stage lists and arrays are first cut to the current projection length,
-                // or padded with years of no births, so only the years both have are copied.
+                // The saved stage lists are cut in the same way, or padded with years of no births.
                 foreach (List<List<double>> saved in new[] { UseTheseTotalStageBirths, UseTheseMaleStageBirths, UseTheseFemaleStageBirths })
                 {
                     if (saved.Count > count2) saved.RemoveRange(count2, saved.Count - count2);
                     while (saved.Count < count2) saved.Add(new List<double>(new double[demo.StageStructure.LivingStructure.Count]));
                 }
-                Array.Resize(ref m_UseTheseTotalBirths, count2);
-                Array.Resize(ref m_UseTheseMaleBirths, count2);
-                Array.Resize(ref m_UseTheseFemaleBirths, count2);
                 for (int j = 0; j < count2; j++)
                 {
                     m_BirthsNeeded[j] = UseTheseTotalStageBirths[j].Sum();
@@ -1341,11 +1343,6 @@ namespace Demography
             }
             else
             {
-                // The saved arrays are first cut or zero-padded to the current projection length,
-                // so only the years both have are copied and the plan's years follow the projection.
-                Array.Resize(ref m_UseTheseTotalBirths, m_BirthsNeeded.Length);
-                Array.Resize(ref m_UseTheseMaleBirths, m_maleBirths.Length);
-                Array.Resize(ref m_UseTheseFemaleBirths, m_femaleBirths.Length);
                 m_UseTheseTotalBirths.CopyTo(m_BirthsNeeded, 0);
                 m_UseTheseMaleBirths.CopyTo(m_maleBirths, 0);
                 m_UseTheseFemaleBirths.CopyTo(m_femaleBirths, 0);
